@@ -3,10 +3,10 @@ using System;
 using java.lang;
 using java.util;
 
-using bririlin.unity.form;
-using bririlin.unity.ui;
-using bririlin.unity.util;
-using bririlin.unity.m3d4.util3d;
+using kairo.unity.form;
+using kairo.unity.ui;
+using kairo.unity.util;
+using kairo.unity.m3d4.util3d;
 
 using data;
 using game;

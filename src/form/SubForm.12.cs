@@ -1,5 +1,4 @@
 using main;
-using mona.app;
 using kairo.unity.ui;
 using kairo.unity.surface;
 using kairo.unity.util;

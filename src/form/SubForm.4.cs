@@ -4,7 +4,6 @@ using kairo.unity.surface;
 using kairo;
 using main;
 using game;
-using common;
 using data;
 using System.Linq;
 

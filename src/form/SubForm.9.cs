@@ -1,14 +1,13 @@
 using System;
 
-using java.awt;
 using java.lang;
 using java.util;
 
-using bririlin.common.cfg;
-using bririlin.unity.form;
-using bririlin.unity.graphics;
-using bririlin.unity.ui;
-using bririlin.unity.util;
+using kairo.common.cfg;
+using kairo.unity.form;
+using kairo.unity.graphics;
+using kairo.unity.ui;
+using kairo.unity.util;
 
 using data;
 using game;

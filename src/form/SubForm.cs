@@ -1,8 +1,6 @@
 using System;
 using kairo.unity.m3d4;
 using kairo.unity.m3d4.util3d;
-using kairo.unity.v2d.draw;
-using kairo.unity.v2d.sprite;
 using kairo.unity.ui;
 using kairo.unity.util;
 using java.lang;

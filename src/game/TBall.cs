@@ -1,20 +1,13 @@
-using UnityEngine;
 using System;
 using kairo.unity.ui;
-using kairo.unity.serialize;
-using com.evvetia.util;
 using java.lang;
-using kairo.unity.m3d4.engine;
 using kairo.unity.m3d4.util3d;
 using kairo.unity.util;
-using kairo.unity.debug;
 using java.io;
 using form;
 using data;
 using kairo.unity.io;
 using java.util;
-using kairo.unity.ui.widget;
-using kairo.unity.server.client;
 
 namespace game
 {

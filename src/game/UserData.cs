@@ -4,10 +4,10 @@ using data;
 using main;
 using java.util;
 using java.lang;
-using bririlin.common;
-using bririlin.common.cfg;
-using bririlin.unity.form;
-using bririlin.unity.util;
+using kairo.common;
+using kairo.common.cfg;
+using kairo.unity.form;
+using kairo.unity.util;
 
 namespace game
 {
