@@ -1,0 +1,135 @@
+// Stand-in for the framework's form stack (form.FormManager, as AppData.cs names it). The bottom
+// form is the current one; the top form gets the updates; all forms are drawn from the bottom up.
+using System.Collections.Generic;
+using kairo.unity.form;
+using kairo.unity.surface;
+using kairo.unity.ui;
+
+namespace form
+{
+	public class FormManager
+	{
+		private static FormManager instance_;
+
+		private List<FormBase> forms_ = new List<FormBase>();
+		private Graphics g_ = new Graphics();
+		private int fps_;
+		private int fpsFrames_;
+		private long fpsTime_;
+
+		// Counts DrawAllForms calls; the form being drawn (GameView keeps touch areas by these).
+		public int drawCount_;
+		public FormBase drawingForm_;
+
+		public static FormManager GetInstance()
+		{
+			if (instance_ == null) {
+				instance_ = new FormManager();
+			}
+			return instance_;
+		}
+
+		public int GetFormCount()
+		{
+			return forms_.Count;
+		}
+
+		public FormBase GetForm(int index)
+		{
+			return forms_[index];
+		}
+
+		public FormBase GetTopForm()
+		{
+			return forms_.Count == 0 ? null : forms_[forms_.Count - 1];
+		}
+
+		public FormBase GetCurrentForm()
+		{
+			return forms_.Count == 0 ? null : forms_[0];
+		}
+
+		// The form is on the stack when its Init runs, so Init may pop it again.
+		public bool Push(FormBase form)
+		{
+			forms_.Add(form);
+			return form.Init();
+		}
+
+		// parent is the form that pushes; the new form goes on top all the same.
+		public bool Push(FormBase parent, FormBase form)
+		{
+			return Push(form);
+		}
+
+		public bool Pop()
+		{
+			return forms_.Count > 0 && Pop(GetTopForm());
+		}
+
+		// Removes form wherever it stands; when it was on top, the form below resumes.
+		public bool Pop(FormBase form)
+		{
+			bool top = form == GetTopForm();
+			if (!forms_.Remove(form)) {
+				return false;
+			}
+			form.Finish();
+			if (top && forms_.Count > 0) {
+				GetTopForm().Resume();
+			}
+			return true;
+		}
+
+		// Every form leaves (the top first), then form becomes the only one.
+		public bool ChangeCurrentForm(FormBase form)
+		{
+			RemoveAllForms();
+			return Push(form);
+		}
+
+		public bool RemoveAllForms()
+		{
+			while (forms_.Count > 0) {
+				FormBase f = forms_[forms_.Count - 1];
+				forms_.RemoveAt(forms_.Count - 1);
+				f.Finish();
+			}
+			return true;
+		}
+
+		// One frame of the top form.
+		public bool Update()
+		{
+			fpsFrames_++;
+			long now = System.Environment.TickCount64;
+			if (now - fpsTime_ >= 1000) {
+				fps_ = fpsFrames_;
+				fpsFrames_ = 0;
+				fpsTime_ = now;
+			}
+			FormBase top = GetTopForm();
+			return top == null || top.Update();
+		}
+
+		// Frames updated in the last whole second.
+		public int GetFps()
+		{
+			return fps_;
+		}
+
+		// Renders the offscreens, then draws the forms from the bottom up on a cleared screen.
+		public void DrawAllForms()
+		{
+			drawCount_++;
+			g_.Clear();
+			Offscreen.RenderAll();
+			FormBase[] forms = forms_.ToArray();
+			foreach (FormBase f in forms) {
+				drawingForm_ = f;
+				f.Draw(g_);
+			}
+			drawingForm_ = null;
+		}
+	}
+}

@@ -1,0 +1,31 @@
+// Stand-in for the OS text-input panel (kfw.panel.MainPanel): Show answers at once with the text
+// that the host's "text S" command set (null, as a cancel, when none was set), then forgets it.
+using System;
+using kairo.unity.ui;
+
+namespace kfw.panel
+{
+	public class MainPanel
+	{
+		public static string nextText_;
+
+		private string title_;
+		private string text_;
+		private int maxLength_;
+
+		public MainPanel(string title, string text, int maxLength)
+		{
+			title_ = title;
+			text_ = text;
+			maxLength_ = maxLength;
+		}
+
+		public void Show(Canvas canvas, Action<string> done)
+		{
+			string s = nextText_;
+			nextText_ = null;
+			Console.WriteLine("[text " + title_ + "] " + (s ?? "(cancel)"));
+			done(s);
+		}
+	}
+}
