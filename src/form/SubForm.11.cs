@@ -233,12 +233,12 @@ namespace form {
                         case 0:
                             if (LeagueData.IsExistNew() ||
                                 QuestMatchData.IsExistNew())
-                                this.Draw_newMark(g, left - 18, top1 - 5,
+                                Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
                         case 1:
                             if (TrainingData.IsExistNew())
-                                this.Draw_newMark(g, left - 18, top1 - 5,
+                                Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
                         case 2:
@@ -246,13 +246,13 @@ namespace form {
                                 FanActData.IsExistNew() ||
                                 TenantData.IsExistNew() ||
                                 SponsorData.IsExistNew())
-                                this.Draw_newMark(g, left - 18, top1 - 5,
+                                Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
                         case 3:
                             if (FormationData.IsExistNew() ||
                                 PlayerData.IsExistNew())
-                                this.Draw_newMark(g, left - 18, top1 - 5,
+                                Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
                     }
@@ -261,12 +261,12 @@ namespace form {
                     switch (menu[0]) {
                         case 6:
                             if (LeagueData.IsExistNew())
-                                this.Draw_newMark(g, left - 7 + dx2, top1 - 5,
+                                Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
                         case 8:
                             if (QuestMatchData.IsExistNew())
-                                this.Draw_newMark(g, left - 7 + dx2, top1 - 5,
+                                Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
                     }
@@ -275,22 +275,22 @@ namespace form {
                     switch (menu[0]) {
                         case 12:
                             if (TradeData.IsExistNew())
-                                this.Draw_newMark(g, left - 7 + dx2, top1 - 5,
+                                Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
                         case 14:
                             if (FanActData.IsExistNew())
-                                this.Draw_newMark(g, left - 7 + dx2, top1 - 5,
+                                Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
                         case 15:
                             if (TenantData.IsExistNew())
-                                this.Draw_newMark(g, left - 7 + dx2, top1 - 5,
+                                Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
                         case 16:
                             if (SponsorData.IsExistNew())
-                                this.Draw_newMark(g, left - 7 + dx2, top1 - 5,
+                                Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
                     }
@@ -335,7 +335,7 @@ namespace form {
                 g.FillRect(left + 2, top + 2, 108, 18);
                 g.FillRect(left + 2, top + 2 + 20, 108, 18);
 
-                this.SetFontSize(g, 10);
+                SetFontSize(g, 10);
                 int numOfSchedule = 0;
 
                 switch (joinMode) {
@@ -374,7 +374,7 @@ namespace form {
                 int week = (this.apdat_.save_.ints[3] + numOfSchedule) % 4 + 1;
                 g.DrawString(LT("<0>月<1>週", month + "\t" + week),
                                   left + 105, top + 5 + 20, Graphics.RIGHT);
-                this.ResetFontSize(g);
+                ResetFontSize(g);
             }
 
             cx = gv.GetGameWidth() - 123 - gv.GetSideSoftWidth();
@@ -392,10 +392,10 @@ namespace form {
 
             g.SetColor(SC_WINDOW_BLACK);
 
-            this.SetFontSize(g, 10);
+            SetFontSize(g, 10);
             if (En()) g.DrawString(game.UserData.RANK_NAME[rank], cx + 51, cy, Graphics.HCENTER);
             else g.DrawString(game.UserData.RANK_NAME[rank], cx + 51, cy - 2, Graphics.HCENTER);
-            this.ResetFontSize(g);
+            ResetFontSize(g);
 
             cx = gv.GetGameWidth() - 2 - gv.GetSideSoftWidth();
             cy = gv.GetGameHeight() - 84;

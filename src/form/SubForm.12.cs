@@ -6,75 +6,9 @@ using kairo.common.cfg;
 
 namespace form
 {
-public class SubForm : MyFormBase
+public partial class SubForm : MyFormBase
 {
-    //タイプ定義
-    public const int TYPE_MATCHNEXT          = 36;
-    public const int TYPE_FAN_FANACT         = 39;
-    public const int TYPE_FAN_TRAINING_EF2   = 48;
-    public const int TYPE_TRADELIST_CHECK    = 54;
-    public const int TYPE_TENANT_INFO        = 65;
-    public const int TYPE_GAME_CHANGESTATE   = 80;
-
-    //デフォルト定義
-    public const int DEF_WSIZE_W7=210;
-
-    public int select_;	//選択位置
-
-    public static readonly int SC_WINDOW_BLACK =
-            Graphics.GetColorOfRGB(30, 30, 30);
-    public static readonly int SC_WINDOW_SELECT =
-            Graphics.GetColorOfRGB(159, 189, 255);
-
     #region === Config ===
-
-    internal static readonly int CONFIG_ORIENTATION = -1;
-
-    /// <summary>
-    /// These slots must follow the CONFIG_EN_* index order. Only the BGM and SE slots are read, by
-    /// the volume drag touch; the orientation slot is a placeholder.
-    /// </summary>
-    internal static readonly int[] CONFIG_VALUES = {
-        AppData.INT_QUALITY, AppData.INT_SPEED,
-        AppData.INT_BGMVOLUME, AppData.INT_SEVOLUME,
-        AppData.INT_CURRENCY, CONFIG_ORIENTATION
-    };
-
-    internal static readonly int CONFIG_EN_QUALITY=0;
-    internal static readonly int CONFIG_EN_SPEED=1;
-    internal static readonly int CONFIG_EN_BGM=2;
-    internal static readonly int CONFIG_EN_SE=3;
-    internal static readonly int CONFIG_EN_CURRENCY=4;
-    internal static readonly int CONFIG_EN_ORIENTATION=5;
-
-    internal static readonly string[] CONFIG_EN_NAMES =  { "Quality","Speed","BGM","SE","Currency","Orientation" };
-    /// <summary>
-    /// BGM and SE have no value names because their value is drawn as a number. The loop over names
-    /// runs only in the branch that excludes them, so these nulls are never read.
-    /// </summary>
-    internal static readonly string[][] CONFIG_EN_VALUE_NAMES = {
-        new string[] { "High", "Fast" },
-        new string[] { "Slow", "Normal" },
-        null, null,
-        new string[] { "［", "$" },
-        new string[] { "Auto", "Portrait", "Landscape" }
-    };
-    /// <summary>
-    /// These IDs are passed to GetTouchValue and Tv, in the same order as CONFIG_EN_NAMES.
-    /// </summary>
-    internal static readonly int[] CONFIG_EN_VALUES = { 3, 4, 5, 6, 20, -1 };
-    /// <summary>
-    /// Only currency is flipped: its stored 0/1 is swapped, so column 0 matches stored 1 and column
-    /// 1 matches stored 0.
-    /// </summary>
-    internal static readonly bool[] CONFIG_EN_VALUE_REVERSE
-            = { false, false, false, false, true, false };
-
-    /// <summary>
-    /// Holds a single saved size, so SetFontSize followed by ResetFontSize must come in pairs; a
-    /// second SetFontSize before the reset overwrites the size that will be restored.
-    /// </summary>
-    private static int fontSize;
 
     // 設定画面描画処理 英語
     private void DrawConfig_en(Graphics g)
@@ -315,11 +249,6 @@ public class SubForm : MyFormBase
         g.SetFont(f);
     }
 
-    // 英語判定
-    internal static bool En()
-    {
-        return Language.English();
-    }
     #endregion
 
     public static void Draw_btmMsg(Graphics g, string str, int dy)

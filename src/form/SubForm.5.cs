@@ -17,7 +17,7 @@ namespace form
 			int drawY = 0;
 			if (this.type_ == TYPE_MATCHEND)
 			{
-				this.Draw_backBlackAlpha(g);
+				Draw_backBlackAlpha(g);
 				LeagueData leagueData = this.apdat_.leagueData_[this.udat_.selectLeagueId_];
 				g.SetColor(Graphics.GetColorOfRGB(162, DEF_WSIZE_H1, 153, 128));
 				g.FillRect(5f, 34f, 231f, 199f);
@@ -64,7 +64,7 @@ namespace form
 				int matchPrice = this.apdat_.frmSoccer_.GetMatchPrice();
 				if (result == 0)
 				{
-					this.SetWinCharaJamp(this.frame_ - SubForm.ANIME_MATCH_RESULT[0]);
+					this.SetWinCharaJamp(this.frame_ - ANIME_MATCH_RESULT[0]);
 				}
 				this.apdat_.DrawSeb(g, TYPE_TICKET_PRICE, baseY - 1, this.apdat_.resCom2_.seb[TYPE_MATCHNEXT], this.apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 7);
 				if (MyFormBase.Jp())
@@ -73,9 +73,9 @@ namespace form
 				}
 				if (result == 0)
 				{
-					if (this.frame_ >= SubForm.ANIME_MATCH_RESULT[0])
+					if (this.frame_ >= ANIME_MATCH_RESULT[0])
 					{
-						int jumpFrame = AppData.ClampMax(this.frame_ - SubForm.ANIME_MATCH_RESULT[0], 17);
+						int jumpFrame = AppData.ClampMax(this.frame_ - ANIME_MATCH_RESULT[0], 17);
 						this.SetWinCharaJamp(jumpFrame);
 						if (!MyFormBase.En())
 						{
@@ -91,7 +91,7 @@ namespace form
 				else
 				{
 					g.ClipRect(0f, 98f, 240f, 12f, true);
-					int offsetY = GameUtil.RateConvert(this.frame_, SubForm.ANIME_MATCH_RESULT[0], SubForm.ANIME_MATCH_RESULT[1], -12, 0, true);
+					int offsetY = GameUtil.RateConvert(this.frame_, ANIME_MATCH_RESULT[0], ANIME_MATCH_RESULT[1], -12, 0, true);
 					if (!MyFormBase.En())
 					{
 						this.apdat_.DrawNumImageComma(g, 35, matchPrice, 142, baseY + offsetY, 0, 0, 4);
@@ -112,14 +112,14 @@ namespace form
 					int side = k / 3;
 					jumpY = 0;
 					shadowY = 0;
-					if (this.frame_ < SubForm.ANIME_MATCH_RESULT[1])
+					if (this.frame_ < ANIME_MATCH_RESULT[1])
 					{
 						animFrame = 0;
 						motion = 0;
 					}
 					else if (result == side)
 					{
-						this.SetWinCharaJamp(this.frame_ - SubForm.ANIME_MATCH_RESULT[1]);
+						this.SetWinCharaJamp(this.frame_ - ANIME_MATCH_RESULT[1]);
 						motion = SubForm.WIN_CHA[0];
 						jumpY = SubForm.WIN_CHA[1];
 						animFrame = 0;
@@ -149,7 +149,7 @@ namespace form
 					}
 				}
 				drawY = 179;
-				this.SetFontSize(g, 10);
+				SetFontSize(g, 10);
 				int matchInfoJoin = this.udat_.GetMatchInfoJoin();
 				if (matchInfoJoin == 0)
 				{
@@ -250,10 +250,10 @@ namespace form
 				{
 					g.DrawString("人", (float)(drawX - 12), (float)drawY);
 				}
-				this.ResetFontSize(g);
+				ResetFontSize(g);
 				baseY = 206;
 				g.DrawImage(this.apdat_.resCom2_.img[172], 21f, (float)baseY, 0, 0, 16, 21);
-				if (this.frame_ >= SubForm.ANIME_MATCH_RESULT[1])
+				if (this.frame_ >= ANIME_MATCH_RESULT[1])
 				{
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 					if (result == 0)
@@ -492,7 +492,7 @@ namespace form
 							enOffset = 3;
 						}
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
-						this.SetFontSize(g, 8);
+						SetFontSize(g, 8);
 						if (MyFormBase.En())
 						{
 							g.DrawString("活動中", (float)(139 - enOffset), (float)(drawY + 2 + 2));
@@ -501,7 +501,7 @@ namespace form
 						{
 							g.DrawString("活動中", (float)(139 - enOffset), (float)(drawY + 2));
 						}
-						this.ResetFontSize(g);
+						ResetFontSize(g);
 						int percent = GameUtil.RateConvert(fanAct.stateCnt_, 0, 200, 0, 100, true);
 						this.apdat_.DrawNumImage(g, 35, (long)percent, drawX + 175 + enOffset, drawY + 3, 0, 4);
 						this.apdat_.DrawSeb(g, drawX + 175 + 1 + enOffset, drawY + 3, this.apdat_.resCom2_.seb[90], this.apdat_.resCom2_.img[131], 1);
@@ -529,7 +529,7 @@ namespace form
 					}
 					if (fanAct.IsNew())
 					{
-						this.Draw_newMark(g, drawX + TYPE_GAME_TOMATCH, drawY + 2, this.frame_);
+						Draw_newMark(g, drawX + TYPE_GAME_TOMATCH, drawY + 2, this.frame_);
 					}
 					if (i == this.select_)
 					{
@@ -553,7 +553,7 @@ namespace form
 					g.FillRect((float)(drawX + 107), (float)drawY, 54f, 18f);
 					drawX = baseX;
 					g.SetColor(SubForm.SC_WINDOW_BLUE);
-					this.SetFontSize(g, 10);
+					SetFontSize(g, 10);
 					if (MyFormBase.En())
 					{
 						g.DrawString(FanActData.element_name[element], (float)(drawX + 6), (float)(drawY + 4 + 1));
@@ -562,7 +562,7 @@ namespace form
 					{
 						g.DrawString(FanActData.element_name[element], (float)(drawX + 6), (float)(drawY + 4));
 					}
-					this.ResetFontSize(g);
+					ResetFontSize(g);
 					int fanEva = FanActData.GetFanEva(element);
 					int fanDispParam = FanActData.GetFanDispParam(fanEva, element);
 					if (element == 0)
@@ -636,7 +636,7 @@ namespace form
 					g.SetColor(Graphics.GetColorOfRGB(232, 249, 227));
 					g.FillRect((float)(drawX + TYPE_FAN_SPONSOR), (float)drawY, 28f, 17f);
 					g.SetColor(SubForm.SC_WINDOW_BLUE);
-					this.SetFontSize(g, 10);
+					SetFontSize(g, 10);
 					if (MyFormBase.En())
 					{
 						g.DrawString(FanActData.element_name[element], (float)(drawX + 3), (float)(drawY + 2 + 1));
@@ -645,7 +645,7 @@ namespace form
 					{
 						g.DrawString(FanActData.element_name[element], (float)(drawX + 3), (float)(drawY + 2));
 					}
-					this.ResetFontSize(g);
+					ResetFontSize(g);
 					int effect = GameUtil.RateConvert(fanAct.rank_, 0, 6, fanAct.eff_[element][0], fanAct.eff_[element][1], true);
 					int fanAddParamNum = FanActData.GetFanAddParamNum(effect, element);
 					this.Draw_up(g, drawX + TYPE_FAN_SPONSOR2, drawY + 3, fanAddParamNum, 1);
@@ -668,13 +668,13 @@ namespace form
 				int buttonOffset = TYPE_FAN_FANACT2;
 				if (this.select_ == 0)
 				{
-					this.Draw_btmMsg(g, "いざ実行", 120 - buttonOffset, baseY, true, true);
-					this.Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, false, false);
+					Draw_btmMsg(g, "いざ実行", 120 - buttonOffset, baseY, true, true);
+					Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, false, false);
 				}
 				else if (this.select_ == 1)
 				{
-					this.Draw_btmMsg(g, "いざ実行", 120 - buttonOffset, baseY, false, false);
-					this.Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, true, true);
+					Draw_btmMsg(g, "いざ実行", 120 - buttonOffset, baseY, false, false);
+					Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, true, true);
 				}
 				buttonOffset = TYPE_GAME_QUESTMATCH_LIST;
 				for (int i = 0; i < 2; i++)
@@ -731,7 +731,7 @@ namespace form
 						int elementId = FanActData.fa_id[i];
 						int[] meterParam = this.GetMeterParam(i);
 						g.SetColor(SubForm.SC_WINDOW_BLUE);
-						this.SetFontSize(g, 10);
+						SetFontSize(g, 10);
 						if (MyFormBase.En())
 						{
 							g.DrawString(FanActData.element_name[elementId], (float)(drawX + 6 - 21 - 3), (float)(drawY + 4 + 1));
@@ -740,7 +740,7 @@ namespace form
 						{
 							g.DrawString(FanActData.element_name[elementId], (float)(drawX + 6 - 21), (float)(drawY + 4));
 						}
-						this.ResetFontSize(g);
+						ResetFontSize(g);
 						int fanDispParam = FanActData.GetFanDispParam(meterParam[1], elementId);
 						if (elementId == 3)
 						{
@@ -789,7 +789,7 @@ namespace form
 							elapsed = AppData.ClampMax(elapsed, 12);
 							this.SetWinCharaJamp(elapsed, 0, -6, 12);
 							int param = meterParam[9];
-							this.Draw_upParam(g, 35, drawX, drawY + SubForm.WIN_CHA[1], param);
+							Draw_upParam(g, 35, drawX, drawY + SubForm.WIN_CHA[1], param);
 						}
 					}
 				}
@@ -799,7 +799,7 @@ namespace form
 			{
 				this.apdat_.DrawWindow(g, 228, DEF_WSIZE_H4, 0, "スポンサー");
 				baseY = TYPE_GAME_QUESTMATCH_LIST2;
-				this.SetFontSize(g, 10);
+				SetFontSize(g, 10);
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				if (MyFormBase.En())
 				{
@@ -813,7 +813,7 @@ namespace form
 					g.DrawString("満足", 141f, (float)baseY);
 					g.DrawString("費用", 187f, (float)baseY);
 				}
-				this.ResetFontSize(g);
+				ResetFontSize(g);
 				baseY = TYPE_TENANT_VAC2;
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 109);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
@@ -839,7 +839,7 @@ namespace form
 					}
 					if (sponsorData.IsNew())
 					{
-						this.Draw_newMark(g, drawX - 8, drawY + 2, this.frame_);
+						Draw_newMark(g, drawX - 8, drawY + 2, this.frame_);
 					}
 					if (sponsorData.state_ == 2)
 					{
@@ -849,7 +849,7 @@ namespace form
 					{
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
 					}
-					this.SetFontSize(g, 10);
+					SetFontSize(g, 10);
 					if (MyFormBase.En())
 					{
 						g.DrawString(sponsorData.name_, (float)(drawX + 15), (float)(drawY + 2 + 1));
@@ -858,7 +858,7 @@ namespace form
 					{
 						g.DrawString(sponsorData.name_, (float)(drawX + 15), (float)(drawY + 2));
 					}
-					this.ResetFontSize(g);
+					ResetFontSize(g);
 					if (sponsorData.state_ == 2)
 					{
 						this.apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long)sponsorData.satisfactPoint_, drawX + 132, drawY + 3, 0, 4);
@@ -866,7 +866,7 @@ namespace form
 					}
 					if (sponsorData.state_ == 2)
 					{
-						this.SetFontSize(g, 8);
+						SetFontSize(g, 8);
 						g.SetColor(Graphics.GetColorOfRGB(183, MOVETOBUS_END, 156));
 						if (MyFormBase.En())
 						{
@@ -876,7 +876,7 @@ namespace form
 						{
 							g.DrawString("契約中", 177f, (float)(drawY + 2));
 						}
-						this.ResetFontSize(g);
+						ResetFontSize(g);
 					}
 					else
 					{
@@ -977,7 +977,7 @@ namespace form
 				g.DrawString(sponsorData.name_, 155f, 71f, 2);
 				this.textLay_.Draw(g, 95f, 88f, 0);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				this.SetFontSize(g, 10);
+				SetFontSize(g, 10);
 				if (MyFormBase.En())
 				{
 					g.DrawString(MyFormBase.LT("<0>と交渉に向かいます", sponsorData.name_), 120f, 158f, 2);
@@ -986,7 +986,7 @@ namespace form
 				{
 					g.DrawString(MyFormBase.LT("<0>と交渉に向かいます", sponsorData.name_), 120f, 157f, 2);
 				}
-				this.ResetFontSize(g);
+				ResetFontSize(g);
 				drawX = TYPE_MATCHEND;
 				drawY = 177;
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
@@ -1029,13 +1029,13 @@ namespace form
 				int buttonOffset = TYPE_FAN_FANACT2;
 				if (this.select_ == 0)
 				{
-					this.Draw_btmMsg(g, "いざ出陣", 120 - buttonOffset, baseY, true, true);
-					this.Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, false, false);
+					Draw_btmMsg(g, "いざ出陣", 120 - buttonOffset, baseY, true, true);
+					Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, false, false);
 				}
 				else if (this.select_ == 1)
 				{
-					this.Draw_btmMsg(g, "いざ出陣", 120 - buttonOffset, baseY, false, false);
-					this.Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, true, true);
+					Draw_btmMsg(g, "いざ出陣", 120 - buttonOffset, baseY, false, false);
+					Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, true, true);
 				}
 				buttonOffset = TYPE_GAME_QUESTMATCH_LIST;
 				for (int i = 0; i < 2; i++)
@@ -1044,8 +1044,8 @@ namespace form
 					GameView.AddTouch(g, 3, drawX + DLGSEL_TRECT[i][0], drawY - 2 + DLGSEL_TRECT[i][1], buttonOffset + DLGSEL_TRECT[i][2], 16 + DLGSEL_TRECT[i][3], 131072 | i);
 				}
 				g.ClipRect(0f, 194f, 240f, 20f, true);
-				this.Draw_chara(g, 172, 0, 0, this.frame_, 26, 222);
-				this.Draw_chara(g, 171, 0, 1, this.frame_, 212, 222);
+				Draw_chara(g, 172, 0, 0, this.frame_, 26, 222);
+				Draw_chara(g, 171, 0, 1, this.frame_, 212, 222);
 				g.PopClip();
 			}
 			else

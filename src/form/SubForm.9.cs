@@ -140,7 +140,7 @@ namespace form
 					int y = 29;
 					if (tag == 0)
 					{
-						if (!udat_.ChEventFlg(8) && !udat_.ChEventFlg(8))
+						if (!udat_.ChEventFlg(1) && !udat_.ChEventFlg(8))
 						{
 							apdat_.ExecEvent(152);
 						}

@@ -27,6 +27,9 @@ namespace game
 		public TPlayer t_owner_;
 		public TPlayer t_lastOwner_;
 
+		/// <summary>GetBall hands out only balls without this bit: a ball somebody holds.</summary>
+		public const int FLAG_NOT_OWNER = FLAG_OWNER_HAVE;
+
 		private static int[] camera_pos_shadow = new int[2];
 		private static int[] camera_pos_dribble = new int[2];
 

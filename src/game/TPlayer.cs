@@ -1717,9 +1717,10 @@ namespace game
         public void StopTraining()
         {
             seb_ = 0;
-            // The given bit pattern is cleared and bit 2 set, as in Init_training, and a player in
-            // the air is put on the ground before the queue is cleared.
-            flag_ = BitUtil.Off(flag_, 12);
+            // The given bit pattern and the juggling bit are cleared and bit 2 set, as in
+            // Init_training, and a player in the air is put on the ground before the queue is
+            // cleared.
+            flag_ = BitUtil.Off(flag_, 12 | FLG_TRA_LIFTING);
             flag_ = BitUtil.On(flag_, 2);
             if (pos_.y_ > 0) { pos_.y_ = 0; }
             ClearScript();

@@ -6,6 +6,7 @@ using kairo.unity.util;
 using main;
 using data;
 using form;
+using surface;
 
 namespace game
 {

@@ -4,7 +4,7 @@ using kairo.unity.util;
 using main;
 
 namespace game{
-	public class UserData{
+	public partial class UserData{
 		
 		private AppData apdat_;
 		

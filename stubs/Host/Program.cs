@@ -35,6 +35,7 @@ namespace Host
 			canvas_ = Canvas.GetInstance();
 			formMan_ = FormManager.GetInstance();
 			surface.GameView.GetInstance();
+			main.GameMain.Start();
 			hadForms_ = formMan_.GetFormCount() > 0;
 			string line;
 			while (!Ended() && (line = Console.ReadLine()) != null) {

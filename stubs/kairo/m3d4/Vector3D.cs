@@ -31,5 +31,12 @@ namespace kairo.unity.m3d4.util3d
 			y_ = v.y_;
 			z_ = v.z_;
 		}
+
+		public void Add(Vector3D v)
+		{
+			x_ += v.x_;
+			y_ += v.y_;
+			z_ += v.z_;
+		}
 	}
 }

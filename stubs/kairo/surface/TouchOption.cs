@@ -38,6 +38,12 @@ namespace kairo.unity.surface
 			return o;
 		}
 
+		// A drag strip at x,y of w by h, in the given number of steps.
+		public static TouchOption Drag(int x, int y, int w, int h, int steps, int start)
+		{
+			return Drag(w, h);
+		}
+
 		public TouchOption Flag(int flags)
 		{
 			flags_ |= flags;

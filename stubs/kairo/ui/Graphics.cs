@@ -203,6 +203,11 @@ namespace kairo.unity.ui
 			drawn_.Add(sx + "," + sy + " " + s);
 		}
 
+		public void DrawString(int v, float x, float y, int anchor)
+		{
+			DrawString(v.ToString(), x, y, anchor);
+		}
+
 		public void DrawString2(string s, float x, float y)
 		{
 			DrawString(s, x, y, 0);

@@ -1,0 +1,142 @@
+using kairo.unity.form;
+using kairo.unity.ui;
+using kairo.unity.util;
+using game;
+using main;
+
+namespace form
+{
+	/// <summary>
+	/// Base of the game's forms: the shared singletons, the config touch values and the text
+	/// helpers (language, localized text, money). Push and Pop come from FormBase.
+	/// </summary>
+	public class MyFormBase : FormBase
+	{
+		public AppData apdat_;
+		public UserData udat_;
+		public Canvas canvas_;
+		public FormManager formMan_;
+		public surface.GameView view_;
+		public kairo.unity.App app_;
+
+		public MyFormBase(int id)
+			: base(id)
+		{
+		}
+
+		// The singletons are taken in Init, so a form made before AppData exists still works
+		// (SoccerForm.GetEvaCumstomer fetches them itself when it runs before its Init).
+		public override bool Init()
+		{
+			base.Init();
+			apdat_ = AppData.GetInstance();
+			udat_ = UserData.GetInstance();
+			canvas_ = Canvas.GetInstance();
+			formMan_ = FormManager.GetInstance();
+			view_ = surface.GameView.GetInstance();
+			app_ = kairo.unity.App.GetInstance();
+			return true;
+		}
+
+		// Config touch ids (SubForm.CONFIG_VALUES / CONFIG_EN_VALUES) carry the setting in the
+		// upper 16 bits; Tv packs a value into the lower 16.
+		public override int GetTouchValue(int type, int index)
+		{
+			switch (type & unchecked((int)0xFFFF0000))
+			{
+			case 0x60000:
+				return apdat_.sysSave_.ints[AppData.INT_QUALITY];
+			case 0x70000:
+				return apdat_.save_.ints[AppData.INT_SPEED];
+			case 0x80000:
+				return apdat_.sysSave_.ints[AppData.INT_BGMVOLUME];
+			case 0x90000:
+				return apdat_.sysSave_.ints[AppData.INT_SEVOLUME];
+			case 0xA0000:
+				return apdat_.sysSave_.ints[AppData.INT_CURRENCY];
+			case 0xB0000:
+				return apdat_.sysSave_.ints[AppData.INT_ORIENTATION];
+			}
+			return base.GetTouchValue(type, index);
+		}
+
+		public override void SetTouchValue(int type, int value)
+		{
+			switch (type & unchecked((int)0xFFFF0000))
+			{
+			case 0x60000:
+				apdat_.sysSave_.ints[AppData.INT_QUALITY] = value;
+				break;
+			case 0x70000:
+				apdat_.save_.ints[AppData.INT_SPEED] = value;
+				break;
+			case 0x80000:
+			case 0x90000:
+				// Volumes 0..5, applied as DebugForm does (5 * 51 = 255).
+				int ch = (type & unchecked((int)0xFFFF0000)) == 0x80000 ? 0 : 1;
+				apdat_.sysSave_.ints[AppData.INT_BGMVOLUME + ch] = value;
+				SoundPlayer.GetInstance().SetVolume(ch, value * 51);
+				SoundPlayer.GetInstance().SetMute(ch, value == 0);
+				break;
+			case 0xA0000:
+				apdat_.sysSave_.ints[AppData.INT_CURRENCY] = value;
+				break;
+			case 0xB0000:
+				apdat_.sysSave_.ints[AppData.INT_ORIENTATION] = value;
+				break;
+			default:
+				base.SetTouchValue(type, value);
+				break;
+			}
+		}
+
+		// A touch value: the id's upper bits with v in the lower 16 (-1 becomes 0xFFFF).
+		public static int Tv(int id, int v)
+		{
+			return (id & unchecked((int)0xFFFF0000)) | (v & 0xFFFF);
+		}
+
+		public static bool Jp()
+		{
+			return Language.Japanese();
+		}
+
+		public static bool En()
+		{
+			return Language.English();
+		}
+
+		// The texts are written in Japanese, the base language; <0>, <1>... take the tab-separated
+		// args.
+		public static string LT(string fmt)
+		{
+			return fmt;
+		}
+
+		public static string LT(string fmt, string arg)
+		{
+			return StringUtil.Replace(LT(fmt), arg);
+		}
+
+		public static string LT(string fmt, long arg)
+		{
+			return LT(fmt, string.Empty + arg);
+		}
+
+		// Money is kept in units of 10,000 yen ("万"); ticket prices in yen ("円"). With the dollar
+		// setting (sysSave_.ints[14] == 1, "\100 = $1") a 万 amount is shown in thousands of
+		// dollars with one decimal, as DrawMoney draws it: 1234万 -> "$123.4k".
+		public static string YEN(string unit, long value)
+		{
+			if (AppData.GetInstance().sysSave_.ints[AppData.INT_CURRENCY] == 1)
+			{
+				if (unit == "円")
+				{
+					return "$" + AppData.CommaSeparate_en(value / 10);
+				}
+				return "$" + AppData.CommaSeparate_en(value) + "k";
+			}
+			return AppData.CommaSeparate(value) + LT(unit);
+		}
+	}
+}
