@@ -64,7 +64,7 @@ namespace form
 				int matchPrice = this.apdat_.frmSoccer_.GetMatchPrice();
 				if (result == 0)
 				{
-					this.SetWinCharaJamp(this.frame_ - ANIME_MATCH_RESULT[0]);
+					this.SetWinCharaJamp(this.frame_ - SubForm.ANIME_MATCH_RESULT[0]);
 				}
 				this.apdat_.DrawSeb(g, TYPE_TICKET_PRICE, baseY - 1, this.apdat_.resCom2_.seb[TYPE_MATCHNEXT], this.apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 7);
 				if (MyFormBase.Jp())
@@ -73,9 +73,9 @@ namespace form
 				}
 				if (result == 0)
 				{
-					if (this.frame_ >= ANIME_MATCH_RESULT[0])
+					if (this.frame_ >= SubForm.ANIME_MATCH_RESULT[0])
 					{
-						int jumpFrame = AppData.ClampMax(this.frame_ - ANIME_MATCH_RESULT[0], 17);
+						int jumpFrame = AppData.ClampMax(this.frame_ - SubForm.ANIME_MATCH_RESULT[0], 17);
 						this.SetWinCharaJamp(jumpFrame);
 						if (!MyFormBase.En())
 						{
@@ -91,7 +91,7 @@ namespace form
 				else
 				{
 					g.ClipRect(0f, 98f, 240f, 12f, true);
-					int offsetY = GameUtil.RateConvert(this.frame_, ANIME_MATCH_RESULT[0], ANIME_MATCH_RESULT[1], -12, 0, true);
+					int offsetY = GameUtil.RateConvert(this.frame_, SubForm.ANIME_MATCH_RESULT[0], SubForm.ANIME_MATCH_RESULT[1], -12, 0, true);
 					if (!MyFormBase.En())
 					{
 						this.apdat_.DrawNumImageComma(g, 35, matchPrice, 142, baseY + offsetY, 0, 0, 4);
@@ -112,14 +112,14 @@ namespace form
 					int side = k / 3;
 					jumpY = 0;
 					shadowY = 0;
-					if (this.frame_ < ANIME_MATCH_RESULT[1])
+					if (this.frame_ < SubForm.ANIME_MATCH_RESULT[1])
 					{
 						animFrame = 0;
 						motion = 0;
 					}
 					else if (result == side)
 					{
-						this.SetWinCharaJamp(this.frame_ - ANIME_MATCH_RESULT[1]);
+						this.SetWinCharaJamp(this.frame_ - SubForm.ANIME_MATCH_RESULT[1]);
 						motion = SubForm.WIN_CHA[0];
 						jumpY = SubForm.WIN_CHA[1];
 						animFrame = 0;
@@ -253,7 +253,7 @@ namespace form
 				ResetFontSize(g);
 				baseY = 206;
 				g.DrawImage(this.apdat_.resCom2_.img[172], 21f, (float)baseY, 0, 0, 16, 21);
-				if (this.frame_ >= ANIME_MATCH_RESULT[1])
+				if (this.frame_ >= SubForm.ANIME_MATCH_RESULT[1])
 				{
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 					if (result == 0)

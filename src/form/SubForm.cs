@@ -696,7 +696,7 @@ namespace form
 
         private static int[][] meterParam = JTool.MakeArray<int[][]>(new int[] { 10, 10 });
         // === [最終勝利] === ///
-        private int[] ANIME_MATCH_RESULT = new int[] { 5, 17};
+        private static int[] ANIME_MATCH_RESULT = new int[] { 5, 17};
         // === [最終勝利終了] === ///
         
         private static int fontSize = 12;
