@@ -18,7 +18,8 @@ namespace data
 		public const int RANK_MAX = 6;
 		public const int RANK_POINT_MAX = 100;
 		public static readonly int[] FAN_MAX = { 10000, 1000, 10000 };
-		public static readonly string[] element_name = { "ファン", "応援", "知名度" };
+		/// <summary>The fan measures 0-2 and, as meter 3 of the result (T41), the rank.</summary>
+		public static readonly string[] element_name = { "ファン", "応援", "知名度", "ランク" };
 		public static readonly string[] element_name2 = { "ﾌｧﾝ", "応援", "知名" };
 		/// <summary>The measure each result meter shows (3: the activity's rank).</summary>
 		public static int[] fa_id = new int[4];

@@ -66,14 +66,15 @@ namespace data
 			return GameUtil.RateConvert(lv_, 1, LV_MAX, sallary_[0], sallary_[1], true);
 		}
 
-		/// <summary>EXP each player on the courts stocks per training tick.</summary>
+		/// <summary>EXP each player on the courts stocks per training tick; the training
+		/// ground's level (udat_.tAreaLv_ 0-2) adds half as much again per level.</summary>
 		public int GetTrainigGetExp()
 		{
 			int total = 0;
 			for (int i = 0; i < paramPhysical_.Length; ++i) {
 				total += paramPhysical_[i];
 			}
-			return 5 + total / paramPhysical_.Length / 50;
+			return (5 + total / paramPhysical_.Length / 50) * (2 + UserData.GetInstance().tAreaLv_) / 2;
 		}
 
 		/// <summary>

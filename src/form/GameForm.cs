@@ -34,6 +34,10 @@ namespace form
 		// The steps of a fan activity or of facility work (the lists show stateCnt_ 0..200 as %).
 		public const int TIMER_END = 200;
 
+		// The game ends after this many years: the clear point (T19) scores the club, then the
+		// title follows.
+		public const int GAME_YEARS = 10;
+
 		public const int STATE_MAIN = 0;
 		public const int STATE_MATCHNEXT = 2;
 		public const int STATE_SCENECHANGE = 3;
@@ -136,6 +140,10 @@ namespace form
 				{
 					apdat_.ExecEvent(0);
 					return true;
+				}
+				if (apdat_.save_.ints[1] >= GAME_YEARS)
+				{
+					return Push(new SubForm(SubForm.TYPE_CLEARPOINT));
 				}
 				apdat_.mapMain_.Update();
 				if (apdat_.IsPushSoftLabel(4))

@@ -387,15 +387,8 @@ namespace form
 		private void Update_clearPoint()
 		{
 			formMan_.DrawAllForms();
-			if (clearPoint_mode == CLEARPOINT_MODE_INIT && clearPoint_cnt == 0)
-			{
-				clearPoint_score = GetClearPoint();
-				if (clearPoint_score > clearPoint_highScore)
-				{
-					apdat_.sysSave_.lngs[0] = clearPoint_score;
-					apdat_.SaveSystem();
-				}
-			}
+			// Init's SetClearPoint took this clear's score and raised the high score with it.
+			clearPoint_score = udat_.clearPoint_;
 			clearPoint_cnt++;
 			if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 			{
@@ -411,11 +404,6 @@ namespace form
 				clearPoint_mode++;
 				clearPoint_cnt = 0;
 			}
-		}
-
-		private long GetClearPoint()
-		{
-			throw new NotImplementedException("J3 main screen: clear point score");
 		}
 
 		private void Draw_clearPoint(Graphics g)

@@ -561,12 +561,12 @@ namespace form
 								talkData = StringUtil.Replace(talkData, talkArg_);
 							}
 							string[] strs = StringUtil.Split(talkData, "\t");
-							// A talk entry is tab separated. Field 1 is the next talk index and
-							// fields 2 onward are pages. "x\t7\tA\tB" continues with talk 7 after
-							// showing A and B.
-							nextIndex_ = JInteger.ParseInt(strs[1]);
-							textAry_ = new string[strs.Length - 2];
-							JSystem.Arraycopy(strs, 2, textAry_, 0, strs.Length - 2);
+							// A talk entry is laid out as MakeTalkForm reads it: field 2 is the next
+							// talk index and fields 3 onward are pages. "t\tr\t7\tA\tB" continues
+							// with talk 7 after showing A and B.
+							nextIndex_ = JInteger.ParseInt(strs[2]);
+							textAry_ = new string[strs.Length - 3];
+							JSystem.Arraycopy(strs, 3, textAry_, 0, strs.Length - 3);
 							textIdx_ = 0;
 							textLay_.SetText(textAry_[textIdx_]);
 						}
@@ -600,6 +600,13 @@ namespace form
 					if (frame_ < 60)
 					{
 						frame_ = 60;
+					}
+					else if (page_ < eventIds_.Length - 1)
+					{
+						// Each "id&text" entry is a page of its own: the next one starts over
+						// (with its jingle), and FIRE on the last one closes the screen.
+						page_++;
+						frame_ = 0;
 					}
 					else if (frame_ >= 60)
 					{

@@ -49,8 +49,8 @@ namespace game
 		public int time_pId;
 		public int time_animePattern;
 
-		/** Half the teams were built for (-1 none yet). */
-		private int half_ = -1;
+		/** Half the teams were built for. */
+		private int half_;
 		private bool userTeam_;
 		private string goalName_ = string.Empty;
 
@@ -64,20 +64,22 @@ namespace game
 			team_potential_[1] = apdat.tData_[team2].warPotential_;
 		}
 
-		/** A new match: no goals, the clock at 0, the user's players' action scores cleared. */
+		/**
+		 * A new match: no goals, the clock at 0, the user's players' action scores cleared, and
+		 * the teams lined up (the screens before the kick-off draw them).
+		 */
 		public void StartSoccerMatch()
 		{
 			score_[0] = score_[1] = 0;
 			gameTime_ = 0;
 			halfTime = false;
-			half_ = -1;
-			ChangeState(STATE_PLAY);
 			gameState_ = 0;
 			Vector members = UserData.GetInstance().memberPDataist_;
 			for (int i = 0; i < members.Size(); i++)
 			{
 				((PlayerData)members.ElementAt(i)).actscoreSum_ = 0;
 			}
+			StartSoccerForm(true);
 		}
 
 		/**

@@ -25,8 +25,9 @@ namespace game
 			get { return AppData.GetInstance().mapchipMain_[MAPCHIP_ID_VACANT]; }
 		}
 
-		/// <summary>Camera point (screen x, y) that the main map opens on.</summary>
-		public static readonly int[] DEFAULT_INIT_CAMERA_POS = new int[] { 60, 570 };
+		/// <summary>Camera point (screen x, y) that the main map opens on: the facility slots
+		/// (screen x -90 to 270, y 75 to 255 at their taps), so they can be tapped.</summary>
+		public static readonly int[] DEFAULT_INIT_CAMERA_POS = new int[] { 90, 165 };
 
 		/// <summary>
 		/// Walking points (world x, z): [0] facility door (TPlayer.POINT_ATRI_HISASI_4), [1] under

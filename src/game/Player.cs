@@ -24,8 +24,9 @@ namespace game
 		public const int FLAG_FREEKICK_READY = 128;
 		public const int FLAG_DRIBBLE_SLOW = FLAG_FREEKICK_READY;
 		public const int FLG_TRA_LIFTING = FLAG_FREEKICK_READY;
-		/** フラグ ボール登録済み */
-		public const int FLAG_REGIST_CHECK = 256;
+		/** フラグ ボール登録済み: a player registered with a ball is one holding it, so that
+		 *  TGroupArea.GetBall hands a dribbler or shooter back his own ball */
+		public const int FLAG_REGIST_CHECK = FLAG_BALL_HAVE;
 		/** フラグ オーラ (必殺技) 発動中: PlayerData.Start_aura sets it, SoccerForm tests it */
 		public const int FLAG_AURA = 262144;
 
@@ -143,6 +144,7 @@ namespace game
 			apdat_ = main.AppData.GetInstance();
 			canvas_ = Canvas.GetInstance();
 			flag_ = FLAG_ANIME;
+			notMoveCnt_ = 1;
 		}
 
 		public void ChangeState(int state)

@@ -403,16 +403,16 @@ namespace game
 			// line; it has to beat the holder's own chip, which the dribble tactic raises.
 			Player target = null;
 			float best = -10000;
+			Team op = udat_.teams_[1 - team_id_];
 			for (int j = 1; j < players_.Length; j++)
 			{
 				Player q = players_[j];
 				float d = Dist(q.pos_, p.pos_);
-				if (j == i || d < 40 || d > 600)
+				if (j == i || d < 40)
 				{
 					continue;
 				}
 				float score = coatEva_passer2[q.address_[1]][q.address_[0]] + (q.pos_.z_ - p.pos_.z_) * dir_ / 10;
-				Team op = udat_.teams_[1 - team_id_];
 				for (int k = 0; k < op.players_.Length; k++)
 				{
 					if (DistToLine(op.players_[k].pos_, p.pos_, q.pos_) < 24)
@@ -455,7 +455,7 @@ namespace game
 		private static float DistToLine(Vector3D o, Vector3D a, Vector3D b)
 		{
 			float dx = b.x_ - a.x_, dz = b.z_ - a.z_;
-			float t = GameUtil.RateConvert(((o.x_ - a.x_) * dx + (o.z_ - a.z_) * dz) / (dx * dx + dz * dz), 0, 1, 0, 1, true);
+			float t = Math.Max(0, Math.Min(1, ((o.x_ - a.x_) * dx + (o.z_ - a.z_) * dz) / (dx * dx + dz * dz)));
 			return Dist(a.x_ + dx * t, a.z_ + dz * t, o);
 		}
 
