@@ -56,10 +56,16 @@ namespace form
 			return form.Init();
 		}
 
-		// parent is the form that pushes; the new form goes on top all the same.
+		// The new form goes right above parent, so forms pushed from one parent show in the order
+		// they were pushed. A parent on top (or not on the stack) makes it a plain Push.
 		public bool Push(FormBase parent, FormBase form)
 		{
-			return Push(form);
+			int i = forms_.IndexOf(parent);
+			if (i < 0 || i == forms_.Count - 1) {
+				return Push(form);
+			}
+			forms_.Insert(i + 1, form);
+			return form.Init();
 		}
 
 		public bool Pop()

@@ -78,8 +78,10 @@ namespace kairo.unity.ui
 			speed_ = speed;
 		}
 
+		// "<br>" is a line break, as '\n' is.
 		public void SetText(string text)
 		{
+			text = text.Replace("<br>", "\n");
 			text_ = text;
 			progress_ = 0;
 			shown_ = speed_ > 0 ? 0 : text.Length;
