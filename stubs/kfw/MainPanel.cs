@@ -1,5 +1,6 @@
 // Stand-in for the OS text-input panel (kfw.panel.MainPanel): Show answers at once with the text
 // that the host's "text S" command set (null, as a cancel, when none was set), then forgets it.
+// The panel opens on the current text, so an empty answer leaves that text as it was.
 using System;
 using kairo.unity.ui;
 
@@ -22,7 +23,7 @@ namespace kfw.panel
 
 		public void Show(Canvas canvas, Action<string> done)
 		{
-			string s = nextText_;
+			string s = nextText_ == string.Empty ? text_ : nextText_;
 			nextText_ = null;
 			Console.WriteLine("[text " + title_ + "] " + (s ?? "(cancel)"));
 			done(s);
