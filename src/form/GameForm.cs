@@ -77,6 +77,9 @@ namespace form
 			}
 			apdat_.camera.ChangeMode(Camera.MODE_FIX);
 			apdat_.mapMain_.UpdateTenantMapcip();
+			// A (re)entered main screen starts its week at hour 0.
+			hour_ = 0;
+			hourCnt_ = 0;
 			ChangeState(STATE_MAIN);
 			SetAllDraw();
 			return true;
@@ -192,6 +195,11 @@ namespace form
 				{
 					ints[2] = 0;
 					ints[1]++;
+					// The year end's personnel (event 110), as the debug screen raises it.
+					if (ints[1] < GAME_YEARS)
+					{
+						apdat_.ExecEvent(110, apdat_.tData_[0].name_ + "\t" + udat_.memberPDataist_.Size(), null);
+					}
 				}
 				NewMonth();
 			}

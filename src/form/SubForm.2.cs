@@ -145,6 +145,7 @@ namespace form
 				AddMenu(22, 1);
 				AddMenu(23, 1);
 				AddMenu(24, 1);
+				AddMenu(29, 1);
 			}
 			else if (type_ == 15)
 			{

@@ -256,10 +256,9 @@ namespace game
 			selectLeagueId_ = 0;
 			selectQmId_ = -1;
 			battleQmIndex_ = 0;
+			// The first league's table stands empty until it is joined, for the screens that show it.
+			SetMatchInfoJoin(0);
 			matchInfoJoin_ = 2;
-			matchInfoWeek_ = 0;
-			league_setu_ = 0;
-			league_teamNum_ = 0;
 			matchResult_ = new int[3];
 			matchGetGoalTotal_ = 0;
 			matchFlgVictory_ = 0;
@@ -287,6 +286,7 @@ namespace game
 			et_cur = new int[7];
 			editMemDispMode = 0;
 			emdm_cnt = 0;
+			ReflectContinueGameData();
 			Training_init();
 			Init_bus();
 		}
@@ -903,6 +903,8 @@ namespace game
 				tp_svisor_ = new TPlayer(0);
 				tp_svisor_.Init_training(0, 0);
 				tp_svisor_.Deserialize(stream);
+				// Deserialize gives him the looks of the player data with his id; he is the coach.
+				tp_svisor_.faceImg_ = apdat_.svisorData_[selectSupervisorId_].headImg_;
 				apdat_.mapMain_.UpdateTrainingCoatNum();
 				TArea[] areas = apdat_.mapMain_.tAreas_;
 				for (int i = 0; i < areas.Length; i++) {
@@ -1006,6 +1008,7 @@ namespace game
 			for (int i = 0; i < tPlayers_.Length; i++) {
 				tPlayers_[i] = new TPlayer(0);
 				tPlayers_[i].Init_training(i, ((PlayerData)memberPDataist_.ElementAt(i)).id_);
+				((PlayerData)memberPDataist_.ElementAt(i)).SetGameData(tPlayers_[i]);
 				tPlayers_[i].trainingPriority_ = (i < 11) ? TPlayer.TRAININT_PRIORITY_STAMEM : TPlayer.TRAININT_PRIORITY_SUB;
 				tPlayers_[i].pos_.Set(MapMain.MOVE_POINT[TPlayer.POINT_ATRI_HISASI_4]);
 			}
