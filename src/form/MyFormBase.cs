@@ -113,9 +113,10 @@ namespace form
 			return fmt;
 		}
 
+		// An empty text stands for the argument alone (SubForm.8.cs:576 draws a match count so).
 		public static string LT(string fmt, string arg)
 		{
-			return StringUtil.Replace(LT(fmt), arg);
+			return fmt.Length == 0 ? arg : StringUtil.Replace(LT(fmt), arg);
 		}
 
 		public static string LT(string fmt, long arg)

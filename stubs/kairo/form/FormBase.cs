@@ -93,9 +93,10 @@ namespace kairo.unity.form
 			touchValues_[type & unchecked((int)0xFFFF0000)] = value;
 		}
 
+		// The pushed form goes right above this one.
 		public bool Push(FormBase form)
 		{
-			return global::form.FormManager.GetInstance().Push(form);
+			return global::form.FormManager.GetInstance().Push(this, form);
 		}
 
 		// Removes this form, wherever it stands.

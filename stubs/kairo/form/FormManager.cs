@@ -1,5 +1,5 @@
-// Stand-in for the framework's form stack (form.FormManager, as AppData.cs names it). The bottom
-// form is the current one; the top form gets the updates; all forms are drawn from the bottom up.
+// Stand-in for the framework's form stack (form.FormManager, as AppData.cs names it). The top form
+// gets the updates and is the current one while it runs; all forms are drawn from the bottom up.
 using System.Collections.Generic;
 using kairo.unity.form;
 using kairo.unity.surface;
@@ -12,6 +12,7 @@ namespace form
 		private static FormManager instance_;
 
 		private List<FormBase> forms_ = new List<FormBase>();
+		private FormBase running_;
 		private Graphics g_ = new Graphics();
 		private int fps_;
 		private int fpsFrames_;
@@ -44,9 +45,10 @@ namespace form
 			return forms_.Count == 0 ? null : forms_[forms_.Count - 1];
 		}
 
+		// The form whose update is running, else the top form.
 		public FormBase GetCurrentForm()
 		{
-			return forms_.Count == 0 ? null : forms_[0];
+			return running_ ?? GetTopForm();
 		}
 
 		// The form is on the stack when its Init runs, so Init may pop it again.
@@ -114,8 +116,12 @@ namespace form
 				fpsFrames_ = 0;
 				fpsTime_ = now;
 			}
-			FormBase top = GetTopForm();
-			return top == null || top.Update();
+			running_ = GetTopForm();
+			try {
+				return running_ == null || running_.Update();
+			} finally {
+				running_ = null;
+			}
 		}
 
 		// Frames updated in the last whole second.

@@ -208,14 +208,15 @@ namespace kairo.unity.ui
 			DrawString(v.ToString(), x, y, anchor);
 		}
 
+		// DrawString2 takes colour tags, <co=RRGGBB>text</co>; the text is drawn without them.
 		public void DrawString2(string s, float x, float y)
 		{
-			DrawString(s, x, y, 0);
+			DrawString2(s, x, y, 0);
 		}
 
 		public void DrawString2(string s, float x, float y, int anchor)
 		{
-			DrawString(s, x, y, anchor);
+			DrawString(System.Text.RegularExpressions.Regex.Replace(s, "</?co(=[0-9A-Fa-f]{6})?>", ""), x, y, anchor);
 		}
 
 		private static bool Inside(int[] r, int x, int y)
