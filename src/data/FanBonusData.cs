@@ -23,8 +23,8 @@ namespace data
 		public const int FB_LEAGUE_WORLD = 3;
 		public const int FB_LEAGUE_BRIRILIN = 4;
 		/// <summary>The bonuses of the last match: object[]{message, message box width, int[]{fan,
-		/// support, name value, member count}, JInteger credited, int[] member ids, JInteger
-		/// popularity up}.</summary>
+		/// support, name value, member count, animation}, JInteger credited, int[] member ids,
+		/// JInteger popularity up}.</summary>
 		public static Vector bonus_f_data1 = new Vector();
 
 		public string info_name_;
@@ -160,7 +160,10 @@ namespace data
 			for (int i = 0; i < n; ++i) {
 				member[i] = ((PlayerData)got.ElementAt(i)).id_;
 			}
-			int[] param = { param_[0], param_[1], param_[2], n };
+			// The members' animation (SoccerForm.Draw_bonusFan): 1 heads down for a loss of fans,
+			// 2 a kick for a scoring feat, 0 a jump for the rest.
+			int anime = param_[0] < 0 ? 1 : (termMode_ == 5 || termMode_ == 7 || termMode_ == 8 ? 2 : 0);
+			int[] param = { param_[0], param_[1], param_[2], n, anime };
 			int width = AppData.ClampMax(message_.Length * 12 + 20, 220);
 			bonus_f_data1.AddElement(new object[] { message_, new JInteger(width), param, new JInteger(element_), member, new JInteger(popularUp_) });
 			if (state_ == 0) {

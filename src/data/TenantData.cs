@@ -7,8 +7,8 @@ namespace data
 {
 	/// <summary>
 	/// A facility. Columns: id, name, state (0 locked, 1 open, 2 being strengthened: stateCnt_
-	/// runs until the main screen levels it up with T64), icon, flag (2: cannot be destroyed),
-	/// top level, lv, build cost, strengthening cost, use price, upkeep per month (万) and fan
+	/// runs until the main screen levels it up with T64), icon, flag (2: can be destroyed, T65
+	/// offers 撤去), top level, lv, build cost, strengthening cost, use price, upkeep per month (万) and fan
 	/// effect (0-10), each "at Lv 1,at the top level", research points at Lv 1 and at the top
 	/// level, the four MapchipMain ids of its 2 x 2 chips, explanation.
 	/// </summary>

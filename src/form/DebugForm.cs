@@ -1103,9 +1103,9 @@ namespace form
                                                                         // menu-open row in game params.
                                                                         udat_.OnEventFlg(1 << i);
                                                                     }
-                                                                    // The money value in save int slot 0 grows by
-                                                                    // 1,000,000 on each turn-on.
-                                                                    apdat_.save_.ints[0] += 1000000;
+                                                                    // The money (save_.lngs[0]) grows by 1,000,000 on
+                                                                    // each turn-on.
+                                                                    apdat_.save_.lngs[0] += 1000000;
                                                                     for (int i = 0; i < udat_.researchPoint_.Length; i++)
                                                                     {
                                                                         udat_.AddResearchPoint(i, 10000);

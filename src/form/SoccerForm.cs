@@ -1036,7 +1036,7 @@ namespace form
 				}
 				for (int i = 0; i < udat_.teams_[0].players_.Length; i++)
 				{
-					Player p = udat_.teams_[0].players_[i];
+					Player p = udat_.teams_[udat_.gm_.halfTime ? 1 : 0].players_[i];
 					PlayerData pdat = apdat_.pData_[p.pData_id_];
 					pdat.Update_aura(p);
 				}

@@ -23,9 +23,8 @@ namespace form {
 			if (type_ == 45) {
 				//---------------------------------------------
 				for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++) {
-					// Only slots already holding -1 reach the member search, and no player id
-					// equals -1, so this pass never changes a slot.
-					if (data.TrainingData.TRA_PLAYER[i] == -1) {
+					// A filled slot whose player is no longer a team member is cleared.
+					if (data.TrainingData.TRA_PLAYER[i] != -1) {
 						bool is_find = false;
 						for (int j = 0; j < udat_.memberPDataist_.Size(); j++) {
 							data.PlayerData p = (data.PlayerData)udat_.memberPDataist_.ElementAt(j);

@@ -291,7 +291,7 @@ namespace game
 			frame_ = (frame_ + 1) % int.MaxValue;
 			sebCnt_ = (sebCnt_ + 1) % int.MaxValue;
 			Script();
-			Team.ConvertGlobalToAddress(pos_, address_);
+			Camera.ConvertGlobalToAddress(pos_, address_);
 			Camera.ConvertGlobalToScreen(pos_, screen_pos_);
 		}
 

@@ -180,13 +180,6 @@ namespace game
 			grid[r][c] = ch_ceva[kind] == 1 ? (int)value : 0;
 		}
 
-		/** The chip (column from x, row from z) under a point, held inside the pitch. */
-		public static void ConvertGlobalToAddress(Vector3D pos, int[] address)
-		{
-			address[0] = AppData.Clamp((int)((pos.x_ + HALF_W) * Map.MAPCHIP_COAT_WNUM / Camera.COAT_W), 0, Map.MAPCHIP_COAT_WNUM - 1);
-			address[1] = AppData.Clamp((int)((pos.z_ + HALF_H) * Map.MAPCHIP_COAT_HNUM / Camera.COAT_H), 0, Map.MAPCHIP_COAT_HNUM - 1);
-		}
-
 		public static float Dist(float x, float z, Vector3D b)
 		{
 			return (float)JMath.Sqrt((x - b.x_) * (x - b.x_) + (z - b.z_) * (z - b.z_));
@@ -330,7 +323,7 @@ namespace game
 			for (int k = 0; k < 5; k++)
 			{
 				tmp_.Set(p.formationGo_.x_ + (k == 4 ? 0 : (k == 0 || k == 3) ? -w : w), 0, p.formationGo_.z_ + (k == 4 ? 0 : k < 2 ? h : -h));
-				ConvertGlobalToAddress(tmp_, p.formation_address_[k]);
+				Camera.ConvertGlobalToAddress(tmp_, p.formation_address_[k]);
 			}
 		}
 
@@ -471,7 +464,7 @@ namespace game
 			{
 				int deg = baseDeg + k * 35;
 				tmp_.Set(p.pos_.x_ + 60 * GameUtil.Cos(deg), 0, p.pos_.z_ + 60 * GameUtil.Sin(deg));
-				ConvertGlobalToAddress(tmp_, tmpAddress_);
+				Camera.ConvertGlobalToAddress(tmp_, tmpAddress_);
 				int v = coatEva_freeRun2[tmpAddress_[1]][tmpAddress_[0]] + GameUtil.Random(10) - (Math.Abs(tmp_.x_) > HALF_W - 20 ? 100 : 0);
 				if (v > best)
 				{

@@ -26,7 +26,9 @@ namespace game
 		public const int POPUPMEM_ID_E_NVALUE = 18;
 		public const int POPUPMEM_ID_E_NVALUE_DECRE = 19;
 		public const int POPUPMEM_ID_REGARDS_YEAR = 29;
-		public const int POPUPMEM_ID_LVUP_PLAYER = 30;
+		// Also the SubForm type that the edit screen's ベンチ key opens (UserData.2.cs:586): the
+		// bench T28, which takes the chosen starter as playerData_.
+		public const int POPUPMEM_ID_LVUP_PLAYER = 28;
 		public const int POPUPMEM_ID_STREN_TAREA = 33;
 		public const int POPUPMEM_ID_FANACT_START = 35;
 		public const int POPUPMEM_ID_CHANGE_POLICY = 37;
@@ -34,7 +36,7 @@ namespace game
 		public static readonly string[] POPUP_MEM = {
 			"お知らせがあります", "資金<0>を獲得しました", "トレード候補が増えました", "トレードの話が届きました",
 			"<0>が加入しました", "<0>に参加できます", "カップ戦に参加できます", "全選手の経験値+<0>",
-			"全選手のｽﾋﾟｰﾄﾞ+<0>", "全選手のﾊﾟﾜｰ+<0>", "全選手のﾃｸﾆｯｸ+<0>", "全選手のｽﾀﾐﾅ+<0>",
+			"全選手のﾊﾟﾜｰ+<0>", "全選手のｽﾋﾟｰﾄﾞ+<0>", "全選手のﾃｸﾆｯｸ+<0>", "全選手のｽﾀﾐﾅ+<0>",
 			"全選手のｾｰﾌﾞ+<0>", "全選手のｵｰﾗ+<0>", "ファン+<0>", "ファン<0>",
 			"応援+<0>", "応援<0>", "知名度+<0>", "知名度<0>",
 			"チーム評価+<0>", "チーム評価<0>", "スポンサーの話が届きました", "特別練習「<0>」ができます",
