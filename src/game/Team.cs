@@ -485,7 +485,7 @@ namespace game
 			float d = Dist(tmp_, ball.pos_);
 			bool longPass = d > 250 || (amefto_pz > 200 && d > 200);
 			bool throwIn = BitUtil.Check(p.flag_, Player.FLAG_FREEKICK_READY) && Math.Abs(ball.pos_.x_) >= HALF_W;
-			int err = (1100 - Eff(p, 2)) / 80;
+			int err = Math.Max(0, (1100 - Eff(p, 2)) / 80);
 			int deg = (int)(System.Math.Atan2(tmp_.z_ - ball.pos_.z_, tmp_.x_ - ball.pos_.x_) * 180 / System.Math.PI) + GameUtil.Random(err * 2 + 1) - err;
 			float speed = Math.Max(PlayerData.GetPassSpeed(p), d / (longPass ? 22 : 15));
 			float vy = longPass ? -Ball.PASS_GRAVITY_LONG * (d / speed + 1) / 2 : 0;
@@ -501,7 +501,7 @@ namespace game
 		private void Shoot(Player p, int i, Ball ball)
 		{
 			int skill = (PlayerData.GetPlayerBodyPoseEva(p, TrainingInfoForm.EVA_INDEX_SHOOT) + udat_.gm_.team_potential_[teamIndex_]) / 2;
-			int err = (1100 - skill) / 25;
+			int err = Math.Max(0, (1100 - skill) / 25);
 			tmp_.Set(amefto_goalPos_[0].x_ + GameUtil.Random(61) - 30 + GameUtil.Random(err * 2 + 1) - err, 0, amefto_goalPos_[0].z_);
 			float d = Dist(tmp_, ball.pos_);
 			float speed = PlayerData.GetShootSpeed(p, skill) * 1.5f;

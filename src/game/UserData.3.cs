@@ -75,7 +75,7 @@
 				
  				data.TeamData st_ = apdat_.tData_[gm_.teamId_[ 1 ]];
  				g.SetColor( form.SubForm.SC_WINDOW_BLACK );
- 				g.DrawString( ct_.name_, tw_ + 81, tn_ + 4, 2 );
+ 				g.DrawString( st_.name_, tw_ + 81, tn_ + 4, 2 );
  				if( phase_ == 0 ){
 					   // The touch arrow bobs 4 pixels every 8 frames: phaseCnt_ % 16 / 8
 					   // alternates between 0 and 1.

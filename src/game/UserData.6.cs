@@ -705,10 +705,16 @@ namespace game
 			dispPlayer_.Draw(g, x, y, frame, false);
 		}
 
+		// The graphs are drawn out of 100 (DrawGraph_menuElement's callers); the parameters run to
+		// PlayerData.PARAM_MAX.
 		public void SetPlayerParam(int[] param1, int[] param2)
 		{
-			playerParam1 = param1;
-			playerParam2 = param2;
+			playerParam1 = new int[param1.Length];
+			playerParam2 = new int[param2.Length];
+			for (int i = 0; i < param1.Length; i++) {
+				playerParam1[i] = param1[i] * 100 / PlayerData.PARAM_MAX;
+				playerParam2[i] = param2[i] * 100 / PlayerData.PARAM_MAX;
+			}
 		}
 
 		// Radar graph of the parameters around (x, y): the frame, then param2 and param1 over it,
@@ -1043,9 +1049,15 @@ namespace game
 			StartTrainingCoat();
 		}
 
+		// The player has walked into the facility (hidden): he leaves his court and waits at its
+		// door, as those left over in SetTrainingCoat.
 		public void SetTenantIn(TPlayer tPlayer)
 		{
-			throw new NotImplementedException("J16 training");
+			if (tPlayer.tGroupArea_ != null) {
+				tPlayer.tGroupArea_.tPlayerList_.RemoveElement(tPlayer);
+			}
+			tPlayer.tGroupArea_ = null;
+			tPlayer.pos_.Set(MapMain.MOVE_POINT[TPlayer.POINT_ATRI_HISASI_4]);
 		}
 	}
 }

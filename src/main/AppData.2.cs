@@ -750,14 +750,14 @@ namespace main
 					return false;
 				}
 				case 10: {
-					int tmpLose = udat_.matchResult_[1];
+					int tmpLose = udat_.matchResult_[2];
 					if (tmpLose >= term[2]) {
 						return true;
 					}
 					return false;
 				}
 				case 11: {
-					int tmpDraw = udat_.matchResult_[2];
+					int tmpDraw = udat_.matchResult_[1];
 					if (tmpDraw >= term[2]) {
 						return true;
 					}

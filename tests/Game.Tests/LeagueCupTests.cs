@@ -1,0 +1,104 @@
+// Issue 7 (J6, J8): a league season to its end, a cup run, and a join without the money.
+using System.Linq;
+using data;
+using main;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class LeagueCupTests
+	{
+		// Every matchday as SoccerForm's MATCHEND and MATCHFINISH run it; the user wins each 2-0.
+		[Fact]
+		public void Season_ThroughUpdateLeagueAndLeagueFinish_RanksGivesTrophyAndPrize()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			LeagueData.RegistLeague(0);
+			LeagueData ld = g.App.leagueData_[0];
+			int days = ld.matchEnemy_.Length - 1;
+			long money = g.App.save_.lngs[0];
+			bool title = false;
+			for (int d = 0; d < days; d++) {
+				g.U.gm_.score_[0] = 2;
+				g.U.gm_.score_[1] = 0;
+				g.U.Update_league();
+				if (d == days - 1) {
+					title = LeagueData.IsVictoryLeague();
+				}
+				g.U.league_setu_++;
+				g.U.League_finish();
+				Assert.Equal(d == days - 1 ? 2 : 0, g.U.GetMatchInfoJoin());
+			}
+			int[] ranks = g.U.league_data_.Select(r => r[7]).OrderBy(r => r).ToArray();
+			Assert.Equal(Enumerable.Range(1, ld.matchEnemy_.Length).ToArray(), ranks);
+			Assert.Equal(1, ld.userPriOlder_);
+			Assert.Equal(4, ld.trophy_);
+			// SoccerForm.GetMatchPrice adds victoryPrize_ on the title match.
+			Assert.True(title);
+			// The title script: its prize money and the next league opened.
+			Assert.True(g.App.save_.lngs[0] > money, "no title prize money");
+			Assert.Equal(1, g.App.leagueData_[1].state_);
+			// Next season's order is this season's final table, the champion first.
+			Assert.Equal(0, ld.matchEnemyNext_[0]);
+		}
+
+		[Fact]
+		public void Cup_EndsEarlyAfterALoss_AndWithATrophyAfterItsLastWin()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			QuestMatchData qm = g.App.qmData_[1];
+			int n = qm.matchEnemy_.Length;
+
+			QuestMatchData.RegistQuestMatch(1);
+			Play(g, 1, 0);
+			Assert.Equal(1, g.U.GetMatchInfoJoin());
+			Play(g, 0, 1);
+			Assert.Equal(2, g.U.GetMatchInfoJoin());
+			Assert.Equal(1, qm.trophy_);
+
+			QuestMatchData.RegistQuestMatch(1);
+			for (int i = 0; i < n - 1; i++) {
+				Play(g, 3, 1);
+				Assert.Equal(1, g.U.GetMatchInfoJoin());
+			}
+			g.U.gm_.score_[0] = 1;
+			g.U.gm_.score_[1] = 0;
+			Assert.True(QuestMatchData.IsVictoryQuestMatch());
+			g.U.Qm_update();
+			Assert.Equal(2, g.U.GetMatchInfoJoin());
+			Assert.Equal(-1, g.U.selectQmId_);
+			Assert.Equal(4, qm.trophy_);
+		}
+
+		private static void Play(GameRun g, int own, int other)
+		{
+			g.U.gm_.score_[0] = own;
+			g.U.gm_.score_[1] = other;
+			g.U.Qm_update();
+		}
+
+		// From the game menu: the league list (T34), the second league (shown first), confirm (T35).
+		[Fact]
+		public void JoinLeague_WithoutTheMoney_IsRefused()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			g.App.ExecuteScript(new int[][] { new[] { 19, 0 }, new[] { 19, 1 } }, true);
+			LeagueData ld = g.App.leagueData_[1];
+			g.App.save_.lngs[0] = ld.joinCost_ - 1;
+			g.MainMenu(0);
+			g.Press(GameRun.FIRE);
+			Assert.EndsWith("SubForm 34", g.Stack);
+			// The list opens on the last open league.
+			g.Press(GameRun.FIRE);
+			Assert.True(g.Shows(ld.name2_), "T35 is not for " + ld.name2_);
+			Assert.EndsWith("SubForm 34 > SubForm 35", g.Stack);
+			g.Press(GameRun.FIRE);
+			Assert.Equal(2, g.U.GetMatchInfoJoin());
+			Assert.Equal(ld.joinCost_ - 1, g.App.save_.lngs[0]);
+		}
+	}
+}

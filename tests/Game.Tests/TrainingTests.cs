@@ -1,0 +1,134 @@
+// Issue 8 (J16): the training courts on the main screen, run by GameForm through MapMain.Update.
+// Issue 11 (J17): a talk chain (T0 with nextIndex_) shows its pages in order.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using data;
+using form;
+using game;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class TrainingTests
+	{
+		// Frames of the main screen; a talk that an event raises meanwhile is read and closed.
+		private static bool Run(GameRun g, Func<bool> cond, int max)
+		{
+			for (int i = 0; i < max; i++) {
+				if (cond()) {
+					return true;
+				}
+				if (!(g.Top is GameForm)) {
+					g.CloseTalks();
+				}
+				g.Frames(1);
+			}
+			return cond();
+		}
+
+		private static string Pos(kairo.unity.m3d4.util3d.Vector3D v)
+		{
+			return v.x_ + "," + v.y_ + "," + v.z_;
+		}
+
+		// The coach's three policies (T50 sets selectTrainingPolicy_ and calls ChangeTraining)
+		// between them lay out all five drills on the 18-man squad's courts.
+		[Fact]
+		public void EveryDrill_StartsOnItsCourts_AndMovesItsPlayersAndBalls()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			HashSet<int> drills = new HashSet<int>();
+			for (int policy = 0; policy < 3; policy++) {
+				g.U.selectTrainingPolicy_ = policy;
+				g.U.ChangeTraining();
+				TGroupArea[] courts = g.App.mapMain_.tAreas_.SelectMany(a => a.tGroupAreas_).Where(c => c.tPlayerList_.Size() > 0).ToArray();
+				Assert.True(Run(g, () => courts.All(c => c.state_ == TGroupArea.STATE_NEW_MAIN), 900), "policy " + policy + ": every manned court starts its drill");
+				Run(g, () => false, 200);
+
+				TPlayer[][] players = courts.Select(c => Enumerable.Range(0, c.tPlayerList_.Size()).Select(i => (TPlayer)c.tPlayerList_.ElementAt(i)).ToArray()).ToArray();
+				TBall[][] balls = courts.Select(c => Enumerable.Range(0, c.tBallList_.Size()).Select(i => (TBall)c.tBallList_.ElementAt(i)).ToArray()).ToArray();
+				string[][] p0 = players.Select(ps => ps.Select(p => Pos(p.pos_)).ToArray()).ToArray();
+				string[][] b0 = balls.Select(bs => bs.Select(b => Pos(b.pos_)).ToArray()).ToArray();
+				bool[] playerMoved = new bool[courts.Length], ballMoved = new bool[courts.Length];
+				Run(g, () => {
+					for (int c = 0; c < courts.Length; c++) {
+						playerMoved[c] |= players[c].Where((p, i) => Pos(p.pos_) != p0[c][i]).Any();
+						ballMoved[c] |= balls[c].Where((b, i) => Pos(b.pos_) != b0[c][i]).Any();
+					}
+					return false;
+				}, 300);
+
+				foreach (IGrouping<int, int> drill in Enumerable.Range(0, courts.Length).GroupBy(c => courts[c].tArea_.tMode_)) {
+					drills.Add(drill.Key);
+					Assert.True(drill.Any(c => playerMoved[c]), "policy " + policy + ", drill " + drill.Key + ": its players move");
+					foreach (int c in drill.Where(c => balls[c].Length > 0)) {
+						Assert.True(ballMoved[c], "policy " + policy + ", drill " + drill.Key + ", court " + courts[c].id_ + ": its balls move");
+					}
+				}
+			}
+			Assert.Equal(new[] { TArea.MODE_TEKI, TArea.MODE_UP, TArea.MODE_KOMUSYO, TArea.MODE_JUMP, TArea.MODE_GOAL }, drills.OrderBy(d => d).ToArray());
+		}
+
+		// EXP from level 1 up to the player's level and exp_.
+		private static int TotalExp(PlayerData p)
+		{
+			return Enumerable.Range(1, p.lv_ - 1).Sum(PlayerData.GetNextLvUpExp) + p.exp_;
+		}
+
+		// Every TRAINING_GETEXP_TIME frames of a drill, each player on the court stocks the
+		// coach's GetTrainigGetExp; his GET_TPOINT turns the stock into EXP and levels.
+		[Fact]
+		public void Courts_StockExpOnTheirTiming_AndRaiseLevels()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			TPlayer[] squad = g.U.tPlayers_;
+			int[] before = squad.Select(t => TotalExp(g.App.pData_[t.pData_id_])).ToArray();
+			Assert.True(Run(g, () => g.Shows("LvUP!"), 2400), "a level-up is shown");
+
+			int exp = g.App.svisorData_[g.U.selectSupervisorId_].GetTrainigGetExp();
+			Assert.True(exp > 0);
+			for (int i = 0; i < squad.Length; i++) {
+				TGroupArea c = squad[i].tGroupArea_;
+				int ticks = (c != null && c.state_ == TGroupArea.STATE_NEW_MAIN) ? (c.stateCnt_ + 1) / GameForm.TRAINING_GETEXP_TIME : 0;
+				PlayerData p = g.App.pData_[squad[i].pData_id_];
+				p.UpdateStockExp();
+				Assert.Equal(ticks * exp, TotalExp(p) - before[i]);
+			}
+		}
+
+		// T0: FIRE while a page types out shows it whole; the next FIRE turns the page; after
+		// the last page the talk goes on with nextIndex_'s talk (0 -> 83), and then closes.
+		[Fact]
+		public void TalkChain_ShowsItsPagesInOrder_ThenCloses()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			string[] pages = {
+				"ようこそ、テストFCの監督室へ！秘書としてクラブ運営をお手伝いします。",
+				"まずはメニューからチーム編集を確認して、リーグに参加しましょう。",
+				"メニューはソフトキーで開きます。",
+			};
+			// The drawn lines run together: a page may be broken at the window's width.
+			Func<string, bool> shows = page => string.Concat(g.Texts).Contains(page);
+			g.App.Push(SubForm.MakeTalkForm(0, "テストFC"));
+			g.Frames(1);
+			Assert.False(shows(pages[0]), "the first page types out");
+			g.Frames(1, GameRun.FIRE);
+			g.Frames(1);
+			Assert.True(shows(pages[0]), "FIRE shows the page whole");
+			for (int i = 0; i < pages.Length; i++) {
+				Assert.True(g.Until(() => shows(pages[i]), 60), "page " + i + ": " + string.Join(" | ", g.Texts));
+				Assert.Equal("GameForm > SubForm 0", g.Stack);
+				Assert.DoesNotContain(pages, p => p != pages[i] && shows(p));
+				g.Press(GameRun.FIRE);
+			}
+			Assert.Equal("GameForm", g.Stack);
+		}
+	}
+}
