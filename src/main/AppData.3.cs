@@ -52,9 +52,11 @@ namespace main
 		/// <summary>[0] BGM (ids 0-7), [1] sound effects and jingles (ids 8 and up).</summary>
 		public static readonly string[][] SOUND_FILENAME = new string[][] {
 			new string[] { "bgm_title", "bgm_match", "bgm_victory", "bgm_main", "bgm_ending", "bgm_event", "bgm_bus", "bgm_cup" },
-			new string[] { "se_cursor", "se_decide", "se_cancel", "se_kick", "se_pass", "se_shoot", "se_keeper", "se_whistle",
-				"se_goal", "jg_event_good", "se_cheer", "se_post", "jg_win", "jg_event_bad", "se_money", "se_levelup",
-				"se_build", "se_coin", "se_open", "se_buzzer", "se_bound", "se_lose", "se_charge", "se_special" }
+			// ids 8-14 the kicks (Ball.SOUND_KICK, 12 the header), 15/16 the shots, 17 and 21 the
+			// event jingles, 20 the victory, 22 the end of a training, 25 a level up, 26 a hit.
+			new string[] { "se_kick1", "se_kick2", "se_kick3", "se_kick4", "se_head", "se_kick5", "se_kick6",
+				"se_shoot_kick", "se_shoot_head", "jg_event_good", "se_cursor", "se_decide", "jg_win", "jg_event_bad",
+				"se_training_end", "se_cancel", "se_money", "se_levelup", "se_hit" }
 		};
 
 		// Effects: [0] start and [1] end offset in pixels, and [0] rise time and [1] life in frames.
