@@ -77,9 +77,6 @@ namespace form
 			}
 			apdat_.camera.ChangeMode(Camera.MODE_FIX);
 			apdat_.mapMain_.UpdateTenantMapcip();
-			// A (re)entered main screen starts its week at hour 0.
-			hour_ = 0;
-			hourCnt_ = 0;
 			ChangeState(STATE_MAIN);
 			SetAllDraw();
 			return true;

@@ -653,6 +653,8 @@ namespace main
 			ClearPopupMessages();
 			popupScriptBuffer_.RemoveAllElements();
 			effect_.RemoveAllElements();
+			// The main screen keeps its hour when it is entered again; a new or loaded game starts at 0.
+			frmGame_.hour_ = 0;
 		}
 
 		public void SaveSystem()
@@ -753,6 +755,7 @@ namespace main
 			ClearPopupMessages();
 			popupScriptBuffer_.RemoveAllElements();
 			effect_.RemoveAllElements();
+			frmGame_.hour_ = 0;
 		}
 
 		public void DeleteGame(int slot)
