@@ -39,9 +39,11 @@ namespace game
 		private Vector3D mainBasePos_ = new Vector3D(MapMain.DEFAULT_INIT_CAMERA_POS[0], MapMain.DEFAULT_INIT_CAMERA_POS[1], 0);
 		private static int[] tmp_ = new int[2];
 
+		// A new camera (a new start of the game) looks at the main map's first point.
 		public Camera()
 		{
 			SetScreenData();
+			pos.Set(mainBasePos_);
 		}
 
 		public static void SetDrawCenter(int x, int y, int w, int h)

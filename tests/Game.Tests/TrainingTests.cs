@@ -50,23 +50,24 @@ namespace Game.Tests
 
 				TPlayer[][] players = courts.Select(c => Enumerable.Range(0, c.tPlayerList_.Size()).Select(i => (TPlayer)c.tPlayerList_.ElementAt(i)).ToArray()).ToArray();
 				TBall[][] balls = courts.Select(c => Enumerable.Range(0, c.tBallList_.Size()).Select(i => (TBall)c.tBallList_.ElementAt(i)).ToArray()).ToArray();
-				string[][] p0 = players.Select(ps => ps.Select(p => Pos(p.pos_)).ToArray()).ToArray();
+				// A player moves when he walks or runs, or changes his pose (seb_: a kick, a touch).
+				Func<TPlayer, string> state = p => Pos(p.pos_) + " " + p.seb_;
+				string[][] p0 = players.Select(ps => ps.Select(state).ToArray()).ToArray();
 				string[][] b0 = balls.Select(bs => bs.Select(b => Pos(b.pos_)).ToArray()).ToArray();
 				bool[] playerMoved = new bool[courts.Length], ballMoved = new bool[courts.Length];
 				Run(g, () => {
 					for (int c = 0; c < courts.Length; c++) {
-						playerMoved[c] |= players[c].Where((p, i) => Pos(p.pos_) != p0[c][i]).Any();
+						playerMoved[c] |= players[c].Where((p, i) => state(p) != p0[c][i]).Any();
 						ballMoved[c] |= balls[c].Where((b, i) => Pos(b.pos_) != b0[c][i]).Any();
 					}
 					return false;
 				}, 300);
 
-				foreach (IGrouping<int, int> drill in Enumerable.Range(0, courts.Length).GroupBy(c => courts[c].tArea_.tMode_)) {
-					drills.Add(drill.Key);
-					Assert.True(drill.Any(c => playerMoved[c]), "policy " + policy + ", drill " + drill.Key + ": its players move");
-					foreach (int c in drill.Where(c => balls[c].Length > 0)) {
-						Assert.True(ballMoved[c], "policy " + policy + ", drill " + drill.Key + ", court " + courts[c].id_ + ": its balls move");
-					}
+				for (int c = 0; c < courts.Length; c++) {
+					string court = "policy " + policy + ", drill " + courts[c].tArea_.tMode_ + ", court " + courts[c].id_;
+					drills.Add(courts[c].tArea_.tMode_);
+					Assert.True(playerMoved[c], court + ": its players move");
+					Assert.True(ballMoved[c] || balls[c].Length == 0, court + ": its balls move");
 				}
 			}
 			Assert.Equal(new[] { TArea.MODE_TEKI, TArea.MODE_UP, TArea.MODE_KOMUSYO, TArea.MODE_JUMP, TArea.MODE_GOAL }, drills.OrderBy(d => d).ToArray());
