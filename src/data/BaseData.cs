@@ -2,7 +2,7 @@
 // LeagueData, QuestMatchData, FormationData, TrainingData, FanActData, FanBonusData, SponsorData,
 // SupervisorData, TradeData, TenantData, StadiumData, MapchipMain). One tab-separated row per
 // entry, the id first; AppData skips '#' lines. A cell holding ints is "1,2,3"; a table of rows
-// (a script, a formation) is "1,2;3,4"; a list of scripts is "1,2;3|4,5". "-" is an empty list.
+// (a script, a formation) is "1,2;3,4"; a list of scripts is "1,2;3|4,5". "-" is an empty script.
 using java.io;
 using kairo.unity.util;
 
@@ -32,9 +32,6 @@ namespace data
 
 		public static int[] ParseInts(string s)
 		{
-			if (s.Length == 0 || s == "-") {
-				return new int[0];
-			}
 			string[] a = s.Split(',');
 			int[] res = new int[a.Length];
 			for (int i = 0; i < a.Length; ++i) {
@@ -45,7 +42,7 @@ namespace data
 
 		public static int[][] ParseScript(string s)
 		{
-			if (s.Length == 0 || s == "-") {
+			if (s == "-") {
 				return new int[0][];
 			}
 			string[] rows = s.Split(';');

@@ -20,8 +20,6 @@ namespace data
 		public const int LV_MAX = 30;
 		public const int PARAM_MAX = 1000;
 		public const int AURA_MAX = 10000;
-		/// <summary>Player.flag_ bit of a running special move (SoccerForm.cs:1032).</summary>
-		public const int FLAG_AURA = 262144;
 		/// <summary>Aura points a running special move uses up per frame.</summary>
 		public const int AURA_USE = 50;
 
@@ -312,15 +310,15 @@ namespace data
 		/// <summary>Starts the special move, which runs until the aura points are used up.</summary>
 		public void Start_aura(Player p)
 		{
-			p.flag_ = BitUtil.On(p.flag_, FLAG_AURA);
+			p.flag_ = BitUtil.On(p.flag_, Player.FLAG_AURA);
 		}
 
 		public void Update_aura(Player p)
 		{
-			if (BitUtil.Check(p.flag_, FLAG_AURA)) {
+			if (BitUtil.Check(p.flag_, Player.FLAG_AURA)) {
 				auraPoint_ = AppData.ClampMin(auraPoint_ - AURA_USE, 0);
 				if (auraPoint_ == 0) {
-					p.flag_ = BitUtil.Off(p.flag_, FLAG_AURA);
+					p.flag_ = BitUtil.Off(p.flag_, Player.FLAG_AURA);
 				}
 			}
 		}

@@ -1,6 +1,6 @@
 namespace data
 {
-	/// <summary>A stadium (TeamData.stadium_). Columns: id, name, the map file Map.CreateMap reads.</summary>
+	/// <summary>A stadium (TeamData.stadium_). Columns: id, name, the map resource name that SoccerForm passes to Map.CreateMap.</summary>
 	public class StadiumData : BaseData
 	{
 		public string name_;

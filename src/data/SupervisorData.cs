@@ -8,8 +8,8 @@ namespace data
 	/// <summary>
 	/// A coach. Columns: id, name, name2, state (0 unknown, 1 can be hired; the one hired is
 	/// udat_.selectSupervisorId_), body, head, favourite formation, lv, the five coaching
-	/// parameters at Lv 1 and at LV_MAX, the research points per match type at Lv 1 and at
-	/// LV_MAX, monthly pay at Lv 1 and at LV_MAX (万), explanation.
+	/// parameters at Lv 1 and at LV_MAX, the research points of each type (a player gets his
+	/// position's) at Lv 1 and at LV_MAX, monthly pay at Lv 1 and at LV_MAX (万), explanation.
 	/// </summary>
 	public class SupervisorData : StateData
 	{

@@ -40,10 +40,8 @@ namespace form
 
 		public const int STATE_MAIN = 0;
 		public const int STATE_MATCHNEXT = 2;
-		public const int STATE_SCENECHANGE = 3;
 
 		public int state_;
-		public int stateCnt_;
 
 		private int hourCnt_;
 		public int hour_;
@@ -59,22 +57,9 @@ namespace form
 		{
 		}
 
-		public override string ToString()
-		{
-			return "GameForm:" + state_;
-		}
-
 		public override bool Init()
 		{
 			base.Init();
-			if (apdat_.camera == null)
-			{
-				apdat_.camera = new Camera();
-			}
-			if (apdat_.mapMain_ == null)
-			{
-				apdat_.mapMain_ = new MapMain();
-			}
 			apdat_.camera.ChangeMode(Camera.MODE_FIX);
 			apdat_.mapMain_.UpdateTenantMapcip();
 			ChangeState(STATE_MAIN);
@@ -85,7 +70,6 @@ namespace form
 		public void ChangeState(int state)
 		{
 			state_ = state;
-			stateCnt_ = 0;
 			if (state_ == STATE_MAIN)
 			{
 				SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[4], null, null);
@@ -130,7 +114,6 @@ namespace form
 
 		public override bool Update()
 		{
-			stateCnt_ = (stateCnt_ + 1) % int.MaxValue;
 			apdat_.UpdateEffect();
 			UpdatePopup();
 			if (state_ == STATE_MAIN)
@@ -214,7 +197,8 @@ namespace form
 		}
 
 		// A month starts with empty records; its costs are the monthly upkeep of the built
-		// facilities ("維持費/月", record 1) and the coach's monthly pay ("月給", record 3).
+		// facilities ("維持費/月", record 1) and the coach's monthly pay ("月給", record 3). The
+		// coach has worked one month more.
 		private void NewMonth()
 		{
 			int month = apdat_.save_.ints[2];
@@ -232,7 +216,9 @@ namespace form
 					apdat_.SubMoney(apdat_.tenantData_[id].paramKeepCost_, 1);
 				}
 			}
-			apdat_.SubMoney(apdat_.svisorData_[udat_.selectSupervisorId_].GetSallay(), 3);
+			SupervisorData coach = apdat_.svisorData_[udat_.selectSupervisorId_];
+			apdat_.SubMoney(coach.GetSallay(), 3);
+			coach.workMonth_++;
 		}
 
 		// Popup messages (AddPopupMessage) show one at a time for their frames.

@@ -39,54 +39,60 @@ namespace form
 		}
 
 		// Config touch ids (SubForm.CONFIG_VALUES / CONFIG_EN_VALUES) carry the setting in the
-		// upper 16 bits; Tv packs a value into the lower 16.
-		public override int GetTouchValue(int type, int index)
+		// upper 16 bits; Tv packs a value into the lower 16. Gives the ints that keep the id's
+		// setting and its slot in them, or null for other ids.
+		private int[] GetConfigInts(int type, out int slot)
 		{
 			switch (type & unchecked((int)0xFFFF0000))
 			{
 			case 0x60000:
-				return apdat_.sysSave_.ints[AppData.INT_QUALITY];
+				slot = AppData.INT_QUALITY;
+				break;
 			case 0x70000:
-				return apdat_.save_.ints[AppData.INT_SPEED];
+				slot = AppData.INT_SPEED;
+				return apdat_.save_.ints;
 			case 0x80000:
-				return apdat_.sysSave_.ints[AppData.INT_BGMVOLUME];
+				slot = AppData.INT_BGMVOLUME;
+				break;
 			case 0x90000:
-				return apdat_.sysSave_.ints[AppData.INT_SEVOLUME];
+				slot = AppData.INT_SEVOLUME;
+				break;
 			case 0xA0000:
-				return apdat_.sysSave_.ints[AppData.INT_CURRENCY];
+				slot = AppData.INT_CURRENCY;
+				break;
 			case 0xB0000:
-				return apdat_.sysSave_.ints[AppData.INT_ORIENTATION];
+				slot = AppData.INT_ORIENTATION;
+				break;
+			default:
+				slot = -1;
+				return null;
 			}
-			return base.GetTouchValue(type, index);
+			return apdat_.sysSave_.ints;
+		}
+
+		public override int GetTouchValue(int type, int index)
+		{
+			int slot;
+			int[] ints = GetConfigInts(type, out slot);
+			return ints != null ? ints[slot] : base.GetTouchValue(type, index);
 		}
 
 		public override void SetTouchValue(int type, int value)
 		{
-			switch (type & unchecked((int)0xFFFF0000))
+			int slot;
+			int[] ints = GetConfigInts(type, out slot);
+			if (ints == null)
 			{
-			case 0x60000:
-				apdat_.sysSave_.ints[AppData.INT_QUALITY] = value;
-				break;
-			case 0x70000:
-				apdat_.save_.ints[AppData.INT_SPEED] = value;
-				break;
-			case 0x80000:
-			case 0x90000:
-				// Volumes 0..5, applied as DebugForm does (5 * 51 = 255).
-				int ch = (type & unchecked((int)0xFFFF0000)) == 0x80000 ? 0 : 1;
-				apdat_.sysSave_.ints[AppData.INT_BGMVOLUME + ch] = value;
+				base.SetTouchValue(type, value);
+				return;
+			}
+			ints[slot] = value;
+			if (slot == AppData.INT_BGMVOLUME || slot == AppData.INT_SEVOLUME)
+			{
+				// Volumes 0..5, applied as DebugForm does (5 * 51 = 255); channel 0 BGM, 1 SE.
+				int ch = slot - AppData.INT_BGMVOLUME;
 				SoundPlayer.GetInstance().SetVolume(ch, value * 51);
 				SoundPlayer.GetInstance().SetMute(ch, value == 0);
-				break;
-			case 0xA0000:
-				apdat_.sysSave_.ints[AppData.INT_CURRENCY] = value;
-				break;
-			case 0xB0000:
-				apdat_.sysSave_.ints[AppData.INT_ORIENTATION] = value;
-				break;
-			default:
-				base.SetTouchValue(type, value);
-				break;
 			}
 		}
 

@@ -354,14 +354,9 @@ namespace form
 			WIN_CHA[WC_F] = 0;
 		}
 
-		// Repeated jumps of JAMP_TIME frames, JAMP_WAIT frames apart.
+		// Repeated jumps of JAMP_TIME frames, JAMP_WAIT frames apart (standing before t reaches 0).
 		public void SetWinCharaJamp(int t)
 		{
-			if (t < 0)
-			{
-				SetWinCharaJamp(0, 0, -12, JAMP_TIME);
-				return;
-			}
 			SetWinCharaJamp(t % (JAMP_TIME + JAMP_WAIT), 0, -12, JAMP_TIME);
 		}
 
@@ -399,7 +394,8 @@ namespace form
 				}
 				clearPoint_cnt = CLEARPOINT_ANIMETIME[clearPoint_mode];
 			}
-			if (clearPoint_cnt >= CLEARPOINT_ANIMETIME[clearPoint_mode])
+			// END stays until FIRE.
+			if (clearPoint_mode < CLEARPOINT_MODE_END && clearPoint_cnt >= CLEARPOINT_ANIMETIME[clearPoint_mode])
 			{
 				clearPoint_mode++;
 				clearPoint_cnt = 0;

@@ -21,8 +21,6 @@ namespace game
 		public const int FLAG_SHOOTED = 16;
 		/** フラグ キーパーがセーブできる */
 		public const int FLAG_SAVE_ON = 32;
-		/** フラグ 誰も持てない (ゴール後) */
-		public const int FLAG_NOT_OWNER = 128;
 
 		/** ロングパスの重力 */
 		public const float PASS_GRAVITY_LONG = -0.15f;
@@ -101,7 +99,7 @@ namespace game
 			a_.Set(0, 0, 0);
 			pos_.y_ = 0;
 			v_len_ = 0;
-			flag_ = BitUtil.Off(flag_, FLAG_SHOOTED | FLAG_SAVE_ON);
+			flag_ = BitUtil.Off(flag_, FLAG_SHOOTED);
 			SetSavePos(pos_, v_, a_);
 		}
 
@@ -127,11 +125,12 @@ namespace game
 		public virtual int GetToGoalLineTime(Player player)
 		{
 			float lineZ = player.team_id_ == 0 ? -Camera.COAT_H / 2 : Camera.COAT_H / 2;
-			if (v_.z_ == 0 || (lineZ - pos_.z_) / v_.z_ < 0)
+			float t = (lineZ - pos_.z_) / v_.z_;
+			if (v_.z_ == 0 || t < 0)
 			{
 				return -1;
 			}
-			return (int)((lineZ - pos_.z_) / v_.z_);
+			return (int)t;
 		}
 
 		/** Gives the ball to player, who keeps it at his feet. */
@@ -147,11 +146,9 @@ namespace game
 			owner_ = player;
 			player.flag_ = BitUtil.On(player.flag_, Player.FLAG_BALL_HAVE);
 			player.ballHaveTime_ = 0;
-			player.ballDribbleTime_ = 0;
-			flag_ = BitUtil.On(flag_, FLAG_OWNER_HAVE | FLAG_RECEIVE_READY);
-			flag_ = BitUtil.Off(flag_, FLAG_BOUND_READY | FLAG_SHOOTED | FLAG_SAVE_ON);
+			flag_ = BitUtil.On(flag_, FLAG_RECEIVE_READY);
+			flag_ = BitUtil.Off(flag_, FLAG_SHOOTED);
 			receive_wait = 0;
-			boundNum_ = 0;
 			targetPId = -1;
 		}
 
@@ -162,9 +159,8 @@ namespace game
 			kicker.ballHaveTime_ = 0;
 			lastOwner_ = kicker;
 			owner_ = null;
-			flag_ = BitUtil.Off(flag_, FLAG_OWNER_HAVE | FLAG_RECEIVE_READY);
+			flag_ = BitUtil.Off(flag_, FLAG_RECEIVE_READY);
 			receive_wait = RECEIVE_WAIT_MIN;
-			boundNum_ = 0;
 			v_.Set(vx, vy, vz);
 			a_.Set(0, ay, 0);
 			SetSavePos(pos_, v_, a_);
@@ -200,15 +196,13 @@ namespace game
 					v_.x_ *= 0.995f;
 					v_.z_ *= 0.995f;
 				}
-				v_.Set(v_.x_ + a_.x_, v_.y_ + a_.y_, v_.z_ + a_.z_);
-				pos_.Set(pos_.x_ + v_.x_, pos_.y_ + v_.y_, pos_.z_ + v_.z_);
+				v_.Add(a_);
+				pos_.Add(v_);
 				v_len_ = (float)JMath.Sqrt(v_.x_ * v_.x_ + v_.z_ * v_.z_);
 				// Bounce: 40% of the vertical speed back up, 40% off the horizontal; too small a
 				// rebound leaves the ball rolling.
 				if (pos_.y_ < 0)
 				{
-					boundNum_++;
-					flag_ = BitUtil.On(flag_, FLAG_BOUND_READY);
 					pos_.y_ = -pos_.y_;
 					v_.Set(v_.x_ * 0.6f, -v_.y_ * 0.4f, v_.z_ * 0.6f);
 					if (v_.y_ < 0.3f)
@@ -233,10 +227,7 @@ namespace game
 					flag_ = BitUtil.On(flag_, FLAG_RECEIVE_READY);
 				}
 			}
-			Camera.ConvertGlobalToAddress(pos_, address_);
-			Camera.ConvertGlobalToScreen(pos_, screen_pos_);
 			shadowPos_.Set(pos_.x_, 0, pos_.z_);
-			Camera.ConvertGlobalToScreen(shadowPos_, screen_shadowPos_);
 		}
 
 		public void Draw(Graphics g)

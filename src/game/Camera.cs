@@ -24,7 +24,6 @@ namespace game
 		/// every frame; 2 follows the ball smoothly (match).</summary>
 		public const int MODE_FIX = 0;
 		public const int MODE_BALL = 1;
-		public const int MODE_FOLLOW = 2;
 
 		public static Vector3D pos = new Vector3D(MapMain.DEFAULT_INIT_CAMERA_POS[0], MapMain.DEFAULT_INIT_CAMERA_POS[1], 0);
 		public static Vector3D old_pos = new Vector3D();

@@ -324,7 +324,7 @@ namespace game
 			}
 			int deg = GameUtil.Random(120) + 30;
 			ball.lastOwner_ = k;
-			ball.flag_ = BitUtil.Off(ball.flag_, Ball.FLAG_SHOOTED | Ball.FLAG_SAVE_ON);
+			ball.flag_ = BitUtil.Off(ball.flag_, Ball.FLAG_SHOOTED);
 			ball.v_.Set(4 * GameUtil.Cos(deg), 2.5f, (k.team_id_ == 0 ? 4 : -4) * GameUtil.Sin(deg));
 			ball.a_.Set(0, Ball.SHOOT_GRAVITY, 0);
 			ball.SetSavePos(ball.pos_, ball.v_, ball.a_);
@@ -353,7 +353,6 @@ namespace game
 			udat.ball_.owner_ = null;
 			udat.ball_.pos_.z_ = (side == 0 ? 1 : -1) * (Team.HALF_H + 10);
 			udat.ball_.SetStop();
-			udat.ball_.flag_ = BitUtil.On(udat.ball_.flag_, Ball.FLAG_NOT_OWNER);
 			t.PlaceKickOff(false);
 			udat.teams_[1 - side].PlaceKickOff(false);
 			ChangeState(STATE_GOAL);

@@ -100,12 +100,6 @@ namespace game
 			}
 		}
 
-		/// <summary>The area of a TPlayer.trainingId_ root and area (pId 1 to 4).</summary>
-		public TArea GetTArea(int rootId, int pId)
-		{
-			return tAreas_[rootId * TArea.AREA_NUM + pId - 1];
-		}
-
 		/// <summary>Puts each facility slot's chips on the map: the built facility's
 		/// TenantData.img_, or the vacant-lot chips. The stadium and the training grounds are
 		/// places of their own and leave their slot as ground.</summary>

@@ -210,75 +210,48 @@ namespace game
 			AddCommand(new int[] { TPlayer.SCR_FLAG_OFF, flag });
 		}
 
-		/** 試合の動作: コマンドが終わるまで Team の判断は止まる */
+		/** 試合の動作: コマンドが終わるまで Team の判断は止まる. Only what the match queues (waits,
+		 *  action changes, the keeper's dive); TPlayer.Script runs the rest for the training. */
 		public virtual bool Script()
 		{
 			while (script_.Size() > 0)
 			{
-				insertScriptIndex_ = 1;
-				try
+				int[] s = GetFirstScript();
+				switch (s[0])
 				{
-					int[] s = GetFirstScript();
-					switch (s[0])
-					{
-						case TPlayer.SCR_WAIT:
-							if (s[2] == 1)
-							{
-								flag_ = BitUtil.On(flag_, FLAG_CHECK_VISIBLE);
-							}
-							s[1]--;
-							if (s[1] <= 0)
-							{
-								script_.RemoveElementAt(0);
-								continue;
-							}
-							break;
-						case TPlayer.SCR_CHANGE_STATE:
-							ChangeState(s[1]);
+					case TPlayer.SCR_WAIT:
+						s[1]--;
+						if (s[1] <= 0)
+						{
 							script_.RemoveElementAt(0);
 							continue;
-						case TPlayer.SCR_CHANGE_SEB:
-							seb_ = s[1];
-							sebCnt_ = 0;
-							frame_ = 0;
-							flag_ = BitUtil.On(flag_, FLAG_ANIME);
+						}
+						break;
+					case TPlayer.SCR_CHANGE_SEB:
+						seb_ = s[1];
+						sebCnt_ = 0;
+						frame_ = 0;
+						flag_ = BitUtil.On(flag_, FLAG_ANIME);
+						script_.RemoveElementAt(0);
+						continue;
+					case TPlayer.SCR_SAVING:
+						// The keeper's dive, as TPlayer's: full speed until the first key, a
+						// third of it after, on the jump curve v*t + a*t(t+1)/2.
+						int t0 = Math.Min(sebCnt_, SEB_H_SAVING_ANIME[0]);
+						float slow = (sebCnt_ - t0) / 3f;
+						pos_.x_ = seb_startPos.x_ + seb_v.x_ * (t0 + slow);
+						pos_.z_ = seb_startPos.z_ + seb_v.z_ * (t0 + slow);
+						pos_.y_ = Math.Max(0, seb_v.y_ * sebCnt_ + seb_ay * sebCnt_ * (sebCnt_ + 1) / 2);
+						if (sebCnt_ >= SEB_H_SAVING_ANIME[SEB_H_SAVING_ANIME.Length - 1])
+						{
+							pos_.y_ = 0;
+							flag_ = BitUtil.Off(flag_, FLAG_SAVING);
 							script_.RemoveElementAt(0);
 							continue;
-						case TPlayer.SCR_CHANGE_DIRECT:
-							direct_ = s[1];
-							script_.RemoveElementAt(0);
-							continue;
-						case TPlayer.SCR_FLAG_ON:
-							flag_ = BitUtil.On(flag_, s[1]);
-							script_.RemoveElementAt(0);
-							continue;
-						case TPlayer.SCR_FLAG_OFF:
-							flag_ = BitUtil.Off(flag_, s[1]);
-							script_.RemoveElementAt(0);
-							continue;
-						case TPlayer.SCR_SAVING:
-							// The keeper's dive, as TPlayer's: full speed until the first key, a
-							// third of it after, on the jump curve v*t + a*t(t+1)/2.
-							int t0 = Math.Min(sebCnt_, SEB_H_SAVING_ANIME[0]);
-							float slow = (sebCnt_ - t0) / 3f;
-							pos_.x_ = seb_startPos.x_ + seb_v.x_ * (t0 + slow);
-							pos_.z_ = seb_startPos.z_ + seb_v.z_ * (t0 + slow);
-							pos_.y_ = Math.Max(0, seb_v.y_ * sebCnt_ + seb_ay * sebCnt_ * (sebCnt_ + 1) / 2);
-							if (sebCnt_ >= SEB_H_SAVING_ANIME[SEB_H_SAVING_ANIME.Length - 1])
-							{
-								pos_.y_ = 0;
-								flag_ = BitUtil.Off(flag_, FLAG_SAVING);
-								script_.RemoveElementAt(0);
-								continue;
-							}
-							break;
-					}
-					return false;
+						}
+						break;
 				}
-				finally
-				{
-					insertScriptIndex_ = -1;
-				}
+				return false;
 			}
 			return false;
 		}
@@ -292,7 +265,6 @@ namespace game
 			sebCnt_ = (sebCnt_ + 1) % int.MaxValue;
 			Script();
 			Camera.ConvertGlobalToAddress(pos_, address_);
-			Camera.ConvertGlobalToScreen(pos_, screen_pos_);
 		}
 
 		public void Move(Vector3D goal, int direct)

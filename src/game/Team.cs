@@ -147,7 +147,6 @@ namespace game
 		public void Update_coatEva()
 		{
 			Ball ball = udat_.ball_;
-			Team op = udat_.teams_[1 - team_id_];
 			Vector3D from = ball.owner_ != null ? ball.owner_.pos_ : ball.pos_;
 			// The tactic's pass length counts in full far from the goal, less near it.
 			float pref = 220 + amefto_pz / 3f * Dist(from.x_, from.z_, amefto_goalPos_[0]) / 1000;
@@ -157,11 +156,7 @@ namespace game
 				for (int c = 0; c < coatEva_freeRun[r].Length; c++)
 				{
 					float x = -HALF_W + (c * 2 + 1) * HALF_W / (float)coatEva_freeRun[r].Length;
-					float opp = float.MaxValue;
-					for (int i = 0; i < op.players_.Length; i++)
-					{
-						opp = Math.Min(opp, Dist(x, z, op.players_[i].pos_));
-					}
+					float opp = Pressure(x, z);
 					SetEva(coatEva_new_offence, 0, r, c, GameUtil.RateConvert(z * dir_, -HALF_H, HALF_H, 0, 100, true));
 					SetEva(coatEva_new_deffence, 1, r, c, GameUtil.RateConvert(Dist(x, z, amefto_goalPos_[1]), 0, 1200, 100, 0, true));
 					SetEva(coatEva_looseBall, 6, r, c, GameUtil.RateConvert(Dist(x, z, ball.pos_), 0, 600, 100, 0, true));
@@ -420,7 +415,7 @@ namespace game
 				}
 			}
 			float own = coatEva_new_offence_passer[p.address_[1]][p.address_[0]] + Math.Max(0, -amefto_pz) / 20 + 10;
-			if (Pressure(p) < 30)
+			if (Pressure(p.pos_.x_, p.pos_.z_) < 30)
 			{
 				own -= 25;
 			}
@@ -434,13 +429,14 @@ namespace game
 			}
 		}
 
-		private float Pressure(Player p)
+		/** How far the nearest opponent is from x, z. */
+		private float Pressure(float x, float z)
 		{
 			Team op = udat_.teams_[1 - team_id_];
 			float d = float.MaxValue;
 			for (int k = 0; k < op.players_.Length; k++)
 			{
-				d = Math.Min(d, Dist(op.players_[k].pos_, p.pos_));
+				d = Math.Min(d, Dist(x, z, op.players_[k].pos_));
 			}
 			return d;
 		}
@@ -473,7 +469,6 @@ namespace game
 				}
 			}
 			tmp_.Set(p.pos_.x_ + 40 * GameUtil.Cos(bestDeg), 0, p.pos_.z_ + 40 * GameUtil.Sin(bestDeg));
-			p.ballDribbleTime_++;
 			RunTo(p, tmp_, 50 + Eff(p, 2) * 35 / PlayerData.PARAM_MAX, true);
 		}
 
@@ -506,7 +501,7 @@ namespace game
 			float d = Dist(tmp_, ball.pos_);
 			float speed = PlayerData.GetShootSpeed(p, skill) * 1.5f;
 			ball.Kick(p, speed * (tmp_.x_ - ball.pos_.x_) / d, PlayerData.GetShootV0y(p, skill), speed * (tmp_.z_ - ball.pos_.z_) / d, Ball.SHOOT_GRAVITY);
-			ball.flag_ = BitUtil.On(ball.flag_, Ball.FLAG_SHOOTED | Ball.FLAG_SAVE_ON);
+			ball.flag_ = BitUtil.On(ball.flag_, Ball.FLAG_SHOOTED);
 			Kicked(p, i);
 			apdat_.PlaySe(Ball.SOUND_SHOOT_KICK);
 			AddActScore(p, 2);

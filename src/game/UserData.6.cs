@@ -227,9 +227,6 @@ namespace game
 
 		public static UserData GetInstance()
 		{
-			if (instance_ == null) {
-				instance_ = new UserData();
-			}
 			return instance_;
 		}
 
@@ -769,20 +766,16 @@ namespace game
 
 		private static void WriteIntss(OutputStream os, int[][] a)
 		{
-			StreamUtil.WriteInt(os, a == null ? -1 : a.Length);
-			for (int i = 0; a != null && i < a.Length; i++) {
+			StreamUtil.WriteInt(os, a.Length);
+			for (int i = 0; i < a.Length; i++) {
 				WriteInts(os, a[i]);
 			}
 		}
 
 		private static int[][] ReadIntss(InputStream stream)
 		{
-			int n = StreamUtil.ReadInt(stream);
-			if (n < 0) {
-				return null;
-			}
-			int[][] a = new int[n][];
-			for (int i = 0; i < n; i++) {
+			int[][] a = new int[StreamUtil.ReadInt(stream)][];
+			for (int i = 0; i < a.Length; i++) {
 				a[i] = ReadInts(stream);
 			}
 			return a;
@@ -808,10 +801,7 @@ namespace game
 				WriteIntss(os, records_[i]);
 			}
 			WriteIntss(os, tpplay_stock);
-			StreamUtil.WriteInt(os, tpplay_battleRecode.Size());
-			for (int i = 0; i < tpplay_battleRecode.Size(); i++) {
-				WriteInts(os, (int[])tpplay_battleRecode.ElementAt(i));
-			}
+			apdat_.SerializeScripts(os, tpplay_battleRecode);
 			StreamUtil.WriteInt(os, memberPDataist_.Size());
 			for (int i = 0; i < memberPDataist_.Size(); i++) {
 				StreamUtil.WriteInt(os, ((PlayerData)memberPDataist_.ElementAt(i)).id_);
@@ -822,22 +812,19 @@ namespace game
 				StreamUtil.WriteInt(os, tenants_[i].state_);
 			}
 			// Training courts: players, balls, coach, then every court of the areas in order.
-			StreamUtil.WriteBoolean(os, tPlayers_ != null);
-			if (tPlayers_ != null) {
-				StreamUtil.WriteInt(os, tPlayers_.Length);
-				for (int i = 0; i < tPlayers_.Length; i++) {
-					tPlayers_[i].Serialize(os);
-				}
-				StreamUtil.WriteInt(os, tBalls_.Length);
-				for (int i = 0; i < tBalls_.Length; i++) {
-					tBalls_[i].Serialize(os);
-				}
-				tp_svisor_.Serialize(os);
-				TArea[] areas = apdat_.mapMain_.tAreas_;
-				for (int i = 0; i < areas.Length; i++) {
-					for (int j = 0; j < areas[i].tGroupAreas_.Length; j++) {
-						areas[i].tGroupAreas_[j].Serialize(os);
-					}
+			StreamUtil.WriteInt(os, tPlayers_.Length);
+			for (int i = 0; i < tPlayers_.Length; i++) {
+				tPlayers_[i].Serialize(os);
+			}
+			StreamUtil.WriteInt(os, tBalls_.Length);
+			for (int i = 0; i < tBalls_.Length; i++) {
+				tBalls_[i].Serialize(os);
+			}
+			tp_svisor_.Serialize(os);
+			TArea[] areas = apdat_.mapMain_.tAreas_;
+			for (int i = 0; i < areas.Length; i++) {
+				for (int j = 0; j < areas[i].tGroupAreas_.Length; j++) {
+					areas[i].tGroupAreas_[j].Serialize(os);
 				}
 			}
 		}
@@ -878,10 +865,7 @@ namespace game
 				records_[i] = ReadIntss(stream);
 			}
 			tpplay_stock = ReadIntss(stream);
-			tpplay_battleRecode = new Vector();
-			for (int n = StreamUtil.ReadInt(stream), i = 0; i < n; i++) {
-				tpplay_battleRecode.AddElement(ReadInts(stream));
-			}
+			tpplay_battleRecode = apdat_.DeserializeScripts(stream);
 			memberPDataist_ = new Vector();
 			for (int n = StreamUtil.ReadInt(stream), i = 0; i < n; i++) {
 				memberPDataist_.AddElement(apdat_.pData_[StreamUtil.ReadInt(stream)]);
@@ -893,37 +877,32 @@ namespace game
 				tenants_[i].state_ = StreamUtil.ReadInt(stream);
 			}
 			apdat_.mapMain_.UpdateTenantMapcip();
-			tPlayers_ = null;
-			tBalls_ = null;
-			tp_svisor_ = null;
-			if (StreamUtil.ReadBoolean(stream)) {
-				tPlayers_ = new TPlayer[StreamUtil.ReadInt(stream)];
-				for (int i = 0; i < tPlayers_.Length; i++) {
-					tPlayers_[i] = new TPlayer(0);
-					tPlayers_[i].Init_training(i, 0);
-					tPlayers_[i].Deserialize(stream);
+			tPlayers_ = new TPlayer[StreamUtil.ReadInt(stream)];
+			for (int i = 0; i < tPlayers_.Length; i++) {
+				tPlayers_[i] = new TPlayer(0);
+				tPlayers_[i].Init_training(i, 0);
+				tPlayers_[i].Deserialize(stream);
+			}
+			tBalls_ = new TBall[StreamUtil.ReadInt(stream)];
+			for (int i = 0; i < tBalls_.Length; i++) {
+				tBalls_[i] = new TBall(i);
+				tBalls_[i].Deserialize(stream);
+			}
+			tp_svisor_ = new TPlayer(0);
+			tp_svisor_.Init_training(0, 0);
+			tp_svisor_.Deserialize(stream);
+			// Deserialize gives him the looks of the player data with his id; he is the coach.
+			tp_svisor_.faceImg_ = apdat_.svisorData_[selectSupervisorId_].headImg_;
+			apdat_.mapMain_.UpdateTrainingCoatNum();
+			TArea[] areas = apdat_.mapMain_.tAreas_;
+			for (int i = 0; i < areas.Length; i++) {
+				for (int j = 0; j < areas[i].tGroupAreas_.Length; j++) {
+					areas[i].tGroupAreas_[j].Deserialize(stream, areas[i]);
+					areas[i].tGroupAreas_[j].Deserialize2();
 				}
-				tBalls_ = new TBall[StreamUtil.ReadInt(stream)];
-				for (int i = 0; i < tBalls_.Length; i++) {
-					tBalls_[i] = new TBall(i);
-					tBalls_[i].Deserialize(stream);
-				}
-				tp_svisor_ = new TPlayer(0);
-				tp_svisor_.Init_training(0, 0);
-				tp_svisor_.Deserialize(stream);
-				// Deserialize gives him the looks of the player data with his id; he is the coach.
-				tp_svisor_.faceImg_ = apdat_.svisorData_[selectSupervisorId_].headImg_;
-				apdat_.mapMain_.UpdateTrainingCoatNum();
-				TArea[] areas = apdat_.mapMain_.tAreas_;
-				for (int i = 0; i < areas.Length; i++) {
-					for (int j = 0; j < areas[i].tGroupAreas_.Length; j++) {
-						areas[i].tGroupAreas_[j].Deserialize(stream, areas[i]);
-						areas[i].tGroupAreas_[j].Deserialize2();
-					}
-				}
-				for (int i = 0; i < tBalls_.Length; i++) {
-					tBalls_[i].Deserialize2();
-				}
+			}
+			for (int i = 0; i < tBalls_.Length; i++) {
+				tBalls_[i].Deserialize2();
 			}
 		}
 

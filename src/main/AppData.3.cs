@@ -325,11 +325,6 @@ namespace main
 			return v < min ? min : (v > max ? max : v);
 		}
 
-		public static long Clamp(long v, long min, long max)
-		{
-			return v < min ? min : (v > max ? max : v);
-		}
-
 		public static int ClampMin(int v, int min)
 		{
 			return v < min ? min : v;
@@ -649,11 +644,19 @@ namespace main
 			tData_[0].name_ = teamName;
 			tData_[0].name2_ = teamName2;
 			eventNum_ = new int[eventData_.Length];
+			ClearRunState();
+		}
+
+		/// <summary>
+		/// A new or loaded game starts with no delayed scripts, popups or effects, and the main
+		/// screen (which keeps its hour when it is entered again) at hour 0.
+		/// </summary>
+		private void ClearRunState()
+		{
 			delayEvents_.RemoveAllElements();
 			ClearPopupMessages();
 			popupScriptBuffer_.RemoveAllElements();
 			effect_.RemoveAllElements();
-			// The main screen keeps its hour when it is entered again; a new or loaded game starts at 0.
 			frmGame_.hour_ = 0;
 		}
 
@@ -742,7 +745,7 @@ namespace main
 			}
 			udat_.Deserialize(stream);
 			Vector scripts = DeserializeScripts(stream);
-			delayEvents_.RemoveAllElements();
+			ClearRunState();
 			for (int i = 0; i < scripts.Size(); ++i) {
 				int[] scr = (int[])scripts.ElementAt(i);
 				int[] argi = null;
@@ -752,10 +755,6 @@ namespace main
 				}
 				delayEvents_.AddElement(new DelayEvent(scr[0], scr[1], scr[2], scr[3], scr[4], SaveData.ReadString(stream), argi));
 			}
-			ClearPopupMessages();
-			popupScriptBuffer_.RemoveAllElements();
-			effect_.RemoveAllElements();
-			frmGame_.hour_ = 0;
 		}
 
 		public void DeleteGame(int slot)

@@ -25,10 +25,10 @@ namespace main
 			argi_ = argi;
 		}
 
-		/// <summary>Due on the clock now at the given hour (-1: any hour).</summary>
+		/// <summary>Due on the clock now at the given hour.</summary>
 		public bool IsDue(int now, int hour)
 		{
-			return now - time_ >= delay_ && (hour_ == -1 || hour == -1 || hour_ == hour);
+			return now - time_ >= delay_ && (hour_ == -1 || hour_ == hour);
 		}
 	}
 }

@@ -12,13 +12,11 @@ namespace kfw.panel
 
 		private string title_;
 		private string text_;
-		private int maxLength_;
 
 		public MainPanel(string title, string text, int maxLength)
 		{
 			title_ = title;
 			text_ = text;
-			maxLength_ = maxLength;
 		}
 
 		public void Show(Canvas canvas, Action<string> done)

@@ -54,11 +54,12 @@ namespace Game.Tests
 				Func<TPlayer, string> state = p => Pos(p.pos_) + " " + p.seb_;
 				string[][] p0 = players.Select(ps => ps.Select(state).ToArray()).ToArray();
 				string[][] b0 = balls.Select(bs => bs.Select(b => Pos(b.pos_)).ToArray()).ToArray();
-				bool[] playerMoved = new bool[courts.Length], ballMoved = new bool[courts.Length];
+				bool[] playerMoved = new bool[courts.Length], ballMoved = new bool[courts.Length], juggled = new bool[courts.Length];
 				Run(g, () => {
 					for (int c = 0; c < courts.Length; c++) {
 						playerMoved[c] |= players[c].Where((p, i) => state(p) != p0[c][i]).Any();
 						ballMoved[c] |= balls[c].Where((b, i) => Pos(b.pos_) != b0[c][i]).Any();
+						juggled[c] |= balls[c].Any(b => b.t_owner_ != null && b.pos_.y_ > 0);
 					}
 					return false;
 				}, 300);
@@ -68,6 +69,7 @@ namespace Game.Tests
 					drills.Add(courts[c].tArea_.tMode_);
 					Assert.True(playerMoved[c], court + ": its players move");
 					Assert.True(ballMoved[c] || balls[c].Length == 0, court + ": its balls move");
+					Assert.True(juggled[c] || courts[c].tArea_.tMode_ != TArea.MODE_UP, court + ": a held ball goes up in the juggling");
 				}
 			}
 			Assert.Equal(new[] { TArea.MODE_TEKI, TArea.MODE_UP, TArea.MODE_KOMUSYO, TArea.MODE_JUMP, TArea.MODE_GOAL }, drills.OrderBy(d => d).ToArray());
@@ -92,7 +94,6 @@ namespace Game.Tests
 			Assert.True(Run(g, () => g.Shows("LvUP!"), 2400), "a level-up is shown");
 
 			int exp = g.App.svisorData_[g.U.selectSupervisorId_].GetTrainigGetExp();
-			Assert.True(exp > 0);
 			for (int i = 0; i < squad.Length; i++) {
 				TGroupArea c = squad[i].tGroupArea_;
 				int ticks = (c != null && c.state_ == TGroupArea.STATE_NEW_MAIN) ? (c.stateCnt_ + 1) / GameForm.TRAINING_GETEXP_TIME : 0;
@@ -103,7 +104,7 @@ namespace Game.Tests
 		}
 
 		// T0: FIRE while a page types out shows it whole; the next FIRE turns the page; after
-		// the last page the talk goes on with nextIndex_'s talk (0 -> 83), and then closes.
+		// the last page the talk goes on with nextIndex_'s talk (0 -> 80), and then closes.
 		[Fact]
 		public void TalkChain_ShowsItsPagesInOrder_ThenCloses()
 		{

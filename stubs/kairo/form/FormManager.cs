@@ -117,11 +117,9 @@ namespace form
 				fpsTime_ = now;
 			}
 			running_ = GetTopForm();
-			try {
-				return running_ == null || running_.Update();
-			} finally {
-				running_ = null;
-			}
+			bool ret = running_ == null || running_.Update();
+			running_ = null;
+			return ret;
 		}
 
 		// Frames updated in the last whole second.

@@ -1,11 +1,10 @@
-// Stand-in for the framework's touch-area options (kairo.unity.surface.TouchOption): flags, the
-// margin that widens the area, extra values delivered with the area's own, a scroll range, and
-// dragging.
+// Stand-in for the framework's touch-area options (kairo.unity.surface.TouchOption): the margin
+// that widens the area, extra values delivered with the area's own, a scroll range, and dragging
+// (the flags change nothing here).
 namespace kairo.unity.surface
 {
 	public class TouchOption
 	{
-		public int flags_;
 		public int[] margin_ = new int[4];
 		public int[] extendValues_ = new int[0];
 		// {range, page, ...} for a scroll bar.
@@ -19,9 +18,7 @@ namespace kairo.unity.surface
 
 		public static TouchOption Create(int flags)
 		{
-			TouchOption o = new TouchOption();
-			o.flags_ = flags;
-			return o;
+			return new TouchOption();
 		}
 
 		public static TouchOption Create(int[] scroll)
@@ -46,7 +43,6 @@ namespace kairo.unity.surface
 
 		public TouchOption Flag(int flags)
 		{
-			flags_ |= flags;
 			return this;
 		}
 

@@ -5,13 +5,11 @@ namespace kairo.unity.ui
 {
 	public class Dialog
 	{
-		private int type_;
 		private string title_;
 		private string text_;
 
 		public Dialog(int type, string title)
 		{
-			type_ = type;
 			title_ = title;
 		}
 

@@ -23,8 +23,6 @@ namespace kairo.unity.ui
 		private int originY_;
 		private List<int[]> clips_ = new List<int[]>();
 		private int[] clip_;
-		private int[] imageClip_;
-		private int[] renderMode_ = new int[3];
 		private MeshManager meshManager_ = new MeshManager();
 
 		public static int GetColorOfRGB(int r, int g, int b)
@@ -94,9 +92,6 @@ namespace kairo.unity.ui
 
 		public void SetRenderMode(int mode, int alpha, int value)
 		{
-			renderMode_[0] = mode;
-			renderMode_[1] = alpha;
-			renderMode_[2] = value;
 		}
 
 		public MeshManager GetMeshManager()
@@ -136,12 +131,10 @@ namespace kairo.unity.ui
 
 		public void SetImageClip(int x, int y, int w, int h)
 		{
-			imageClip_ = new int[] { x + originX_, y + originY_, w, h };
 		}
 
 		public void ClearImageClip()
 		{
-			imageClip_ = null;
 		}
 
 		public void CopyArea(int x, int y, int w, int h, int dx, int dy)

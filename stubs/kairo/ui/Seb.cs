@@ -8,19 +8,15 @@ namespace kairo.unity.ui
 		// {id, image, sx, sy, w, h, dx, dy}
 		private static readonly int[] SPRITE = new int[] { 0, 0, 0, 0, 16, 16, -8, -8 };
 
-		private static int[] clip_;
-
 		private int frame_;
 		private int maxFrame_ = 1;
 
 		public static void SetClip(int x, int y, int w, int h)
 		{
-			clip_ = new int[] { x, y, w, h };
 		}
 
 		public static void ClearClip()
 		{
-			clip_ = null;
 		}
 
 		public int[][] GetSprites(int frame)

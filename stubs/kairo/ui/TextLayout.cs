@@ -7,7 +7,6 @@ namespace kairo.unity.ui
 {
 	public class TextLayout
 	{
-		private bool scroll_;
 		private bool wrap_;
 		private float width_;
 		private float height_;
@@ -28,7 +27,6 @@ namespace kairo.unity.ui
 		// wrap: lines break at the width set by SetSize (no width set: only at '\n').
 		public TextLayout(bool scroll, bool wrap)
 		{
-			scroll_ = scroll;
 			wrap_ = wrap;
 		}
 
