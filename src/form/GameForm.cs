@@ -30,6 +30,7 @@ namespace form
 
 		// The touch area of the map view.
 		private const int TOUCH_MAP = 30;
+		private const int MAP_SCROLL = 30;
 
 		// The steps of a fan activity or of facility work (the lists show stateCnt_ 0..200 as %).
 		public const int TIMER_END = 200;
@@ -129,6 +130,23 @@ namespace form
 					return Push(new SubForm(SubForm.TYPE_CLEARPOINT));
 				}
 				apdat_.mapMain_.Update();
+				// The map is larger than the view: the d-pad moves the camera a chip a press.
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
+				{
+					Camera.pos.x_ -= MAP_SCROLL;
+				}
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
+				{
+					Camera.pos.x_ += MAP_SCROLL;
+				}
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
+				{
+					Camera.pos.y_ -= MAP_SCROLL;
+				}
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
+				{
+					Camera.pos.y_ += MAP_SCROLL;
+				}
 				if (apdat_.IsPushSoftLabel(4))
 				{
 					return Push(new SubForm(SubForm.TYPE_MAIN_MENU));

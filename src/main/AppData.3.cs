@@ -564,6 +564,14 @@ namespace main
 			return dy[0] + (a * t + b * t * (t + 1) / 2) / EVA_MAX;
 		}
 
+		// Where a training player's effect stands in the main screen's view (he may walk meanwhile).
+		private int[] EffectPos(int tPlayerId)
+		{
+			Camera.ConvertGlobalToCamera(udat_.GetTPlayer(tPlayerId).pos_, effectPos_);
+			return effectPos_;
+		}
+		private int[] effectPos_ = new int[2];
+
 		public void DrawEffect(Graphics g)
 		{
 			for (int i = 0; i < effect_.Size(); ++i) {
@@ -580,16 +588,16 @@ namespace main
 						DrawSeb(g, e[2], e[3], resCom2_.seb[86 + e[0]], resCom2_.img, t * 4 / EFF_LIFE[e[0]], EVA_MAX, EVA_MAX);
 						break;
 					case 2:
-						pos = udat_.GetTPlayer(e[2]).screen_pos_;
+						pos = EffectPos(e[2]);
 						DrawSeb(g, pos[0], pos[1] + EffectDy(EFF_TUP_DY, EFF_TUP_TIME, t, e[4], e[5]), resCom2_.seb[88], resCom2_.img, e[3], EVA_MAX, EVA_MAX);
 						break;
 					case 3:
-						pos = udat_.GetTPlayer(e[2]).screen_pos_;
+						pos = EffectPos(e[2]);
 						g.SetColor(SubForm.SC_WINDOW_RED);
 						g.DrawString("LvUP!", pos[0], pos[1] - 36 - ClampMax(t, 8), 2);
 						break;
 					case 4:
-						pos = udat_.GetTPlayer(e[2]).screen_pos_;
+						pos = EffectPos(e[2]);
 						g.SetColor(SubForm.SC_WINDOW_BLUE);
 						g.DrawString("EXP+" + e[3], pos[0], pos[1] + EffectDy(EFF_EXPUP_DY, EFF_EXPUP_TIME, t, e[4], e[5]), 2);
 						break;

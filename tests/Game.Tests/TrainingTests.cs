@@ -91,6 +91,9 @@ namespace Game.Tests
 			g.CloseTalks();
 			TPlayer[] squad = g.U.tPlayers_;
 			int[] before = squad.Select(t => TotalExp(g.App.pData_[t.pData_id_])).ToArray();
+			// The d-pad brings the training ground into the main screen's view.
+			g.Press(GameRun.RIGHT, 15);
+			g.Press(GameRun.DOWN, 14);
 			Assert.True(Run(g, () => g.Shows("LvUP!"), 2400), "a level-up is shown");
 
 			int exp = g.App.svisorData_[g.U.selectSupervisorId_].GetTrainigGetExp();

@@ -21,6 +21,7 @@ namespace kairo.unity.ui
 		private Font font_ = new Font();
 		private int originX_;
 		private int originY_;
+		private static readonly int[] SCREEN = { 0, 0, 240, 240 };
 		private List<int[]> clips_ = new List<int[]>();
 		private int[] clip_;
 		private MeshManager meshManager_ = new MeshManager();
@@ -182,11 +183,14 @@ namespace kairo.unity.ui
 			DrawString(s, x, y, 0);
 		}
 
-		// Records s unless its point lies outside the clip.
+		// Records s unless its point lies outside the clip or off the 240 x 240 screen.
 		public void DrawString(string s, float x, float y, int anchor)
 		{
 			int sx = (int)x + originX_;
 			int sy = (int)y + originY_;
+			if (!Inside(SCREEN, sx, sy)) {
+				return;
+			}
 			if (clips_.Count > 0 && !Inside(clips_[clips_.Count - 1], sx, sy)) {
 				return;
 			}
