@@ -217,10 +217,19 @@ namespace data
 			}
 		}
 
+		/// <summary>The player leaves the squad; a starter's place (slots 0-10) goes to the first
+		/// substitute, and the others keep theirs.</summary>
 		public static void Dismissal(int id)
 		{
 			PlayerData pd = AppData.GetInstance().pData_[id];
-			UserData.GetInstance().memberPDataist_.RemoveElement(pd);
+			Vector members = UserData.GetInstance().memberPDataist_;
+			int slot = members.IndexOf(pd);
+			members.RemoveElement(pd);
+			if (slot < 11 && members.Size() >= 11) {
+				object sub = members.ElementAt(10);
+				members.RemoveElementAt(10);
+				members.InsertElementAt(sub, slot);
+			}
 			pd.new_ = false;
 		}
 

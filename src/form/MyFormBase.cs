@@ -79,6 +79,14 @@ namespace form
 
 		public override void SetTouchValue(int type, int value)
 		{
+			// The team edit screen's buttons (UserData.Draw_editButton) carry 0x0C0000 to 0x120000:
+			// types 0 to 6, each the cursor et_cur[type] (menu, formation, cells, tactic, members).
+			int edit = (type >> 16) - 0x0C;
+			if (edit >= 0 && edit <= 6)
+			{
+				udat_.et_cur[edit] = value;
+				return;
+			}
 			int slot;
 			int[] ints = GetConfigInts(type, out slot);
 			if (ints == null)

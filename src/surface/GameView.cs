@@ -8,7 +8,8 @@ namespace surface
 {
 	/// <summary>
 	/// The game's view: its screen size and the touch areas that the forms register while they are
-	/// drawn. A tap goes to the top form through the last area registered under it.
+	/// drawn. A tap goes to the top form through the last area registered under it; whole-screen
+	/// areas come after all placed ones.
 	/// </summary>
 	public class GameView
 	{
@@ -67,6 +68,9 @@ namespace surface
 		{
 			GameView v = GetInstance();
 			v.Add(id, value, 0, 0, v.width_, v.height_, option);
+			// A whole-screen area lies under the areas placed on the screen, whenever it was added.
+			v.areas_.Insert(0, v.areas_[v.areas_.Count - 1]);
+			v.areas_.RemoveAt(v.areas_.Count - 1);
 		}
 
 		public static void AddTouch(Graphics g, int id, int x, int y, int w, int h, int value)

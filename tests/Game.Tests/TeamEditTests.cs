@@ -120,6 +120,8 @@ namespace Game.Tests
 			g.CloseTalks();
 			int members = g.U.memberPDataist_.Size();
 			PlayerData second = Member(g, 1);
+			PlayerData third = Member(g, 2);
+			PlayerData firstSub = Member(g, 11);
 
 			// The year-end script's screen (op 37, T72): はい → T31, the second row, はい.
 			g.App.ExecuteScript(new int[] { 37 }, false, null, null);
@@ -132,6 +134,9 @@ namespace Game.Tests
 			g.Press(GameRun.FIRE);
 			Assert.Equal(members - 1, g.U.memberPDataist_.Size());
 			Assert.Equal(-1, g.U.memberPDataist_.IndexOf(second));
+			// The starter's place goes to the first substitute; the other starters keep theirs.
+			Assert.Same(firstSub, Member(g, 1));
+			Assert.Same(third, Member(g, 2));
 		}
 	}
 }

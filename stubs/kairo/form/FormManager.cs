@@ -79,8 +79,14 @@ namespace form
 		public bool Pop(FormBase form)
 		{
 			bool top = form == GetTopForm();
-			if (!forms_.Remove(form)) {
+			int i = forms_.IndexOf(form);
+			if (i < 0) {
 				return false;
+			}
+			forms_.RemoveAt(i);
+			// Forms pushed later in this update go where the running form stood.
+			if (form == running_) {
+				running_ = i > 0 ? forms_[i - 1] : null;
 			}
 			form.Finish();
 			if (top && forms_.Count > 0) {
@@ -93,7 +99,12 @@ namespace form
 		public bool ChangeCurrentForm(FormBase form)
 		{
 			RemoveAllForms();
-			return Push(form);
+			bool ret = Push(form);
+			// Forms pushed later in this update go above the new current form.
+			if (running_ != null) {
+				running_ = form;
+			}
+			return ret;
 		}
 
 		public bool RemoveAllForms()
