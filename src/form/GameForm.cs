@@ -215,8 +215,8 @@ namespace form
 		}
 
 		// A month starts with empty records; its costs are the monthly upkeep of the built
-		// facilities ("維持費/月", record 1) and the coach's monthly pay ("月給", record 3). The
-		// coach has worked one month more.
+		// facilities ("維持費/月", record 1) and the coach's monthly pay ("月給", record 3). Each
+		// built facility also yields its research points, and the coach has worked a month more.
 		private void NewMonth()
 		{
 			int month = apdat_.save_.ints[2];
@@ -231,7 +231,12 @@ namespace form
 				int id = udat_.tenants_[i].tenantDataId_;
 				if (id != -1)
 				{
-					apdat_.SubMoney(apdat_.tenantData_[id].paramKeepCost_, 1);
+					TenantData td = apdat_.tenantData_[id];
+					apdat_.SubMoney(td.paramKeepCost_, 1);
+					for (int k = 0; k < td.paramResearch_.Length; k++)
+					{
+						udat_.AddResearchPoint(k, td.paramResearch_[k]);
+					}
 				}
 			}
 			SupervisorData coach = apdat_.svisorData_[udat_.selectSupervisorId_];

@@ -33,6 +33,8 @@ namespace game
 		{
 			tenantDataId_ = -1;
 			ChangeState(STATE_VACANT);
+			// The lot shows vacant again (T66 calls nothing after this, unlike T62 after a build).
+			main.AppData.GetInstance().mapMain_.UpdateTenantMapcip();
 		}
 
 		public void ChangeState(int state)
