@@ -30,9 +30,12 @@ namespace data
 		public int war_deffence_;
 		public int[] warP_paramPhysical_ = new int[5];
 		public int[] memberFaceId_;
-		private string[] memberName_;
+		/// <summary>The eleven who play for a computer side, in formation slot order.</summary>
+		public string[] memberName_;
 		/// <summary>League goals of each of memberName_ (the user's players keep their own).</summary>
 		public int[] goalScore_;
+		/// <summary>Goals already given to their scorers in the user's league match.</summary>
+		public int matchGoal_;
 
 		public TeamData(string[] cols) : base(cols)
 		{
@@ -69,15 +72,17 @@ namespace data
 			SetWarParamPhysical();
 		}
 
-		/// <summary>A league result: goals scored by another club go to its scorers at random.</summary>
+		/// <summary>A league result: goals scored by another club go to its members at random, but
+		/// those its scorers already took in the user's match.</summary>
 		public void SetScore(int goal, bool user)
 		{
 			if (user) {
 				return;
 			}
-			for (int i = 0; i < goal; ++i) {
+			for (int i = matchGoal_; i < goal; ++i) {
 				goalScore_[GameUtil.Random(goalScore_.Length)]++;
 			}
+			matchGoal_ = 0;
 		}
 
 		/// <summary>

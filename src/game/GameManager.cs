@@ -344,6 +344,13 @@ namespace game
 			{
 				scorerListUserTeam.AddElement(new JInteger(pd.id_));
 			}
+			else if (userTeam_ && udat.GetMatchInfoJoin() == 0)
+			{
+				// The opponent's scorer takes his league goal now; SetScore leaves it out later.
+				TeamData td = apdat.tData_[teamId_[team]];
+				td.goalScore_[scorer.p_id_]++;
+				td.matchGoal_++;
+			}
 			goalName_ = pd.name_;
 			t.AddActScore(scorer, 10);
 			scorer.ClearScript();

@@ -107,6 +107,7 @@ namespace game
 						pd.paramPhysical_[k] = AppData.Clamp(tData.warP_paramPhysical_[k] + GameUtil.Random(101) - 50, 0, PlayerData.PARAM_MAX);
 					}
 					pd.faceImg_ = tData.memberFaceId_[i];
+					pd.name_ = tData.memberName_[i];
 					// GK, then FW for columns 0-2, MF 3-5, DF 6-8.
 					pd.role_ = i == 0 ? 0 : 3 - fm[i][1] / 3;
 					p.bodyImg_ = tData.bodyImg_;

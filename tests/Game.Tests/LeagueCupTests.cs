@@ -100,5 +100,41 @@ namespace Game.Tests
 			Assert.Equal(2, g.U.GetMatchInfoJoin());
 			Assert.Equal(ld.joinCost_ - 1, g.App.save_.lngs[0]);
 		}
+
+		// The opponent's goals in the user's league match go, in the table of scorers, to the
+		// players the goal message named, and to nobody else.
+		[Fact]
+		public void OpponentsGoals_GoToTheScorersTheMatchShowed()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			LeagueData.RegistLeague(0);
+			g.App.frmGame_.SetBattleData();
+			form.SoccerForm sf = g.App.frmSoccer_;
+			form.FormManager.GetInstance().ChangeCurrentForm(sf);
+			g.U.gm_.team_potential_[1] = TeamData.EVA_MAX;
+			TeamData enemy = g.App.tData_[g.U.gm_.teamId_[1]];
+			int[] before = (int[])enemy.goalScore_.Clone();
+			var shown = new System.Collections.Generic.List<string>();
+			int seen = 0;
+			for (int f = 0; f < 8000 && sf.state_ != form.SoccerForm.STATE_MATCHEND2; f++) {
+				if (sf.state_ != form.SoccerForm.STATE_MAIN || g.Top != sf) {
+					g.Press(GameRun.FIRE);
+					continue;
+				}
+				g.Frames(1);
+				if (g.U.gm_.score_[1] > seen) {
+					seen = g.U.gm_.score_[1];
+					string msg = g.Texts.First(t => t.StartsWith("ゴール!! "));
+					shown.Add(msg.Split(' ')[1]);
+				}
+			}
+			Assert.Equal(form.SoccerForm.STATE_MATCHEND2, sf.state_);
+			Assert.True(shown.Count > 0, "the opponent scored no goal");
+			for (int j = 0; j < enemy.goalScore_.Length; j++) {
+				Assert.Equal(shown.Count(n => n == enemy.memberName_[j]), enemy.goalScore_[j] - before[j]);
+			}
+		}
 	}
 }
