@@ -67,10 +67,8 @@ namespace surface
 		public static void AddTouch(int id, int value, TouchOption option)
 		{
 			GameView v = GetInstance();
-			v.Add(id, value, 0, 0, v.width_, v.height_, option);
 			// A whole-screen area lies under the areas placed on the screen, whenever it was added.
-			v.areas_.Insert(0, v.areas_[v.areas_.Count - 1]);
-			v.areas_.RemoveAt(v.areas_.Count - 1);
+			v.Add(id, value, 0, 0, v.width_, v.height_, option, true);
 		}
 
 		public static void AddTouch(Graphics g, int id, int x, int y, int w, int h, int value)
@@ -80,7 +78,7 @@ namespace surface
 
 		public static void AddTouch(Graphics g, int id, int x, int y, int w, int h, int value, TouchOption option)
 		{
-			GetInstance().Add(id, value, x + g.GetOriginX(), y + g.GetOriginY(), w, h, option);
+			GetInstance().Add(id, value, x + g.GetOriginX(), y + g.GetOriginY(), w, h, option, false);
 		}
 
 		// An area over the sprite set's box at x,y.
@@ -95,7 +93,7 @@ namespace surface
 			AddTouch(g, id, x + r[0], y + r[1], r[2], r[3], value, option);
 		}
 
-		private void Add(int id, int value, int x, int y, int w, int h, TouchOption option)
+		private void Add(int id, int value, int x, int y, int w, int h, TouchOption option, bool under)
 		{
 			FormManager fm = FormManager.GetInstance();
 			if (areasDraw_ != fm.drawCount_) {
@@ -108,7 +106,7 @@ namespace surface
 				w += option.margin_[0] + option.margin_[2];
 				h += option.margin_[1] + option.margin_[3];
 			}
-			areas_.Add(new object[] { fm.drawingForm_, id, value, x, y, w, h, option });
+			areas_.Insert(under ? 0 : areas_.Count, new object[] { fm.drawingForm_, id, value, x, y, w, h, option });
 		}
 
 		/// <summary>
