@@ -126,6 +126,7 @@ namespace game
 			for (int i = 0; i < tAreas_.Length; i++) {
 				TGroupArea[] gas = tAreas_[i].tGroupAreas_;
 				for (int j = 0; j < gas.Length; j++) {
+					udat_.UpdateTrainingChange(gas[j]);
 					gas[j].Update();
 					for (int k = 0; k < gas[j].tBallList_.Size(); k++) {
 						((TBall)gas[j].tBallList_.ElementAt(k)).Update_training();

@@ -287,7 +287,8 @@ namespace game
 			emdm_cnt = 0;
 			ReflectContinueGameData();
 			Training_init();
-			Init_bus();
+			GetOffBus();
+			StartTrainingCoat(TGroupArea.STATE_NEW_GATHER);
 		}
 
 		//============================================================================
@@ -926,23 +927,24 @@ namespace game
 
 		// Builds the training areas for the grounds and the coach's policy and shares the squad
 		// out among their courts in squad order, up to each drill's GetAreaMaxNum; who is left
-		// over waits inside the facilities (area 0, hidden). Each court gets the balls its drill
-		// hands out.
-		private void SetTrainingCoat()
+		// over waits inside the facilities (area 0) by his ground: hidden at once, or in a change
+		// routed in by the last court (TGroupArea state 14, then SetTenantIn). Each court gets
+		// the balls its drill hands out.
+		private void SetTrainingCoat(bool change)
 		{
 			apdat_.mapMain_.UpdateTrainingCoatNum();
 			TArea[] areas = apdat_.mapMain_.tAreas_;
 			Vector balls = new Vector();
+			TGroupArea ga = null;
 			int p = 0;
 			for (int i = 0; i < areas.Length; i++) {
 				for (int j = 0; j < areas[i].tGroupAreas_.Length; j++) {
-					TGroupArea ga = areas[i].tGroupAreas_[j];
+					ga = areas[i].tGroupAreas_[j];
 					int max = TGroupArea.GetAreaMaxNum(areas[i].tMode_);
 					for (int g = 0; g < max && p < tPlayers_.Length; g++, p++) {
 						TPlayer t = tPlayers_[p];
 						t.SetTrainingId(areas[i].rootId_, areas[i].pId_, j, g);
 						t.tGroupArea_ = ga;
-						t.flag_ = BitUtil.Off(t.flag_, 1);
 						ga.tPlayerList_.AddElement(t);
 					}
 					int num = ga.tPlayerList_.Size();
@@ -958,9 +960,15 @@ namespace game
 				}
 			}
 			for (; p < tPlayers_.Length; p++) {
-				tPlayers_[p].SetTrainingId(0, 0, 0, 0);
-				tPlayers_[p].tGroupArea_ = null;
-				tPlayers_[p].flag_ = BitUtil.On(tPlayers_[p].flag_, 1);
+				TPlayer t = tPlayers_[p];
+				t.SetTrainingId(t.trainingId_[TPlayer.TID_ROOT], 0, 0, 0);
+				if (change) {
+					t.tGroupArea_ = ga;
+					ga.tPlayerList_.AddElement(t);
+				} else {
+					t.tGroupArea_ = null;
+					t.flag_ = BitUtil.On(t.flag_, 1);
+				}
 			}
 			tBalls_ = new TBall[balls.Size()];
 			for (int i = 0; i < tBalls_.Length; i++) {
@@ -968,9 +976,10 @@ namespace game
 			}
 		}
 
-		// The courts start again: every player on a court stops and walks to his start (from
-		// where he stands), the coach walks his beat.
-		private void StartTrainingCoat()
+		// The courts start again in state: every player on a court stops; in GATHER he walks to
+		// his start from where he stands, in TRAINING_STOP the court changes over to him
+		// (UpdateTrainingChange). The coach walks his beat.
+		private void StartTrainingCoat(int state)
 		{
 			for (int i = 0; i < tPlayers_.Length; i++) {
 				if (tPlayers_[i].tGroupArea_ != null) {
@@ -980,7 +989,7 @@ namespace game
 			TArea[] areas = apdat_.mapMain_.tAreas_;
 			for (int i = 0; i < areas.Length; i++) {
 				for (int j = 0; j < areas[i].tGroupAreas_.Length; j++) {
-					areas[i].tGroupAreas_[j].ChangeState(TGroupArea.STATE_NEW_GATHER);
+					areas[i].tGroupAreas_[j].ChangeState(state);
 				}
 			}
 			tp_svisor_.ClearScript();
@@ -1005,27 +1014,54 @@ namespace game
 			tp_svisor_.faceImg_ = sdat.headImg_;
 			tp_svisor_.bodyImg_ = sdat.bodyImg_;
 			tp_svisor_.pos_.Set(MapMain.MOVE_POINT[8]);
-			SetTrainingCoat();
+			SetTrainingCoat(false);
 		}
 
-		// The coach's policy changed: the courts are laid out again and the players walk to
-		// their new ones.
+		// The layout changes (the coach's policy, the training ground's level or extension, the
+		// squad at T73): the courts are laid out again, SetTrainingId keeping each player's old
+		// place, and go TRAINING_STOP, then TRAINING_CHANGE, which routes him from his old place
+		// to his new one.
 		public void ChangeTraining()
 		{
-			SetTrainingCoat();
-			StartTrainingCoat();
+			SetTrainingCoat(true);
+			StartTrainingCoat(TGroupArea.STATE_NEW_TRAINING_STOP);
 		}
 
-		// The squad comes back by bus: the players on the courts get off at the club gate and
-		// walk to their courts.
+		// A court in TRAINING_STOP or TRAINING_CHANGE goes on once all its players stand idle:
+		// to TRAINING_CHANGE, then, when they have come, to its drill's start.
+		public void UpdateTrainingChange(TGroupArea ga)
+		{
+			if (ga.state_ != TGroupArea.STATE_NEW_TRAINING_STOP && ga.state_ != TGroupArea.STATE_NEW_TRAINING_CHANGE) {
+				return;
+			}
+			for (int i = 0; i < ga.tPlayerList_.Size(); i++) {
+				if (((TPlayer)ga.tPlayerList_.ElementAt(i)).script_.Size() > 0) {
+					return;
+				}
+			}
+			if (ga.state_ == TGroupArea.STATE_NEW_TRAINING_STOP) {
+				ga.ChangeState(TGroupArea.STATE_NEW_TRAINING_CHANGE);
+			} else {
+				ga.SetPlayerGatherPos();
+				ga.state_ = TGroupArea.STATE_NEW_GATHER;
+			}
+		}
+
+		// The squad comes back by bus (after a match, and at T73): the players on the courts get
+		// off at the club gate, and the courts change over to them.
 		public void Init_bus()
+		{
+			GetOffBus();
+			ChangeTraining();
+		}
+
+		private void GetOffBus()
 		{
 			for (int i = 0; i < tPlayers_.Length; i++) {
 				if (tPlayers_[i].tGroupArea_ != null) {
 					tPlayers_[i].pos_.Set(MapMain.MOVE_POINT[6]);
 				}
 			}
-			StartTrainingCoat();
 		}
 
 		// The player has walked into the facility (hidden): he leaves his court and waits at its

@@ -1,4 +1,5 @@
 // Issue 8 (J16): the training courts on the main screen, run by GameForm through MapMain.Update.
+// Issue 15 (J16): a change of the courts' layout goes through their stop and change states.
 // Issue 11 (J17): a talk chain (T0 with nextIndex_) shows its pages in order.
 using System;
 using System.Collections.Generic;
@@ -73,6 +74,74 @@ namespace Game.Tests
 				}
 			}
 			Assert.Equal(new[] { TArea.MODE_TEKI, TArea.MODE_UP, TArea.MODE_KOMUSYO, TArea.MODE_JUMP, TArea.MODE_GOAL }, drills.OrderBy(d => d).ToArray());
+		}
+
+		// Issue 15: a new policy through T50 lays the courts out again. They go TRAINING_STOP,
+		// then TRAINING_CHANGE; a player sent out of the facility or into it walks the MOVE_POINT
+		// route (door, eaves, his ground's entrance), the one sent in reaches SetTenantIn, and
+		// the drills then run again and stock EXP.
+		[Fact]
+		public void NewPolicy_StopsAndChangesTheCourts_AndRoutesPlayersThroughTheFacility()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			// 28 players: one more than policy 0's courts hold. T73 lays the squad out again.
+			for (int id = 40; g.U.memberPDataist_.Size() < 28; id++) {
+				PlayerData.Employ(id);
+			}
+			g.App.Push(new SubForm(SubForm.TYPE_TRAINING_INIT));
+			Func<TGroupArea[]> courts = () => g.App.mapMain_.tAreas_.SelectMany(a => a.tGroupAreas_).ToArray();
+			Assert.True(Run(g, () => courts().All(c => c.state_ == TGroupArea.STATE_NEW_MAIN), 900), "T73: the courts start");
+			TPlayer last = g.U.tPlayers_[27];
+			Assert.Null(last.tGroupArea_);
+
+			// Policy 1 (its jogging takes everyone) calls him out, policy 0 sends him back in.
+			foreach (int key in new[] { GameRun.RIGHT, GameRun.LEFT }) {
+				g.MainMenu(4);
+				g.Press(GameRun.DOWN);
+				g.Press(GameRun.FIRE);
+				Assert.Equal("GameForm > SubForm 50", g.Stack);
+				g.Press(key);
+				g.Press(GameRun.FIRE);
+				TGroupArea[] now = courts();
+				// (An empty court goes on at once, within the frames that close the talk.)
+				TGroupArea[] manned = now.Where(c => c.tPlayerList_.Size() > 0).ToArray();
+				Dictionary<TGroupArea, List<int>> states = now.ToDictionary(c => c, c => new List<int> { c.state_ });
+				float[] near = new float[MapMain.MOVE_POINT.Length];
+				Array.Fill(near, float.MaxValue);
+				bool trained = Run(g, () => {
+					foreach (TGroupArea c in now) {
+						if (states[c].Last() != c.state_) {
+							states[c].Add(c.state_);
+						}
+					}
+					for (int i = 0; i < near.Length; i++) {
+						near[i] = Math.Min(near[i], Math.Abs(last.pos_.x_ - MapMain.MOVE_POINT[i].x_) + Math.Abs(last.pos_.z_ - MapMain.MOVE_POINT[i].z_));
+					}
+					return now.All(c => c.state_ == TGroupArea.STATE_NEW_MAIN);
+				}, 1200);
+				Assert.True(trained, "the drills start again");
+				foreach (TGroupArea c in manned) {
+					Assert.Equal(new[] { 13, 14 }, states[c].Take(2));
+				}
+				foreach (int point in new[] { TPlayer.POINT_ATRI_HISASI_4, TPlayer.POINT_ATRI_HISASI, TPlayer.POINT_SUTERECHI_DOWN_3 }) {
+					Assert.True(near[point] < 12, "route point " + point);
+				}
+			}
+			Assert.Null(last.tGroupArea_);
+			Assert.DoesNotContain(courts(), c => c.tPlayerList_.IndexOf(last) != -1);
+			Assert.True(kairo.unity.util.BitUtil.Check(last.flag_, Player.FLAG_CHECK_VISIBLE), "he is inside");
+
+			TPlayer[] training = courts().SelectMany(c => Enumerable.Range(0, c.tPlayerList_.Size()).Select(i => (TPlayer)c.tPlayerList_.ElementAt(i))).ToArray();
+			Assert.Equal(27, training.Length);
+			PlayerData[] pd = training.Select(t => g.App.pData_[t.pData_id_]).ToArray();
+			int[] before = pd.Select(p => { p.UpdateStockExp(); return TotalExp(p); }).ToArray();
+			Run(g, () => false, 2 * GameForm.TRAINING_GETEXP_TIME);
+			for (int i = 0; i < pd.Length; i++) {
+				pd[i].UpdateStockExp();
+				Assert.True(TotalExp(pd[i]) > before[i], pd[i].name_ + " stocks EXP");
+			}
 		}
 
 		// EXP from level 1 up to the player's level and exp_.
