@@ -552,7 +552,8 @@ namespace game
 		// Writes what a new game after this clear carries over (read back by
 		// ReflectContinueGameData): levels and training points, unlocked formations, tenant and
 		// coach levels, opened trades; then takes the clear score and raises the high score
-		// (sysSave_.lngs[0]) with it, and keeps the system save.
+		// (sysSave_.lngs[0]) with it, unlocks the speed setting (sysSave_.ints[9]) and keeps the
+		// system save.
 		public void SetClearPoint()
 		{
 			ByteArrayOutputStream os = new ByteArrayOutputStream();
@@ -588,6 +589,7 @@ namespace game
 			if (clearPoint_ > apdat_.sysSave_.lngs[0]) {
 				apdat_.sysSave_.lngs[0] = clearPoint_;
 			}
+			apdat_.sysSave_.ints[9] = 1;
 			apdat_.SaveSystem();
 		}
 

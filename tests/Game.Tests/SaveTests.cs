@@ -134,17 +134,31 @@ namespace Game.Tests
 			Assert.True(trade.state_ >= 1 && !trade.new_);
 		}
 
+		// The tenth year's end: the clear point screen (T19) to the title; after a restart the
+		// speed setting can be changed and a new game carries the cleared levels.
 		[Fact]
-		public void NewGameAfterAClear_CarriesTheClearedLevels()
+		public void GameClear_UnlocksTheSpeed_AndANewGameCarriesTheClearedLevels()
 		{
 			GameRun g = new GameRun();
 			g.NewGame();
+			g.CloseTalks();
 			g.App.pData_[22].SetLv(9);
-			g.U.SetClearPoint();
+			g.App.save_.ints[1] = form.GameForm.GAME_YEARS;
+			g.Frames(1);
+			Assert.Equal("GameForm > SubForm 19", g.Stack);
+			Assert.True(g.Until(() => { g.Press(GameRun.FIRE); return g.Stack == "TitleForm > SubForm 22"; }, 20));
 
 			GameRun g2 = new GameRun(g.saveDir_);
 			g2.NewGame();
 			Assert.Equal(9, g2.App.pData_[22].lv_);
+			g2.CloseTalks();
+			g2.MainMenu(5);
+			g2.Press(GameRun.DOWN);
+			g2.Press(GameRun.FIRE);
+			int speed = g2.App.save_.ints[AppData.INT_SPEED];
+			g2.Press(GameRun.DOWN);
+			g2.Press(GameRun.RIGHT);
+			Assert.NotEqual(speed, g2.App.save_.ints[AppData.INT_SPEED]);
 		}
 
 		[Fact]
