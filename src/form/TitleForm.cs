@@ -57,7 +57,7 @@ namespace form
 					catch (System.Exception e)
 					{
 						if (Config.PRINT) Log.Info(e);
-						return Push(SubForm.MakeDialog("セーブデータがありません"));
+						return Push(SubForm.MakeSystemDialog("セーブデータがありません"));
 					}
 					return formMan_.ChangeCurrentForm(apdat_.frmGame_);
 				}

@@ -106,5 +106,17 @@ namespace Game.Tests
 			Assert.Equal("GameForm > SubForm 3 > SubForm 12 > SubForm 0", g.Stack);
 			Assert.True(g.Until(() => g.Shows("正式版"), 200), "the talk says the high score is in the full version");
 		}
+
+		[Fact]
+		public void ContinueWithoutASave_ShowsTheSystemNotice_UntilFire()
+		{
+			GameRun g = new GameRun();
+			g.Frames(5);
+			g.Press(GameRun.FIRE);
+			Assert.Equal("TitleForm > SubForm 23", g.Stack);
+			Assert.True(g.Shows("セーブデータがありません"));
+			g.Press(GameRun.FIRE);
+			Assert.Equal("TitleForm", g.Stack);
+		}
 	}
 }
