@@ -91,6 +91,11 @@ namespace Game.Tests
 			g.App.save_.lngs[0] = ld.joinCost_ - 1;
 			g.MainMenu(0);
 			g.Press(GameRun.FIRE);
+			// The second league's talk, raised by T34's Init, is read first.
+			Assert.EndsWith("SubForm 34 > SubForm 0", g.Stack);
+			g.Frames(100);
+			Assert.True(g.Shows("地域リーグに参加できるように"));
+			g.Press(GameRun.FIRE);
 			Assert.EndsWith("SubForm 34", g.Stack);
 			// The list opens on the last open league.
 			g.Press(GameRun.FIRE);

@@ -13,6 +13,7 @@ namespace form
 
 		private List<FormBase> forms_ = new List<FormBase>();
 		private FormBase running_;
+		private FormBase initing_;
 		private Graphics g_ = new Graphics();
 		private int fps_;
 		private int fpsFrames_;
@@ -45,9 +46,13 @@ namespace form
 			return forms_.Count == 0 ? null : forms_[forms_.Count - 1];
 		}
 
-		// The form whose update is running, else the top form.
+		// The form whose Init is running (while it is on the stack), else the form whose update
+		// is running, else the top form.
 		public FormBase GetCurrentForm()
 		{
+			if (initing_ != null && forms_.Contains(initing_)) {
+				return initing_;
+			}
 			return running_ ?? GetTopForm();
 		}
 
@@ -55,7 +60,16 @@ namespace form
 		public bool Push(FormBase form)
 		{
 			forms_.Add(form);
-			return form.Init();
+			return Init(form);
+		}
+
+		private bool Init(FormBase form)
+		{
+			FormBase outer = initing_;
+			initing_ = form;
+			bool ret = form.Init();
+			initing_ = outer;
+			return ret;
 		}
 
 		// The new form goes right above parent, so forms pushed from one parent show in the order
@@ -67,7 +81,7 @@ namespace form
 				return Push(form);
 			}
 			forms_.Insert(i + 1, form);
-			return form.Init();
+			return Init(form);
 		}
 
 		public bool Pop()
