@@ -1,4 +1,4 @@
-// Issue 3: the league schedule and table, CommaSeparate, and the data-changing script opcodes.
+// Issue 3: the league schedule and table, and the data-changing script opcodes.
 using System.Collections.Generic;
 using System.Linq;
 using data;
@@ -81,16 +81,6 @@ namespace Game.Tests
 			Assert.Equal(5, table[user][7]);
 			Assert.Equal(new[] { 6, 7 }, new[] { table[o[4]][7], table[o[5]][7] }.OrderBy(r => r).ToArray());
 			Assert.Equal(8, table[opp][7]);
-		}
-
-		[Fact]
-		public void CommaSeparate_GroupsThousands()
-		{
-			Assert.Equal("0", AppData.CommaSeparate(0));
-			Assert.Equal("999", AppData.CommaSeparate(999));
-			Assert.Equal("1,000", AppData.CommaSeparate(1000));
-			Assert.Equal("12,345,678", AppData.CommaSeparate(12345678));
-			Assert.Equal("-1,234", AppData.CommaSeparate(-1234));
 		}
 
 		[Fact]

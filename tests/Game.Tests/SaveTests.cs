@@ -80,77 +80,41 @@ namespace Game.Tests
 			Assert.True(g.Shows(old), "the main screen shows the team's old name " + old);
 		}
 
-		[Fact]
-		public void ReflectContinueGameData_ReadsTheBinsWrittenWithStreamUtil()
-		{
-			GameRun g = new GameRun();
-			g.NewGame();
-			AppData a = g.App;
-			PlayerData p = a.pData_[22];
-			FormationData locked = a.formationData_.First(f => f != null && f.state_ == 0);
-			TenantData tenant = a.tenantData_[6];
-			SupervisorData coach = a.svisorData_[1];
-			TradeData trade = a.tradeData_.FirstOrDefault(t => t != null && t.state_ == 0) ?? a.tradeData_[0];
-
-			ByteArrayOutputStream os = new ByteArrayOutputStream();
-			foreach (PlayerData d in a.pData_) {
-				StreamUtil.WriteInt(os, d == p ? 7 : d.lv_);
-				for (int j = 0; j < d.trainingPoint_.Length; j++) {
-					StreamUtil.WriteInt(os, d == p ? 10 + j : d.trainingPoint_[j]);
-				}
-			}
-			a.sysSave_.bins[0] = os.ToByteArray();
-			os = new ByteArrayOutputStream();
-			foreach (FormationData f in a.formationData_) {
-				StreamUtil.WriteBoolean(os, f == locked);
-			}
-			a.sysSave_.bins[1] = os.ToByteArray();
-			os = new ByteArrayOutputStream();
-			foreach (TenantData t in a.tenantData_) {
-				StreamUtil.WriteInt(os, t == tenant ? 2 : t.lv_);
-			}
-			a.sysSave_.bins[2] = os.ToByteArray();
-			os = new ByteArrayOutputStream();
-			foreach (SupervisorData s in a.svisorData_) {
-				StreamUtil.WriteInt(os, s == coach ? 3 : s.lv_);
-			}
-			a.sysSave_.bins[3] = os.ToByteArray();
-			os = new ByteArrayOutputStream();
-			foreach (TradeData t in a.tradeData_) {
-				StreamUtil.WriteBoolean(os, t == trade);
-			}
-			a.sysSave_.bins[4] = os.ToByteArray();
-			int[] otherFormations = a.formationData_.Where(f => f != locked).Select(f => f.state_).ToArray();
-
-			g.U.ReflectContinueGameData();
-
-			Assert.Equal(7, p.lv_);
-			Assert.Equal(new[] { 10, 11, 12, 13, 14 }, p.trainingPoint_);
-			Assert.Equal(1, locked.state_);
-			Assert.False(locked.new_);
-			Assert.Equal(otherFormations, a.formationData_.Where(f => f != locked).Select(f => f.state_).ToArray());
-			Assert.Equal(2, tenant.lv_);
-			Assert.Equal(3, coach.lv_);
-			Assert.True(trade.state_ >= 1 && !trade.new_);
-		}
-
 		// The tenth year's end: the clear point screen (T19) to the title; after a restart the
-		// speed setting can be changed and a new game carries the cleared levels.
+		// speed setting can be changed and a new game carries the cleared levels and training
+		// points, unlocked formations and trades, facility and coach levels.
 		[Fact]
 		public void GameClear_UnlocksTheSpeed_AndANewGameCarriesTheClearedLevels()
 		{
 			GameRun g = new GameRun();
 			g.NewGame();
+			AppData a = g.App;
+			int[] formations = a.formationData_.Select(f => f.state_).ToArray();
+			int locked = System.Array.FindIndex(formations, st => st == 0);
+			int trade = System.Array.FindIndex(a.tradeData_, t => t.state_ == 0);
 			g.CloseTalks();
-			g.App.pData_[22].SetLv(9);
-			g.App.save_.ints[1] = form.GameForm.GAME_YEARS;
+			a.pData_[22].SetLv(9);
+			a.pData_[22].trainingPoint_ = new[] { 10, 11, 12, 13, 14 };
+			a.formationData_[locked].ChangeState(1);
+			a.tradeData_[trade].ChangeState(1);
+			a.tenantData_[6].SetLv(2);
+			a.svisorData_[1].SetLv(3);
+			a.save_.ints[1] = form.GameForm.GAME_YEARS;
 			g.Frames(1);
 			Assert.Equal("GameForm > SubForm 19", g.Stack);
 			Assert.True(g.Until(() => { g.Press(GameRun.FIRE); return g.Stack == "TitleForm > SubForm 22"; }, 20));
 
 			GameRun g2 = new GameRun(g.saveDir_);
 			g2.NewGame();
-			Assert.Equal(9, g2.App.pData_[22].lv_);
+			a = g2.App;
+			Assert.Equal(9, a.pData_[22].lv_);
+			Assert.Equal(new[] { 10, 11, 12, 13, 14 }, a.pData_[22].trainingPoint_);
+			formations[locked] = 1;
+			Assert.Equal(formations, a.formationData_.Select(f => f.state_).ToArray());
+			Assert.False(a.formationData_[locked].new_);
+			Assert.True(a.tradeData_[trade].state_ >= 1 && !a.tradeData_[trade].new_);
+			Assert.Equal(2, a.tenantData_[6].lv_);
+			Assert.Equal(3, a.svisorData_[1].lv_);
 			g2.CloseTalks();
 			g2.MainMenu(5);
 			g2.Press(GameRun.DOWN);
