@@ -1,5 +1,5 @@
-// Issue 10 (J9-J12, J14): a fan activity, a sponsor deal, a special training, a coach renewal and a
-// facility build through their SubForm screens, each once with success and once refused.
+// Issue 10 (J9-J12, J14): a fan activity, a sponsor deal, a special training, a coach renewal and
+// policy, and a facility build through their SubForm screens, each once with success and once refused.
 using System.Linq;
 using data;
 using form;
@@ -251,6 +251,39 @@ namespace Game.Tests
 			Assert.Equal(lv + 1, sd.lv_);
 			Assert.True(sd.GetSallay() > pay, "the pay did not rise with the level");
 			Assert.All(Enumerable.Range(0, param.Length), i => Assert.True(sd.paramPhysical_[i] > param[i]));
+		}
+
+		// T50: a new policy runs its event and is kept; after a save and a restart T50 opens on
+		// it, and choosing it again changes nothing.
+		[Fact]
+		public void CoachPolicy_ChosenOnT50_IsKeptThroughASave()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			g.MainMenu(4);
+			g.Press(GameRun.DOWN);
+			g.Press(GameRun.FIRE);
+			Assert.Equal("GameForm > SubForm 50", g.Stack);
+			g.Press(GameRun.RIGHT);
+			g.Press(GameRun.FIRE);
+			Assert.Equal(1, g.U.selectTrainingPolicy_);
+			Assert.True(g.App.CheckAlreadyEvent(150));
+			g.CloseTalks();
+			g.MainMenu(5);
+			g.Press(GameRun.FIRE);
+			Assert.Equal("GameForm > SubForm 16", g.Stack);
+
+			GameRun g2 = new GameRun(g.saveDir_);
+			g2.Frames(5);
+			g2.Press(GameRun.FIRE);
+			g2.MainMenu(4);
+			g2.Press(GameRun.DOWN);
+			g2.Press(GameRun.FIRE);
+			Assert.Equal(1, ((SubForm)g2.Top).select_);
+			g2.Press(GameRun.FIRE);
+			Assert.Equal("GameForm", g2.Stack);
+			Assert.Equal(1, g2.U.selectTrainingPolicy_);
 		}
 
 		// A vacant lot (T61) → the first building listed → T62 "build": paid, built, on the map.

@@ -141,5 +141,52 @@ namespace Game.Tests
 				Assert.Equal(shown.Count(n => n == enemy.memberName_[j]), enemy.goalScore_[j] - before[j]);
 			}
 		}
+
+		// League 1 costs its joinCost_, which T35 pays. schedule_ weeks later the main screen's
+		// calendar raises the match day: T36 sets the opponent and pops in its own Init, then the
+		// bus (T78) and the to-match screen (T79, under the first league match's talk) lead to
+		// the match.
+		[Fact]
+		public void JoinLeague_PaysTheCost_AndItsMatchDayTakesTheBusToTheMatch()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			g.App.ExecuteScript(new int[][] { new[] { 19, 0 }, new[] { 19, 1 } }, true);
+			LeagueData ld = g.App.leagueData_[1];
+			long money = g.App.save_.lngs[0];
+			Assert.True(ld.joinCost_ > 0 && money >= ld.joinCost_);
+			g.MainMenu(0);
+			g.Press(GameRun.FIRE);
+			g.Frames(100);
+			g.Press(GameRun.FIRE, 2);
+			Assert.EndsWith("SubForm 34 > SubForm 35", g.Stack);
+			g.Press(GameRun.FIRE);
+			Assert.Equal(0, g.U.GetMatchInfoJoin());
+			Assert.Equal(1, g.U.selectLeagueId_);
+			Assert.Equal(money - ld.joinCost_, g.App.save_.lngs[0]);
+			g.CloseTalks();
+			int[] ints = g.App.save_.ints;
+			Assert.Equal(new[] { 0, 0, 0 }, ints.Skip(1).Take(3).ToArray());
+			// The first matchday of the circle schedule: slot 0 (the user) at home to the last slot.
+			int enemy = ld.matchEnemy_[ld.matchEnemy_.Length - 1];
+			var stacks = new System.Collections.Generic.List<string> { g.Stack };
+			bool enemyShown = false;
+			Assert.True(g.Until(() => {
+				if (g.Stack != stacks.Last()) {
+					stacks.Add(g.Stack);
+				}
+				enemyShown |= g.Stack.EndsWith("SubForm 79") && g.Shows(g.App.tData_[enemy].name_);
+				if (g.Top is form.SubForm) {
+					g.Press(GameRun.FIRE);
+				}
+				return g.Stack.StartsWith("SoccerForm");
+			}, 1000), "no match: " + g.Stack);
+			Assert.Equal(new[] { "GameForm", "GameForm > SubForm 78", "GameForm > SubForm 79 > SubForm 0", "GameForm > SubForm 79" }, stacks);
+			Assert.Equal(new[] { 0, 0, ld.schedule_ }, ints.Skip(1).Take(3).ToArray());
+			Assert.True(enemyShown, "T79 does not show the opponent");
+			Assert.Equal(new[] { 0, enemy }, g.U.gm_.teamId_);
+			Assert.Equal(0, g.U.gm_.homeAway_);
+		}
 	}
 }

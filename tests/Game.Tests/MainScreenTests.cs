@@ -118,5 +118,38 @@ namespace Game.Tests
 			g.Press(GameRun.FIRE);
 			Assert.Equal("TitleForm", g.Stack);
 		}
+
+		// T12's ｹﾞｰﾑ終了 asks first: いいえ (the default) keeps the menu, はい removes every form.
+		// ﾀｲﾄﾙへ goes to the title's save menu.
+		[Fact]
+		public void Quit_AsksFirst_ThenRemovesAllForms_AndTitleOpensTheSaveMenu()
+		{
+			GameRun g = new GameRun();
+			g.NewGame();
+			g.CloseTalks();
+			g.MainMenu(5);
+			g.Press(GameRun.DOWN, 4);
+			g.Press(GameRun.FIRE);
+			Assert.Equal("GameForm > SubForm 3 > SubForm 12 > SubForm 1", g.Stack);
+			g.Press(GameRun.FIRE);
+			Assert.Equal("GameForm > SubForm 3 > SubForm 12", g.Stack);
+			g.Press(GameRun.DOWN);
+			g.Press(GameRun.FIRE);
+			Assert.Equal("TitleForm > SubForm 22", g.Stack);
+
+			g.Press(GameRun.DOWN);
+			g.Press(GameRun.FIRE);
+			g.Press(GameRun.LEFT);
+			g.Press(GameRun.FIRE);
+			g.Press(GameRun.DOWN, 3);
+			g.Press(GameRun.FIRE);
+			g.CloseTalks();
+			g.MainMenu(5);
+			g.Press(GameRun.DOWN, 4);
+			g.Press(GameRun.FIRE);
+			g.Press(GameRun.LEFT);
+			g.Press(GameRun.FIRE);
+			Assert.Equal(string.Empty, g.Stack);
+		}
 	}
 }
