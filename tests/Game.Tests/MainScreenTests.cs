@@ -137,12 +137,7 @@ namespace Game.Tests
 			g.Press(GameRun.FIRE);
 			Assert.Equal("TitleForm > SubForm 22", g.Stack);
 
-			g.Press(GameRun.DOWN);
-			g.Press(GameRun.FIRE);
-			g.Press(GameRun.LEFT);
-			g.Press(GameRun.FIRE);
-			g.Press(GameRun.DOWN, 3);
-			g.Press(GameRun.FIRE);
+			g.NewGame();
 			g.CloseTalks();
 			g.MainMenu(5);
 			g.Press(GameRun.DOWN, 4);
