@@ -79,10 +79,9 @@ namespace form {
 					}
 				}
 				if (data.TrainingData.TRA_SELECT_TRA != -1) {
-					int index = ary1.IndexOf(apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA]);
+					int index = AppData.ClampMin(ary1.IndexOf(apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA]), 0);
 					// Five rows per page: a list index of 7 gives page 1, row 2. If the stored
-					// training is no longer waiting, IndexOf returns -1 and both values come out
-					// negative.
+					// training is no longer waiting, the cursor starts on the first row.
 					select_ = index % 5;
 					page_ = index / 5;
 				}

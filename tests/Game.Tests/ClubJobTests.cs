@@ -230,6 +230,65 @@ namespace Game.Tests
 			Assert.Equal(before, slots.Select(id => g.App.pData_[id].paramPhysical_).ToArray());
 		}
 
+
+		// T45 and T46 open on what earlier choices left: a slot whose player was dismissed (T72,
+		// T31) is given to another member, and a training chosen in an earlier game, locked again
+		// in a new one, starts T46's cursor on its first row.
+		[Fact]
+		public void SpecialTraining_ClearsADismissedPlayer_AndAChoiceLockedByANewGame()
+		{
+			GameRun g = Opened();
+			// Event 200, a league title's script, opens training 2; T46 (T45's training row) chooses
+			// it, with the points it costs.
+			g.App.ExecEvent(200, null, null);
+			g.U.AddResearchPoint(2, 10);
+			g.CloseTalks();
+			g.MainMenu(1);
+			PastTalks(g);
+			g.Press(GameRun.DOWN);
+			g.Press(GameRun.FIRE);
+			PastTalks(g);
+			Assert.Equal(SubForm.TYPE_FAN_TRAINING_T, TopType(g));
+			g.Press(GameRun.DOWN, 2 - ((SubForm)g.Top).select_);
+			g.Press(GameRun.FIRE);
+			Assert.Equal(2, TrainingData.TRA_SELECT_TRA);
+
+			int gone = TrainingData.TRA_PLAYER[0];
+			g.BackToMain();
+			g.App.ExecuteScript(new int[] { 37 }, false, null, null);
+			g.Press(GameRun.FIRE);
+			PastTalks(g);
+			Assert.EndsWith("SubForm 31", g.Stack);
+			g.Press(GameRun.DOWN, g.U.memberPDataist_.IndexOf(g.App.pData_[gone]));
+			g.Press(GameRun.FIRE);
+			g.Press(GameRun.LEFT);
+			g.Press(GameRun.FIRE);
+			Assert.Equal(-1, g.U.memberPDataist_.IndexOf(g.App.pData_[gone]));
+			g.BackToMain();
+			g.MainMenu(1);
+			PastTalks(g);
+			Assert.Equal(SubForm.TYPE_FAN_TRAINING_TOP, TopType(g));
+			Assert.DoesNotContain(gone, TrainingData.TRA_PLAYER);
+			Assert.DoesNotContain(-1, TrainingData.TRA_PLAYER);
+
+			// ﾀｲﾄﾙへ (T12's last row), then a new game, where training 2 is locked.
+			g.BackToMain();
+			g.MainMenu(5);
+			g.Press(GameRun.DOWN, 5);
+			g.Press(GameRun.FIRE);
+			g.NewGame();
+			g.CloseTalks();
+			Assert.Equal(0, g.App.trainingData_[2].state_);
+			g.MainMenu(1);
+			PastTalks(g);
+			g.Press(GameRun.DOWN);
+			g.Press(GameRun.FIRE);
+			PastTalks(g);
+			SubForm list = (SubForm)g.Top;
+			Assert.Equal(SubForm.TYPE_FAN_TRAINING_T, list.type_);
+			Assert.Equal(0, list.select_);
+			Assert.Equal(0, list.page_);
+		}
 		// The year end's T52 (opcode 38): "extend" keeps the coach for a year at one level more.
 		[Fact]
 		public void Coach_Extended_RisesALevel()
