@@ -378,9 +378,10 @@ namespace form {
 			}
 			//テナントメインメニュー
 			else if (type_ == 65) {
-				data.TenantData tord = apdat_.tenantData_[tenantDataId_];
-				// The right soft key is set only while bit 2 of the tenant flag is clear.
-				if (!BitUtil.Check(tord.flag_, 2)) {
+				data.TenantData tord = tenantDataId_ == -1 ? null : apdat_.tenantData_[tenantDataId_];
+				// The right soft key is set only while bit 2 of the tenant flag is clear, and on a
+				// vacant lot.
+				if (tord == null || !BitUtil.Check(tord.flag_, 2)) {
 					SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[2], null, null);
 				}
 			}

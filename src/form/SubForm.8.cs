@@ -150,7 +150,9 @@ namespace form {
 				lx = TYPE_TENANT_DESTRUCT;
 				ly = TYPE_TENANT_LVUP;
 				g.DrawImage(apdat_.resCom2_.img[126], lx, ly + 2);
-				apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, dat.lv_, lx + 20, ly, 0, 1);
+				if (dat != null) {
+					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, dat.lv_, lx + 20, ly, 0, 1);
+				}
 				lx = 121;
 				ly = TYPE_TENANT_LVUP;
 				g.SetColor(SC_WINDOW_BLACK);
@@ -169,7 +171,9 @@ namespace form {
 					g.DrawString("商品価格", lx, ly + 1);
 					ResetFontSize(g);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(YEN("万", dat.paramUsePrice_), lx + 106 + 3, ly, 4);
+					if (dat != null) {
+						g.DrawString(YEN("万", dat.paramUsePrice_), lx + 106 + 3, ly, 4);
+					}
 					ly = 145 + 35;
 
 					g.SetColor(SC_WINDOW_BLUE);
@@ -177,7 +181,9 @@ namespace form {
 					g.DrawString("維持費/月", lx, ly + 1);
 					ResetFontSize(g);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(YEN("万", dat.paramKeepCost_), lx + 106 + 3, ly, 4);
+					if (dat != null) {
+						g.DrawString(YEN("万", dat.paramKeepCost_), lx + 106 + 3, ly, 4);
+					}
 				} else {
 					lx = 21;
 					ly = 145 + 19;
@@ -186,7 +192,9 @@ namespace form {
 					g.DrawString("商品価格", lx, ly);
 					ResetFontSize(g);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(YEN("万", dat.paramUsePrice_), lx + 106, ly, 4);
+					if (dat != null) {
+						g.DrawString(YEN("万", dat.paramUsePrice_), lx + 106, ly, 4);
+					}
 
 					ly = 145 + 35;
 					g.SetColor(SC_WINDOW_BLUE);
@@ -194,7 +202,9 @@ namespace form {
 					g.DrawString("維持費/月", lx, ly);
 					ResetFontSize(g);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(YEN("万", dat.paramKeepCost_), lx + 106, ly, 4);
+					if (dat != null) {
+						g.DrawString(YEN("万", dat.paramKeepCost_), lx + 106, ly, 4);
+					}
 				}
 
 				lx = 14;
@@ -240,13 +250,15 @@ namespace form {
 					ResetFontSize(g);
 				}
 				g.SetColor(SC_WINDOW_BLUE);
-				int fanToEf = TenantData.GetFanToEf(dat.paramEfToFan_);
-				g.DrawString(TenantData.EFTOFAN_STR[fanToEf], lx + TYPE_FAN_TRAINING_TOP, ly + 20, 2);
+				if (dat != null) {
+					int fanToEf = TenantData.GetFanToEf(dat.paramEfToFan_);
+					g.DrawString(TenantData.EFTOFAN_STR[fanToEf], lx + TYPE_FAN_TRAINING_TOP, ly + 20, 2);
 
-				int w2 = GameUtil.RateConvert(dat.paramEfToFan_, 0, 10, 0, TYPE_GAME_CHANGESTATE, true);
+					int w2 = GameUtil.RateConvert(dat.paramEfToFan_, 0, 10, 0, TYPE_GAME_CHANGESTATE, true);
 
-				g.DrawImage(apdat_.resCom2_.img[132], lx + 3, ly + 35, 0, 0, 82, 10);
-				g.DrawImage(apdat_.resCom2_.img[132], lx + 3 + 1, ly + 35 + 1, 1, 10, w2, 8);
+					g.DrawImage(apdat_.resCom2_.img[132], lx + 3, ly + 35, 0, 0, 82, 10);
+					g.DrawImage(apdat_.resCom2_.img[132], lx + 3 + 1, ly + 35 + 1, 1, 10, w2, 8);
+				}
 
 				lx = 138;
 				ly = 132;
@@ -265,7 +277,9 @@ namespace form {
 
 					apdat_.DrawSeb(g, LIx_1, LIy_1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], i);
 
-					apdat_.DrawNumImage(g, TYPE_GAME_BUS, dat.paramResearch_[i], LIx_1 + 26, LIy_1 + 3, 0, 2);
+					if (dat != null) {
+						apdat_.DrawNumImage(g, TYPE_GAME_BUS, dat.paramResearch_[i], LIx_1 + 26, LIy_1 + 3, 0, 2);
+					}
 				}
 
 				lx = winPos[7] + 5;
