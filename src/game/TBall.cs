@@ -190,14 +190,13 @@ namespace game
 							}
 						}
 					}
-					// For area 2 the ball cannot cross gg[3].z_ moving toward +z; in the other
-					// branch it cannot cross it moving toward -z, and that branch also runs
-					// whenever double_check is false.
+					// After a pole contact the ball cannot cross the back of the goal, gg[3].z_:
+					// moving toward +z in area 2, toward -z in the mirrored area.
 					if (double_check && tGroupArea_.tArea_.pId_ == 2) {
 						if (old_pos.z_ <= gg [3].z_ && pos_.z_ > gg [3].z_) {
 							pos_.z_ = gg [3].z_;
 						}
-					} else {
+					} else if (double_check) {
 						if (old_pos.z_ >= gg [3].z_ && pos_.z_ < gg [3].z_) {
 							pos_.z_ = gg [3].z_;
 						}
