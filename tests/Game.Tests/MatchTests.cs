@@ -66,6 +66,12 @@ namespace Game.Tests
 			SoccerForm sf = StartMatch(g, 1);
 			// The strongest user side the team evaluation allows, so that goals are likely.
 			g.U.gm_.team_potential_[0] = TeamData.EVA_MAX;
+			// The pre-match edit's first row names the opponent, above the kick-off button.
+			for (int i = 0; i < 30 && sf.state_ != SoccerForm.STATE_EDIT; i++) {
+				g.Press(GameRun.FIRE);
+			}
+			Assert.Equal(SoccerForm.STATE_EDIT, sf.state_);
+			Assert.Equal(g.App.tData_[1].name_, g.Texts[g.Texts.IndexOf("前半キックオフ") - 1]);
 			ToPlay(g, sf);
 			var goals = PlayToEnd(g, sf);
 			GameManager gm = g.U.gm_;
