@@ -47,9 +47,9 @@ public partial class SubForm : MyFormBase {
 			y=83;
 
 			// The position in memberPDataist_ decides the marker; the first 11 entries get it.
-			// IndexOf gives -1 when the player is absent, which also passes this test.
+			// IndexOf gives -1 when the player is absent, and he gets none.
 			int idx=udat_.memberPDataist_.IndexOf(player);
-			if(idx<11) {
+			if(idx!=-1&&idx<11) {
 				g.DrawImage(apdat_.resCom2_.img[124],x,y);
 			}
 

@@ -509,11 +509,11 @@ namespace form
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 					g.DrawRect((float)posX, (float)posY, 30f, 56f);
 					int upDisp = 0;
-					// One row per parameter, 13 px apart. The last row is 1 px taller so its lower
+					// One row per parameter, 11 px apart. The last row is 1 px taller so its lower
 					// line closes the 56 px box.
 					for (int param = 0; param < data.PlayerData.PARAM_NAME.Length; param++)
 					{
-						drawY = posY + 13 * param;
+						drawY = posY + 11 * param;
 						int rowHeight = 12;
 						if (param == data.PlayerData.PARAM_NAME.Length - 1)
 						{

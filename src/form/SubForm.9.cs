@@ -1404,6 +1404,7 @@ namespace form
 							}
 							if (goIndex == goRateValue)
 							{
+								goIndex = i % fw_cnt.Length;
 								fw_cnt[goIndex] = FW_ANIME[3];
 								int left = GameUtil.RateConvert(i % fw_cnt.Length, 0, fw_cnt.Length - 1, 24, FW_RIGHT_X - FW_W / fw_cnt.Length, true);
 								int right = GameUtil.RateConvert(i % fw_cnt.Length, 0, fw_cnt.Length - 1, 24 + FW_W / fw_cnt.Length, FW_RIGHT_X, true);

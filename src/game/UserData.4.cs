@@ -204,7 +204,7 @@ namespace game
 						else
 						{
 							g.SetColor(Graphics.GetColorOfRGB(85, 85, 85));
-							g.DrawLine(ox - 13 + c, oy + 2, c, oy + EDIT_FOR_H - 1 - 2, 1);
+							g.DrawLine(ox - 13 + c, oy + 2, ox - 13 + c, oy + EDIT_FOR_H - 1 - 2, 1);
 						}
 
 					}
@@ -536,7 +536,7 @@ namespace game
 							else
 							{
 								g.SetColor(Graphics.GetColorOfRGB(85, 85, 85));
-								g.DrawLine(ox - 13 + c, oy + 2, c, oy + EDIT_FOR_H - 1 - 2, 1);
+								g.DrawLine(ox - 13 + c, oy + 2, ox - 13 + c, oy + EDIT_FOR_H - 1 - 2, 1);
 							}
 						}
 					}
