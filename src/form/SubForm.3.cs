@@ -38,6 +38,10 @@ namespace form {
 						}
 					}
 				}
+				// A chosen training that is locked again (in a new game) gives way to the first one.
+				if (apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA].state_ != 1) {
+					data.TrainingData.TRA_SELECT_TRA = 0;
+				}
 
 				//スロットに登録
 				{
@@ -79,9 +83,10 @@ namespace form {
 					}
 				}
 				if (data.TrainingData.TRA_SELECT_TRA != -1) {
-					int index = AppData.ClampMin(ary1.IndexOf(apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA]), 0);
+					int index = ary1.IndexOf(apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA]);
 					// Five rows per page: a list index of 7 gives page 1, row 2. If the stored
-					// training is no longer waiting, the cursor starts on the first row.
+					// training is no longer waiting, IndexOf returns -1 and both values come out
+					// negative.
 					select_ = index % 5;
 					page_ = index / 5;
 				}

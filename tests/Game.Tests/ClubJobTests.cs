@@ -230,10 +230,9 @@ namespace Game.Tests
 			Assert.Equal(before, slots.Select(id => g.App.pData_[id].paramPhysical_).ToArray());
 		}
 
-
-		// T45 and T46 open on what earlier choices left: a slot whose player was dismissed (T72,
-		// T31) is given to another member, and a training chosen in an earlier game, locked again
-		// in a new one, starts T46's cursor on its first row.
+		// T45 opens on what earlier choices left: a slot whose player was dismissed (T72, T31) is
+		// given to another member, and a training chosen in an earlier game, locked again in a new
+		// one, gives way to the first training, where T46's cursor then starts.
 		[Fact]
 		public void SpecialTraining_ClearsADismissedPlayer_AndAChoiceLockedByANewGame()
 		{
@@ -281,6 +280,8 @@ namespace Game.Tests
 			Assert.Equal(0, g.App.trainingData_[2].state_);
 			g.MainMenu(1);
 			PastTalks(g);
+			Assert.Equal(0, TrainingData.TRA_SELECT_TRA);
+			Assert.True(g.Shows(g.App.trainingData_[0].name_));
 			g.Press(GameRun.DOWN);
 			g.Press(GameRun.FIRE);
 			PastTalks(g);
@@ -289,6 +290,7 @@ namespace Game.Tests
 			Assert.Equal(0, list.select_);
 			Assert.Equal(0, list.page_);
 		}
+
 		// The year end's T52 (opcode 38): "extend" keeps the coach for a year at one level more.
 		[Fact]
 		public void Coach_Extended_RisesALevel()
