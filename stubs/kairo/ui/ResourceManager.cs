@@ -1,11 +1,11 @@
 // Stand-in for the framework's resource pack (kairo.unity.ui.ResourceManager): Load gives blank
 // images, sprite sets and sound handles, COUNT of each, more than the highest index the code uses
-// (resCom2_.img up to 192, seb up to about 110).
+// (resCom2_.img up to 192, seb up to about 110, the debug screen's head images from 300).
 namespace kairo.unity.ui
 {
 	public class ResourceManager
 	{
-		public const int COUNT = 256;
+		public const int COUNT = 512;
 
 		public Image[] img;
 		public Seb[] seb;
