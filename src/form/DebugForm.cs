@@ -1247,7 +1247,7 @@ namespace form
                                                         {
                                                             if (canvas_.CheckKeyRepeat(65536))
                                                             {
-                                                                CH_DATA_INDEX = (CH_DATA_INDEX - 1) % 2;
+                                                                CH_DATA_INDEX = (CH_DATA_INDEX - 1 + 2) % 2;
                                                             }
                                                             if (canvas_.CheckKeyRepeat(262144))
                                                             {
@@ -2534,7 +2534,7 @@ namespace form
                                         {
                                             while (true)
                                             {
-                                                if (++PLAYER_FACE >= apdat_.resHumanHead_.img.Length - 1)
+                                                if (++PLAYER_FACE >= apdat_.resHumanHead_.img.Length)
                                                 {
                                                     PLAYER_FACE = 300;
                                                 }
@@ -4421,7 +4421,7 @@ namespace form
                     apdat_.InsertGameObject(8, 0, depth, Map.GOAL2_PARTS_GRA[i][0], Map.GOAL2_PARTS_GRA[i][1], 0, ox, oy, false, 0);
                     if (i == GOAL_INDEX)
                     {
-                        Image img = apdat_.resCom2_.img[Map.GOAL1_PARTS_GRA[i][0]];
+                        Image img = apdat_.resCom2_.img[Map.GOAL2_PARTS_GRA[i][0]];
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
                         g.DrawRect(ox - img.GetWidth() / 2, oy - img.GetHeight(), img.GetWidth(), img.GetHeight());
                     }
@@ -4470,7 +4470,7 @@ namespace form
                     apdat_.InsertGameObject(8, 0, depth, MapMain.GOAL2_PARTS_GRA[i][0], MapMain.GOAL2_PARTS_GRA[i][1], 0, ox, oy, false, 0);
                     if (i == GOAL_INDEX)
                     {
-                        Image img = apdat_.resCom2_.img[MapMain.GOAL1_PARTS_GRA[i][0]];
+                        Image img = apdat_.resCom2_.img[MapMain.GOAL2_PARTS_GRA[i][0]];
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
                         g.DrawRect(ox - img.GetWidth() / 2, oy - img.GetHeight(), img.GetWidth(), img.GetHeight());
                     }

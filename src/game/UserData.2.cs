@@ -209,7 +209,10 @@ namespace game
 				}
 				if (canvas_.CheckKeyRepeat(262144))
 				{
-					et_cur[1]++;
+					if (et_cur[1] % 3 != 2)
+					{
+						et_cur[1]++;
+					}
 					if (et_cur[1] >= sz)
 					{
 						et_cur[1] = sz - 1;

@@ -305,10 +305,10 @@
  							SetDispPlayerData( 0, selectUniform_, pd_.faceImg_, 0, 1, pd_.role_, 0 );
  							DrawDispPlayer( g, tw_ + 7, tn_ + 16 + 5 );
  							g.PopClip();
- 							// The player at pIdx 0 gets a single bar from paramPhysical_[4]. Every
- 							// other player gets four thin bars, one for each of
+ 							// The keeper column (category 0) gets a single bar from paramPhysical_[4].
+ 							// Every other column gets four thin bars, one for each of
  							// paramPhysical_[0..3].
- 							if( pIdx == 0 ){
+ 							if( category == 0 ){
  								barW = data.PlayerData.GetPhyParamBarW( pd_.paramPhysical_[4], memSx - 11 );
  								if( editTest_team.Length == 4 ) g.DrawImage( apdat_.resCom2_.img[127], tw_ + 13, tn_ + 1 + 5, 13, 52, barW, 6 );
  								else g.DrawImage( apdat_.resCom2_.img[127], tw_ + 13, tn_ + 1 + 5, 64, 52, barW, 6 );
