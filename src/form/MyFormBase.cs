@@ -127,7 +127,7 @@ namespace form
 			return fmt;
 		}
 
-		// An empty text stands for the argument alone (SubForm.8.cs:576 draws a match count so).
+		// An empty text stands for the argument alone (SubForm.DrawClubInfo.cs:590 draws a match count so).
 		public static string LT(string fmt, string arg)
 		{
 			return fmt.Length == 0 ? arg : StringUtil.Replace(LT(fmt), arg);

@@ -4,7 +4,7 @@ using main;
 namespace form
 {
 	/// <summary>
-	/// The high score screen of the full version (system menu, SubForm.9.cs:476; the trial shows
+	/// The high score screen of the full version (system menu, SubForm.UpdateMenus.cs:476; the trial shows
 	/// a talk instead). It shows AppData.GetHighScore() and closes on FIRE or back.
 	/// </summary>
 	public class RankForm : MyFormBase

@@ -1,5 +1,5 @@
 // Stand-in for the framework's array helper JTool (kairo.unity.util.JTool). Declared in java.util,
-// the namespace that every caller imports (SubForm.2.cs does not import kairo.unity.util).
+// the namespace that every caller imports (SubForm.Init.cs does not import kairo.unity.util).
 using System;
 
 namespace java.util

@@ -9,7 +9,7 @@ namespace kairo.unity.ui
 	public class Graphics
 	{
 		// Anchors. VCENTER is what the code passes where other screens pass the touch value 131072
-		// (SubForm.4.cs:310 and :829 against SoccerForm.cs:1801 and :2961).
+		// (SubForm.DrawMemberLeague.cs:310 and :829 against SoccerForm.cs:1801 and :2961).
 		public const int HCENTER = 2;
 		public const int RIGHT = 4;
 		public const int VCENTER = 131072;

@@ -11,7 +11,7 @@ using main;
 
 namespace game
 {
-	// UserData's members that the other pieces use: the club's changing state, the edit screen's
+	// UserData's members that the other files use: the club's changing state, the edit screen's
 	// layout tables and the rules behind them.
 	public partial class UserData
 	{
@@ -26,7 +26,7 @@ namespace game
 		public const int POPUPMEM_ID_E_NVALUE = 18;
 		public const int POPUPMEM_ID_E_NVALUE_DECRE = 19;
 		public const int POPUPMEM_ID_REGARDS_YEAR = 29;
-		// Also the SubForm type that the edit screen's ベンチ key opens (UserData.2.cs:586): the
+		// Also the SubForm type that the edit screen's ベンチ key opens (UserData.EditUpdate.cs:589): the
 		// bench T28, which takes the chosen starter as playerData_.
 		public const int POPUPMEM_ID_LVUP_PLAYER = 28;
 		public const int POPUPMEM_ID_STREN_TAREA = 33;

@@ -8,7 +8,7 @@ using main;
 
 namespace form
 {
-	// SubForm's members that its other pieces use and none declares: windows, small sprites and
+	// SubForm's members that its other files use and none declares: windows, small sprites and
 	// marks, the meter animation rows (meterParam, MP_*), the jumping characters (WIN_CHA, WC_*),
 	// the Japanese config screen and the clear point screen.
 	public partial class SubForm
