@@ -21,7 +21,7 @@ namespace form {
 
 				TenantData dat = apdat_.tenantData_[tenantDataId_];
 				lx = 60;
-				ly = TYPE_TENANT_DESTRUCT;
+				ly = 66;
 				g.SetColor(Graphics.GetColorOfRGB(181, 219, 166));
 				g.DrawRect(lx, ly, 121, 75);
 				g.SetColor(Graphics.GetColorOfRGB(219, 249, 207));
@@ -29,7 +29,7 @@ namespace form {
 
 				g.ClipRect(lx, ly, 122, 76, true);
 
-				lx += TYPE_MEMBERINFO_DISMISSAL;
+				lx += 31;
 				ly += 16;
 				for (int i = 0; i < 4; i++) {
 					LIx_1 = lx + (i / 2) * 30 - (i % 2) * 30;
@@ -59,7 +59,7 @@ namespace form {
 						px = -10;
 						add_py = 10;
 					}
-					lx = TYPE_TRADELIST;
+					lx = 53;
 					ly = 178;
 					g.SetColor(SC_WINDOW_BLUE);
 					g.DrawString("商品価格", lx + px, ly);
@@ -77,7 +77,7 @@ namespace form {
 					int cy1 = 0;
 					int dy = 0;
 					for (int i = 0; i < 2; i++) {
-						LIx_1 = DEF_WSIZE_W5;
+						LIx_1 = 188;
 						LIy_1 = ly + 16 * i;
 						cy1 = i * 6;
 						dy = frame_ - TLUP_ANIME_TIME[2] - cy1;
@@ -95,8 +95,8 @@ namespace form {
 
 					if (frame_ >= TLUP_ANIME_TIME[5]) {
 						//カーソル
-						if (frame_ % TYPE_FAN_FANACT2 > 20) {
-							apdat_.DrawSeb(g, 215, 207, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[TYPE_HUMANR_PLAYER], 0);
+						if (frame_ % 40 > 20) {
+							apdat_.DrawSeb(g, 215, 207, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[72], 0);
 						}
 					}
 
@@ -105,20 +105,20 @@ namespace form {
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString("入手可能ﾎﾟｲﾝﾄ", 120, ly, 2);
 
-					lx = TYPE_FAN_TRAINING_TOP;
+					lx = 45;
 					ly = 175;
 					int cy1 = 0;
 					int dy = 0;
 					for (int i = 0; i < 4; i++) {
-						LIx_1 = lx + FW_BOTTOM_Y * (i / 2);
+						LIx_1 = lx + 91 * (i / 2);
 						LIy_1 = ly + 18 * (i % 2);
 						int[] pointParam = GetMeterParam(i + 2);
 						int point = pointParam[1];
 
 						apdat_.DrawSeb(g, LIx_1, LIy_1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], i);
-						apdat_.DrawNumImage(g, TYPE_GAME_BUS, point, LIx_1 + 26, LIy_1 + 3, 0, 2);
+						apdat_.DrawNumImage(g, 78, point, LIx_1 + 26, LIy_1 + 3, 0, 2);
 
-						LIx_1 += TYPE_GAME_QUESTMATCH_LIST;
+						LIx_1 += 58;
 						LIy_1 += 3;
 
 						cy1 = i * 6;
@@ -132,8 +132,8 @@ namespace form {
 
 					if (frame_ >= TLUP_ANIME_TIME2[3]) {
 						//カーソル
-						if (frame_ % TYPE_FAN_FANACT2 > 20) {
-							apdat_.DrawSeb(g, 215, 207, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[TYPE_HUMANR_PLAYER], 0);
+						if (frame_ % 40 > 20) {
+							apdat_.DrawSeb(g, 215, 207, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[72], 0);
 						}
 					}
 				}
@@ -147,14 +147,14 @@ namespace form {
 					dat = apdat_.tenantData_[tenantDataId_];
 				}
 
-				lx = TYPE_TENANT_DESTRUCT;
-				ly = TYPE_TENANT_LVUP;
+				lx = 66;
+				ly = 64;
 				g.DrawImage(apdat_.resCom2_.img[126], lx, ly + 2);
 				if (dat != null) {
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, dat.lv_, lx + 20, ly, 0, 1);
+					apdat_.DrawNumImage(g, 79, dat.lv_, lx + 20, ly, 0, 1);
 				}
 				lx = 121;
-				ly = TYPE_TENANT_LVUP;
+				ly = 64;
 				g.SetColor(SC_WINDOW_BLACK);
 				if (dat != null) {
 					g.DrawString(dat.name_, lx, ly);
@@ -216,7 +216,7 @@ namespace form {
 
 				g.ClipRect(lx, ly, 122, 76, true);
 
-				lx = TYPE_FAN_TRAINING_TOP;
+				lx = 45;
 				ly = 99;
 				for (int i = 0; i < 4; i++) {
 					LIx_1 = lx + (i / 2) * 30 - (i % 2) * 30;
@@ -242,19 +242,19 @@ namespace form {
 
 				if (En()) {
 					SetFontSize(g, 10);
-					g.DrawString("選手への影響", lx + 2 + TYPE_FAN_SPONSOR, ly + 5 + 1, 2);
+					g.DrawString("選手への影響", lx + 2 + 42, ly + 5 + 1, 2);
 					ResetFontSize(g);
 				} else {
 					SetFontSize(g, 10);
-					g.DrawString("選手への影響", lx + 2 + TYPE_FAN_SPONSOR, ly + 5, 2);
+					g.DrawString("選手への影響", lx + 2 + 42, ly + 5, 2);
 					ResetFontSize(g);
 				}
 				g.SetColor(SC_WINDOW_BLUE);
 				if (dat != null) {
 					int fanToEf = TenantData.GetFanToEf(dat.paramEfToFan_);
-					g.DrawString(TenantData.EFTOFAN_STR[fanToEf], lx + TYPE_FAN_TRAINING_TOP, ly + 20, 2);
+					g.DrawString(TenantData.EFTOFAN_STR[fanToEf], lx + 45, ly + 20, 2);
 
-					int w2 = GameUtil.RateConvert(dat.paramEfToFan_, 0, 10, 0, TYPE_GAME_CHANGESTATE, true);
+					int w2 = GameUtil.RateConvert(dat.paramEfToFan_, 0, 10, 0, 80, true);
 
 					g.DrawImage(apdat_.resCom2_.img[132], lx + 3, ly + 35, 0, 0, 82, 10);
 					g.DrawImage(apdat_.resCom2_.img[132], lx + 3 + 1, ly + 35 + 1, 1, 10, w2, 8);
@@ -272,13 +272,13 @@ namespace form {
 				lx = 145;
 				ly = 156;
 				for (int i = 0; i < 4; i++) {
-					LIx_1 = lx + TYPE_MATCHEND * (i / 2);
+					LIx_1 = lx + 37 * (i / 2);
 					LIy_1 = ly + 18 * (i % 2);
 
 					apdat_.DrawSeb(g, LIx_1, LIy_1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], i);
 
 					if (dat != null) {
-						apdat_.DrawNumImage(g, TYPE_GAME_BUS, dat.paramResearch_[i], LIx_1 + 26, LIy_1 + 3, 0, 2);
+						apdat_.DrawNumImage(g, 78, dat.paramResearch_[i], LIx_1 + 26, LIy_1 + 3, 0, 2);
 					}
 				}
 
@@ -304,11 +304,11 @@ namespace form {
 				}
 
 				lx = 17;
-				ly = TYPE_TENANT_LVUP;
+				ly = 64;
 				g.DrawImage(apdat_.resCom2_.img[126], lx, ly + 2);
-				apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, dat.lv_, lx + 19, ly, 0, 1);
-				lx = TYPE_SUPERVISOR_YEAREND;
-				ly = TYPE_TENANT_INFO;
+				apdat_.DrawNumImage(g, 79, dat.lv_, lx + 19, ly, 0, 1);
+				lx = 52;
+				ly = 65;
 				g.SetColor(SC_WINDOW_BLACK);
 				if (dat != null) {
 					g.DrawString(dat.name_, lx, ly);
@@ -317,24 +317,24 @@ namespace form {
 				}
 
 				lx = 149;
-				ly = TYPE_TENANT_INFO;
+				ly = 65;
 				g.SetColor(SC_WINDOW_BLUE);
 				if (En()) {
 
 					SetFontSize(g, 10);
 					g.DrawString("維持費", lx, ly + 1);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(YEN("万", dat.paramKeepCost_), lx + TYPE_FADE_IN2, ly + 1, 4);
+					g.DrawString(YEN("万", dat.paramKeepCost_), lx + 76, ly + 1, 4);
 				} else {
 					SetFontSize(g, 10);
 					g.DrawString("維持費", lx, ly);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(YEN("万", dat.paramKeepCost_), lx + TYPE_FADE_IN2, ly, 4);
+					g.DrawString(YEN("万", dat.paramKeepCost_), lx + 76, ly, 4);
 				}
 
 				ResetFontSize(g);
 
-				lx = TYPE_GAME_QUESTMATCH_LIST2;
+				lx = 59;
 				ly = 83;
 				g.SetColor(Graphics.GetColorOfRGB(181, 219, 166));
 				g.DrawRect(lx, ly, 121, 75);
@@ -363,7 +363,7 @@ namespace form {
 
 				ly = 202;
 				int y1 = 200;
-				int space = TYPE_FAN_FANACT2;
+				int space = 40;
 				if (select_ == 0) {
 					Draw_btmMsg(g, "撤去する", 120 - space, y1, true, true);
 					Draw_btmMsg(g, "やめておく", 120 + space, y1, false, false);
@@ -371,20 +371,20 @@ namespace form {
 					Draw_btmMsg(g, "撤去する", 120 - space, y1, false, false);
 					Draw_btmMsg(g, "やめておく", 120 + space, y1, true, true);
 				}
-				space = TYPE_GAME_QUESTMATCH_LIST;
-				GameView.AddTouch(g, 2, TYPE_FADE_OUT2 - space / 2, ly - 2, TYPE_TICKET_PRICE, 16, 131072);
-				GameView.AddTouch(g, 2, TYPE_FADE_OUT2 - space / 2 + 90, ly - 2, TYPE_TICKET_PRICE, 16, 131073);
+				space = 58;
+				GameView.AddTouch(g, 2, 75 - space / 2, ly - 2, 68, 16, 131072);
+				GameView.AddTouch(g, 2, 75 - space / 2 + 90, ly - 2, 68, 16, 131073);
 			} else if (type_ == TYPE_TEAM_INFO) {
 				// チーム情報
 				TeamData team = apdat_.tData_[0];
 				apdat_.DrawWindow(g, DEF_WSIZE_W4, DEF_WSIZE_H4, 0, team.name_);
-				apdat_.DrawBox(g, 12, TYPE_TENANT_LVUP, 230, FW_W);
+				apdat_.DrawBox(g, 12, 64, 230, 192);
 
 				int[] scoreData = udat_.GetLeagueData(0);
 
-				lx = TYPE_MEMBERINFO_DISMISSAL;
+				lx = 31;
 				ly = 60;
-				g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], lx, ly);
+				g.DrawImage(apdat_.resCom2_.img[57], lx, ly);
 				int rank_index = udat_.GetRankIndex();
 
 				if (Jp()) {
@@ -400,7 +400,7 @@ namespace form {
 
 				SupervisorData svisor = apdat_.svisorData_[udat_.selectSupervisorId_];
 				lx = 12;
-				ly = TYPE_GAME_TOMATCH;
+				ly = 79;
 				g.SetColor(Graphics.GetColorOfRGB(255, 251, 207));
 
 				g.FillRect(16, 79, 99, 42);
@@ -433,20 +433,20 @@ namespace form {
 
 				SetFontSize(g, 10);
 				g.SetColor(SC_WINDOW_BLUE);
-				g.DrawString("ｽﾎﾟﾝｻｰ", lx + 8, ly + TYPE_FAN_SPONSOR_EF2);
+				g.DrawString("ｽﾎﾟﾝｻｰ", lx + 8, ly + 44);
 				if (Jp()) {
-					g.DrawString(LT("", sponsor_num_), lx + TYPE_TRADELIST, ly + TYPE_FAN_SPONSOR_EF2);
+					g.DrawString(LT("", sponsor_num_), lx + 53, ly + 44);
 				} else {
-					g.DrawString(LT("", sponsor_num_), lx + TYPE_TRADELIST + TYPE_FAN_TRAINING_T, ly + TYPE_FAN_SPONSOR_EF2, 4);
+					g.DrawString(LT("", sponsor_num_), lx + 53 + 46, ly + 44, 4);
 				}
 
 				if (Jp()) {
-					apdat_.DrawNumImageComma(g, 35, sponsor_income_, lx + TYPE_GAME_QUESTMATCH_LIST2, ly + TYPE_GAME_QUESTMATCH_LIST2, 0, 0, 4);
-					apdat_.DrawSeb(g, lx + 60, ly + TYPE_GAME_QUESTMATCH_LIST2, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 17);
+					apdat_.DrawNumImageComma(g, 35, sponsor_income_, lx + 59, ly + 59, 0, 0, 4);
+					apdat_.DrawSeb(g, lx + 60, ly + 59, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 17);
 				} else {
-					apdat_.DrawMoney(g, 35, sponsor_income_, lx + TYPE_GAME_QUESTMATCH_LIST2, ly + TYPE_GAME_QUESTMATCH_LIST2, 0, 0, 4);
+					apdat_.DrawMoney(g, 35, sponsor_income_, lx + 59, ly + 59, 0, 0, 4);
 				}
-				g.DrawString("/試合", lx + TYPE_FADE_IN, ly + TYPE_GAME_QUESTMATCH_LIST);
+				g.DrawString("/試合", lx + 70, ly + 58);
 				ResetFontSize(g);
 
 				lx = 17;
@@ -474,11 +474,11 @@ namespace form {
 							g.DrawString("人", LIx_1, LIy_1 - 2 + 4, 4);
 						}
 					} else if (i2 == 1) {
-						int howLen = TYPE_FAN_TRAINING_T;
+						int howLen = 46;
 						int howLen2 = 0;
 						howLen2 = GameUtil.RateConvert(dispParam, 0, 100, 0, howLen - 2, true);
-						g.DrawImage(apdat_.resCom2_.img[129], LIx_1 - TYPE_SUPERVISOR_YEAREND, LIy_1 + 1, 0, 0, TYPE_SUPERVISOR_YEAREND, 10);
-						g.DrawImage(apdat_.resCom2_.img[129], LIx_1 - TYPE_SUPERVISOR_YEAREND + 1, LIy_1 + 2, 1, 10, howLen2, 8);
+						g.DrawImage(apdat_.resCom2_.img[129], LIx_1 - 52, LIy_1 + 1, 0, 0, 52, 10);
+						g.DrawImage(apdat_.resCom2_.img[129], LIx_1 - 52 + 1, LIy_1 + 2, 1, 10, howLen2, 8);
 					} else if (i2 == 2) {
 						apdat_.DrawNumImage(g, 35, dispParam, LIx_1 - 14, LIy_1 + 1, 0, 4);
 					}
@@ -489,7 +489,7 @@ namespace form {
 					//リーグ
 					LeagueData lData = apdat_.leagueData_[udat_.selectLeagueId_];
 					lx = 120;
-					ly = TYPE_GAME_TOMATCH;
+					ly = 79;
 					g.SetColor(SC_WINDOW_BLUE);
 					if (Jp()) {
 						g.DrawString("所属", lx + 3, ly + 5);
@@ -514,7 +514,7 @@ namespace form {
 						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString("位", lx + 73 + (fig / 2) - 12, ly + 5 + 19);
 					} else {
-						int shiLen = TYPE_SUPERVISOR_YEAREND;
+						int shiLen = 52;
 						int AwLen = AppData.GetFig(scoreData[7]) * 8 + 4 + font.StringWidth("位");
 
 						g.SetColor(SC_WINDOW_BLACK);
@@ -525,7 +525,7 @@ namespace form {
 				} else if (joinType == 1) {
 					QuestMatchData qmdat = apdat_.qmData_[udat_.selectQmId_];
 					lx = 171;
-					ly = TYPE_GAME_TOMATCH;
+					ly = 79;
 					g.SetColor(SC_WINDOW_BLUE);
 					if (Jp()) {
 						g.SetColor(SC_WINDOW_BLACK);
@@ -534,7 +534,7 @@ namespace form {
 					} else {
 						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString("回戦", lx - 7 - 23, ly + 5 + 19);
-						apdat_.DrawNumImageComma(g, 35, udat_.battleQmIndex_ + 1, lx - 9 + TYPE_FAN_FANACT_EF2, ly + 1 + 5 + 19, 0, 0, 4);
+						apdat_.DrawNumImageComma(g, 35, udat_.battleQmIndex_ + 1, lx - 9 + 41, ly + 1 + 5 + 19, 0, 0, 4);
 					}
 					SetFontSize(g, 10);
 					if (Jp()) {
@@ -556,7 +556,7 @@ namespace form {
 
 				udat_.DrawGraph_menuElement(g, lx, ly, udat_.playerParam1, udat_.playerParam2, 100);
 				for (int i = 0; i < UserData.GRAPH_POS.Length; i++) {
-					apdat_.DrawSeb(g, lx + UserData.GRAPH_POS[i][0], ly + UserData.GRAPH_POS[i][1], apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], i);
+					apdat_.DrawSeb(g, lx + UserData.GRAPH_POS[i][0], ly + UserData.GRAPH_POS[i][1], apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], i);
 				}
 
 				lx = 119;
@@ -566,7 +566,7 @@ namespace form {
 				g.FillRect(lx, ly, 107, 20);
 
 				lx = 119 + 14;
-				ly = DEF_WSIZE_H4;
+				ly = 185;
 
 				g.SetColor(SC_WINDOW_BLUE);
 				SetFontSize(g, 10);
@@ -577,9 +577,9 @@ namespace form {
 				}
 				ResetFontSize(g);
 				if (Jp()) {
-					apdat_.DrawNumImage(g, 30, team.warPotential_, lx + TYPE_GAME_TOMATCH, ly, 0, 4);
+					apdat_.DrawNumImage(g, 30, team.warPotential_, lx + 79, ly, 0, 4);
 				} else {
-					apdat_.DrawNumImage(g, 30, team.warPotential_, lx + TYPE_GAME_TOMATCH + 2, ly, 0, 4);
+					apdat_.DrawNumImage(g, 30, team.warPotential_, lx + 79 + 2, ly, 0, 4);
 				}
 				ly = 208;
 				int totalMatch = udat_.matchResult_[0] + udat_.matchResult_[1] + udat_.matchResult_[2];
@@ -611,7 +611,7 @@ namespace form {
 				} else {
 					lx = 145;
 					ly = 101;
-					apdat_.DrawNumImageComma(g, TYPE_MEMBERINFO_DISMISSAL, udat_.ticketPrice_, lx, ly, 4, 0, 4);
+					apdat_.DrawNumImageComma(g, 31, udat_.ticketPrice_, lx, ly, 4, 0, 4);
 					//円
 					apdat_.DrawSeb(g, lx + 2, ly + 2, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 12);
 				}
@@ -623,13 +623,13 @@ namespace form {
 				limit = AppData.ClampMax(limit, 20000);
 				limit -= limit % 1000;
 				if (udat_.ticketPrice_ < limit) {
-					GameView.AddTouch(g, 18, lx - TYPE_FAN_FANACT2 - 5, ly + 6, apdat_.resCom2_.seb[24], 0, 16, TouchOption.Create().Margin(60, 5, 30, 30));
+					GameView.AddTouch(g, 18, lx - 40 - 5, ly + 6, apdat_.resCom2_.seb[24], 0, 16, TouchOption.Create().Margin(60, 5, 30, 30));
 				}
 				if (udat_.ticketPrice_ > minus) {
-					GameView.AddTouch(g, 18, lx + TYPE_FAN_FANACT2 + 7, ly + 6, apdat_.resCom2_.seb[24], 1, 18, TouchOption.Create().Margin(5, 60, 30, 30));
+					GameView.AddTouch(g, 18, lx + 40 + 7, ly + 6, apdat_.resCom2_.seb[24], 1, 18, TouchOption.Create().Margin(5, 60, 30, 30));
 				}
 
-				lx = TYPE_MATCHEND;
+				lx = 37;
 				ly = 128;
 				apdat_.DrawBox(g, lx, ly - 11, lx + 167, ly - 11 + 22);
 				g.DrawImage(apdat_.resCom2_.img[172], lx, ly, 0, 0, 16, 21);
@@ -672,7 +672,7 @@ namespace form {
 				}
 
 				if (value1_ == 1) {
-					dh = TYPE_FAN_FANACT2;
+					dh = 40;
 					int max_y = (HEIGHT / dh) + 1;
 
 					for (int iy = 0; iy < max_y; iy++) {
@@ -701,7 +701,7 @@ namespace form {
 							int drawX = dw * x1;
 							int cutX = GameUtil.RateConvert(frame_ - ((y1 * SCENE_CHANGE_WAIT[2]) + (x1 * SCENE_CHANGE_WAIT[2])), 0, SCENE_CHANGE_ONE[2], 0, dw, true);
 							int cutY = GameUtil.RateConvert(frame_ - ((y1 * SCENE_CHANGE_WAIT[2]) + (x1 * SCENE_CHANGE_WAIT[2])), 0, SCENE_CHANGE_ONE[2], 0, dh, true);
-							g.DrawImage(apdat_.resCom2_.img[89], drawX, drawY, drawX % 120, drawY % TYPE_FAN_FANACT2, cutX, cutY);
+							g.DrawImage(apdat_.resCom2_.img[89], drawX, drawY, drawX % 120, drawY % 40, cutX, cutY);
 						}
 					}
 				}
@@ -709,36 +709,36 @@ namespace form {
 			} else if (type_ == TYPE_NEWGAME) {
 				//新規チームの登録
 				apdat_.DrawWindow(g, 228, 176, 0, "新チーム情報登録");
-				apdat_.DrawBox(g, 12, TYPE_SUPERVISOR_YEAREND, 227, DEF_WSIZE_H4);
+				apdat_.DrawBox(g, 12, 52, 227, 185);
 
 				TeamData team = apdat_.tData_[0];
 
-				int selWidth = TYPE_FADE_IN2;
+				int selWidth = 76;
 				int selHeight = 16;
 				lx = 22;
 				ly = 73;
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString("チームの名前", lx, ly);
 				g.DrawString("短縮名(4文字)", lx, ly + 20);
-				g.DrawString("ﾕﾆﾌｫｰﾑｶﾗｰ", lx, ly + TYPE_FAN_FANACT2);
+				g.DrawString("ﾕﾆﾌｫｰﾑｶﾗｰ", lx, ly + 40);
 
 				g.SetColor(SC_WINDOW_SELECT);
 				int width = g.GetFont(null).StringWidth(team.name_);
 				int width2 = g.GetFont(null).StringWidth(team.name2_);
 				if (select_ == 0) {
-					g.FillRect(169 - width / 2 - 1, TYPE_HUMANR_PLAYER + 20 * select_, width + 1, selHeight);
+					g.FillRect(169 - width / 2 - 1, 72 + 20 * select_, width + 1, selHeight);
 				} else if (select_ == 1) {
-					g.FillRect(169 - width2 / 2 - 1, TYPE_HUMANR_PLAYER + 20 * select_, width2 + 1, selHeight);
+					g.FillRect(169 - width2 / 2 - 1, 72 + 20 * select_, width2 + 1, selHeight);
 				} else if (select_ == 2) {
-					g.FillRect(135, TYPE_HUMANR_PLAYER + 20 * select_, selWidth, selHeight);
+					g.FillRect(135, 72 + 20 * select_, selWidth, selHeight);
 				}
-				GameView.AddTouch(g, 11, 125, TYPE_HUMANR_PLAYER, selWidth + 20, selHeight, 131072);
+				GameView.AddTouch(g, 11, 125, 72, selWidth + 20, selHeight, 131072);
 				GameView.AddTouch(g, 11, 125, 92, selWidth + 20, selHeight, 131073);
 				GameView.AddTouch(g, 11, 125, 112, selWidth + 20, selHeight, 131074);
 
 				lx = 169;
-				GameView.AddTouch(g, 18, lx - TYPE_FAN_FANACT2 - 5, ly + TYPE_FAN_TRAINING_T, apdat_.resCom2_.seb[24], 0, 16, TouchOption.Create().Margin(30, 5, 20, 20));
-				GameView.AddTouch(g, 18, lx + TYPE_FAN_FANACT2 + 7, ly + TYPE_FAN_TRAINING_T, apdat_.resCom2_.seb[24], 1, 18, TouchOption.Create().Margin(5, 20, 20, 20));
+				GameView.AddTouch(g, 18, lx - 40 - 5, ly + 46, apdat_.resCom2_.seb[24], 0, 16, TouchOption.Create().Margin(30, 5, 20, 20));
+				GameView.AddTouch(g, 18, lx + 40 + 7, ly + 46, apdat_.resCom2_.seb[24], 1, 18, TouchOption.Create().Margin(5, 20, 20, 20));
 				if (select_ == 0) {
 					apdat_.resCom2_.seb[60].Draw(g, 169 - width / 2 - 1 - 8, ly + 9 + 20 * select_, apdat_.resCom2_.img, -1);
 				} else if (select_ == 1) {
@@ -753,15 +753,15 @@ namespace form {
 				g.DrawString(team.name2_, lx, ly + 20, 2);
 
 				width = 15 + g.GetFont(null).StringWidth(UNIFORM_NAME[udat_.selectUniform_]);
-				apdat_.DrawSeb(g, lx - width / 2, ly + TYPE_FAN_FANACT2 + 1, apdat_.resCom2_.seb[28], apdat_.resCom2_.img[TYPE_LEAGUEINFO], udat_.selectUniform_);
-				g.DrawString(UNIFORM_NAME[udat_.selectUniform_], lx - width / 2 + 15, ly + TYPE_FAN_FANACT2);
+				apdat_.DrawSeb(g, lx - width / 2, ly + 40 + 1, apdat_.resCom2_.seb[28], apdat_.resCom2_.img[33], udat_.selectUniform_);
+				g.DrawString(UNIFORM_NAME[udat_.selectUniform_], lx - width / 2 + 15, ly + 40);
 
 				int topLy = 134;
 				g.ClipRect(14, topLy, 211, 60, true);
-				apdat_.DrawSeb(g, 0, topLy, apdat_.resCom2_.seb[TYPE_MEMBERINFO_EXPLAIN_P], apdat_.resCom2_.img[TYPE_LEAGUESELECT2], 0);
-				apdat_.DrawSeb(g, 120, topLy, apdat_.resCom2_.seb[TYPE_MEMBERINFO_EXPLAIN_P], apdat_.resCom2_.img[TYPE_LEAGUESELECT2], 0);
-				apdat_.DrawSeb(g, 0, topLy + 27, apdat_.resCom2_.seb[TYPE_LEAGUEINFO], apdat_.resCom2_.img[35], 0);
-				apdat_.DrawSeb(g, 120, topLy + 27, apdat_.resCom2_.seb[TYPE_LEAGUEINFO], apdat_.resCom2_.img[35], 0);
+				apdat_.DrawSeb(g, 0, topLy, apdat_.resCom2_.seb[32], apdat_.resCom2_.img[34], 0);
+				apdat_.DrawSeb(g, 120, topLy, apdat_.resCom2_.seb[32], apdat_.resCom2_.img[34], 0);
+				apdat_.DrawSeb(g, 0, topLy + 27, apdat_.resCom2_.seb[33], apdat_.resCom2_.img[35], 0);
+				apdat_.DrawSeb(g, 120, topLy + 27, apdat_.resCom2_.seb[33], apdat_.resCom2_.img[35], 0);
 				g.PopClip();
 
 				lx = 14;
@@ -789,7 +789,7 @@ namespace form {
 					g.SetColor(SC_WINDOW_SELECT);
 					g.FillRect(78, ly, 84, 16);
 				}
-				GameView.AddTouch(g, 11, TYPE_TICKET_PRICE, ly, 104, 16, 131075);
+				GameView.AddTouch(g, 11, 68, ly, 104, 16, 131075);
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString("加盟申請する", 120, ly + 2, 2);
 				if (select_ == 3) {
@@ -826,21 +826,21 @@ namespace form {
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("いいえ", 138, LIy_1);
 
-				int cheap = TYPE_GAME_QUESTMATCH_LIST;
-				int up = 100;
-				int down = 160;
-				GameView.AddTouch(g, 3, TYPE_FADE_OUT2 - cheap / 2 - up / 2, LIy_1 - 2 - down / 2, TYPE_TICKET_PRICE + up, 16 + down, 131072);
-				GameView.AddTouch(g, 3, TYPE_FADE_OUT2 - cheap / 2 + 90 - up / 2, LIy_1 - 2 - down / 2, TYPE_TICKET_PRICE + up, 16 + down, 131073);
+				int buttonW = 58;
+				int marginW = 100;
+				int marginH = 160;
+				GameView.AddTouch(g, 3, 75 - buttonW / 2 - marginW / 2, LIy_1 - 2 - marginH / 2, 68 + marginW, 16 + marginH, 131072);
+				GameView.AddTouch(g, 3, 75 - buttonW / 2 + 90 - marginW / 2, LIy_1 - 2 - marginH / 2, 68 + marginW, 16 + marginH, 131073);
 
 			} else if (type_ == TYPE_INCOME) {
 				//収支
 				apdat_.DrawWindow(g, 228, 176, 0, LT("収支情報 <0>/2", page_ + 1));
-				apdat_.DrawBox(g, 12, TYPE_FADE_OUT, 227, 190);
+				apdat_.DrawBox(g, 12, 69, 227, 190);
 
-				GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - frame_ % 20 / 5, TYPE_SUPERVISOR_CHANGE, apdat_.resCom2_.seb[24], 0, 16);
-				GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, TYPE_SUPERVISOR_CHANGE, apdat_.resCom2_.seb[24], 1, 18);
+				GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 51, apdat_.resCom2_.seb[24], 0, 16);
+				GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 51, apdat_.resCom2_.seb[24], 1, 18);
 
-				ly = TYPE_TENANT_INFO;
+				ly = 65;
 				g.SetColor(SC_WINDOW_BLACK);
 				if (page_ == 0) {
 					g.DrawString("月間", 22 + 6, ly);
@@ -866,9 +866,9 @@ namespace form {
 					g.DrawString(UserData.RECORD_NAME[i], lx, LIy_1);
 
 					if (i != 4) {
-						g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+						g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
 
-						g.DrawLine(lx, LIy_1 + 12 + 2, lx + DEF_WSIZE_W7 - 12, LIy_1 + 12 + 2, 1.0F);
+						g.DrawLine(lx, LIy_1 + 12 + 2, lx + 210 - 12, LIy_1 + 12 + 2, 1.0F);
 					}
 
 					g.SetColor(SC_WINDOW_BLUE);
@@ -895,7 +895,7 @@ namespace form {
 
 					totalIncome += income - debit;
 				}
-				g.SetColor(Graphics.GetColorOfRGB(ANIME_Y, 184, 247));
+				g.SetColor(Graphics.GetColorOfRGB(146, 184, 247));
 
 				g.DrawLine(22, 180, 220, 180, 1.0F);
 
@@ -916,7 +916,7 @@ namespace form {
 				Draw_chara(g, 171, 0, 1, frame_, 209, ly + 20 + 8);
 				g.PopClip();
 
-				ly = DEF_WSIZE_H1;
+				ly = 204;
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString("観客数", 55, 204);
 
@@ -929,8 +929,8 @@ namespace form {
 						customer += udat_.customer_month_[mon];
 					}
 				}
-				apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, customer, 179, ly + 1, 0, 0, 4);
-				apdat_.DrawSeb(g, 181, ly + 2, apdat_.resCom2_.seb[TYPE_GAME_BUS], apdat_.resCom2_.img[105], 18);
+				apdat_.DrawNumImageComma(g, 78, customer, 179, ly + 1, 0, 0, 4);
+				apdat_.DrawSeb(g, 181, ly + 2, apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105], 18);
 
 				GameView.AddTouch(2, TouchOption.Create(2));
 			} else if (type_ == TYPE_FADE_OUT2 || type_ == TYPE_FADE_IN2) {
@@ -951,10 +951,10 @@ namespace form {
 			} else if (type_ == TYPE_FANBONUS_HISTORY) {
 				// クラブの歴史
 				apdat_.DrawWindow(g, 228, 176, 0, "クラブの歴史");
-				apdat_.DrawBox(g, 12, TYPE_SUPERVISOR_CHANGE, 227, 205);
+				apdat_.DrawBox(g, 12, 51, 227, 205);
 
 				lx = 14;
-				ly = TYPE_TEAM_INFO;
+				ly = 67;
 				for (int i = scrollValue_; i < ary1.Size(); i++) {
 					int j = i - scrollValue_;
 					if (j >= 9) {
@@ -987,7 +987,7 @@ namespace form {
 						}
 
 						g.SetColor(SC_WINDOW_BLUE);
-						g.DrawString(text, LIx_1 + TYPE_NEWGAME, LIy_1 + 3, 4);
+						g.DrawString(text, LIx_1 + 71, LIy_1 + 3, 4);
 
 						g.SetColor(SC_WINDOW_BLACK);
 						SetFontSize(g, 10);
@@ -1004,7 +1004,7 @@ namespace form {
 						}
 					} else {
 						g.SetColor(SC_WINDOW_GRAY);
-						g.DrawString("--年--/-", LIx_1 + TYPE_NEWGAME, LIy_1 + 3, 4);
+						g.DrawString("--年--/-", LIx_1 + 71, LIy_1 + 3, 4);
 						g.DrawString("？？？？", LIx_1 + 84, LIy_1 + 3);
 
 						SetFontSize(g, 10);

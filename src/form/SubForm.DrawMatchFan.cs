@@ -19,9 +19,9 @@ namespace form
 			{
 				Draw_backBlackAlpha(g);
 				LeagueData leagueData = this.apdat_.leagueData_[this.udat_.selectLeagueId_];
-				g.SetColor(Graphics.GetColorOfRGB(162, DEF_WSIZE_H1, 153, 128));
+				g.SetColor(Graphics.GetColorOfRGB(162, 204, 153, 128));
 				g.FillRect(5f, 34f, 231f, 199f);
-				g.SetColor(Graphics.GetColorOfRGB(106, 129, TYPE_GAME_BUS, 128));
+				g.SetColor(Graphics.GetColorOfRGB(106, 129, 78, 128));
 				g.DrawRect(7f, 36f, 226f, 194f);
 				g.SetColor(Graphics.GetColorOfRGB(108, 158, 107, 128));
 				g.FillRect(8f, 37f, 225f, 193f);
@@ -29,7 +29,7 @@ namespace form
 				g.FillRect(10f, 94f, 220f, 80f);
 				for (int i = 0; i < 3; i++)
 				{
-					this.udat_.gm_.Draw_timeMessageWindow(g, TYPE_FAN_FANACT2 + 17 * i, 222, i % 2, 120);
+					this.udat_.gm_.Draw_timeMessageWindow(g, 40 + 17 * i, 222, i % 2, 120);
 				}
 				for (int j = 0; j < 3; j++)
 				{
@@ -50,7 +50,7 @@ namespace form
 				{
 					result = 2;
 				}
-				drawY = TYPE_FAN_SPONSOR2;
+				drawY = 43;
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString("結果", 120f, (float)drawY, 2);
 				drawY += 17;
@@ -66,10 +66,10 @@ namespace form
 				{
 					this.SetWinCharaJamp(this.frame_ - SubForm.ANIME_MATCH_RESULT[0]);
 				}
-				this.apdat_.DrawSeb(g, TYPE_TICKET_PRICE, baseY - 1, this.apdat_.resCom2_.seb[TYPE_MATCHNEXT], this.apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 7);
+				this.apdat_.DrawSeb(g, 68, baseY - 1, this.apdat_.resCom2_.seb[36], this.apdat_.resCom2_.img[38], 7);
 				if (MyFormBase.Jp())
 				{
-					this.apdat_.DrawSeb(g, 144, baseY - 1, this.apdat_.resCom2_.seb[TYPE_MATCHNEXT], this.apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 8);
+					this.apdat_.DrawSeb(g, 144, baseY - 1, this.apdat_.resCom2_.seb[36], this.apdat_.resCom2_.img[38], 8);
 				}
 				if (result == 0)
 				{
@@ -80,11 +80,11 @@ namespace form
 						if (!MyFormBase.En())
 						{
 							this.apdat_.DrawNumImageComma(g, 35, matchPrice, 142, baseY + SubForm.WIN_CHA[1], 0, 0, 4);
-							this.apdat_.DrawSeb(g, 144, baseY - 1, this.apdat_.resCom2_.seb[TYPE_MATCHNEXT], this.apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 8);
+							this.apdat_.DrawSeb(g, 144, baseY - 1, this.apdat_.resCom2_.seb[36], this.apdat_.resCom2_.img[38], 8);
 						}
 						else
 						{
-							this.apdat_.DrawMoney(g, 35, (long)matchPrice, ANIME_RIGHT_X, baseY + SubForm.WIN_CHA[1], 0, 0, 4);
+							this.apdat_.DrawMoney(g, 35, (long)matchPrice, 168, baseY + SubForm.WIN_CHA[1], 0, 0, 4);
 						}
 					}
 				}
@@ -95,11 +95,11 @@ namespace form
 					if (!MyFormBase.En())
 					{
 						this.apdat_.DrawNumImageComma(g, 35, matchPrice, 142, baseY + offsetY, 0, 0, 4);
-						this.apdat_.DrawSeb(g, 144, baseY - 1, this.apdat_.resCom2_.seb[TYPE_MATCHNEXT], this.apdat_.resCom2_.img[TYPE_MATCH_VICTORY], 8);
+						this.apdat_.DrawSeb(g, 144, baseY - 1, this.apdat_.resCom2_.seb[36], this.apdat_.resCom2_.img[38], 8);
 					}
 					else
 					{
-						this.apdat_.DrawMoney(g, 35, (long)matchPrice, ANIME_RIGHT_X, baseY + offsetY, 0, 0, 4);
+						this.apdat_.DrawMoney(g, 35, (long)matchPrice, 168, baseY + offsetY, 0, 0, 4);
 					}
 					g.PopClip();
 				}
@@ -137,9 +137,9 @@ namespace form
 					}
 					if (side == 0)
 					{
-						this.apdat_.DrawSeb(g, TYPE_FAN_SPONSOR_EF2 + k * 18 - 1, 163 + shadowY, this.apdat_.resCom2_.seb[0], this.apdat_.resCom2_.img[2], 4);
+						this.apdat_.DrawSeb(g, 44 + k * 18 - 1, 163 + shadowY, this.apdat_.resCom2_.seb[0], this.apdat_.resCom2_.img[2], 4);
 						this.udat_.SetDispPlayerData(motion, teamData.bodyImg_, teamData.memberFaceId_[k], animFrame, 1);
-						this.udat_.DrawDispPlayer(g, TYPE_FAN_SPONSOR_EF2 + k * 18, 162 + jumpY);
+						this.udat_.DrawDispPlayer(g, 44 + k * 18, 162 + jumpY);
 					}
 					else
 					{
@@ -184,7 +184,7 @@ namespace form
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 						g.DrawString("ﾘｰｸﾞ", (float)(baseX + 7), (float)(baseY + 5));
-						this.apdat_.DrawNumImage(g, 30, (long)enemyLeagueData[7], baseX + TYPE_GAME_BUS, baseY + 5, 0, 4);
+						this.apdat_.DrawNumImage(g, 30, (long)enemyLeagueData[7], baseX + 78, baseY + 5, 0, 4);
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
 						g.DrawString("位", (float)(baseX + 83), (float)(baseY + 5));
 					}
@@ -192,7 +192,7 @@ namespace form
 					{
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 						g.DrawString("ﾘｰｸﾞ", (float)(baseX + 7 + 3), (float)(baseY + 5 + 1));
-						int rankOffset2 = TYPE_GAME_BUS;
+						int rankOffset2 = 78;
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
 						g.DrawString("位", (float)(baseX + rankOffset2 - 30 + 3), (float)(baseY + 5 + 1));
 						this.apdat_.DrawNumImage(g, 30, (long)enemyLeagueData[7], baseX + rankOffset2 + 9 + 1, baseY + 5, 0, 2);
@@ -210,7 +210,7 @@ namespace form
 						baseX = 129;
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 						g.DrawString("ﾁｰﾑ評価", (float)(baseX + 7), (float)(baseY + 5));
-						this.apdat_.DrawNumImage(g, 30, (long)teamData2.warPotential_, baseX + TYPE_GAME_BUS, baseY + 5, 0, 4);
+						this.apdat_.DrawNumImage(g, 30, (long)teamData2.warPotential_, baseX + 78, baseY + 5, 0, 4);
 					}
 					else
 					{
@@ -220,7 +220,7 @@ namespace form
 						baseX = 129;
 						g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 						g.DrawString("ﾁｰﾑ評価", (float)(baseX + 7), (float)(baseY + 5 + 2));
-						this.apdat_.DrawNumImage(g, 30, (long)teamData2.warPotential_, baseX + TYPE_GAME_BUS + 12, baseY + 5, 0, 4);
+						this.apdat_.DrawNumImage(g, 30, (long)teamData2.warPotential_, baseX + 78 + 12, baseY + 5, 0, 4);
 					}
 				}
 				drawY = 196;
@@ -278,7 +278,7 @@ namespace form
 				int gameWidth = instance.GetGameWidth();
 				int gameHeight = instance.GetGameHeight();
 				int scrollY = GameUtil.RateConvert(this.frame_, 0, SubForm.VICTORY_ANIME_TIME[0], SubForm.VICTORY_ANIME_TIME[0] * 3, 0, true);
-				g.SetColor(Graphics.GetColorOfRGB(23, TYPE_MEMBERINFO_EXPLAIN_P, TYPE_GAME_QUESTMATCH_LIST));
+				g.SetColor(Graphics.GetColorOfRGB(23, 32, 58));
 				g.FillRect(0f, 0f, (float)gameWidth, (float)gameHeight);
 				int lineHeight = 2;
 				int lineY = 0;
@@ -287,9 +287,9 @@ namespace form
 				int blue = 0;
 				while (lineY < gameHeight - 100)
 				{
-					red = GameUtil.RateConvert(lineY, 0, 140, 23, TYPE_FADE_OUT2, true);
-					green = GameUtil.RateConvert(lineY, 0, 140, TYPE_MEMBERINFO_EXPLAIN_P, 123, true);
-					blue = GameUtil.RateConvert(lineY, 0, 140, TYPE_GAME_QUESTMATCH_LIST, ANIME_RIGHT_X, true);
+					red = GameUtil.RateConvert(lineY, 0, 140, 23, 75, true);
+					green = GameUtil.RateConvert(lineY, 0, 140, 32, 123, true);
+					blue = GameUtil.RateConvert(lineY, 0, 140, 58, 168, true);
 					g.SetColor(Graphics.GetColorOfRGB(red, green, blue));
 					g.FillRect(0f, (float)(lineY + scrollY), (float)gameWidth, (float)lineHeight);
 					lineY += lineHeight;
@@ -300,9 +300,9 @@ namespace form
 					g.DrawImage(this.apdat_.resCom2_.img[84], (float)(gameWidth - 240), (float)(gameHeight - 130 + scrollY));
 				}
 				g.DrawImage(this.apdat_.resCom2_.img[84], (float)(gameWidth / 2 - 120), (float)(gameHeight - 130 + scrollY));
-				g.DrawImage(this.apdat_.resCom2_.img[FW_W], (float)(gameWidth / 2 - 120 - TYPE_FAN_FANACT2), (float)(gameHeight - TYPE_FAN_SPONSOR_EF2 + scrollY));
-				g.DrawImage(this.apdat_.resCom2_.img[FW_W], (float)(gameWidth / 2 + 120 - TYPE_FAN_FANACT2), (float)(gameHeight - TYPE_FAN_SPONSOR_EF2 + scrollY));
-				g.DrawImage(this.apdat_.resCom2_.img[191], (float)(gameWidth / 2 - 96), (float)(gameHeight - TYPE_MEMBERINFO_DISMISSAL + scrollY));
+				g.DrawImage(this.apdat_.resCom2_.img[192], (float)(gameWidth / 2 - 120 - 40), (float)(gameHeight - 44 + scrollY));
+				g.DrawImage(this.apdat_.resCom2_.img[192], (float)(gameWidth / 2 + 120 - 40), (float)(gameHeight - 44 + scrollY));
+				g.DrawImage(this.apdat_.resCom2_.img[191], (float)(gameWidth / 2 - 96), (float)(gameHeight - 31 + scrollY));
 				int offsetX = gameWidth / 2 - 120;
 				int offsetY = gameHeight - 240;
 				int jumpTime = 14;
@@ -352,12 +352,12 @@ namespace form
 					baseX = AppData.ClampMin((gameWidth - 360) / 2, 0);
 					baseY = 0;
 					int flagFrame = this.frame_ % 20 / 10;
-					this.apdat_.DrawSeb(g, baseX, baseY + scrollY, this.apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], this.apdat_.resCom2_.img[88], flagFrame);
-					this.apdat_.DrawSeb(g, baseX + 180, baseY + scrollY, this.apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], this.apdat_.resCom2_.img[88], flagFrame);
-					this.apdat_.DrawSeb(g, baseX, baseY + scrollY + TYPE_FAN_FANACT2, this.apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], this.apdat_.resCom2_.img[88], flagFrame);
-					this.apdat_.DrawSeb(g, baseX + 180, baseY + scrollY + TYPE_FAN_FANACT2, this.apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], this.apdat_.resCom2_.img[88], flagFrame);
-					this.apdat_.DrawSeb(g, baseX, baseY + scrollY + TYPE_GAME_CHANGESTATE, this.apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], this.apdat_.resCom2_.img[88], flagFrame);
-					this.apdat_.DrawSeb(g, baseX + 180, baseY + scrollY + TYPE_GAME_CHANGESTATE, this.apdat_.resCom2_.seb[TYPE_HUMANR_PLAYER], this.apdat_.resCom2_.img[88], flagFrame);
+					this.apdat_.DrawSeb(g, baseX, baseY + scrollY, this.apdat_.resCom2_.seb[72], this.apdat_.resCom2_.img[88], flagFrame);
+					this.apdat_.DrawSeb(g, baseX + 180, baseY + scrollY, this.apdat_.resCom2_.seb[72], this.apdat_.resCom2_.img[88], flagFrame);
+					this.apdat_.DrawSeb(g, baseX, baseY + scrollY + 40, this.apdat_.resCom2_.seb[72], this.apdat_.resCom2_.img[88], flagFrame);
+					this.apdat_.DrawSeb(g, baseX + 180, baseY + scrollY + 40, this.apdat_.resCom2_.seb[72], this.apdat_.resCom2_.img[88], flagFrame);
+					this.apdat_.DrawSeb(g, baseX, baseY + scrollY + 80, this.apdat_.resCom2_.seb[72], this.apdat_.resCom2_.img[88], flagFrame);
+					this.apdat_.DrawSeb(g, baseX + 180, baseY + scrollY + 80, this.apdat_.resCom2_.seb[72], this.apdat_.resCom2_.img[88], flagFrame);
 				}
 				if (this.frame_ >= SubForm.VICTORY_ANIME_TIME[2])
 				{
@@ -406,7 +406,7 @@ namespace form
 							{
 								fwFrame = 3;
 							}
-							this.apdat_.DrawSeb(g, this.fw_pos[fwIndex][0] + fwOffsetX, this.fw_pos[fwIndex][1] + scrollY, this.apdat_.resCom2_.seb[TYPE_FADE_OUT], this.apdat_.resCom2_.img[82], fwFrame);
+							this.apdat_.DrawSeb(g, this.fw_pos[fwIndex][0] + fwOffsetX, this.fw_pos[fwIndex][1] + scrollY, this.apdat_.resCom2_.seb[69], this.apdat_.resCom2_.img[82], fwFrame);
 						}
 					}
 					g.SetRenderMode(0, 255, 0);
@@ -433,11 +433,11 @@ namespace form
 					}
 					if (MyFormBase.Jp())
 					{
-						g.DrawImage(this.apdat_.resCom2_.img[87], (float)(gameWidth / 2 - TYPE_FAN_TRAINING_EF2), (float)(gameHeight - DEF_WSIZE_W6 + scrollY));
+						g.DrawImage(this.apdat_.resCom2_.img[87], (float)(gameWidth / 2 - 48), (float)(gameHeight - 223 + scrollY));
 					}
 					else if (MyFormBase.En())
 					{
-						g.DrawImage(this.apdat_.resCom2_.img[87], (float)(gameWidth / 2 - 94), (float)(gameHeight - DEF_WSIZE_W6 - 7 + scrollY));
+						g.DrawImage(this.apdat_.resCom2_.img[87], (float)(gameWidth / 2 - 94), (float)(gameHeight - 223 - 7 + scrollY));
 					}
 					baseY = gameHeight - 25;
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
@@ -458,12 +458,12 @@ namespace form
 			else if (this.type_ == TYPE_FAN_FANACT)
 			{
 				this.apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, "地域の活動");
-				baseY = TYPE_FAN_TRAINING_EF3;
+				baseY = 49;
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				g.DrawString("活動の内容", 25f, (float)baseY);
 				g.DrawString("ﾗﾝｸ", 131f, (float)baseY);
 				g.DrawString("費用", 187f, (float)baseY);
-				baseY = TYPE_TRADELIST;
+				baseY = 53;
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 92);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				drawX = 24;
@@ -508,11 +508,11 @@ namespace form
 					}
 					else if (fanAct.type_ == 0)
 					{
-						this.apdat_.DrawSeb(g, drawX + 114 + 2, drawY + 14, this.apdat_.resCom2_.seb[TYPE_TENANT_INFO], this.apdat_.resCom2_.img[TYPE_FADE_OUT2], 9);
+						this.apdat_.DrawSeb(g, drawX + 114 + 2, drawY + 14, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], 9);
 					}
 					else
 					{
-						this.apdat_.DrawSeb(g, drawX + 114 + 2, drawY + 14, this.apdat_.resCom2_.seb[TYPE_TENANT_INFO], this.apdat_.resCom2_.img[TYPE_FADE_OUT2], fanAct.rank_);
+						this.apdat_.DrawSeb(g, drawX + 114 + 2, drawY + 14, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], fanAct.rank_);
 					}
 					if (fanAct.state_ != 2)
 					{
@@ -520,29 +520,29 @@ namespace form
 						this.apdat_.DrawSeb(g, drawX + 150, drawY + 1, this.apdat_.resCom2_.seb[83], this.apdat_.resCom2_.img[94], fanAct.costType_);
 						if (this.udat_.ChResearchPoin(fanAct.costType_, cost))
 						{
-							this.apdat_.DrawNumImage(g, 35, (long)cost, drawX + FW_W, drawY + 3, 0, 4);
+							this.apdat_.DrawNumImage(g, 35, (long)cost, drawX + 192, drawY + 3, 0, 4);
 						}
 						else
 						{
-							this.apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long)cost, drawX + FW_W, drawY + 3, 0, 4);
+							this.apdat_.DrawNumImage(g, 91, (long)cost, drawX + 192, drawY + 3, 0, 4);
 						}
 					}
 					if (fanAct.IsNew())
 					{
-						Draw_newMark(g, drawX + TYPE_GAME_TOMATCH, drawY + 2, this.frame_);
+						Draw_newMark(g, drawX + 79, drawY + 2, this.frame_);
 					}
 					if (i == this.select_)
 					{
 						this.apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 6), (float)(drawY + 9), this.apdat_.resCom2_.img, -1);
 					}
 				}
-				this.apdat_.DrawVerticalScroll2(g, 226, TYPE_TENANT_LVUP, 3, 93, this.scrollValue_, this.ary1.Size() - 1, 5);
+				this.apdat_.DrawVerticalScroll2(g, 226, 64, 3, 93, this.scrollValue_, this.ary1.Size() - 1, 5);
 				FanActData selectedAct = (FanActData)this.ary1.ElementAt(this.select_);
 				baseY = 151;
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 63);
 				this.Draw_fanActBack(g, selectedAct.icon_, 18, 166);
-				baseX = TYPE_GAME_QUESTMATCH_LIST2;
-				baseY = MOVETOBUS_END;
+				baseX = 59;
+				baseY = 165;
 				for (int element = 0; element < 3; element++)
 				{
 					drawX = baseX;
@@ -567,19 +567,19 @@ namespace form
 					int fanDispParam = FanActData.GetFanDispParam(fanEva, element);
 					if (element == 0)
 					{
-						this.apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, fanDispParam, drawX + 88, drawY + 5, 0, 0, 4);
-						this.apdat_.DrawSeb(g, drawX + 90, drawY + 6, this.apdat_.resCom2_.seb[TYPE_GAME_BUS], this.apdat_.resCom2_.img[105], 18);
+						this.apdat_.DrawNumImageComma(g, 78, fanDispParam, drawX + 88, drawY + 5, 0, 0, 4);
+						this.apdat_.DrawSeb(g, drawX + 90, drawY + 6, this.apdat_.resCom2_.seb[78], this.apdat_.resCom2_.img[105], 18);
 					}
 					else if (element == 1)
 					{
-						int gaugeWidth = TYPE_SUPERVISOR_YEAREND;
+						int gaugeWidth = 52;
 						int gaugeLength = GameUtil.RateConvert(fanDispParam, 0, 100, 0, gaugeWidth - 2, true);
-						g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + TYPE_FAN_TRAINING_EF2), (float)(drawY + 4), 0, 0, TYPE_SUPERVISOR_YEAREND, 10);
-						g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + TYPE_FAN_TRAINING_EF2 + 1), (float)(drawY + 5), 1, 10, gaugeLength, 8);
+						g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + 48), (float)(drawY + 4), 0, 0, 52, 10);
+						g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + 48 + 1), (float)(drawY + 5), 1, 10, gaugeLength, 8);
 					}
 					else if (element == 2)
 					{
-						this.apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long)fanDispParam, drawX + 88, drawY + 5, 0, 4);
+						this.apdat_.DrawNumImage(g, 78, (long)fanDispParam, drawX + 88, drawY + 5, 0, 4);
 					}
 					int effect = GameUtil.RateConvert(selectedAct.rank_, 0, 6, selectedAct.eff_[element][0], selectedAct.eff_[element][1], true);
 					int fanAddParamNum = FanActData.GetFanAddParamNum(effect, element);
@@ -590,28 +590,28 @@ namespace form
 					this.udArrowCnt--;
 				}
 				baseX = 120;
-				baseY = TYPE_FADE_IN;
+				baseY = 70;
 				if (this.udArrowCnt == 0)
 				{
-					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY - 50, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
-					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY + 97, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
+					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY - 50, 70, 30, 1376456, TouchOption.Create(2));
+					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY + 97, 70, 30, 1376456, TouchOption.Create(2));
 				}
 				else
 				{
 					TouchOption touchOption = TouchOption.Create(2);
 					TouchOption touchOption2 = TouchOption.Create(2);
-					GameView.AddTouch(g, 24, baseX, baseY - 13, this.apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-					GameView.AddTouch(g, 24, baseX, baseY + TYPE_TENANT_VAC + 13, this.apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+					GameView.AddTouch(g, 24, baseX, baseY - 13, this.apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(40, 40, 45, 0));
+					GameView.AddTouch(g, 24, baseX, baseY + 61 + 13, this.apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(40, 40, -15, 60));
 				}
 			}
 			else if (this.type_ == TYPE_FAN_FANACT2)
 			{
 				this.apdat_.DrawWindow(g, 228, 176, 0, "地域の活動");
-				this.apdat_.DrawBox(g, 83, TYPE_SUPERVISOR_YEAREND, 227, 134);
+				this.apdat_.DrawBox(g, 83, 52, 227, 134);
 				this.apdat_.DrawBox(g, 12, 136, 227, 205);
 				FanActData fanAct = this.fanActData_;
 				baseX = 30;
-				baseY = TYPE_INCOME;
+				baseY = 74;
 				this.Draw_fanActBack(g, fanAct.icon_, baseX, baseY);
 				if (fanAct.type_ == 0)
 				{
@@ -620,7 +620,7 @@ namespace form
 				}
 				else
 				{
-					this.apdat_.DrawSeb(g, 116, 83, this.apdat_.resCom2_.seb[TYPE_TENANT_INFO], this.apdat_.resCom2_.img[TYPE_FADE_OUT2], fanAct.rank_);
+					this.apdat_.DrawSeb(g, 116, 83, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], fanAct.rank_);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
 					g.DrawString(fanAct.name_, 132f, 71f);
 				}
@@ -629,12 +629,12 @@ namespace form
 				baseY = 150;
 				for (int element = 0; element < 3; element++)
 				{
-					drawX = baseX + TYPE_FADE_IN * element;
+					drawX = baseX + 70 * element;
 					drawY = baseY;
 					g.SetColor(Graphics.GetColorOfRGB(207, 245, 229));
 					g.FillRect((float)drawX, (float)drawY, 42f, 17f);
 					g.SetColor(Graphics.GetColorOfRGB(232, 249, 227));
-					g.FillRect((float)(drawX + TYPE_FAN_SPONSOR), (float)drawY, 28f, 17f);
+					g.FillRect((float)(drawX + 42), (float)drawY, 28f, 17f);
 					g.SetColor(SubForm.SC_WINDOW_BLUE);
 					SetFontSize(g, 10);
 					if (MyFormBase.En())
@@ -648,7 +648,7 @@ namespace form
 					ResetFontSize(g);
 					int effect = GameUtil.RateConvert(fanAct.rank_, 0, 6, fanAct.eff_[element][0], fanAct.eff_[element][1], true);
 					int fanAddParamNum = FanActData.GetFanAddParamNum(effect, element);
-					this.Draw_up(g, drawX + TYPE_FAN_SPONSOR2, drawY + 3, fanAddParamNum, 1);
+					this.Draw_up(g, drawX + 43, drawY + 3, fanAddParamNum, 1);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				g.DrawString2("<co=4B8FFF>費用</co>", 80f, 175f, 1);
@@ -662,10 +662,10 @@ namespace form
 				}
 				else
 				{
-					this.apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long)cost, drawX + 169, drawY + 3, 0, 1);
+					this.apdat_.DrawNumImage(g, 91, (long)cost, drawX + 169, drawY + 3, 0, 1);
 				}
-				baseY = FW_W;
-				int buttonOffset = TYPE_FAN_FANACT2;
+				baseY = 192;
+				int buttonOffset = 40;
 				if (this.select_ == 0)
 				{
 					Draw_btmMsg(g, "いざ実行", 120 - buttonOffset, baseY, true, true);
@@ -676,10 +676,10 @@ namespace form
 					Draw_btmMsg(g, "いざ実行", 120 - buttonOffset, baseY, false, false);
 					Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, true, true);
 				}
-				buttonOffset = TYPE_GAME_QUESTMATCH_LIST;
+				buttonOffset = 58;
 				for (int i = 0; i < 2; i++)
 				{
-					drawX = TYPE_FADE_OUT2 - buttonOffset / 2 + 90 * i;
+					drawX = 75 - buttonOffset / 2 + 90 * i;
 					GameView.AddTouch(g, 3, drawX + DLGSEL_TRECT[i][0], drawY - 2 + DLGSEL_TRECT[i][1], buttonOffset + DLGSEL_TRECT[i][2], 16 + DLGSEL_TRECT[i][3], 131072 | i);
 				}
 			}
@@ -689,21 +689,21 @@ namespace form
 				this.apdat_.DrawBox(g, 12, 136, 227, 205);
 				FanActData fanAct = this.fanActData_;
 				baseX = 30;
-				baseY = TYPE_TENANT_LVUP;
+				baseY = 64;
 				g.DrawImage(this.apdat_.resEvent_.img[10], (float)baseX, (float)baseY);
 				baseX = 85;
-				baseY = TYPE_FADE_IN;
+				baseY = 70;
 				g.DrawImage(this.apdat_.resEvent_.img[8], (float)baseX, (float)baseY);
 				baseX = 100;
-				baseY = TYPE_GAME_BUS;
+				baseY = 78;
 				this.Draw_fanActBack(g, fanAct.icon_, baseX, baseY);
 				for (int i = 0; i < 6; i++)
 				{
 					PlayerData playerData = (PlayerData)this.ary1.ElementAt(i);
-					drawX = TYPE_FAN_FANACT_EF2 + 17 * i;
+					drawX = 41 + 17 * i;
 					if (i / 3 == 1)
 					{
-						drawX = MOVETOBUS_END + 17 * (i - 3);
+						drawX = 165 + 17 * (i - 3);
 					}
 					drawY = 142;
 					this.udat_.SetDispPlayerData(0, this.udat_.selectUniform_, playerData.faceImg_, 0, 1 + i / 3);
@@ -744,34 +744,34 @@ namespace form
 						int fanDispParam = FanActData.GetFanDispParam(meterParam[1], elementId);
 						if (elementId == 3)
 						{
-							this.apdat_.DrawSeb(g, drawX + TYPE_MATCHEND + 93, drawY + 16, this.apdat_.resCom2_.seb[TYPE_TENANT_INFO], this.apdat_.resCom2_.img[TYPE_FADE_OUT2], meterParam[3]);
-							int gaugeLength = GameUtil.RateConvert(meterParam[1], 0, 100, 0, TYPE_TENANT_LVUP, true);
+							this.apdat_.DrawSeb(g, drawX + 37 + 93, drawY + 16, this.apdat_.resCom2_.seb[65], this.apdat_.resCom2_.img[75], meterParam[3]);
+							int gaugeLength = GameUtil.RateConvert(meterParam[1], 0, 100, 0, 64, true);
 							if (meterParam[3] == 6)
 							{
 								gaugeLength = 0;
 							}
 							g.SetColor(Graphics.GetColorOfRGB(160, 160, 160));
-							g.DrawRect((float)(drawX + TYPE_TRADELIST_SUCCESS), (float)(drawY + 5), 65f, 9f);
+							g.DrawRect((float)(drawX + 56), (float)(drawY + 5), 65f, 9f);
 							g.SetColor(Graphics.GetColorOfRGB(0, 254, 0));
-							g.FillRect((float)(drawX + TYPE_TRADELIST_SUCCESS + 1), (float)(drawY + 5 + 1), (float)gaugeLength, 8f);
+							g.FillRect((float)(drawX + 56 + 1), (float)(drawY + 5 + 1), (float)gaugeLength, 8f);
 							g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-							g.FillRect((float)(drawX + TYPE_TRADELIST_SUCCESS + 1 + gaugeLength), (float)(drawY + 5 + 1), (float)(TYPE_TENANT_LVUP - gaugeLength), 8f);
+							g.FillRect((float)(drawX + 56 + 1 + gaugeLength), (float)(drawY + 5 + 1), (float)(64 - gaugeLength), 8f);
 						}
 						else if (elementId == 0)
 						{
-							this.apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, fanDispParam, drawX + 100 + 10, drawY + 5, 0, 0, 4);
-							this.apdat_.DrawSeb(g, drawX + 102 + 10, drawY + 6, this.apdat_.resCom2_.seb[TYPE_GAME_BUS], this.apdat_.resCom2_.img[105], 18);
+							this.apdat_.DrawNumImageComma(g, 78, fanDispParam, drawX + 100 + 10, drawY + 5, 0, 0, 4);
+							this.apdat_.DrawSeb(g, drawX + 102 + 10, drawY + 6, this.apdat_.resCom2_.seb[78], this.apdat_.resCom2_.img[105], 18);
 						}
 						else if (elementId == 1)
 						{
 							int gaugeLength = GameUtil.RateConvert(fanDispParam, 0, 100, 0, 50, true);
-							g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + TYPE_FAN_TRAINING_EF3 + 10), (float)(drawY + 4), 0, 0, TYPE_SUPERVISOR_YEAREND, 10);
-							g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + TYPE_FAN_TRAINING_EF3 + 1 + 10), (float)(drawY + 5), 1, 10, gaugeLength, 8);
-							this.apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, fanDispParam, drawX + 102 + 10, drawY + 4, 0, 0, 1);
+							g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + 49 + 10), (float)(drawY + 4), 0, 0, 52, 10);
+							g.DrawImage(this.apdat_.resCom2_.img[129], (float)(drawX + 49 + 1 + 10), (float)(drawY + 5), 1, 10, gaugeLength, 8);
+							this.apdat_.DrawNumImageComma(g, 78, fanDispParam, drawX + 102 + 10, drawY + 4, 0, 0, 1);
 						}
 						else if (elementId == 2)
 						{
-							this.apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long)fanDispParam, drawX + 100 + 10, drawY + 5, 0, 4);
+							this.apdat_.DrawNumImage(g, 78, (long)fanDispParam, drawX + 100 + 10, drawY + 5, 0, 4);
 						}
 					}
 					baseY = 153;
@@ -798,7 +798,7 @@ namespace form
 			else if (this.type_ == TYPE_FAN_SPONSOR)
 			{
 				this.apdat_.DrawWindow(g, 228, DEF_WSIZE_H4, 0, "スポンサー");
-				baseY = TYPE_GAME_QUESTMATCH_LIST2;
+				baseY = 59;
 				SetFontSize(g, 10);
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				if (MyFormBase.En())
@@ -814,7 +814,7 @@ namespace form
 					g.DrawString("費用", 187f, (float)baseY);
 				}
 				ResetFontSize(g);
-				baseY = TYPE_TENANT_VAC2;
+				baseY = 62;
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 109);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				drawX = 24;
@@ -843,7 +843,7 @@ namespace form
 					}
 					if (sponsorData.state_ == 2)
 					{
-						g.SetColor(Graphics.GetColorOfRGB(183, MOVETOBUS_END, 156));
+						g.SetColor(Graphics.GetColorOfRGB(183, 165, 156));
 					}
 					else
 					{
@@ -861,13 +861,13 @@ namespace form
 					ResetFontSize(g);
 					if (sponsorData.state_ == 2)
 					{
-						this.apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long)sponsorData.satisfactPoint_, drawX + 132, drawY + 3, 0, 4);
+						this.apdat_.DrawNumImage(g, 78, (long)sponsorData.satisfactPoint_, drawX + 132, drawY + 3, 0, 4);
 						this.apdat_.DrawSeb(g, drawX + 132 + 1, drawY + 3, this.apdat_.resCom2_.seb[90], this.apdat_.resCom2_.img[131], 1);
 					}
 					if (sponsorData.state_ == 2)
 					{
 						SetFontSize(g, 8);
-						g.SetColor(Graphics.GetColorOfRGB(183, MOVETOBUS_END, 156));
+						g.SetColor(Graphics.GetColorOfRGB(183, 165, 156));
 						if (MyFormBase.En())
 						{
 							g.DrawString("契約中", 173f, (float)(drawY + 2 + 2 + 1));
@@ -883,11 +883,11 @@ namespace form
 						this.apdat_.DrawSeb(g, drawX + 150, drawY + 1, this.apdat_.resCom2_.seb[83], this.apdat_.resCom2_.img[94], sponsorData.costType_);
 						if (this.udat_.ChResearchPoin(sponsorData.costType_, sponsorData.cost_))
 						{
-							this.apdat_.DrawNumImage(g, 35, (long)sponsorData.cost_, drawX + FW_W, drawY + 3, 0, 4);
+							this.apdat_.DrawNumImage(g, 35, (long)sponsorData.cost_, drawX + 192, drawY + 3, 0, 4);
 						}
 						else
 						{
-							this.apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long)sponsorData.cost_, drawX + FW_W, drawY + 3, 0, 4);
+							this.apdat_.DrawNumImage(g, 91, (long)sponsorData.cost_, drawX + 192, drawY + 3, 0, 4);
 						}
 					}
 					if (i == this.select_)
@@ -895,14 +895,14 @@ namespace form
 						this.apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 6), (float)(drawY + 9), this.apdat_.resCom2_.img, -1);
 					}
 				}
-				this.apdat_.DrawVerticalScroll2(g, 226, TYPE_FADE_IN, 3, 109, this.scrollValue_, this.ary1.Size() - 1, 6);
-				baseX = TYPE_LEAGUEINFO;
+				this.apdat_.DrawVerticalScroll2(g, 226, 70, 3, 109, this.scrollValue_, this.ary1.Size() - 1, 6);
+				baseX = 33;
 				if (MyFormBase.En())
 				{
 					baseX += -4;
 				}
 				baseY = 171;
-				this.apdat_.DrawBox(g, 15, baseY + 3, 224, baseY + 3 + TYPE_FAN_FANACT2 - 3);
+				this.apdat_.DrawBox(g, 15, baseY + 3, 224, baseY + 3 + 40 - 3);
 				SponsorData selectedSponsor = (SponsorData)this.ary1.ElementAt(this.select_);
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				if (MyFormBase.En())
@@ -916,8 +916,8 @@ namespace form
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				if (MyFormBase.En())
 				{
-					g.DrawString("毎試合", (float)(baseX + TYPE_MATCH_VICTORY + 20), (float)(baseY + 18), 1);
-					g.DrawString(FanActData.element_name[selectedSponsor.privilegeType_], (float)(baseX + TYPE_MATCH_VICTORY + 20), (float)(baseY + 18 + 16), 1);
+					g.DrawString("毎試合", (float)(baseX + 38 + 20), (float)(baseY + 18), 1);
+					g.DrawString(FanActData.element_name[selectedSponsor.privilegeType_], (float)(baseX + 38 + 20), (float)(baseY + 18 + 16), 1);
 				}
 				else
 				{
@@ -948,31 +948,31 @@ namespace form
 					this.udArrowCnt--;
 				}
 				baseX = 120;
-				baseY = TYPE_GAME_CHANGESTATE;
+				baseY = 80;
 				if (this.udArrowCnt == 0)
 				{
-					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY - TYPE_SUPERVISOR_CHANGE, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
-					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY + 113, TYPE_FADE_IN, 30, 1376456, TouchOption.Create(2));
+					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY - 51, 70, 30, 1376456, TouchOption.Create(2));
+					GameView.AddTouch(g, 2, baseX - 25 - 5, baseY + 113, 70, 30, 1376456, TouchOption.Create(2));
 				}
 				else
 				{
 					TouchOption touchOption = TouchOption.Create(2);
 					TouchOption touchOption2 = TouchOption.Create(2);
-					GameView.AddTouch(g, 24, baseX, baseY - 13 - 1, this.apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-					GameView.AddTouch(g, 24, baseX, baseY + TYPE_FANBONUS_HISTORY + 13, this.apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+					GameView.AddTouch(g, 24, baseX, baseY - 13 - 1, this.apdat_.resCom2_.seb[24], 0, 17, touchOption.Margin(40, 40, 45, 0));
+					GameView.AddTouch(g, 24, baseX, baseY + 77 + 13, this.apdat_.resCom2_.seb[24], 1, 19, touchOption2.Margin(40, 40, -15, 60));
 				}
 			}
 			else if (this.type_ == TYPE_FAN_SPONSOR2)
 			{
 				this.apdat_.DrawWindow(g, 228, 176, 0, "スポンサー");
-				this.apdat_.DrawBox(g, 83, TYPE_SUPERVISOR_YEAREND, 227, 134);
+				this.apdat_.DrawBox(g, 83, 52, 227, 134);
 				this.apdat_.DrawBox(g, 12, 136, 227, 205);
 				SponsorData sponsorData = this.sponsorData_;
 				baseX = 11;
 				baseY = 73;
 				g.DrawImage(this.apdat_.resEvent_.img[8], (float)baseX, (float)baseY);
-				SponsorData.Draw_sponsorChara(g, sponsorData.charaIndex_, baseX + TYPE_MATCHNEXT, baseY + 63);
-				this.apdat_.DrawFukidashiKimochi(g, TYPE_FAN_TRAINING_TOP, 95, sponsorData.feelPt_, TYPE_GAME_BUS);
+				SponsorData.Draw_sponsorChara(g, sponsorData.charaIndex_, baseX + 36, baseY + 63);
+				this.apdat_.DrawFukidashiKimochi(g, 45, 95, sponsorData.feelPt_, 78);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				g.DrawString(sponsorData.name_, 155f, 71f, 2);
 				this.textLay_.Draw(g, 95f, 88f, 0);
@@ -987,11 +987,11 @@ namespace form
 					g.DrawString(MyFormBase.LT("<0>と交渉に向かいます", sponsorData.name_), 120f, 157f, 2);
 				}
 				ResetFontSize(g);
-				drawX = TYPE_MATCHEND;
+				drawX = 37;
 				drawY = 177;
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				g.DrawString("費用", (float)drawX, (float)drawY);
-				drawX = TYPE_FADE_OUT;
+				drawX = 69;
 				drawY = 175;
 				this.apdat_.DrawSeb(g, drawX, drawY, this.apdat_.resCom2_.seb[83], this.apdat_.resCom2_.img[94], sponsorData.costType_);
 				if (this.udat_.ChResearchPoin(sponsorData.costType_, sponsorData.cost_))
@@ -1000,33 +1000,33 @@ namespace form
 				}
 				else
 				{
-					this.apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long)sponsorData.cost_, drawX + 30, drawY + 3, 0, 2);
+					this.apdat_.DrawNumImage(g, 91, (long)sponsorData.cost_, drawX + 30, drawY + 3, 0, 2);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				string[] array = new string[]
+				string[] difficultyNames = new string[]
 				{
 					"簡単",
 					"普通",
 					"難しい"
 				};
-				string text = string.Empty;
+				string difficulty = string.Empty;
 				if (sponsorData.difficult_ < 50)
 				{
-					text = array[0];
+					difficulty = difficultyNames[0];
 				}
 				else if (sponsorData.difficult_ < 100)
 				{
-					text = array[1];
+					difficulty = difficultyNames[1];
 				}
 				else
 				{
-					text = array[2];
+					difficulty = difficultyNames[2];
 				}
-				string text2 = MyFormBase.LT(text);
-				g.DrawString2(MyFormBase.LT("<co=1>最大 猶予<anistep=3> 残り約<1>日", text2), 170f, 177f, 2);
+				string difficultyLabel = MyFormBase.LT(difficulty);
+				g.DrawString2(MyFormBase.LT("<co=1>最大 猶予<anistep=3> 残り約<1>日", difficultyLabel), 170f, 177f, 2);
 				drawY = 195;
 				baseY = 193;
-				int buttonOffset = TYPE_FAN_FANACT2;
+				int buttonOffset = 40;
 				if (this.select_ == 0)
 				{
 					Draw_btmMsg(g, "いざ出陣", 120 - buttonOffset, baseY, true, true);
@@ -1037,10 +1037,10 @@ namespace form
 					Draw_btmMsg(g, "いざ出陣", 120 - buttonOffset, baseY, false, false);
 					Draw_btmMsg(g, "考え直す", 120 + buttonOffset, baseY, true, true);
 				}
-				buttonOffset = TYPE_GAME_QUESTMATCH_LIST;
+				buttonOffset = 58;
 				for (int i = 0; i < 2; i++)
 				{
-					drawX = TYPE_FADE_OUT2 - buttonOffset / 2 + 90 * i;
+					drawX = 75 - buttonOffset / 2 + 90 * i;
 					GameView.AddTouch(g, 3, drawX + DLGSEL_TRECT[i][0], drawY - 2 + DLGSEL_TRECT[i][1], buttonOffset + DLGSEL_TRECT[i][2], 16 + DLGSEL_TRECT[i][3], 131072 | i);
 				}
 				g.ClipRect(0f, 194f, 240f, 20f, true);

@@ -23,7 +23,7 @@ public partial class SubForm : MyFormBase {
 		// Player profile window for playerData_.
 		if(type_==30) {
 			apdat_.DrawWindow(g,228,176,0,"選手情報");
-			apdat_.DrawBox(g,12,TYPE_FADE_OUT,227,236-46);
+			apdat_.DrawBox(g,12,69,227,236-46);
 			x=20;
 			y=63;
 
@@ -38,9 +38,9 @@ public partial class SubForm : MyFormBase {
 
 			// The role badge sits just left of the centred name: half the name width back from the
 			// centre at x 120, minus a fixed gap for the badge, so it follows the name length.
-			apdat_.DrawSeb(g,120-nameW/2-(15+6+1+4+1),py,apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P],apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE],player.role_);
-			g.DrawImage(apdat_.resCom2_.img[162],16,85,0,16,122,TYPE_TENANT_LVUP);
-			g.SetColor(Graphics.GetColorOfRGB(0x90,MOVETOBUS_END,0xa3));
+			apdat_.DrawSeb(g,120-nameW/2-(15+6+1+4+1),py,apdat_.resCom2_.seb[47],apdat_.resCom2_.img[51],player.role_);
+			g.DrawImage(apdat_.resCom2_.img[162],16,85,0,16,122,64);
+			g.SetColor(Graphics.GetColorOfRGB(0x90,165,0xa3));
 			g.DrawRect(16,85,121,148-85);
 
 			x=16;
@@ -53,7 +53,7 @@ public partial class SubForm : MyFormBase {
 				g.DrawImage(apdat_.resCom2_.img[124],x,y);
 			}
 
-			x=TYPE_FANBONUS_HISTORY;
+			x=77;
 			y=125;
 
 			// Cycles through 4 animation frames, each held for 4 ticks: frame_ 0..3 gives 0, 4..7
@@ -72,9 +72,9 @@ public partial class SubForm : MyFormBase {
 			// part is drawn first and the dark remainder second, so together they always cover 17
 			// pixels.
 			int RateBarH=GameUtil.RateConvert(player.auraPoint_,0,0x2710,0,17,true);
-			g.SetColor(Graphics.GetColorOfRGB(0xf4,FW_RIGHT_X,0x5d));
+			g.SetColor(Graphics.GetColorOfRGB(0xf4,216,0x5d));
 			g.FillRect(px+1,py-(RateBarH-1),2,RateBarH);
-			g.SetColor(Graphics.GetColorOfRGB(0x3c,TYPE_FAN_SPONSOR,0x10));
+			g.SetColor(Graphics.GetColorOfRGB(0x3c,42,0x10));
 			g.FillRect(px+1,py-16,2,17-RateBarH);
 
 
@@ -86,7 +86,7 @@ public partial class SubForm : MyFormBase {
 				g.SetColor(SC_WINDOW_BLACK);
 				// CATEGORY_STR is indexed directly by category_, so category_ must stay inside
 				// that array.
-				g.DrawString(PlayerData.CATEGORY_STR[player.category_],px+TYPE_HUMANR_PLAYER,py+2,CmIv.RIGHT);
+				g.DrawString(PlayerData.CATEGORY_STR[player.category_],px+72,py+2,CmIv.RIGHT);
 			} else {
 				Draw_categoryIcon(g,player.category_,px-3,py);
 				g.SetColor(SC_WINDOW_BLACK);
@@ -103,7 +103,7 @@ public partial class SubForm : MyFormBase {
 			g.DrawString("給料",px,py);
 			ResetFontSize(g);
 			g.SetColor(SC_WINDOW_BLACK);
-			g.DrawString(YEN("万",player.GetSallay()),px+TYPE_GAME_BUS,py,CmIv.RIGHT);
+			g.DrawString(YEN("万",player.GetSallay()),px+78,py,CmIv.RIGHT);
 
 			// 人気
 			px=143;
@@ -115,9 +115,9 @@ public partial class SubForm : MyFormBase {
 			g.SetColor(SC_WINDOW_BLACK);
 			// English text is drawn 12 pixels further right than the other layouts.
 			if(En()) {
-				g.DrawString(player.popularP_+"",px+TYPE_GAME_BUS,py,CmIv.RIGHT);
+				g.DrawString(player.popularP_+"",px+78,py,CmIv.RIGHT);
 			} else {
-				g.DrawString(player.popularP_+"",px+TYPE_GAME_BUS-12,py,CmIv.RIGHT);
+				g.DrawString(player.popularP_+"",px+78-12,py,CmIv.RIGHT);
 			}
 
 			// レベル
@@ -126,10 +126,10 @@ public partial class SubForm : MyFormBase {
 			g.SetColor(Graphics.GetColorOfRGB(0xdd,0xfb,0xdb));
 			g.FillRect(px,py,124,23);
 			g.DrawImage(apdat_.resCom2_.img[126],px+15,py+5);
-			apdat_.DrawNumImage(g,TYPE_GAME_TOMATCH,player.lv_,px+TYPE_FAN_SPONSOR2,py+2,0,2);
+			apdat_.DrawNumImage(g,79,player.lv_,px+43,py+2,0,2);
 
 			// 経験値
-			g.DrawImage(apdat_.resCom2_.img[118],px+6,py+17,1,0,TYPE_SUPERVISOR_YEAREND,5);
+			g.DrawImage(apdat_.resCom2_.img[118],px+6,py+17,1,0,52,5);
 			int MinExp=0;
 			// The bar runs from 0 up to the experience needed for the next level. The number drawn
 			// below is the remainder, MaxExp - exp_; with MaxExp 100 and exp_ 30 it shows 70.
@@ -144,8 +144,8 @@ public partial class SubForm : MyFormBase {
 			} else {
 				g.DrawImage(apdat_.resCom2_.img[115],px+87,py+2+0);
 			}
-			apdat_.DrawExp(g,px+TYPE_FADE_OUT,py+2);
-			apdat_.DrawNumImage(g,TYPE_GAME_BUS,MaxExp-player.exp_,px+87+23,py+2+9,0,4);
+			apdat_.DrawExp(g,px+69,py+2);
+			apdat_.DrawNumImage(g,78,MaxExp-player.exp_,px+87+23,py+2+9,0,4);
 
 			// ポジション
 			px=15;
@@ -153,17 +153,17 @@ public partial class SubForm : MyFormBase {
 			// Four position slots are laid out at a fixed stride. Both POSITION_NAME and
 			// GetPositionRank must accept indices 0..3.
 			for(int i=0; i<4; i++) {
-				g.DrawImage(apdat_.resCom2_.img[123],px+TYPE_MEMBERINFO_DISMISSAL*i,py);
+				g.DrawImage(apdat_.resCom2_.img[123],px+31*i,py);
 				g.SetColor(SC_WINDOW_BLACK);
 				SetFontSize(g,8);
 				if(En()) {
-					g.DrawString(PlayerData.POSITION_NAME[i],px+TYPE_MEMBERINFO_DISMISSAL*i+4,py+4+2);
+					g.DrawString(PlayerData.POSITION_NAME[i],px+31*i+4,py+4+2);
 				} else {
-					g.DrawString(PlayerData.POSITION_NAME[i],px+TYPE_MEMBERINFO_DISMISSAL*i+4,py+4);
+					g.DrawString(PlayerData.POSITION_NAME[i],px+31*i+4,py+4);
 				}
 				ResetFontSize(g);
 				int rank=PlayerData.GetPositionRank(i,player);
-				apdat_.DrawSeb(g,px+TYPE_MEMBERINFO_DISMISSAL*i+22+1,py+13+2,apdat_.resCom2_.seb[TYPE_TENANT_INFO],apdat_.resCom2_.img[TYPE_FADE_OUT2],rank);
+				apdat_.DrawSeb(g,px+31*i+22+1,py+13+2,apdat_.resCom2_.seb[65],apdat_.resCom2_.img[75],rank);
 			}
 
 			// パラメータ
@@ -174,7 +174,7 @@ public partial class SubForm : MyFormBase {
 
 			// Per-parameter offsets for the label sprites. It holds 5 entries, so PARAM_NAME must
 			// not be longer than 5. In Japanese-based layouts all offsets are 12.
-			int[] wds2={8,11,13,9,11};
+			int[] labelOffsets={8,11,13,9,11};
 
 			for(int i=0; i<PlayerData.PARAM_NAME.Length; i++) {
 				py=y+11*i;
@@ -186,25 +186,25 @@ public partial class SubForm : MyFormBase {
 				}
 				g.SetColor(Graphics.GetColorOfRGB(0xd6,0xec,0xf4));
 				g.DrawRect(x,py,30,h-1);
-				g.SetColor(Graphics.GetColorOfRGB(0xff,0xff,DEF_WSIZE_W6));
+				g.SetColor(Graphics.GetColorOfRGB(0xff,0xff,223));
 				g.FillRect(x+1,py+1,29,h-2);
-				int ofs=wds2[i];
+				int ofs=labelOffsets[i];
 				if(AppData.IsLanguageJpBase(false)) {
 					ofs=12;
 				}
-				apdat_.DrawSeb(g,x+15-ofs,py-1,apdat_.resCom2_.seb[TYPE_FADE_OUT2],apdat_.resCom2_.img[122],i);
+				apdat_.DrawSeb(g,x+15-ofs,py-1,apdat_.resCom2_.seb[75],apdat_.resCom2_.img[122],i);
 
 				g.SetColor(Graphics.GetColorOfRGB(0x6c,0x5e,0x56));
-				g.DrawRect(x+TYPE_MEMBERINFO_DISMISSAL,py+1,51,10);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT,TYPE_EDITFORMATION_PRINT,TYPE_FADE_IN));
-				g.FillRect(x+TYPE_MEMBERINFO_DISMISSAL+1,py+2,50,9);
+				g.DrawRect(x+31,py+1,51,10);
+				g.SetColor(Graphics.GetColorOfRGB(57,57,70));
+				g.FillRect(x+31+1,py+2,50,9);
 				// The bar width is scaled to the 50-pixel inner track. The colours below are
 				// chosen per row index and only cover indices 0..4.
 				w=PlayerData.GetPhyParamBarW(player.paramPhysical_[i],50);
 				if(i==0) {
-					g.SetColor(Graphics.GetColorOfRGB(0xfc,TYPE_TRADELIST_CHECK,0x00));
+					g.SetColor(Graphics.GetColorOfRGB(0xfc,54,0x00));
 				} else if(i==1) {
-					g.SetColor(Graphics.GetColorOfRGB(0x54,DEF_WSIZE_W5,0xff));
+					g.SetColor(Graphics.GetColorOfRGB(0x54,188,0xff));
 				} else if(i==2) {
 					g.SetColor(Graphics.GetColorOfRGB(0x67,0xff,0x79));
 				} else if(i==3) {
@@ -212,28 +212,28 @@ public partial class SubForm : MyFormBase {
 				} else if(i==4) {
 					g.SetColor(Graphics.GetColorOfRGB(0xff,0xfb,0x00));
 				}
-				g.FillRect(x+TYPE_MEMBERINFO_EXPLAIN_P,py+2,w,9);
+				g.FillRect(x+32,py+2,w,9);
 			}
 
 			// 試合数
-			y=DEF_WSIZE_H1;
+			y=204;
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString(LT("出場　<0>試合",player.matchNum_),120,y,CmIv.CENTER);
 
 			surface.GameView.AddTouch(AppData.Ok);
 		} else if(type_==TYPE_MEMBERINFO_EXPLAIN_P) {
 			apdat_.DrawWindow(g,228,176,0,LT("説明 <0>/2",select_+1));
-			apdat_.DrawBox(g,12,TYPE_FADE_OUT,227,236-46);
+			apdat_.DrawBox(g,12,69,227,236-46);
 
 			// The left and right arrows bob in opposite directions by up to 3 pixels, following
 			// frame_%20/5.
-			surface.GameView.AddTouch(g,AppData.Left,TYPE_FAN_SPONSOR_EF2-frame_%20/5,TYPE_SUPERVISOR_CHANGE,apdat_.resCom2_.seb[24],0,16);
-			surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,TYPE_SUPERVISOR_CHANGE,apdat_.resCom2_.seb[24],1,18);
+			surface.GameView.AddTouch(g,AppData.Left,44-frame_%20/5,51,apdat_.resCom2_.seb[24],0,16);
+			surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,51,apdat_.resCom2_.seb[24],1,18);
 
 			x=20;
 			y=63;
 
-			y=TYPE_TENANT_LVUP;
+			y=64;
 			g.SetColor(SC_WINDOW_BLACK);
 			if(select_==0) {
 				g.DrawString("選手のパラメータについて",120,y,CmIv.CENTER);
@@ -247,8 +247,8 @@ public partial class SubForm : MyFormBase {
 			if(select_==0) {
 				for(int i=0; i<PARAM_EXPLAIN1.Length; i++) {
 					py=y+24*i;
-					apdat_.DrawSeb(g,x,py,apdat_.resCom2_.seb[TYPE_INCOME],apdat_.resCom2_.img[121],i);
-					apdat_.DrawSeb(g,x+16,py,apdat_.resCom2_.seb[TYPE_FADE_OUT2],apdat_.resCom2_.img[122],i);
+					apdat_.DrawSeb(g,x,py,apdat_.resCom2_.seb[74],apdat_.resCom2_.img[121],i);
+					apdat_.DrawSeb(g,x+16,py,apdat_.resCom2_.seb[75],apdat_.resCom2_.img[122],i);
 
 					g.SetColor(SC_WINDOW_BLACK);
 					SetFontSize(g,10);
@@ -265,23 +265,23 @@ public partial class SubForm : MyFormBase {
 					}
 				}
 			} else {
-				x=TYPE_EDITFORMATION_PRINT;
+				x=57;
 				py=88;
 				// Fixed example ranks used to illustrate the position rating, rather than any
 				// player's data.
-				int[] ads={9,4,1,0};
+				int[] exampleRanks={9,4,1,0};
 				for(int i=0; i<4; i++) {
-					g.DrawImage(apdat_.resCom2_.img[123],x+TYPE_MEMBERINFO_DISMISSAL*i,py);
+					g.DrawImage(apdat_.resCom2_.img[123],x+31*i,py);
 					g.SetColor(SC_WINDOW_BLACK);
 					SetFontSize(g,8);
 					if(En()) {
-						g.DrawString(PlayerData.POSITION_NAME[i],x+TYPE_MEMBERINFO_DISMISSAL*i+4,py+4+2);
+						g.DrawString(PlayerData.POSITION_NAME[i],x+31*i+4,py+4+2);
 					} else {
-						g.DrawString(PlayerData.POSITION_NAME[i],x+TYPE_MEMBERINFO_DISMISSAL*i+4,py+4);
+						g.DrawString(PlayerData.POSITION_NAME[i],x+31*i+4,py+4);
 					}
 					ResetFontSize(g);
-					int rank=ads[i];
-					apdat_.DrawSeb(g,x+TYPE_MEMBERINFO_DISMISSAL*i+22+1,py+13+2,apdat_.resCom2_.seb[TYPE_TENANT_INFO],apdat_.resCom2_.img[TYPE_FADE_OUT2],rank);
+					int rank=exampleRanks[i];
+					apdat_.DrawSeb(g,x+31*i+22+1,py+13+2,apdat_.resCom2_.seb[65],apdat_.resCom2_.img[75],rank);
 				}
 
 				x=19;
@@ -306,8 +306,8 @@ public partial class SubForm : MyFormBase {
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString("閉じる",120,y+2,CmIv.CENTER);
 			apdat_.resCom2_.seb[60].Draw(g,92,y+9,apdat_.resCom2_.img);
-			w=TYPE_TICKET_PRICE;
-			surface.GameView.AddTouch(g,AppData.Ok,120-w/2,y+2-10,w,TYPE_MATCHNEXT,Graphics.VCENTER);
+			w=68;
+			surface.GameView.AddTouch(g,AppData.Ok,120-w/2,y+2-10,w,36,131072);
 		} else if(type_==TYPE_LEAGUEINFO) {
 			data.LeagueData ld=apdat_.leagueData_[udat_.selectLeagueId_];
 			// value1_ shifts the displayed round relative to league_setu_. When value1_ is
@@ -318,9 +318,9 @@ public partial class SubForm : MyFormBase {
 			} else {
 				apdat_.DrawWindow(g,228,DEF_WSIZE_H1,0,LT("得点ﾗﾝｷﾝｸﾞ <0>/3",page_+1));
 			}
-			apdat_.DrawBox(g,15,TYPE_TRADELIST_EF,240-15,253-52);
-			surface.GameView.AddTouch(g,AppData.Left,TYPE_FAN_SPONSOR_EF2-frame_%20/5,TYPE_MATCHEND,apdat_.resCom2_.seb[24],0,16);
-			surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,TYPE_MATCHEND,apdat_.resCom2_.seb[24],1,18);
+			apdat_.DrawBox(g,15,55,240-15,253-52);
+			surface.GameView.AddTouch(g,AppData.Left,44-frame_%20/5,37,apdat_.resCom2_.seb[24],0,16);
+			surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,37,apdat_.resCom2_.seb[24],1,18);
 
 			x=20;
 			y=63;
@@ -338,10 +338,10 @@ public partial class SubForm : MyFormBase {
 				}
 
 				/** 勝敗描画 **/
-				apdat_.DrawSeb(g,142,py,apdat_.resCom2_.seb[TYPE_MATCHNEXT],apdat_.resCom2_.img[TYPE_MATCH_VICTORY],6);
-				apdat_.DrawSeb(g,182,py,apdat_.resCom2_.seb[TYPE_MATCHNEXT],apdat_.resCom2_.img[TYPE_MATCH_VICTORY],0);
-				apdat_.DrawSeb(g,194,py,apdat_.resCom2_.seb[TYPE_MATCHNEXT],apdat_.resCom2_.img[TYPE_MATCH_VICTORY],2);
-				apdat_.DrawSeb(g,206,py,apdat_.resCom2_.seb[TYPE_MATCHNEXT],apdat_.resCom2_.img[TYPE_MATCH_VICTORY],1);
+				apdat_.DrawSeb(g,142,py,apdat_.resCom2_.seb[36],apdat_.resCom2_.img[38],6);
+				apdat_.DrawSeb(g,182,py,apdat_.resCom2_.seb[36],apdat_.resCom2_.img[38],0);
+				apdat_.DrawSeb(g,194,py,apdat_.resCom2_.seb[36],apdat_.resCom2_.img[38],2);
+				apdat_.DrawSeb(g,206,py,apdat_.resCom2_.seb[36],apdat_.resCom2_.img[38],1);
 			} else if(page_==1) {
 				g.SetColor(Graphics.GetColorOfRGB(0x98,0x98,0x98));
 
@@ -393,15 +393,15 @@ public partial class SubForm : MyFormBase {
 					}
 					// Row layout from GetLeagueData: [0] points, [1..3] the record pieces, [4..6]
 					// goals for, goals against and difference, [8] the team index into tData_.
-					int[] ary=udat_.GetLeagueData(udat_.league_dispOlder_[i][0]);
-					data.TeamData enemyTData=apdat_.tData_[ary[8]];
+					int[] leagueRow=udat_.GetLeagueData(udat_.league_dispOlder_[i][0]);
+					data.TeamData enemyTData=apdat_.tData_[leagueRow[8]];
 					px=x;
-					py=TYPE_FADE_OUT+idx*rowH;
-					g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6,DEF_WSIZE_W6,0x94));
+					py=69+idx*rowH;
+					g.SetColor(Graphics.GetColorOfRGB(199,223,0x94));
 					g.DrawRect(px,py,rowW,rowH);
 					// A team with id_ 0 gets the highlight fill.
 					if(enemyTData.id_==0) {
-						g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W7,0xff,0x9e));
+						g.SetColor(Graphics.GetColorOfRGB(210,0xff,0x9e));
 						g.FillRect(px+2,py+3,197,18);
 					}
 					if(MyFormBase.Jp()) {
@@ -410,11 +410,11 @@ public partial class SubForm : MyFormBase {
 						// Before the first round (setu 0) the rank number is replaced by a
 						// placeholder sprite.
 						if(setu==0) {
-							apdat_.DrawSeb(g,px+dh-8,py+7,apdat_.resCom2_.seb[TYPE_GAME_BUS],apdat_.resCom2_.img[105],15);
+							apdat_.DrawSeb(g,px+dh-8,py+7,apdat_.resCom2_.seb[78],apdat_.resCom2_.img[105],15);
 						} else if(i==0) {
 							apdat_.DrawNumImage(g,33+2,i+1,px+dh,py+7,0,4);
 						} else {
-							apdat_.DrawNumImage(g,TYPE_GAME_BUS,i+1,px+dh,py+7,0,4);
+							apdat_.DrawNumImage(g,78,i+1,px+dh,py+7,0,4);
 						}
 						SetFontSize(g,8);
 						if(En()) {
@@ -425,7 +425,7 @@ public partial class SubForm : MyFormBase {
 						ResetFontSize(g);
 						dh+=20;
 						if(enemyTData.id_==0) {
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_TEAM_INFO,TYPE_HUMANR_PLAYER,0xff));
+							g.SetColor(Graphics.GetColorOfRGB(67,72,0xff));
 						} else {
 							g.SetColor(SC_WINDOW_BLACK);
 						}
@@ -434,7 +434,7 @@ public partial class SubForm : MyFormBase {
 						} else {
 							g.DrawString(LT(enemyTData.name2_),px+dh,py+6);
 						}
-						dh+=TYPE_GAME_CHANGESTATE;
+						dh+=80;
 					} else {
 						g.SetColor(Graphics.GetColorOfRGB(0x8b,0x8b,0x8b));
 						dh=19;
@@ -447,38 +447,38 @@ public partial class SubForm : MyFormBase {
 						ResetFontSize(g);
 
 						if(setu==0) {
-							apdat_.DrawSeb(g,px+11+21,py+7,apdat_.resCom2_.seb[TYPE_GAME_BUS],apdat_.resCom2_.img[105],15);
+							apdat_.DrawSeb(g,px+11+21,py+7,apdat_.resCom2_.seb[78],apdat_.resCom2_.img[105],15);
 						} else if(i==0) {
 							apdat_.DrawNumImage(g,33+2,i+1,px+19+21,py+7,0,4);
 						} else {
-							apdat_.DrawNumImage(g,TYPE_GAME_BUS,i+1,px+19+21,py+7,0,4);
+							apdat_.DrawNumImage(g,78,i+1,px+19+21,py+7,0,4);
 						}
 						dh+=20;
 						if(enemyTData.id_==0) {
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_TEAM_INFO,TYPE_HUMANR_PLAYER,0xff));
+							g.SetColor(Graphics.GetColorOfRGB(67,72,0xff));
 						} else {
 							g.SetColor(SC_WINDOW_BLACK);
 						}
 						if(En()) {
-							g.DrawString(LT(enemyTData.name2_),px+TYPE_FAN_FANACT+8,py+6);
+							g.DrawString(LT(enemyTData.name2_),px+39+8,py+6);
 						} else {
-							g.DrawString(LT(enemyTData.name2_),px+TYPE_FAN_FANACT,py+6);
+							g.DrawString(LT(enemyTData.name2_),px+39,py+6);
 						}
-						dh+=TYPE_GAME_CHANGESTATE;
+						dh+=80;
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					if(page_==0) {
-						apdat_.DrawNumImage(g,35,ary[0],px+126+7,py+7,0,2);
+						apdat_.DrawNumImage(g,35,leagueRow[0],px+126+7,py+7,0,2);
 						if(enemyTData.id_==0) {
-							g.SetColor(Graphics.GetColorOfRGB(TYPE_TEAM_INFO,TYPE_HUMANR_PLAYER,0xff));
+							g.SetColor(Graphics.GetColorOfRGB(67,72,0xff));
 						} else {
 							g.SetColor(SC_WINDOW_BLACK);
 						}
-						g.DrawString(ary[1]+"-"+ary[2]+"-"+ary[3],px+196,py+6,CmIv.RIGHT);
+						g.DrawString(leagueRow[1]+"-"+leagueRow[2]+"-"+leagueRow[3],px+196,py+6,CmIv.RIGHT);
 					} else {
-						g.DrawString(""+ary[4],px+135,py+6,CmIv.RIGHT);
-						g.DrawString(""+ary[5],px+MOVETOBUS_END,py+6,CmIv.RIGHT);
-						g.DrawString(""+ary[6],px+195,py+6,CmIv.RIGHT);
+						g.DrawString(""+leagueRow[4],px+135,py+6,CmIv.RIGHT);
+						g.DrawString(""+leagueRow[5],px+165,py+6,CmIv.RIGHT);
+						g.DrawString(""+leagueRow[6],px+195,py+6,CmIv.RIGHT);
 					}
 				}
 			} else if(page_==2) {
@@ -493,20 +493,20 @@ public partial class SubForm : MyFormBase {
 					int[] rec=(int[])ary2.ElementAt(i);
 					data.TeamData team=apdat_.tData_[rec[1]];
 					px=x;
-					py=TYPE_FADE_OUT+idx*rowH;
-					g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6,DEF_WSIZE_W6,0x94));
+					py=69+idx*rowH;
+					g.SetColor(Graphics.GetColorOfRGB(199,223,0x94));
 					g.DrawRect(px,py,rowW,rowH);
 					if(team.id_==0) {
-						g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_W7,0xff,0x9e));
+						g.SetColor(Graphics.GetColorOfRGB(210,0xff,0x9e));
 						g.FillRect(px+2,py+3,197,18);
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					dh=24;
 					if(MyFormBase.Jp()) {
 						if(i==0) {
-							apdat_.DrawNumImage(g,33+2,i+1,TYPE_FAN_FANACT,py+7,0,4);
+							apdat_.DrawNumImage(g,33+2,i+1,39,py+7,0,4);
 						} else {
-							apdat_.DrawNumImage(g,TYPE_GAME_BUS,i+1,TYPE_FAN_FANACT,py+7,0,4);
+							apdat_.DrawNumImage(g,78,i+1,39,py+7,0,4);
 						}
 						g.SetColor(Graphics.GetColorOfRGB(0x8b,0x8b,0x8b));
 						SetFontSize(g,8);
@@ -528,25 +528,25 @@ public partial class SubForm : MyFormBase {
 						if(i==0) {
 							apdat_.DrawNumImage(g,33+2,i+1,11+52,py+7,0,4);
 						} else {
-							apdat_.DrawNumImage(g,TYPE_GAME_BUS,i+1,11+52,py+7,0,4);
+							apdat_.DrawNumImage(g,78,i+1,11+52,py+7,0,4);
 						}
 					}
 
 					if(team.id_==0) {
-						g.SetColor(Graphics.GetColorOfRGB(0x5c,TYPE_SUPERVISOR_CHANGE,TYPE_MEMBERINFO_DISMISSAL));
+						g.SetColor(Graphics.GetColorOfRGB(0x5c,51,31));
 					} else {
-						g.SetColor(Graphics.GetColorOfRGB(ANIME_Y,ANIME_Y,ANIME_Y));
+						g.SetColor(Graphics.GetColorOfRGB(146,146,146));
 					}
 					if(En()) {
-						g.DrawString(text,px+TYPE_SUPERVISOR_CHANGE-3,py+6);
+						g.DrawString(text,px+51-3,py+6);
 					} else {
-						g.DrawString(text,px+TYPE_SUPERVISOR_CHANGE,py+6);
+						g.DrawString(text,px+51,py+6);
 					}
-					dh+=TYPE_GAME_CHANGESTATE;
+					dh+=80;
 					if(team.id_==0) {
-						g.SetColor(Graphics.GetColorOfRGB(0x5c,TYPE_SUPERVISOR_CHANGE,TYPE_MEMBERINFO_DISMISSAL));
+						g.SetColor(Graphics.GetColorOfRGB(0x5c,51,31));
 					} else {
-						g.SetColor(Graphics.GetColorOfRGB(ANIME_Y,ANIME_Y,ANIME_Y));
+						g.SetColor(Graphics.GetColorOfRGB(146,146,146));
 					}
 					SetFontSize(g,10);
 					if(En()) {
@@ -568,7 +568,7 @@ public partial class SubForm : MyFormBase {
 				int[] nextIdx=udat_.GetNextBattleLeagueIndex(udat_.league_setu_);
 				if(nextIdx!=null) {
 					apdat_.DrawSeb(g,24,226,apdat_.resCom2_.seb[0],apdat_.resCom2_.img[2],0);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_TICKET_PRICE,TYPE_GAME_QUESTMATCH_LIST,0xea));
+					g.SetColor(Graphics.GetColorOfRGB(68,58,0xea));
 					g.DrawString("次の対戦チーム",34,py);
 					g.SetColor(SC_WINDOW_BLACK);
 					data.TeamData enemy=apdat_.tData_[ld.matchEnemy_[nextIdx[0]]];
@@ -591,9 +591,9 @@ public partial class SubForm : MyFormBase {
 
 			if(page_==0 || page_==1) {
 				// Passes the highest scroll index (count - 1) and a visible span of 6.
-				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,ANIME_Y,scrollValue_,udat_.league_dispOlder_.Length-1,6);
+				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,146,scrollValue_,udat_.league_dispOlder_.Length-1,6);
 			} else {
-				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,ANIME_Y,scrollValue_,ary1.Size()-1,6);
+				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,146,scrollValue_,ary1.Size()-1,6);
 			}
 			surface.GameView.AddTouch(AppData.Ok,TouchOption.Create(AppData.Ok));
 		} else if(type_==TYPE_LEAGUESELECT2) {
@@ -602,10 +602,10 @@ public partial class SubForm : MyFormBase {
 			} else {
 				apdat_.DrawWindow(g,228,DEF_WSIZE_H1,0,"リーグ戦");
 			}
-			apdat_.DrawBox(g,15,TYPE_TRADELIST_EF,240-15,253-52);
+			apdat_.DrawBox(g,15,55,240-15,253-52);
 			if(ary1.Size()>1) {
-				surface.GameView.AddTouch(g,AppData.Left,TYPE_FAN_SPONSOR_EF2-frame_%20/5,TYPE_MATCHEND,apdat_.resCom2_.seb[24],0,16);
-				surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,TYPE_MATCHEND,apdat_.resCom2_.seb[24],1,18);
+				surface.GameView.AddTouch(g,AppData.Left,44-frame_%20/5,37,apdat_.resCom2_.seb[24],0,16);
+				surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,37,apdat_.resCom2_.seb[24],1,18);
 			}
 
 			x=20;
@@ -616,10 +616,10 @@ public partial class SubForm : MyFormBase {
 			// (any other value).
 			if(scrollValue_==0) {
 				px=20;
-				py=TYPE_FAN_TRAINING_P;
+				py=47;
 				apdat_.DrawSeb(g,px,py,apdat_.resCom2_.seb[95],apdat_.resCom2_.img[97],ld.trophy_);
-				px=TYPE_FAN_FANACT2;
-				py=TYPE_SUPERVISOR_CHANGE;
+				px=40;
+				py=51;
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString(ld.name2_,px,py);
 
@@ -634,7 +634,7 @@ public partial class SubForm : MyFormBase {
 					g.DrawString(LT("<0>位",ld.userPriOlder_),px+36+22,py,CmIv.RIGHT);
 				}
 			} else {
-				py=TYPE_SUPERVISOR_CHANGE;
+				py=51;
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString("参戦チーム一覧",120,py,CmIv.CENTER);
 			}
@@ -642,7 +642,7 @@ public partial class SubForm : MyFormBase {
 			if(scrollValue_==0) {
 				apdat_.DrawBox(g,20,138,221,180);
 
-				px=TYPE_EDITFORMATION_PRINT;
+				px=57;
 				if(En()) {
 					px+=-10;
 				}
@@ -658,7 +658,7 @@ public partial class SubForm : MyFormBase {
 
 				x=24;
 				y=108;
-				String[] ss=new String[]{"難度","費用","対戦","日程"};
+				String[] fieldLabels=new String[]{"難度","費用","対戦","日程"};
 				for(int i=0; i<4; i++) {
 					// Lays the four fields out in a 2x2 grid: i/2 picks the column and i%2 picks
 					// the row.
@@ -670,16 +670,16 @@ public partial class SubForm : MyFormBase {
 					g.SetColor(Graphics.GetColorOfRGB(0x97,0x97,0x97));
 					SetFontSize(g,10);
 					if(En()) {
-						g.DrawString(ss[i],px+8-4,py+5+1);
+						g.DrawString(fieldLabels[i],px+8-4,py+5+1);
 					} else {
-						g.DrawString(ss[i],px+8,py+5);
+						g.DrawString(fieldLabels[i],px+8,py+5);
 					}
 					ResetFontSize(g);
 					if(i==0) {
 						if(En()) {
-							apdat_.DrawSeb(g,px+TYPE_HUMANR_PLAYER+3,py+17,apdat_.resCom2_.seb[TYPE_TENANT_INFO],apdat_.resCom2_.img[TYPE_FADE_OUT2],ld.rank_);
+							apdat_.DrawSeb(g,px+72+3,py+17,apdat_.resCom2_.seb[65],apdat_.resCom2_.img[75],ld.rank_);
 						} else {
-							apdat_.DrawSeb(g,px+TYPE_TENANT_VAC2,py+17,apdat_.resCom2_.seb[TYPE_TENANT_INFO],apdat_.resCom2_.img[TYPE_FADE_OUT2],ld.rank_);
+							apdat_.DrawSeb(g,px+62,py+17,apdat_.resCom2_.seb[65],apdat_.resCom2_.img[75],ld.rank_);
 						}
 					} else if(i==1) {
 						g.SetColor(SC_WINDOW_BLACK);
@@ -688,27 +688,27 @@ public partial class SubForm : MyFormBase {
 						SetFontSize(g,6);
 						g.SetColor(SC_WINDOW_BLACK);
 						if(En()) {
-							g.DrawString("全",px+TYPE_MATCH_VICTORY-5,py+4+6);
+							g.DrawString("全",px+38-5,py+4+6);
 						} else {
-							g.DrawString("全",px+TYPE_MATCH_VICTORY,py+4);
-							g.DrawString("試合",px+TYPE_TENANT_DESTRUCT,py+4);
+							g.DrawString("全",px+38,py+4);
+							g.DrawString("試合",px+66,py+4);
 						}
 						ResetFontSize(g);
 						if(En()) {
 							// The match count shown is one less than the length of matchEnemy_.
-							apdat_.DrawNumImage(g,33+2,ld.matchEnemy_.Length-1,px+TYPE_TENANT_LVUP-5+28,py+5,0,4);
+							apdat_.DrawNumImage(g,33+2,ld.matchEnemy_.Length-1,px+64-5+28,py+5,0,4);
 						} else {
-							apdat_.DrawNumImage(g,33+2,ld.matchEnemy_.Length-1,px+TYPE_TENANT_LVUP,py+5,0,4);
+							apdat_.DrawNumImage(g,33+2,ld.matchEnemy_.Length-1,px+64,py+5,0,4);
 						}
 					} else if(i==3) {
 						SetFontSize(g,10);
 						g.SetColor(SC_WINDOW_BLACK);
 						if(En()) {
-							g.DrawString("週後",px+TYPE_TICKET_PRICE-12-6,py+5+6-4);
-							apdat_.DrawNumImage(g,33+2,ld.schedule_,px+TYPE_TENANT_DESTRUCT+6,py+6,0,4);
+							g.DrawString("週後",px+68-12-6,py+5+6-4);
+							apdat_.DrawNumImage(g,33+2,ld.schedule_,px+66+6,py+6,0,4);
 						} else {
-							g.DrawString("週後",px+TYPE_TICKET_PRICE,py+5);
-							apdat_.DrawNumImage(g,33+2,ld.schedule_,px+TYPE_TENANT_DESTRUCT,py+6,0,4);
+							g.DrawString("週後",px+68,py+5);
+							apdat_.DrawNumImage(g,33+2,ld.schedule_,px+66,py+6,0,4);
 						}
 						ResetFontSize(g);
 					}
@@ -719,7 +719,7 @@ public partial class SubForm : MyFormBase {
 				}
 				textLay_.Draw(g,24,155,0);
 
-				Draw_chara(g,172,0,0,frame_,TYPE_MEMBERINFO_EXPLAIN_P,241-32);
+				Draw_chara(g,172,0,0,frame_,32,241-32);
 				Draw_chara(g,171,0,1,frame_,209,241-32);
 
 				y=254-59;
@@ -733,16 +733,16 @@ public partial class SubForm : MyFormBase {
 				}
 			} else {
 				x=19;
-				y=TYPE_INCOME;
+				y=74;
 				int enIdx=0;
 				// Fills a 2-column by 8-row grid of 16 cells. Cells past the length of matchEnemy_
 				// keep only their empty frame.
 				for(int i=0; i<4*4; i++) {
 					px=x+(i%2)*101;
 					py=y+(i/2)*16;
-					g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6,DEF_WSIZE_W6,0x94));
+					g.SetColor(Graphics.GetColorOfRGB(199,223,0x94));
 					g.DrawRect(px,py,74,16);
-					g.DrawRect(px+TYPE_FADE_OUT2,py,26,16);
+					g.DrawRect(px+75,py,26,16);
 
 					if(i>=ld.matchEnemy_.Length) {
 						continue;
@@ -772,8 +772,8 @@ public partial class SubForm : MyFormBase {
 					apdat_.DrawNumImage(g,35,udat_.GetRankIndex(enemyTData.warPotential_)+1,px+89,py+4,0,2);
 				}
 
-				g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT],100,85-20);
-				g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT],201,85-20);
+				g.DrawImage(apdat_.resCom2_.img[57],100,85-20);
+				g.DrawImage(apdat_.resCom2_.img[57],201,85-20);
 			}
 
 			y=214;
@@ -783,7 +783,7 @@ public partial class SubForm : MyFormBase {
 			g.DrawString("参加する",120,y+2,CmIv.CENTER);
 			apdat_.resCom2_.seb[60].Draw(g,86,y+9,apdat_.resCom2_.img);
 
-			apdat_.DrawVerticalScroll2(g,228,TYPE_TENANT_DESTRUCT,3,193-46,select_,1,1);
+			apdat_.DrawVerticalScroll2(g,228,66,3,193-46,select_,1,1);
 
 			surface.GameView.AddTouch(AppData.Ok,TouchOption.Create(AppData.Ok));
 		} else if(type_==35) {
@@ -801,7 +801,7 @@ public partial class SubForm : MyFormBase {
 				udat_.DrawDispPlayer(g,100+i*20,y);
 			}
 
-			Draw_chara(g,172,0,0,frame_,TYPE_FAN_SPONSOR_EF2,140);
+			Draw_chara(g,172,0,0,frame_,44,140);
 			Draw_chara(g,171,0,1,frame_,196,140);
 
 			g.SetColor(SC_WINDOW_BLACK);
@@ -810,7 +810,7 @@ public partial class SubForm : MyFormBase {
 			py=195;
 			y=195;
 
-			x=TYPE_FAN_FANACT2;
+			x=40;
 			// The highlighted button follows select_. Any value other than 0 or 1 draws neither
 			// button.
 			if(select_==0) {
@@ -821,12 +821,12 @@ public partial class SubForm : MyFormBase {
 				Draw_btmMsg(g,"考え直す",120+x,y,true,true);
 			}
 
-			x=TYPE_GAME_QUESTMATCH_LIST;
+			x=58;
 			for(int i=0; i<2; i++) {
 				// Two touch rects 90 pixels apart, adjusted by DLGSEL_TRECT. The index i is OR'ed
 				// into the option flags so a touch can tell which choice was hit.
-				int xx=TYPE_FADE_OUT2-x/2+90*i;
-				surface.GameView.AddTouch(g,AppData.LeagueMemberSelect,xx+DLGSEL_TRECT[i][0],py-2+DLGSEL_TRECT[i][1],x+DLGSEL_TRECT[i][2],16+DLGSEL_TRECT[i][3],Graphics.VCENTER|i);
+				int buttonX=75-x/2+90*i;
+				surface.GameView.AddTouch(g,AppData.LeagueMemberSelect,buttonX+DLGSEL_TRECT[i][0],py-2+DLGSEL_TRECT[i][1],x+DLGSEL_TRECT[i][2],16+DLGSEL_TRECT[i][3],131072|i);
 			}
 		} else if(type_!=TYPE_MATCHNEXT) {
 			_draw3(g);

@@ -61,10 +61,10 @@ namespace form
 				{
 					if(!apdat_.IsTopForm(this))
 					{
-						FormBase fb = formMan_.GetTopForm();
+						FormBase topForm = formMan_.GetTopForm();
 						// The cast is only reached when the id is 4, so a top form with that id is
 						// assumed to be a SubForm.
-						if(fb.GetId() == 4 && !((SubForm)(object)fb).IsMenu())
+						if(topForm.GetId() == 4 && !((SubForm)topForm).IsMenu())
 						{
 							return;
 						}
@@ -78,7 +78,7 @@ namespace form
 				apdat_.DrawBox(g, 26, 90, 213, 148);
 				if(text_ != null)
 				{
-					TextLayout.Draw(g, text_, 26, 115, 187, 32, SC_WINDOW_BLACK, 6, TYPE_LEAGUESELECT2);
+					TextLayout.Draw(g, text_, 26, 115, 187, 32, SC_WINDOW_BLACK, 6, 34);
 				}
 				err_line = 206;
 				// Type 16 shows its buttons only when saveState_ is 2 and both the button labels
@@ -104,7 +104,7 @@ namespace form
 					}
 					maxw += 2;
 					err_line = 2062;
-					int bspc = TYPE_HUMANR_PLAYER;
+					int bspc = 72;
 					int spx = 200;
 					int spy = 200;
 					for(int k = 0; k < selectButtons_.Length; k++)
@@ -273,7 +273,7 @@ namespace form
 				int event_id = eventIds_[page_];
 				apdat_.DrawWindow(g, 222, 170, 0, "イベント");
 				apdat_.DrawBox(g, 15, 139, 224, 202);
-				y = TYPE_TEAM_INFO;
+				y = 67;
 				if(event_id == 0)
 				{
 					g.DrawImage(apdat_.resEvent_.img[0], 30, y);
@@ -287,7 +287,7 @@ namespace form
 				y = 159;
 				// The clip height grows with frame_, so the event text is uncovered from the top
 				// down over the first frames.
-				int TEXT_TRIMMING_LIMIT_EF = GameUtil.RateConvert(frame_, 5, 60, 0, TYPE_FAN_TRAINING_EF2, true);
+				int TEXT_TRIMMING_LIMIT_EF = GameUtil.RateConvert(frame_, 5, 60, 0, 48, true);
 				g.ClipRect(0, y, 240, TEXT_TRIMMING_LIMIT_EF);
 				if(Jp())
 				{
@@ -295,7 +295,7 @@ namespace form
 				}
 				else
 				{
-					TextLayout.Draw(g, eventTexts_[page_], 28, y, 182, 46, SC_WINDOW_BLACK, 6, TYPE_LEAGUESELECT2);
+					TextLayout.Draw(g, eventTexts_[page_], 28, y, 182, 46, SC_WINDOW_BLACK, 6, 34);
 				}
 				g.PopClip();
 				int BANNER_INTERVAL = 30;
@@ -312,7 +312,7 @@ namespace form
 				int banner_scroll_f = frame_ % MAX_BANNER_W;
 				for(int i = 0; i < 4; i++)
 				{
-					x = TYPE_TRADELIST_SUCCESS + TYPE_FAN_SPONSOR * i;
+					x = 56 + 42 * i;
 					y = 129;
 					if(event_id == 0)
 					{
@@ -337,12 +337,12 @@ namespace form
 					else
 					{
 						y = 125;
-						banner_ef_id = frame_ % TYPE_FAN_SPONSOR_EF2 / 22;
+						banner_ef_id = frame_ % 44 / 22;
 						apdat_.DrawSeb(g, x + banner_ef_id, y, apdat_.resEvent_.seb[3], apdat_.resEvent_.img[6], banner_ef_id);
 					}
 				}
 				g.PopClip();
-				y = TYPE_TEAM_INFO;
+				y = 67;
 				g.ClipRect(0, y, 240, 79);
 				// The animation advances every 2 frames and then holds on the last offset in the
 				// table instead of reading past its end.
@@ -393,7 +393,7 @@ namespace form
 				x = 0;
 				if(!Jp())
 				{
-					x = TYPE_FAN_FANACT2;
+					x = 40;
 				}
 				if(Jp())
 				{
@@ -405,9 +405,9 @@ namespace form
 				}
 				// The page arrows bob by 0 to 3 pixels on a 20-frame cycle and move outward on the
 				// wider non-Japanese window.
-				surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - frame_ % 20 / 5 - x / 2, TYPE_TRADELIST_SUCCESS, apdat_.resCom2_.seb[24], 0, 16);
-				surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5 + x / 2, TYPE_TRADELIST_SUCCESS, apdat_.resCom2_.seb[24], 1, 18);
-				apdat_.DrawBox(g, TYPE_MATCHEND - x / 2, 60, 203 + x / 2, 197);
+				surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5 - x / 2, 56, apdat_.resCom2_.seb[24], 0, 16);
+				surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5 + x / 2, 56, apdat_.resCom2_.seb[24], 1, 18);
+				apdat_.DrawBox(g, 37 - x / 2, 60, 203 + x / 2, 197);
 				// The last manual page is the about page. It shows the title and a short demo
 				// animation instead of the manual text.
 				if(page_ == apdat_.manualTexts_.Length - 1)
@@ -423,17 +423,17 @@ namespace form
 						g.DrawString(LT("サッカークラブ物語") + "Lite", 120, 166, 2);
 					}
 					g.DrawString("for カイロパーク", 120, 182, 2);
-					x = TYPE_FAN_SPONSOR2;
+					x = 43;
 					y = 101;
 					w = 154;
-					h = TYPE_TRADELIST_SUCCESS;
+					h = 56;
 					g.DrawImage(apdat_.resCom2_.img[162], x, y, 13, 18, w, h);
-					g.SetColor(Graphics.GetColorOfRGB(TYPE_FAN_SPONSOR2, 116, 190));
+					g.SetColor(Graphics.GetColorOfRGB(43, 116, 190));
 					g.DrawRect(x, y, w - 1, h - 1);
 					g.ClipRect(x, y, w, h);
 					// This demo uses the players at fixed indexes 111 and 112, so pData_ must hold
 					// at least 113 entries.
-					int anime_ef_id = anime_cnt % TYPE_TRADELIST_SUCCESS;
+					int anime_ef_id = anime_cnt % 56;
 					PlayerData p1 = apdat_.pData_[111];
 					PlayerData p2 = apdat_.pData_[112];
 					int ral_id, hund_id;
@@ -449,7 +449,7 @@ namespace form
 					}
 					udat_.SetDispPlayerData(ral_id, 2, p2.faceImg_, hund_id, 1);
 					udat_.DrawDispPlayer(g, 73, ANIME_Y);
-					if(anime_ef_id >= 28 && anime_ef_id < TYPE_LEAGUESELECT2)
+					if(anime_ef_id >= 28 && anime_ef_id < 34)
 					{
 						ral_id = 1;
 						hund_id = 1;
@@ -463,7 +463,7 @@ namespace form
 					udat_.DrawDispPlayer(g, ANIME_RIGHT_X, ANIME_Y);
 					// The ball's x position follows the distance from frame 28 of the loop, so it
 					// travels out and back between the two players.
-					int ball_x = GameUtil.RateConvert(JMath.Abs(anime_ef_id - 28), 28, 0, TYPE_GAME_CHANGESTATE, 161, true);
+					int ball_x = GameUtil.RateConvert(JMath.Abs(anime_ef_id - 28), 28, 0, 80, 161, true);
 					int ball_y = ANIME_Y;
 					int y_tmp = ball_y;
 					if(anime_mode == 1)
@@ -492,7 +492,7 @@ namespace form
 				}
 				else
 				{
-					textLay_.Draw(g, TYPE_FAN_TRAINING_EF2 - x / 2, 80);
+					textLay_.Draw(g, 48 - x / 2, 80);
 				}
 				surface.GameView.AddTouch(2, TouchOption.Create(2));
 			}
@@ -511,10 +511,10 @@ namespace form
 				g.DrawString(name_, 120, 69, 2);
 				if(pagesNum_ > 1)
 				{
-					surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - frame_ % 20 / 5, TYPE_FAN_TRAINING_T, apdat_.resCom2_.seb[24], 0, 16);
-					surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, TYPE_FAN_TRAINING_T, apdat_.resCom2_.seb[24], 1, 18);
+					surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 46, apdat_.resCom2_.seb[24], 0, 16);
+					surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 46, apdat_.resCom2_.seb[24], 1, 18);
 				}
-				apdat_.DrawBox(g, TYPE_MEMBERINFO_DISMISSAL, 82, DEF_WSIZE_W7, 209);
+				apdat_.DrawBox(g, 31, 82, 210, 209);
 				// Each page scrolls the text by 18 * 6 pixels, which is six rows of 18.
 				textLay_.Draw(g, 41, 106, page_ * 18 * 6);
 				surface.GameView.AddTouch(2, TouchOption.Create(2));
@@ -531,20 +531,20 @@ namespace form
 				w = GameUtil.RateConvert(frame_, 1, 3, 6, 232, true);
 				h = textLay_.GetHeight() + 7 + 8;
 				// A short text still keeps the minimum box height.
-				if(h < TYPE_GAME_QUESTMATCH_LIST2)
+				if(h < 59)
 				{
-					h = TYPE_GAME_QUESTMATCH_LIST2;
+					h = 59;
 				}
 				y = 120 - h / 2;
 				x = 120 - w / 2;
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_FAN_SPONSOR2, TYPE_MATCHEND, TYPE_MEMBERINFO_EXPLAIN_P));
+				g.SetColor(Graphics.GetColorOfRGB(43, 37, 32));
 				g.DrawRect(x, y, w - 1, h - 1);
 				g.DrawLine(x, y + h - 2, x + w - 1, y + h - 2);
-				g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6, 184, 175));
+				g.SetColor(Graphics.GetColorOfRGB(199, 184, 175));
 				g.DrawRect(x + 1, y + 1, w - 3, h - 4);
 				g.SetColor(Graphics.GetColorOfRGB(163, 150, 141));
 				g.DrawRect(x + 2, y + 2, w - 5, h - 6);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_HUMANR_PLAYER, TYPE_TENANT_VAC, TYPE_TRADELIST_EF));
+				g.SetColor(Graphics.GetColorOfRGB(72, 61, 55));
 				g.FillRect(x + 3, y + 3, w - 6, h - 7);
 				if(frame_ >= 3)
 				{
@@ -553,7 +553,7 @@ namespace form
 					// The prompt mark blinks: it shows for 30 frames out of every 50.
 					if(frame_ % 50 < 30)
 					{
-						apdat_.DrawSeb(g, DEF_WSIZE_W6, 120 + h / 2 - 8, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[TYPE_HUMANR_PLAYER], 0);
+						apdat_.DrawSeb(g, 223, 120 + h / 2 - 8, apdat_.resCom2_.seb[63], apdat_.resCom2_.img[72], 0);
 					}
 				}
 			}
@@ -608,7 +608,7 @@ namespace form
 				}
 				bool IsAri = false;
 				int spx = 11;
-				int spy = TYPE_TEAM_INFO;
+				int spy = 67;
 				int spw = 63;
 				int sph = 18;
 				int spspc = 0;
@@ -641,24 +641,24 @@ namespace form
 						g.SetColor(Graphics.GetColorOfRGB(197, 197, 197));
 					}
 					g.FillRect(x, y, spw, sph);
-					g.SetColor(Graphics.GetColorOfRGB(180, 221, DEF_WSIZE_W7));
+					g.SetColor(Graphics.GetColorOfRGB(180, 221, 210));
 					g.DrawRect(x, y, spw - 1, sph - 1);
 					// Each row's touch code is the 131072 flag combined with the absolute list
 					// index i, not the visible row number.
 					surface.GameView.AddTouch(g, 11, x, y, spw, sph, 131072 | i, TouchOption.Create(16).Margin(30, 0, 0, 0));
 					g.SetColor(Graphics.GetColorOfRGB(212, 255, 243));
 					g.FillRect(x + 1, y + 1, 20, sph - 2);
-					g.SetColor(Graphics.GetColorOfRGB(180, 221, DEF_WSIZE_W7));
+					g.SetColor(Graphics.GetColorOfRGB(180, 221, 210));
 					g.DrawLine(x + 14 + 7, y, x + 14 + 7, y + sph - 1);
 					g.SetColor(SC_WINDOW_BLACK);
 					if(IsAri)
 					{
-						apdat_.DrawSeb(g, x + 1, y + 3, apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], listP.role_);
+						apdat_.DrawSeb(g, x + 1, y + 3, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], listP.role_);
 					}
 					else
 					{
 						// Non-starters use icon 4 instead of their role icon.
-						apdat_.DrawSeb(g, x + 1, y + 3, apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], 4);
+						apdat_.DrawSeb(g, x + 1, y + 3, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], 4);
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					SetFontSize(g, 9);
@@ -682,7 +682,7 @@ namespace form
 				}
 				surface.GameView.AddTouch(g, 24, spx + spw / 2, spy - 13, apdat_.resCom2_.seb[24], 0, 17, TouchOption.Create(2).Margin(30, 30, 60, 5));
 				surface.GameView.AddTouch(g, 24, spx + spw / 2, spy + sph * 7 + 13, apdat_.resCom2_.seb[24], 1, 19, TouchOption.Create(2).Margin(30, 30, 5, 60));
-				apdat_.DrawVerticalScroll2(g, spx + TYPE_TRADELIST_SUCCESS + 7 + 1 + 2, spy, 3, 145, scrollValue_, ary1.Size() - 1, 8);
+				apdat_.DrawVerticalScroll2(g, spx + 56 + 7 + 1 + 2, spy, 3, 145, scrollValue_, ary1.Size() - 1, 8);
 				// select_ must be a valid index into ary1, so this branch needs a non-empty list.
 				PlayerData p = (PlayerData) ary1.ElementAt(select_);
 				IsAri = false;
@@ -692,10 +692,10 @@ namespace form
 					IsAri = true;
 				}
 				x = 81;
-				y = TYPE_FAN_TRAINING_P;
-				apdat_.DrawBox(g, x, y, x + 148, y + TYPE_TENANT_VAC);
+				y = 47;
+				apdat_.DrawBox(g, x, y, x + 148, y + 61);
 				x = 89;
-				y = TYPE_FAN_SPONSOR_EF2;
+				y = 44;
 				g.DrawImage(apdat_.resCom2_.img[125], x + 5, y + 17);
 				if(p.IsNew())
 				{
@@ -705,33 +705,33 @@ namespace form
 				{
 					g.DrawImage(apdat_.resCom2_.img[124], x + 6, y + 8);
 				}
-				int frme = frame_ % 16 / 4;
-				udat_.SetDispPlayerData(0, udat_.selectUniform_, p.faceImg_, frme, 1);
-				udat_.DrawDispPlayer(g, x + 22, y + TYPE_FAN_SPONSOR_EF2);
-				x += TYPE_MEMBERINFO_DISMISSAL;
-				y += TYPE_FAN_TRAINING_T;
+				int animFrame = frame_ % 16 / 4;
+				udat_.SetDispPlayerData(0, udat_.selectUniform_, p.faceImg_, animFrame, 1);
+				udat_.DrawDispPlayer(g, x + 22, y + 44);
+				x += 31;
+				y += 46;
 				g.SetColor(Graphics.GetColorOfRGB(29, 108, 1));
 				g.DrawLine(x, y, x, y - 16);
 				g.DrawLine(x + 3, y, x + 3, y - 16);
 				// auraPoint_ from 0 to 10000 maps to a gauge 0 to 17 pixels high. For example,
 				// 5000 gives about 8. The dark fill covers the rest of the 17 pixels.
 				int auraH = GameUtil.RateConvert(p.auraPoint_, 0, 10000, 0, 17, true);
-				g.SetColor(Graphics.GetColorOfRGB(244, FW_RIGHT_X, 93));
+				g.SetColor(Graphics.GetColorOfRGB(244, 216, 93));
 				g.FillRect(x + 1, y - (auraH - 1), 2, auraH);
-				g.SetColor(Graphics.GetColorOfRGB(60, TYPE_FAN_SPONSOR, 16));
+				g.SetColor(Graphics.GetColorOfRGB(60, 42, 16));
 				g.FillRect(x + 1, y - 16, 2, 17 - auraH);
 				//名前
 				x = 138;
-				y = TYPE_TENANT_INFO;
+				y = 65;
 				string name = p.name_ + " " + p.name2_;
 				int NameLen = defFont.StringWidth(name) + 6;
 				g.SetColor(SC_WINDOW_SELECT);
 				g.FillRect(x - 3, y - 1, NameLen, 14);
-				surface.GameView.AddTouch(g, 4, view_.GetGameWidth() / 2 + 18 - 20, view_.GetGameHeight() / 2 - TYPE_TRADELIST_EF - 10, 110, TYPE_FADE_IN, 20, TouchOption.Create(2));
+				surface.GameView.AddTouch(g, 4, view_.GetGameWidth() / 2 + 18 - 20, view_.GetGameHeight() / 2 - 55 - 10, 110, 70, 20, TouchOption.Create(2));
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(p.name_ + " " + p.name2_, x, y);
 				x = 142;
-				y = TYPE_GAME_TOMATCH;
+				y = 79;
 				if(Jp())
 				{
 					Draw_categoryIcon(g, p.category_, x, y);
@@ -751,8 +751,8 @@ namespace form
 				g.SetColor(Graphics.GetColorOfRGB(221, 251, 219));
 				g.FillRect(x, y, 54, 21);
 				g.DrawImage(apdat_.resCom2_.img[126], x + 10, y + 3);
-				apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, p.lv_, x + TYPE_MATCH_VICTORY, y + 1, 0, 2);
-				g.DrawImage(apdat_.resCom2_.img[118], x + 1, y + 14, 1, 0, TYPE_SUPERVISOR_YEAREND, 5);
+				apdat_.DrawNumImage(g, 79, p.lv_, x + 38, y + 1, 0, 2);
+				g.DrawImage(apdat_.resCom2_.img[118], x + 1, y + 14, 1, 0, 52, 5);
 				int expEvenW = 0;
 				int toNextExp = PlayerData.GetNextLvUpExp(p.lv_);
 				// The experience bar is 0 to 50 pixels wide, scaled from 0 up to the experience
@@ -777,7 +777,7 @@ namespace form
 				}
 				else
 				{
-					apdat_.DrawMoney(g, 35, p.GetSallay(), DEF_WSIZE_W6, 102, 0, 0, 4);
+					apdat_.DrawMoney(g, 35, p.GetSallay(), 223, 102, 0, 0, 4);
 				}
 				x = 81;
 				y = 110;
@@ -786,32 +786,32 @@ namespace form
 				y = 110 + 15;
 				for(int i = 0; i < 4; i++)
 				{
-					g.DrawImage(apdat_.resCom2_.img[123], x + TYPE_MEMBERINFO_DISMISSAL * i, y);
+					g.DrawImage(apdat_.resCom2_.img[123], x + 31 * i, y);
 					g.SetColor(SC_WINDOW_BLACK);
 					SetFontSize(g, 8);
 					if(En())
 					{
-						g.DrawString(data.PlayerData.POSITION_NAME[i], x + TYPE_MEMBERINFO_DISMISSAL * i + 4, y + 4 + 2);
+						g.DrawString(data.PlayerData.POSITION_NAME[i], x + 31 * i + 4, y + 4 + 2);
 					}
 					else
 					{
-						g.DrawString(data.PlayerData.POSITION_NAME[i], x + TYPE_MEMBERINFO_DISMISSAL * i + 4, y + 4);
+						g.DrawString(data.PlayerData.POSITION_NAME[i], x + 31 * i + 4, y + 4);
 					}
 					ResetFontSize(g);
 					int pos_rank = data.PlayerData.GetPositionRank(i, p);
-					apdat_.DrawSeb(g, 81 + TYPE_MEMBERINFO_DISMISSAL * i + TYPE_MEMBERINFO_DISMISSAL + 2, y + 15, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], pos_rank);
+					apdat_.DrawSeb(g, 81 + 31 * i + 31 + 2, y + 15, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], pos_rank);
 				}
 				x = 81 + 11;
 				for(int i = 0; i < data.PlayerData.PARAM_NAME.Length; i++)
 				{
 					// Each stat row is 15 pixels below the previous one. The bar's source y moves
 					// 10 pixels per stat, so each stat gets its own bar colour.
-					y = 110 + TYPE_MATCHNEXT + 15 * i;
-					apdat_.DrawSeb(g, x, y, apdat_.resCom2_.seb[TYPE_INCOME], apdat_.resCom2_.img[121], i);
-					apdat_.DrawSeb(g, x + 16, y, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], i);
-					g.DrawImage(apdat_.resCom2_.img[120], x + TYPE_FAN_SPONSOR2, y, 0, 0, 82, 15);
-					int phy_bar_w = data.PlayerData.GetPhyParamBarW(p.paramPhysical_[i], TYPE_GAME_CHANGESTATE);
-					g.DrawImage(apdat_.resCom2_.img[120], x + TYPE_FAN_SPONSOR2 + 1, y + 3, 1, 16 + 10 * i, phy_bar_w, 9);
+					y = 110 + 36 + 15 * i;
+					apdat_.DrawSeb(g, x, y, apdat_.resCom2_.seb[74], apdat_.resCom2_.img[121], i);
+					apdat_.DrawSeb(g, x + 16, y, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], i);
+					g.DrawImage(apdat_.resCom2_.img[120], x + 43, y, 0, 0, 82, 15);
+					int phy_bar_w = data.PlayerData.GetPhyParamBarW(p.paramPhysical_[i], 80);
+					g.DrawImage(apdat_.resCom2_.img[120], x + 43 + 1, y + 3, 1, 16 + 10 * i, phy_bar_w, 9);
 					// Raw stat numbers are drawn only when the debug flag is 1.
 					if(UserData.DEBUG_MEMBERPARAM_DISP == 1)
 					{

@@ -32,7 +32,7 @@ namespace form
             apdat_.DrawBox( g, 12, 136, 227, 205) ;
 
             // main
-            apdat_.DrawBox( g, 97, TYPE_TRADELIST, 227, 134) ;
+            apdat_.DrawBox( g, 97, 53, 227, 134) ;
 
             data.TradeData td = tradeData_;
             data.PlayerData pd = apdat_.pData_[td.playerDataId_];
@@ -40,10 +40,10 @@ namespace form
             g.DrawImage(apdat_.resEvent_.img[8], 19, 73);
 
             udat_.SetDispPlayerData(0, 0, pd.faceImg_, 0, 1);
-            udat_.DrawDispPlayer(g, TYPE_TRADELIST_EF, 128);
+            udat_.DrawDispPlayer(g, 55, 128);
 
 
-            x = TYPE_TRADELIST ;
+            x = 53 ;
             y = 95 - 0;
 
             int etcY = 0;
@@ -54,17 +54,17 @@ namespace form
             }
 
             int fukidashiKimochi = td.feelPt_;
-            apdat_.DrawFukidashiKimochi(g, x, y + 0 , fukidashiKimochi, (fukidashiKimochi == 100) ? 35 : TYPE_GAME_BUS);
+            apdat_.DrawFukidashiKimochi(g, x, y + 0 , fukidashiKimochi, (fukidashiKimochi == 100) ? 35 : 78);
 
 
-            x = TYPE_MEMBERINFO_DISMISSAL;
+            x = 31;
             y = 85 + 48;
             g.DrawImage(apdat_.resCom2_.img[126], x, y);
-            apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, pd.lv_, x + 28, y - 2, 0, 2);
+            apdat_.DrawNumImage(g, 79, pd.lv_, x + 28, y - 2, 0, 2);
 
 
             x = 11 ;
-            y = TYPE_TENANT_DESTRUCT;
+            y = 66;
             g.SetColor(Graphics.GetColorOfRGB(197 , 220 , 224 ));
             g.DrawRect(x, y, 83, 16 ) ;
 
@@ -87,31 +87,31 @@ namespace form
             ResetFontSize(g) ;
 
             g.SetColor(SC_WINDOW_BLACK) ;
-            g.DrawString(YEN(("万") , pd.GetSallay()), x + TYPE_GAME_CHANGESTATE, y + 3, 4);
+            g.DrawString(YEN(("万") , pd.GetSallay()), x + 80, y + 3, 4);
 
             // 守備力
             c = 100;
-            r = TYPE_TENANT_DESTRUCT;
+            r = 66;
             for (int pi = 0; pi < 4; pi++)
             {
-                g.DrawImage(apdat_.resCom2_.img[123], c + TYPE_MEMBERINFO_DISMISSAL * pi, r);
+                g.DrawImage(apdat_.resCom2_.img[123], c + 31 * pi, r);
 
                 g.SetColor(SC_WINDOW_BLACK);
                 SetFontSize(g, 8);
 
                 if (En())
                 {
-                    g.DrawString((data.PlayerData.POSITION_NAME[pi]), c + TYPE_MEMBERINFO_DISMISSAL * pi + 4, r + 4+2);
+                    g.DrawString((data.PlayerData.POSITION_NAME[pi]), c + 31 * pi + 4, r + 4+2);
                 }
                 else
                 {
-                    g.DrawString((data.PlayerData.POSITION_NAME[pi]), c + TYPE_MEMBERINFO_DISMISSAL * pi + 4, r + 4);
+                    g.DrawString((data.PlayerData.POSITION_NAME[pi]), c + 31 * pi + 4, r + 4);
                 }
 
                 ResetFontSize(g);
 
                 int ipr = data.PlayerData.GetPositionRank(pi, pd);
-                apdat_.DrawSeb(g, c + TYPE_MEMBERINFO_DISMISSAL * pi + 23, r + 15, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], ipr);
+                apdat_.DrawSeb(g, c + 31 * pi + 23, r + 15, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], ipr);
             }
 
             // パラメータ
@@ -135,7 +135,7 @@ namespace form
 
                 g.SetColor(Graphics.GetColorOfRGB(214 , 236 , 244 ));
                 g.DrawRect(x, r, 30, plusY - 1 ) ;
-                g.SetColor(Graphics.GetColorOfRGB(255 , 255 , DEF_WSIZE_W6 ));
+                g.SetColor(Graphics.GetColorOfRGB(255 , 255 , 223 ));
                 g.FillRect(x + 1 , r + 1 , 29, plusY - 2 ) ;
 
 
@@ -148,22 +148,22 @@ namespace form
                     ipi =12 ;
                 }
 
-                apdat_.DrawSeb(g, x + 15 - ipi, r -  1, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], pi2);
+                apdat_.DrawSeb(g, x + 15 - ipi, r -  1, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], pi2);
 
                 g.SetColor(Graphics.GetColorOfRGB(108 , 94 , 86 ));
-                g.DrawRect(x + TYPE_MEMBERINFO_DISMISSAL , r + 1 , 51, 10 ) ;
-                g.SetColor(Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT , TYPE_EDITFORMATION_PRINT , TYPE_FADE_IN ));
-                g.FillRect(x + TYPE_MEMBERINFO_DISMISSAL + 1 , r + 1 + 1 , 50, 9 ) ;
+                g.DrawRect(x + 31 , r + 1 , 51, 10 ) ;
+                g.SetColor(Graphics.GetColorOfRGB(57 , 57 , 70 ));
+                g.FillRect(x + 31 + 1 , r + 1 + 1 , 50, 9 ) ;
 
                 int barPi = data.PlayerData.GetPhyParamBarW(pd.paramPhysical_[pi2], 50);
 
                 if (pi2 == 0)
                 {
-                    g.SetColor(Graphics.GetColorOfRGB(252 , TYPE_TRADELIST_CHECK , 0 ));
+                    g.SetColor(Graphics.GetColorOfRGB(252 , 54 , 0 ));
                 }
                 else if (pi2 == 1)
                 {
-                    g.SetColor(Graphics.GetColorOfRGB(84 , DEF_WSIZE_W5 , 255 ));
+                    g.SetColor(Graphics.GetColorOfRGB(84 , 188 , 255 ));
                 }
                 else if (pi2 == 2)
                 {
@@ -177,7 +177,7 @@ namespace form
                 {
                     g.SetColor(Graphics.GetColorOfRGB(255 , 251 , 0 ));
                 }
-                g.FillRect(x + TYPE_MEMBERINFO_EXPLAIN_P, r + 2, barPi, 9 ) ;
+                g.FillRect(x + 32, r + 2, barPi, 9 ) ;
             }
 
             // 説明
@@ -204,7 +204,7 @@ namespace form
 
             y = 193;
 
-            int wc=  TYPE_FAN_FANACT2 ;
+            int wc=  40 ;
 
             if (select_ == 0)
             {
@@ -217,11 +217,11 @@ namespace form
                 Draw_btmMsg( g, ("考え直す") , 120+wc, y, true, true);
             }
 
-            wc = TYPE_GAME_QUESTMATCH_LIST ;
+            wc = 58 ;
 
             for (int hi = 0; hi < 2; hi++)
             {
-                c = TYPE_FADE_OUT2 - wc/2 + 90 * hi ;
+                c = 75 - wc/2 + 90 * hi ;
                 GameView.AddTouch(g, 3, c + DLGSEL_TRECT[hi][0], 
                                   r - 2 + DLGSEL_TRECT[hi][1], 
                                   wc + DLGSEL_TRECT[hi][2], 16 + DLGSEL_TRECT[hi][3], 131072 | hi);
@@ -237,26 +237,26 @@ else if (type_ == TYPE_TRADELIST_EF) {
     data.PlayerData pd = apdat_.pData_[td.playerDataId_];
 
     x = 60 - 30;
-    y = TYPE_TENANT_LVUP;
+    y = 64;
     g.DrawImage(apdat_.resEvent_.img[7], x, y);
 
     x = 16;
-    y = TYPE_FADE_IN ;
+    y = 70 ;
     g.DrawImage(apdat_.resEvent_.img[8], x, y);
 
     Draw_chara(g, 172, 0, 0, frame_, x + 26, y + 63);
-    Draw_chara(g, 171, 0, 0, frame_, x + TYPE_FAN_SPONSOR_EF2, y + 63);
+    Draw_chara(g, 171, 0, 0, frame_, x + 44, y + 63);
 
     int [] dp = game.UserData.GetFeelPtEfCommentParam(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
     if (dp[0] == 1)
     {
         string s = game.UserData.EF_FEELPT_COMMENT_[dp[1]][dp[2]];
-        apdat_.DrawFukidashiBalloon(g, s, x + TYPE_LEAGUEINFO, y + 24 - 0, SC_WINDOW_BLUE);
+        apdat_.DrawFukidashiBalloon(g, s, x + 33, y + 24 - 0, SC_WINDOW_BLUE);
     }
 
 
     x = 155;
-    y = TYPE_FADE_IN;
+    y = 70;
 
     g.DrawImage(apdat_.resEvent_.img[8], x, y);
 
@@ -265,13 +265,13 @@ else if (type_ == TYPE_TRADELIST_EF) {
     udat_.DrawDispPlayer(g, x + 35, y + 63);
 
     int feel = game.UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
-    apdat_.DrawFukidashiKimochi(g, 189, 94, feel, TYPE_GAME_BUS);
+    apdat_.DrawFukidashiKimochi(g, 189, 94, feel, 78);
 
     int [] eq= game.UserData.GetAddFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
     if (eq[0] >= 1)
     {
         int ex = 0;
-        int ey = TYPE_GAME_BUS ;
+        int ey = 78 ;
 
         int enumid = 105 ;
         if (eq[0] == 2)
@@ -284,7 +284,7 @@ else if (type_ == TYPE_TRADELIST_EF) {
 
         int dw = main.AppData.GetFig(eq[1]) * 8 + 8 + 2; 
 
-        y = TYPE_FADE_IN2 ;
+        y = 76 ;
         x = 208 ;
         apdat_.DrawNumImage(g, ey, eq[1], x, y + ex, 0, 4);
         apdat_.DrawSeb(g, x - dw, y + ex, apdat_.resCom2_.seb[ey], apdat_.resCom2_.img[enumid], 14);
@@ -316,13 +316,13 @@ else if (type_ == TYPE_TRADELIST_EF) {
 
 
     // 気力ゲージ
-    x = TYPE_FAN_FANACT_EF2 ;
+    x = 41 ;
     y = 169;
     int wi = GameUtil.RateConvert(frame_, SP_ANIME_TIME[0], SP_ANIME_TIME[1], 0, 156, true);
 
     g.SetColor(Graphics.GetColorOfRGB(0 , 0 , 0 ));
     g.FillRect(x, y+1 , 158, 10 ) ;
-    g.SetColor(Graphics.GetColorOfRGB(115 , 175 , DEF_WSIZE_W5 ));
+    g.SetColor(Graphics.GetColorOfRGB(115 , 175 , 188 ));
     g.DrawRect(x, y+1 , 157, 9 ) ;
     g.SetColor(Graphics.GetColorOfRGB(0 , 254 , 0 ));
     g.FillRect(x + 1 , y + 1 + 1 , wi, 8 ) ;
@@ -332,7 +332,7 @@ else if (type_ == TYPE_TRADELIST_EF) {
                , 20 , true);
     for (int hi = 0; hi < game.UserData.NEGOTIATE_RESULT_TH.Length; hi++)
     {
-        x = TYPE_FADE_IN + 50 * hi;
+        x = 70 + 50 * hi;
 
         int plusY = 0;
 
@@ -369,7 +369,7 @@ else if (type_ == TYPE_TRADELIST_SUCCESS) {
     udat_.SetDispPlayerData(15, udat_.selectUniform_, pd.faceImg_, 0, 1);
     udat_.DrawDispPlayer(g, 120, 123);
 
-    g.DrawImage(apdat_.resEvent_.img[9], 111, 120 , 81, TYPE_TRADELIST_SUCCESS , 20, 7 ) ;
+    g.DrawImage(apdat_.resEvent_.img[9], 111, 120 , 81, 56 , 20, 7 ) ;
 
     int treeW = GameUtil.RateConvert(frame_ , 0 , 50, 0 , 50 , true);
     g.ClipRect(0 , 157 , 240 , treeW , true);
@@ -391,7 +391,7 @@ else if (type_ == TYPE_TRADELIST_SUCCESS) {
 }
 else if (type_ == TYPE_EDITFORMATION_PRINT) {
 
-    int pf_w = FW_W;
+    int pf_w = 192;
 
     y = 120 - pf_w /2 ;
     int pf_h = 60;
@@ -413,7 +413,7 @@ else if (type_ == TYPE_EDITFORMATION_PRINT) {
 else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
     // 背景
     apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, ("カップ戦") ) ;
-    apdat_.DrawBox(g, 15, TYPE_TRADELIST_EF, 225, 201);
+    apdat_.DrawBox(g, 15, 55, 225, 201);
 
 
     x = 20 - 0;
@@ -446,7 +446,7 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
             break;
         }
         c = x;
-        r = TYPE_FADE_OUT + hip * aryh;
+        r = 69 + hip * aryh;
 
         QuestMatchData qmd = (QuestMatchData)ary1.ElementAt(hi);
 
@@ -475,13 +475,13 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
 
         if (En())
         {
-            apdat_.DrawSeb(g, c + 122 + 5 - 1, r + 18 , apdat_.resCom2_.seb[TYPE_TENANT_INFO], 
-                           apdat_.resCom2_.img[TYPE_FADE_OUT2], qmd.rank_);
+            apdat_.DrawSeb(g, c + 122 + 5 - 1, r + 18 , apdat_.resCom2_.seb[65], 
+                           apdat_.resCom2_.img[75], qmd.rank_);
         }
         else
         {
-            apdat_.DrawSeb(g, c + 122 , r + 18 , apdat_.resCom2_.seb[TYPE_TENANT_INFO], 
-                           apdat_.resCom2_.img[TYPE_FADE_OUT2], qmd.rank_);
+            apdat_.DrawSeb(g, c + 122 , r + 18 , apdat_.resCom2_.seb[65], 
+                           apdat_.resCom2_.img[75], qmd.rank_);
         }
 
         int iw = 200-2;
@@ -490,39 +490,39 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
         {
             if (MyFormBase.Jp())
             {
-                apdat_.DrawNumImageComma( g, TYPE_GAME_BUS, qmd.joinCost_, c + 195 - 16 - 1, r + 7, 0, 0, 4);
-                apdat_.DrawSeb( g, c+195-16 , r + 7 , apdat_.resCom2_.seb[TYPE_GAME_BUS] , apdat_.resCom2_.img[105], 13 );
+                apdat_.DrawNumImageComma( g, 78, qmd.joinCost_, c + 195 - 16 - 1, r + 7, 0, 0, 4);
+                apdat_.DrawSeb( g, c+195-16 , r + 7 , apdat_.resCom2_.seb[78] , apdat_.resCom2_.img[105], 13 );
             }
             else
             {
-                apdat_.DrawMoney(g, TYPE_GAME_BUS, qmd.joinCost_, c + iw, r + 7, 0, 0, 4);
+                apdat_.DrawMoney(g, 78, qmd.joinCost_, c + iw, r + 7, 0, 0, 4);
             }
         }
         else
         {
             if (MyFormBase.Jp())
             {
-                apdat_.DrawNumImageComma( g, FW_BOTTOM_Y, qmd.joinCost_, c + 195-16-1, r + 7, 0, 0, 4);
-                apdat_.DrawSeb( g, c+195-16 , r + 7 , apdat_.resCom2_.seb[FW_BOTTOM_Y] , apdat_.resCom2_.img[109], 13 );
+                apdat_.DrawNumImageComma( g, 91, qmd.joinCost_, c + 195-16-1, r + 7, 0, 0, 4);
+                apdat_.DrawSeb( g, c+195-16 , r + 7 , apdat_.resCom2_.seb[91] , apdat_.resCom2_.img[109], 13 );
             }
             else
             {
-                apdat_.DrawMoney( g, FW_BOTTOM_Y, qmd.joinCost_, c + iw, r + 7, 0, 0, 4 ) ;
+                apdat_.DrawMoney( g, 91, qmd.joinCost_, c + iw, r + 7, 0, 0, 4 ) ;
             }
         }
     }
 
-    r = FW_RIGHT_X;
+    r = 216;
     g.SetColor(SC_WINDOW_BLUE) ;
     g.DrawString(("参加する大会を選んでください") , 120 , r , 2);
 
 
-    apdat_.DrawVerticalScroll2(g, x + 207, y + 3, 3, ANIME_Y, scrollValue_,
+    apdat_.DrawVerticalScroll2(g, x + 207, y + 3, 3, 146, scrollValue_,
                                ary1.Size() - 1, 6);
 }
 else if (type_ == TYPE_GAME_QUESTMATCH_LIST2) {
     apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, ("カップ戦") ) ;
-    apdat_.DrawBox(g, 15, TYPE_TRADELIST_EF, 225, 201);
+    apdat_.DrawBox(g, 15, 55, 225, 201);
 
 
 
@@ -540,41 +540,41 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST2) {
         if (MyFormBase.Jp())
         {
             c = 120 - 90 + 30;
-            r = TYPE_FAN_TRAINING_P ;
+            r = 47 ;
             apdat_.DrawSeb(g, c, r, apdat_.resCom2_.seb[95], apdat_.resCom2_.img[97], qmd.trophy_);
 
 
             // 優勝カップ名
             c = 120;
-            r = TYPE_SUPERVISOR_CHANGE ;
+            r = 51 ;
             g.SetColor(SC_WINDOW_BLUE) ;
             g.DrawString((qmd.name_), c, r, 2);
 
 
-            apdat_.DrawSeb(g, 172, 63, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], qmd.rank_);
+            apdat_.DrawSeb(g, 172, 63, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], qmd.rank_);
         }
         else
         {
             int wx = 26 + font.StringWidth(qmd.name_) + 5 + 10 ; 
 
             c = 120 - wx/2;
-            r = TYPE_FAN_TRAINING_P;
+            r = 47;
             apdat_.DrawSeb(g, c , r, apdat_.resCom2_.seb[95], apdat_.resCom2_.img[97], qmd.trophy_);
 
 
             // 優勝カップ名
             c = 120;
-            r = TYPE_SUPERVISOR_CHANGE;
+            r = 51;
             g.SetColor(SC_WINDOW_BLUE);
             g.DrawString((qmd.name_), c, r, 2);
 
             c = 120 + wx/2 - 10;
-            apdat_.DrawSeb(g, c, 63, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], qmd.rank_);
+            apdat_.DrawSeb(g, c, 63, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], qmd.rank_);
         }
 }
 else
 {
-    r = TYPE_SUPERVISOR_CHANGE;
+    r = 51;
     g.SetColor(SC_WINDOW_BLUE);
     g.DrawString(("参戦チーム一覧"), 120, r, 2);
 }
@@ -588,7 +588,7 @@ if (scrollValue_ == 0)
 
     apdat_.DrawBox(g, 20, 138, 221, 180);
 
-    c = TYPE_EDITFORMATION_PRINT;
+    c = 57;
     if (En())
     {
         c += -10 ;
@@ -637,11 +637,11 @@ if (scrollValue_ == 0)
         {
             if (En())
             {
-                apdat_.DrawSeb( g, c + TYPE_FADE_OUT2 , r + 17,  apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[ TYPE_FADE_OUT2 ], qmd.rank_);
+                apdat_.DrawSeb( g, c + 75 , r + 17,  apdat_.resCom2_.seb[65], apdat_.resCom2_.img[ 75 ], qmd.rank_);
             }
             else
             {
-                apdat_.DrawSeb( g, c + TYPE_TENANT_VAC2, r + 17, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[ TYPE_FADE_OUT2 ], qmd.rank_);
+                apdat_.DrawSeb( g, c + 62, r + 17, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[ 75 ], qmd.rank_);
             }
         }
         else if (ai == 1)
@@ -654,16 +654,16 @@ if (scrollValue_ == 0)
             g.SetColor(SC_WINDOW_BLACK);
             if (AppData.IsLanguageJpBase( true))
             {
-                g.DrawString(("全") ,  c + TYPE_MATCH_VICTORY + 10, r + 4, 4);
-                g.DrawString(("試合") , c + TYPE_TICKET_PRICE, r + 4) ;
-                apdat_.DrawNumImage(g, 35, qmd.matchEnemy_.Length , c + TYPE_TENANT_DESTRUCT  , r + 5, 0, 4);
+                g.DrawString(("全") ,  c + 38 + 10, r + 4, 4);
+                g.DrawString(("試合") , c + 68, r + 4) ;
+                apdat_.DrawNumImage(g, 35, qmd.matchEnemy_.Length , c + 66  , r + 5, 0, 4);
             }
             else
             {
                 SetFontSize(g, 6);
-                g.DrawString(("全") ,  c + TYPE_MATCH_VICTORY-5, r + 4+6);
+                g.DrawString(("全") ,  c + 38-5, r + 4+6);
                 ResetFontSize(g);
-                apdat_.DrawNumImage(g, 35,  qmd.matchEnemy_.Length, c + TYPE_TENANT_LVUP-5 + 28 , r + 5, 0, 4);
+                apdat_.DrawNumImage(g, 35,  qmd.matchEnemy_.Length, c + 64-5 + 28 , r + 5, 0, 4);
             }
         }
         else if (ai == 3)
@@ -671,15 +671,15 @@ if (scrollValue_ == 0)
             g.SetColor(SC_WINDOW_BLACK);
             if (AppData.IsLanguageJpBase( true))
             {
-                g.DrawString("週後" , c + TYPE_TICKET_PRICE, r + 5) ;
-                apdat_.DrawNumImage(g, 35, qmd.schedule_, c + TYPE_TENANT_DESTRUCT , r + 6, 0, 4);
+                g.DrawString("週後" , c + 68, r + 5) ;
+                apdat_.DrawNumImage(g, 35, qmd.schedule_, c + 66 , r + 6, 0, 4);
             }
             else
             {
                 SetFontSize(g, 10);
-                g.DrawString("週後" , c + TYPE_TICKET_PRICE -12 -6 , r + 5+6-4) ;
+                g.DrawString("週後" , c + 68 -12 -6 , r + 5+6-4) ;
                 ResetFontSize(g);
-                apdat_.DrawNumImage(g, 35, qmd.schedule_, c + TYPE_TENANT_DESTRUCT + 6, r + 6, 0, 4);
+                apdat_.DrawNumImage(g, 35, qmd.schedule_, c + 66 + 6, r + 6, 0, 4);
             }
         }
     }
@@ -688,7 +688,7 @@ if (scrollValue_ == 0)
     textLay_.Draw(g, 24, 155, 0);
 
     // メンバー
-    Draw_chara(g, 172, 0, 0, frame_, TYPE_MEMBERINFO_EXPLAIN_P, 209);
+    Draw_chara(g, 172, 0, 0, frame_, 32, 209);
     Draw_chara(g, 171, 0, 1, frame_, 209, 209);
 
 
@@ -709,15 +709,15 @@ else
 {
     // 参戦チーム一覧
     x = 19  ;
-    y = TYPE_INCOME;
+    y = 74;
 
     for (int hi = 0; hi < 16; hi++)
     {
         c = x + (hi % 2) * 101;
         r = y + (hi / 2) * 16;
-        g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H6 , DEF_WSIZE_W6 , 148 ));
+        g.SetColor(Graphics.GetColorOfRGB(199 , 223 , 148 ));
         g.DrawRect(c , r - 0 , 74 - 0, 16 ) ;
-        g.DrawRect(c + TYPE_FADE_OUT2 , r , 26 , 16 ) ;
+        g.DrawRect(c + 75 , r , 26 , 16 ) ;
 
         if (hi >= qmd.matchEnemy_.Length)
         {
@@ -742,8 +742,8 @@ else
         apdat_.DrawNumImage(g, 35, udat_.GetRankIndex(td.warPotential_) + 1 , c + 89 , r + 4 , 0, 2);
     }
 
-    g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], 100, 65);
-    g.DrawImage(apdat_.resCom2_.img[TYPE_EDITFORMATION_PRINT], 201, 65);
+    g.DrawImage(apdat_.resCom2_.img[57], 100, 65);
+    g.DrawImage(apdat_.resCom2_.img[57], 201, 65);
 }
 
 
@@ -751,11 +751,11 @@ else
 
 
 // 選択肢
-r = FW_RIGHT_X ;
+r = 216 ;
 
 y = 214  ;
 
-int w = TYPE_FAN_FANACT2  ;
+int w = 40  ;
 
 if (page_ == 0)
 {
@@ -768,18 +768,18 @@ else if (page_ == 1)
     Draw_btmMsg(g, ("考え直す") , 120+w, y, true, true);
 }
 
-w = TYPE_GAME_QUESTMATCH_LIST ;
+w = 58 ;
 
 for (int hi = 0; hi < 2; hi++)
 {
-    c = TYPE_FADE_OUT2 - w/2 + 90 * hi ;
+    c = 75 - w/2 + 90 * hi ;
     GameView.AddTouch(g, 3, c + DLGSEL_TRECT[hi][0], r - 2 + DLGSEL_TRECT[hi][1], 
                       w + DLGSEL_TRECT[hi][2], 16 + DLGSEL_TRECT[hi][3], 1310720 | hi);
 }
 
 
 
-apdat_.DrawVerticalScroll2(g, 228, TYPE_TENANT_DESTRUCT, 3, 147, 
+apdat_.DrawVerticalScroll2(g, 228, 66, 3, 147, 
                       scrollValue_, 1, 1);
 }
 else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
@@ -822,7 +822,7 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
 
 
 
-    y = TYPE_TRADELIST ;
+    y = 53 ;
     apdat_.DrawBox( g, 15, y, 224, y + 109) ;
     g.SetColor(SC_WINDOW_BLACK);
 
@@ -897,7 +897,7 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
             else
             {
                 // 現在のレベル
-                apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, td.lv_, x + 93 + 22, r + 4 - 2, 0, 2);
+                apdat_.DrawNumImage(g, 79, td.lv_, x + 93 + 22, r + 4 - 2, 0, 2);
 
 
                 // 強化費用
@@ -908,24 +908,24 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
                         {
                             if (MyFormBase.Jp())
                             {
-                                apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, td.paramStrengthCost_, x + 195 - 12 - 1, r + 3, 0, 0, 4);
-                                apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[TYPE_GAME_BUS] , apdat_.resCom2_.img[105], 17 );
+                                apdat_.DrawNumImageComma(g, 78, td.paramStrengthCost_, x + 195 - 12 - 1, r + 3, 0, 0, 4);
+                                apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[78] , apdat_.resCom2_.img[105], 17 );
                             }
                             else
                             {
-                                apdat_.DrawMoney(g, TYPE_GAME_BUS, td.paramStrengthCost_, x + FW_W, r + 3, 0, 0, 4);
+                                apdat_.DrawMoney(g, 78, td.paramStrengthCost_, x + 192, r + 3, 0, 0, 4);
                             }
                         }
                         else
                         {
                             if (MyFormBase.Jp())
                             {
-                                apdat_.DrawNumImageComma(g, FW_BOTTOM_Y, td.paramStrengthCost_, x + 195-12-1, r + 3, 0, 0, 4);
-                                apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[FW_BOTTOM_Y] , apdat_.resCom2_.img[109], 17 );
+                                apdat_.DrawNumImageComma(g, 91, td.paramStrengthCost_, x + 195-12-1, r + 3, 0, 0, 4);
+                                apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[91] , apdat_.resCom2_.img[109], 17 );
                             }
                             else
                             {
-                                apdat_.DrawMoney(g, FW_BOTTOM_Y, td.paramStrengthCost_, x + FW_W, r + 3, 0, 0, 4);
+                                apdat_.DrawMoney(g, 91, td.paramStrengthCost_, x + 192, r + 3, 0, 0, 4);
                             }
                         }
                     }
@@ -935,7 +935,7 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
         else
         {
             // 現在のレベル
-            apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, td.lv_, x + 93 + 22, r + 4 - 2, 0, 2);
+            apdat_.DrawNumImage(g, 79, td.lv_, x + 93 + 22, r + 4 - 2, 0, 2);
 
             // 建設費用
             {
@@ -943,25 +943,25 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
                 {
                     if (MyFormBase.Jp())
                     {
-                        apdat_.DrawNumImageComma(g, TYPE_GAME_BUS, td.buildCost_, x + 195 - 12 - 1, r + 3, 0, 0, 4);
-                        apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[TYPE_GAME_BUS] , 
+                        apdat_.DrawNumImageComma(g, 78, td.buildCost_, x + 195 - 12 - 1, r + 3, 0, 0, 4);
+                        apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[78] , 
                                        apdat_.resCom2_.img[105], 17 );
                     }
                     else
                     {
-                        apdat_.DrawMoney(g, TYPE_GAME_BUS, td.buildCost_, x + FW_W, r + 3, 0, 0, 4);
+                        apdat_.DrawMoney(g, 78, td.buildCost_, x + 192, r + 3, 0, 0, 4);
                     }
                 }
                 else
                 {
                     if (MyFormBase.Jp())
                     {
-                        apdat_.DrawNumImageComma(g, FW_BOTTOM_Y, td.buildCost_, x + 195 -12-1, r + 3, 0, 0, 4);
-                        apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[FW_BOTTOM_Y] , apdat_.resCom2_.img[109], 17 );
+                        apdat_.DrawNumImageComma(g, 91, td.buildCost_, x + 195 -12-1, r + 3, 0, 0, 4);
+                        apdat_.DrawSeb(g, x + 195-12 , r + 3 , apdat_.resCom2_.seb[91] , apdat_.resCom2_.img[109], 17 );
                     }
                     else
                     {
-                        apdat_.DrawMoney(g, FW_BOTTOM_Y, td.buildCost_, x + FW_W, r + 3, 0, 0, 4);
+                        apdat_.DrawMoney(g, 91, td.buildCost_, x + 192, r + 3, 0, 0, 4);
                     }
                 }
             }
@@ -974,16 +974,16 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
 
     }
 
-    apdat_.DrawVerticalScroll2(g, 226, TYPE_TENANT_LVUP, 3, 110, 
+    apdat_.DrawVerticalScroll2(g, 226, 64, 3, 110, 
                            scrollValue_, 
                            ary1.Size() - 1  , 6
         );
 
-    x = TYPE_LEAGUEINFO ;
-    y = ANIME_RIGHT_X ;
+    x = 33 ;
+    y = 168 ;
 
     // 施設情報
-    apdat_.DrawBox(g, 15, y, 224, y + TYPE_FAN_TRAINING_T);
+    apdat_.DrawBox(g, 15, y, 224, y + 46);
 
 
     TenantData selectedTd = (TenantData)ary1.ElementAt(select_);
@@ -1040,14 +1040,14 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
         y = y + 4 ;
         for (int hi = 0; hi < 4; hi++)
         {
-            c = x + TYPE_MATCHEND * (hi / 2);
+            c = x + 37 * (hi / 2);
             r = y + 18 * (hi % 2);
 
             // レーダーチャート
             apdat_.DrawSeb(g, c, r, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], hi);
 
             // レーダーチャート価格
-            apdat_.DrawNumImage(g, TYPE_GAME_BUS, selectedTd.paramResearch_[hi], c + 26, r + 3, 0, 2);
+            apdat_.DrawNumImage(g, 78, selectedTd.paramResearch_[hi], c + 26, r + 3, 0, 2);
         }
     }
     else
@@ -1064,14 +1064,14 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
     }
 
     x = 120;
-    y = TYPE_FADE_IN ;
+    y = 70 ;
 
     if (udArrowCnt == 0)
     {
-        GameView.AddTouch(g, 2, x - 25-5, y - 50, TYPE_FADE_IN    , 30, 1376456 ,
+        GameView.AddTouch(g, 2, x - 25-5, y - 50, 70    , 30, 1376456 ,
                           TouchOption.Create(2));
 
-        GameView.AddTouch(g, 2, x - 25-5, y + 114, TYPE_FADE_IN    , 30, 1376456 ,
+        GameView.AddTouch(g, 2, x - 25-5, y + 114, 70    , 30, 1376456 ,
                           TouchOption.Create(2));
     }
     else
@@ -1080,28 +1080,28 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
         var lOpt = TouchOption.Create(2);
 
         GameView.AddTouch(g, 24, x , y-13 , apdat_.resCom2_.seb[24], 0, 17 , 
-                          rOpt.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
+                          rOpt.Margin(40, 40, 45, 0));
 
-        GameView.AddTouch(g, 24, x , y+TYPE_GAME_BUS+13, apdat_.resCom2_.seb[24], 1, 19,
-                          lOpt.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+        GameView.AddTouch(g, 24, x , y+78+13, apdat_.resCom2_.seb[24], 1, 19,
+                          lOpt.Margin(40, 40, -15, 60));
     }
 }
 else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
     // 背景
     apdat_.DrawWindow(g, 228, 176, 0, ("確認") ) ;
-    apdat_.DrawBox(g, 12, TYPE_FADE_OUT , 230, DEF_WSIZE_W5 ) ;
+    apdat_.DrawBox(g, 12, 69 , 230, 188 ) ;
 
     TenantData td = apdat_.tenantData_[tenantDataId_];
 
 
     x = 17 ;
-    y = TYPE_TENANT_DESTRUCT;
+    y = 66;
     g.DrawImage(apdat_.resCom2_.img[126], x, y);
-    apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, td.lv_, x + 24, y - 2, 0, 2);
+    apdat_.DrawNumImage(g, 79, td.lv_, x + 24, y - 2, 0, 2);
 
     // 名前
-    x = TYPE_SUPERVISOR_YEAREND ;
-    y = TYPE_TENANT_INFO;
+    x = 52 ;
+    y = 65;
 
     g.SetColor(SC_WINDOW_BLACK);
     g.DrawString((td.name_), x, y );
@@ -1127,7 +1127,7 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
 
 
     // 施設アイコン
-    x = TYPE_GAME_QUESTMATCH_LIST2 ;
+    x = 59 ;
     y = 83 ;
     g.SetColor(Graphics.GetColorOfRGB(181 , 219 , 166 ));
     g.DrawRect( x, y, 121, 75) ;
@@ -1136,7 +1136,7 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
 
     g.ClipRect(x , y , 122, 76 , true);
 
-    x = x + TYPE_MEMBERINFO_DISMISSAL ;
+    x = x + 31 ;
     y = y + 16;
 
 
@@ -1186,15 +1186,15 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
                 kiImg = 2 ;
             }
 
-            apdat_.DrawSeb(g, c , r, apdat_.resCom2_.seb[ 101 + kiImg ] , apdat_.resCom2_.img[ DEF_WSIZE_H4 + kiImg],0);
+            apdat_.DrawSeb(g, c , r, apdat_.resCom2_.seb[ 101 + kiImg ] , apdat_.resCom2_.img[ 185 + kiImg],0);
         }
         else if (td.id_ == TenantData.TENANT_ID_TRAININGAREA || td.id_ == TenantData.TENANT_ID_TRAININGAREA_SPRED)
         {
-            c = TYPE_GAME_QUESTMATCH_LIST2 ;
+            c = 59 ;
             r = 89 ;
-            g.DrawImage(apdat_.resCom2_.img[162], c, r, 0, 16, 122, TYPE_TENANT_LVUP);
+            g.DrawImage(apdat_.resCom2_.img[162], c, r, 0, 16, 122, 64);
 
-            g.SetColor(Graphics.GetColorOfRGB(144 , MOVETOBUS_END , 163 ));
+            g.SetColor(Graphics.GetColorOfRGB(144 , 165 , 163 ));
             g.DrawRect(c, r, 121, 63 ) ;
         }
     }
@@ -1245,11 +1245,11 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
         if (!td.IsMaxLv())
         {
             // 強化の場合レベルを表記
-            x = TYPE_NEWGAME ;
-            y = MOVETOBUS_END; 
+            x = 71 ;
+            y = 165; 
 
             g.DrawImage(apdat_.resCom2_.img[126], x, y);
-            apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, td.lv_, x + 24, y - 2, 0, 2);
+            apdat_.DrawNumImage(g, 79, td.lv_, x + 24, y - 2, 0, 2);
 
             x = 138 - 28 ;
             y = 169;
@@ -1259,9 +1259,9 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
 
 
             x = 138;
-            y = MOVETOBUS_END;
+            y = 165;
             g.DrawImage(apdat_.resCom2_.img[126], x, y);
-            apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, td.lv_ + 1, x + 24, y - 2, 0, 2);
+            apdat_.DrawNumImage(g, 79, td.lv_ + 1, x + 24, y - 2, 0, 2);
 
 
             // 費用
@@ -1281,11 +1281,11 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
         else
         {
             x = 120 - 15  ;
-            y = MOVETOBUS_END;
+            y = 165;
 
 
             g.DrawImage(apdat_.resCom2_.img[126], x, y);
-            apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, td.lv_, x + 24, y - 2, 0, 2);
+            apdat_.DrawNumImage(g, 79, td.lv_, x + 24, y - 2, 0, 2);
 
             g.SetColor(SC_WINDOW_BLUE);
             g.DrawString(("最大LVです"), 120, 182, 2);
@@ -1317,7 +1317,7 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
 
         y = 201;
 
-        int w = TYPE_FAN_FANACT2 + 0;
+        int w = 40 + 0;
 
         if (select_ == 0)
         {
@@ -1330,10 +1330,10 @@ else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
             Draw_btmMsg( g, ("やめておく") , 120+w, y, true, true);
         }
 
-        w = TYPE_GAME_QUESTMATCH_LIST;
+        w = 58;
         for (int hi = 0; hi < 2; hi++)
         {
-            c = TYPE_FADE_OUT2 - w/2 + 90 * hi ;
+            c = 75 - w/2 + 90 * hi ;
             GameView.AddTouch( g, 3, c + DLGSEL_TRECT[hi][0], r-2 + DLGSEL_TRECT[hi][1], w + DLGSEL_TRECT[hi][2] , 16 + DLGSEL_TRECT[hi][3] , 131072 | hi); 
 }
 }

@@ -33,13 +33,13 @@ namespace form
 				apdat_.DrawBox(g, 12, 136, 227, 205);
 				data.SponsorData sponsor = sponsorData_;
 				posX = 30;
-				posY = TYPE_TENANT_LVUP;
+				posY = 64;
 				g.DrawImage(apdat_.resEvent_.img[7], (float)posX, (float)posY);
 				posX = 16;
-				posY = TYPE_FADE_IN;
+				posY = 70;
 				g.DrawImage(apdat_.resEvent_.img[8], (float)posX, (float)posY);
 				Draw_chara(g, 172, 0, 0, frame_, posX + 26, posY + 63);
-				Draw_chara(g, 171, 0, 0, frame_, posX + TYPE_FAN_SPONSOR_EF2, posY + 63);
+				Draw_chara(g, 171, 0, 0, frame_, posX + 44, posY + 63);
 				// Every negotiation effect is driven by the frame offset into the window
 				// SP_ANIME_TIME[0]..SP_ANIME_TIME[1], so the speech balloon, the mood value and
 				// the gain number all advance together with the progress bar.
@@ -49,21 +49,21 @@ namespace form
 				if (commentParam[0] == 1)
 				{
 					string comment = game.UserData.EF_FEELPT_COMMENT_[commentParam[1]][commentParam[2]];
-					apdat_.DrawFukidashiBalloon(g, comment, posX + TYPE_LEAGUEINFO, posY + 24, SC_WINDOW_BLUE);
+					apdat_.DrawFukidashiBalloon(g, comment, posX + 33, posY + 24, SC_WINDOW_BLUE);
 				}
 				posX = 155;
-				posY = TYPE_FADE_IN;
+				posY = 70;
 				g.DrawImage(apdat_.resEvent_.img[8], (float)posX, (float)posY);
 				data.SponsorData.Draw_sponsorChara(g, sponsor.charaIndex_, posX + 35, posY + 63);
 				int feelPt = game.UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
-				apdat_.DrawFukidashiKimochi(g, 189, 94, feelPt, TYPE_GAME_BUS);
+				apdat_.DrawFukidashiKimochi(g, 189, 94, feelPt, 78);
 				int[] addFeelPt = game.UserData.GetAddFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
 				// addFeelPt[0] is 0 when there is no gain to show, 1 for a normal gain and 2 for a
 				// larger gain, which bobs and uses another colour and image.
 				if (addFeelPt[0] >= 1)
 				{
 					int offsetY = 0;
-					int numColor = TYPE_GAME_BUS;
+					int numColor = 78;
 					int imgIndex = 105;
 					if (addFeelPt[0] == 2)
 					{
@@ -76,7 +76,7 @@ namespace form
 					// Width of the number, one 8 px digit per figure plus 10 px. For a gain of 25
 					// that is 2*8+8+2 = 26, so the image sits 26 px left of drawX.
 					int numWidth = main.AppData.GetFig(addFeelPt[1]) * 8 + 8 + 2;
-					drawY = TYPE_FADE_IN2;
+					drawY = 76;
 					drawX = 208;
 					apdat_.DrawNumImage(g, numColor, (long)addFeelPt[1], drawX, drawY + offsetY, 0, 4);
 					apdat_.DrawSeb(g, drawX - numWidth, drawY + offsetY, apdat_.resCom2_.seb[numColor], apdat_.resCom2_.img[imgIndex], 14);
@@ -110,14 +110,14 @@ namespace form
 					g.DrawString(resultStr, 120f, (float)posY, 2);
 					g.PopClip();
 				}
-				drawX = TYPE_FAN_FANACT_EF2;
+				drawX = 41;
 				drawY = 169;
 				// Maps the same animation window onto a 0..156 px fill, which fits the 158 px
 				// frame drawn after it, less its 1 px border.
 				int barWidth = game.GameUtil.RateConvert(frame_, SP_ANIME_TIME[0], SP_ANIME_TIME[1], 0, 156, true);
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 0));
 				g.FillRect((float)drawX, (float)(drawY + 1), 158f, 10f);
-				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(115, 175, DEF_WSIZE_W5));
+				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(115, 175, 188));
 				g.DrawRect((float)drawX, (float)(drawY + 1), 157f, 9f);
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 254, 0));
 				g.FillRect((float)(drawX + 1), (float)(drawY + 2), (float)barWidth, 8f);
@@ -125,7 +125,7 @@ namespace form
 				g.ClipRect(0f, (float)(drawY - 20), 240f, 20f, true);
 				for (int i = 0; i < game.UserData.NEGOTIATE_RESULT_TH.Length; i++)
 				{
-					drawX = TYPE_FADE_IN + 50 * i;
+					drawX = 70 + 50 * i;
 					int offset = 0;
 					int threshold = game.UserData.NEGOTIATE_RESULT_TH[i];
 					// Each threshold marker appears once its share WAIT_TIME[i] (a percent) of the
@@ -149,7 +149,7 @@ namespace form
 				apdat_.DrawWindow(g, 228, 191, 0, "特別な練習");
 				apdat_.DrawBox(g, 12, 129, 227, 213);
 				posX = 30;
-				posY = TYPE_EDITFORMATION_PRINT;
+				posY = 57;
 				g.DrawImage(apdat_.resEvent_.img[11], (float)posX, (float)posY);
 				drawY = 126;
 				// isMember is reset for each filled slot, so a player's role badge depends only on
@@ -157,7 +157,7 @@ namespace form
 				bool isMember = false;
 				for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 				{
-					drawX = TYPE_TENANT_DESTRUCT + TYPE_TRADELIST_CHECK * i;
+					drawX = 66 + 54 * i;
 					// A slot value of -1 means the training slot is empty. It gets the empty frame
 					// and no player.
 					if (data.TrainingData.TRA_PLAYER[i] == -1)
@@ -181,20 +181,20 @@ namespace form
 						}
 						if (isMember)
 						{
-							apdat_.DrawSeb(g, drawX - 10, drawY - 1, apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], player.role_);
+							apdat_.DrawSeb(g, drawX - 10, drawY - 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], player.role_);
 						}
 						else
 						{
-							apdat_.DrawSeb(g, drawX - 10, drawY - 1, apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], 4);
+							apdat_.DrawSeb(g, drawX - 10, drawY - 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], 4);
 						}
 					}
 					if (select_ == i)
 					{
-						udat_.Draw_colorRect(g, drawX - 16, drawY - TYPE_MEMBERINFO_EXPLAIN_P, frame_, TYPE_MEMBERINFO_DISMISSAL, TYPE_MEMBERINFO_DISMISSAL);
+						udat_.Draw_colorRect(g, drawX - 16, drawY - 32, frame_, 31, 31);
 					}
 					// A touch id of 131072 | i carries the slot index in the low bits. The same id
 					// is used for the name row below, so either one selects slot i.
-					surface.GameView.AddTouch(g, 3, drawX - 16 - 30, drawY - TYPE_MEMBERINFO_EXPLAIN_P - 15, 92, TYPE_TENANT_VAC2, 131072 | i);
+					surface.GameView.AddTouch(g, 3, drawX - 16 - 30, drawY - 32 - 15, 92, 62, 131072 | i);
 				}
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(222, 234, 225));
 				g.DrawLine(14f, 170f, 224f, 170f, 1f);
@@ -202,7 +202,7 @@ namespace form
 				drawY = 148;
 				for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 				{
-					drawX = TYPE_TENANT_DESTRUCT + TYPE_TRADELIST_CHECK * i;
+					drawX = 66 + 54 * i;
 					if (select_ == i)
 					{
 						g.SetColor(SC_WINDOW_SELECT);
@@ -210,7 +210,7 @@ namespace form
 						apdat_.DrawSeb(g, drawX - 20 - 5, drawY + 8, apdat_.resCom2_.seb[24], apdat_.resCom2_.img[27], 0);
 						apdat_.DrawSeb(g, drawX + 20 + 5, drawY + 8, apdat_.resCom2_.seb[24], apdat_.resCom2_.img[27], 1);
 					}
-					surface.GameView.AddTouch(g, 3, drawX - 20, drawY - 3, TYPE_FAN_FANACT2, 23, 131072 | i);
+					surface.GameView.AddTouch(g, 3, drawX - 20, drawY - 3, 40, 23, 131072 | i);
 					g.SetColor(SC_WINDOW_BLACK);
 					if (data.TrainingData.TRA_PLAYER[i] == -1)
 					{
@@ -246,7 +246,7 @@ namespace form
 						g.FillRect(63f, (float)posY, 85f, 16f);
 					}
 				}
-				surface.GameView.AddTouch(g, 2, TYPE_FAN_FANACT2, posY, 160, 16, 131075, kairo.unity.surface.TouchOption.Create().Margin(TYPE_MEMBERINFO_EXPLAIN_P, TYPE_MEMBERINFO_EXPLAIN_P, 0, 8));
+				surface.GameView.AddTouch(g, 2, 40, posY, 160, 16, 131075, kairo.unity.surface.TouchOption.Create().Margin(32, 32, 0, 8));
 				// The training chosen for this session is stored statically in
 				// TrainingData.TRA_SELECT_TRA.
 				data.TrainingData training = apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA];
@@ -271,24 +271,24 @@ namespace form
 				drawY = 175;
 				apdat_.DrawSeb(g, drawX, drawY, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], training.costType_);
 				// The cost is drawn in colour 35 when the research points cover it, otherwise in
-				// colour FW_BOTTOM_Y.
+				// colour 91.
 				if (udat_.ChResearchPoin(training.costType_, training.cost_))
 				{
-					apdat_.DrawNumImage(g, 35, (long)training.cost_, drawX + TYPE_FAN_FANACT_EF2, drawY + 3, 0, 4);
+					apdat_.DrawNumImage(g, 35, (long)training.cost_, drawX + 41, drawY + 3, 0, 4);
 				}
 				else
 				{
-					apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long)training.cost_, drawX + TYPE_FAN_FANACT_EF2, drawY + 3, 0, 4);
+					apdat_.DrawNumImage(g, 91, (long)training.cost_, drawX + 41, drawY + 3, 0, 4);
 				}
 				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(151, 151, 152));
 				SetFontSize(g, 10);
 				if (En())
 				{
-					g.DrawString("消費", (float)(drawX + TYPE_FAN_SPONSOR2), 179f);
+					g.DrawString("消費", (float)(drawX + 43), 179f);
 				}
 				else
 				{
-					g.DrawString("消費", (float)(drawX + TYPE_FAN_SPONSOR2), 177f);
+					g.DrawString("消費", (float)(drawX + 43), 177f);
 				}
 				ResetFontSize(g);
 				posY = 200;
@@ -297,7 +297,7 @@ namespace form
 					g.SetColor(SC_WINDOW_SELECT);
 					g.FillRect(90f, (float)posY, 60f, 16f);
 				}
-				surface.GameView.AddTouch(g, 2, TYPE_FAN_FANACT2, posY, 160, 16, 131076, kairo.unity.surface.TouchOption.Create().Margin(TYPE_MEMBERINFO_EXPLAIN_P, TYPE_MEMBERINFO_EXPLAIN_P, 0, 12));
+				surface.GameView.AddTouch(g, 2, 40, posY, 160, 16, 131076, kairo.unity.surface.TouchOption.Create().Margin(32, 32, 0, 12));
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("実行する", 120f, (float)(posY + 2), 2);
 				if (select_ == 4)
@@ -312,13 +312,13 @@ namespace form
 				apdat_.DrawWindow(g, DEF_WSIZE_W6, 182, 0, string.Concat(new object[]{MyFormBase.LT("練習リスト"), " ", page_ + 1, "/", (((java.util.Vector<object>)ary1).Size() - 1) / 5 + 1}));
 				if (page_ > 0)
 				{
-					surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - frame_ % 20 / 5, TYPE_FAN_TRAINING_P, apdat_.resCom2_.seb[24], 0, 16);
+					surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 47, apdat_.resCom2_.seb[24], 0, 16);
 				}
 				// Only the arrows that lead somewhere are registered: left when past the first
 				// page, right before the last. The x offset of frame_%20/5 nudges them to animate.
 				if (page_ < (((java.util.Vector<object>)ary1).Size() - 1) / 5)
 				{
-					surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, TYPE_FAN_TRAINING_P, apdat_.resCom2_.seb[24], 1, 18);
+					surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 47, apdat_.resCom2_.seb[24], 1, 18);
 				}
 				posY = 60;
 				g.SetColor(SC_WINDOW_BLUE);
@@ -346,7 +346,7 @@ namespace form
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(247, 203, 125));
 						g.FillRect((float)(drawX + 16 + 2), (float)drawY, 176f, 16f);
 					}
-					surface.GameView.AddTouch(g, 11, drawX + 16 - 16, drawY, FW_W, 16, 131072 | row, kairo.unity.surface.TouchOption.Create(16).Margin(30, 0, 0, 0));
+					surface.GameView.AddTouch(g, 11, drawX + 16 - 16, drawY, 192, 16, 131072 | row, kairo.unity.surface.TouchOption.Create(16).Margin(30, 0, 0, 0));
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(training.name_, (float)(drawX + 18), (float)(drawY + 2));
 					apdat_.DrawSeb(g, drawX + 138, drawY + 1, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], training.costType_);
@@ -356,7 +356,7 @@ namespace form
 					}
 					else
 					{
-						apdat_.DrawNumImage(g, FW_BOTTOM_Y, (long)training.cost_, drawX + 184, drawY + 4, 0, 4);
+						apdat_.DrawNumImage(g, 91, (long)training.cost_, drawX + 184, drawY + 4, 0, 4);
 					}
 					if (training.IsNew())
 					{
@@ -367,9 +367,9 @@ namespace form
 						apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 6), (float)(drawY + 9), apdat_.resCom2_.img, -1);
 					}
 				}
-				posX = TYPE_LEAGUEINFO;
+				posX = 33;
 				posY = 159;
-				apdat_.DrawBox(g, 14, posY, 222, posY + TYPE_FAN_TRAINING_TOP);
+				apdat_.DrawBox(g, 14, posY, 222, posY + 45);
 				// This assumes select_ + page_*5 is a valid index. An empty list or a selection
 				// past the last item on the final page would throw here.
 				data.TrainingData selected = (data.TrainingData)((java.util.Vector<object>)ary1).ElementAt(select_ + page_ * 5);
@@ -377,7 +377,7 @@ namespace form
 				{
 					// Five effect cells in a grid two rows tall, filled column by column. i/2
 					// picks the column and i%2 the row.
-					drawX = TYPE_FAN_TRAINING_EF3 + TYPE_TEAM_INFO * (i / 2);
+					drawX = 49 + 67 * (i / 2);
 					drawY = posY + 14 + 21 * (i % 2);
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(197, 255, 183));
 					g.FillRect((float)drawX, (float)drawY, 34f, 18f);
@@ -390,7 +390,7 @@ namespace form
 						int addNum = data.TrainingData.GetTrainingAddParamNum(average);
 						Draw_up(g, drawX + 4, drawY + 5, addNum, 1);
 					}
-					apdat_.DrawSeb(g, drawX - 28, drawY + 3, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], i);
+					apdat_.DrawSeb(g, drawX - 28, drawY + 3, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], i);
 				}
 			}
 			else
@@ -409,12 +409,12 @@ namespace form
 					// languages every label uses 12 instead.
 					int[] labelOffsets = new int[]{8, 11, 13, 9, 11};
 					posX = 30;
-					posY = TYPE_TENANT_LVUP;
+					posY = 64;
 					g.DrawImage(apdat_.resEvent_.img[11], (float)posX, (float)posY);
 					int upValue = 0;
 					for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 					{
-						drawX = TYPE_TENANT_DESTRUCT + TYPE_TRADELIST_CHECK * i;
+						drawX = 66 + 54 * i;
 						drawY = 133;
 						if (data.TrainingData.TRA_PLAYER[i] == -1)
 						{
@@ -456,14 +456,14 @@ namespace form
 							{
 								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 								g.DrawRect((float)boxX, (float)boxY, 30f, 12f);
-								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 223));
 								g.FillRect((float)(boxX + 1), (float)(boxY + 1), 29f, 11f);
 								int labelOffset = labelOffsets[paramIndex];
 								if (main.AppData.IsLanguageJpBase(false))
 								{
 									labelOffset = 12;
 								}
-								apdat_.DrawSeb(g, boxX + 15 - labelOffset, boxY - 1, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], paramIndex);
+								apdat_.DrawSeb(g, boxX + 15 - labelOffset, boxY - 1, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], paramIndex);
 							}
 							upValue = data.TrainingData.TRA_UPPARAM_DISP[i][paramIndex];
 							// The gain number scrolls up from 12 px to 0 between TRA_AT[0] and [1]
@@ -473,7 +473,7 @@ namespace form
 							// Gains of 10 or more use colour 35 to mark a big rise.
 							if (upValue < 10)
 							{
-								Draw_upParam(g, TYPE_GAME_BUS, boxX + 6, boxY + 15 + scrollY, upValue, 1);
+								Draw_upParam(g, 78, boxX + 6, boxY + 15 + scrollY, upValue, 1);
 							}
 							else
 							{
@@ -487,7 +487,7 @@ namespace form
 					int barWidth = game.GameUtil.RateConvert(training_cnt, TRA_ANIME_TIME2[0], TRA_ANIME_TIME2[1], 0, 50, true);
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 0, 0));
 					g.FillRect((float)drawX, (float)(drawY + 1), 52f, 10f);
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(115, 175, DEF_WSIZE_W5));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(115, 175, 188));
 					g.DrawRect((float)drawX, (float)(drawY + 1), 51f, 9f);
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0, 254, 0));
 					g.FillRect((float)(drawX + 1), (float)(drawY + 2), (float)barWidth, 8f);
@@ -497,11 +497,11 @@ namespace form
 					{
 						if (En())
 						{
-							g.DrawImage(apdat_.resCom2_.img[DEF_WSIZE_W5], 101f, 131f);
+							g.DrawImage(apdat_.resCom2_.img[188], 101f, 131f);
 						}
 						else
 						{
-							g.DrawImage(apdat_.resCom2_.img[DEF_WSIZE_W5], 107f, 131f);
+							g.DrawImage(apdat_.resCom2_.img[188], 107f, 131f);
 						}
 					}
 					posX = 20;
@@ -522,17 +522,17 @@ namespace form
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 						g.DrawRect((float)posX, (float)drawY, 30f, (float)(rowHeight - 1));
 						g.DrawLine((float)posX, (float)(drawY + rowHeight), (float)(posX + 186 - 1), (float)(drawY + rowHeight), 1f);
-						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 223));
 						g.FillRect((float)(posX + 1), (float)(drawY + 1), 29f, (float)(rowHeight - 2));
 						int labelOffset = labelOffsets[param];
 						if (main.AppData.IsLanguageJpBase(false))
 						{
 							labelOffset = 12;
 						}
-						apdat_.DrawSeb(g, posX + 15 - labelOffset, drawY - 1, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], param);
+						apdat_.DrawSeb(g, posX + 15 - labelOffset, drawY - 1, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], param);
 						for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++)
 						{
-							drawX = posX + 30 + TYPE_SUPERVISOR_YEAREND * i;
+							drawX = posX + 30 + 52 * i;
 							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 							g.DrawRect((float)drawX, (float)drawY, 51f, (float)(rowHeight - 1));
 							if (data.TrainingData.TRA_PLAYER[i] == -1)
@@ -551,16 +551,16 @@ namespace form
 							{
 								numColor = 104;
 							}
-							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT, TYPE_EDITFORMATION_PRINT, TYPE_FADE_IN));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(57, 57, 70));
 							g.FillRect((float)(drawX + 1), (float)(drawY + 1), 50f, (float)(rowHeight - 2));
 							int paramBarWidth = data.PlayerData.GetPhyParamBarW(value, 50);
 							if (param == 0)
 							{
-								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(252, TYPE_TRADELIST_CHECK, 0));
+								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(252, 54, 0));
 							}
 							else if (param == 1)
 							{
-								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(84, DEF_WSIZE_W5, 255));
+								g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(84, 188, 255));
 							}
 							else if (param == 2)
 							{
@@ -595,10 +595,10 @@ namespace form
 						// The tab in the string splits it into the <0> and <1> arguments for LT,
 						// so the title reads index/total.
 						apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, MyFormBase.LT("監督 <0>/<1>", string.Concat((object)(select_ + 1), (object)"\t", (object)((java.util.Vector<object>)ary1).Size())));
-						surface.GameView.AddTouch(g, 1, TYPE_FAN_SPONSOR_EF2 - frame_ % 20 / 5, TYPE_MATCHEND, apdat_.resCom2_.seb[24], 0, 16);
-						surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, TYPE_MATCHEND, apdat_.resCom2_.seb[24], 1, 18);
+						surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 37, apdat_.resCom2_.seb[24], 0, 16);
+						surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 37, apdat_.resCom2_.seb[24], 1, 18);
 					}
-					apdat_.DrawBox(g, 18, TYPE_FAN_SPONSOR_EF2, DEF_WSIZE_W6, 203);
+					apdat_.DrawBox(g, 18, 44, 223, 203);
 					data.SupervisorData supervisor = null;
 					if (type_ == 50)
 					{
@@ -609,56 +609,56 @@ namespace form
 						supervisor = (data.SupervisorData)((java.util.Vector<object>)ary1).ElementAt(select_);
 					}
 					posX = 23;
-					posY = TYPE_TENANT_VAC2;
+					posY = 62;
 					g.DrawImage(apdat_.resCom2_.img[125], (float)posX, (float)posY);
 					int animFrame = frame_ % 16 / 4;
 					udat_.SetDispPlayerData(0, supervisor.bodyImg_, supervisor.headImg_, animFrame, 1);
 					udat_.DrawDispPlayer(g, posX + 17, posY + 27);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(MyFormBase.LT("<0> <1>", supervisor.name_ + "\t" + supervisor.name2_), (float)(posX + TYPE_MATCH_VICTORY - 2), (float)(posY + 3));
-					g.DrawImage(apdat_.resCom2_.img[126], (float)(posX + 10 + TYPE_MATCH_VICTORY), (float)(posY + 3 + 18));
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)supervisor.lv_, posX + TYPE_FAN_FANACT2 + TYPE_MATCH_VICTORY, posY + 18, 0, 2);
+					g.DrawString(MyFormBase.LT("<0> <1>", supervisor.name_ + "\t" + supervisor.name2_), (float)(posX + 38 - 2), (float)(posY + 3));
+					g.DrawImage(apdat_.resCom2_.img[126], (float)(posX + 10 + 38), (float)(posY + 3 + 18));
+					apdat_.DrawNumImage(g, 79, (long)supervisor.lv_, posX + 40 + 38, posY + 18, 0, 2);
 					posX = 138;
 					posY = 63;
 					for (int i = 0; i < 4; i++)
 					{
-						drawX = posX + TYPE_MATCH_VICTORY * (i % 2);
+						drawX = posX + 38 * (i % 2);
 						drawY = posY + 18 * (i / 2);
 						apdat_.DrawSeb(g, drawX, drawY, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], i);
-						apdat_.DrawNumImage(g, 35, (long)supervisor.paramResearch_[i], drawX + TYPE_MEMBERINFO_EXPLAIN_P, drawY + 3, 0, 4);
+						apdat_.DrawNumImage(g, 35, (long)supervisor.paramResearch_[i], drawX + 32, drawY + 3, 0, 4);
 					}
-					posX = TYPE_FADE_IN;
+					posX = 70;
 					posY = 151;
-					apdat_.DrawBox(g, posX - TYPE_FAN_TRAINING_TOP, posY - 63, posX - TYPE_FAN_TRAINING_TOP + 94, posY - 63 + 84);
+					apdat_.DrawBox(g, posX - 45, posY - 63, posX - 45 + 94, posY - 63 + 84);
 					g.SetColor(SC_WINDOW_BLUE);
-					g.DrawString("指導", (float)(posX - 29), (float)(posY - TYPE_FAN_TRAINING_T));
-					apdat_.DrawSeb(g, posX + 24, posY - 35, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], supervisor.rankPhysical_);
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_H1, 224, 255));
-					g.DrawLine((float)(posX - TYPE_FAN_FANACT_EF2), (float)(posY - TYPE_LEAGUEINFO), (float)(posX + TYPE_FAN_TRAINING_T), (float)(posY - TYPE_LEAGUEINFO), 1f);
-					drawX = TYPE_NEWGAME;
+					g.DrawString("指導", (float)(posX - 29), (float)(posY - 46));
+					apdat_.DrawSeb(g, posX + 24, posY - 35, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], supervisor.rankPhysical_);
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(204, 224, 255));
+					g.DrawLine((float)(posX - 41), (float)(posY - 33), (float)(posX + 46), (float)(posY - 33), 1f);
+					drawX = 71;
 					drawY = 151;
 					udat_.DrawGraph_menuElement(g, drawX, drawY, udat_.playerParam1, udat_.playerParam2, 100);
 					for (int i = 0; i < game.UserData.GRAPH_POS.Length; i++)
 					{
-						apdat_.DrawSeb(g, drawX + game.UserData.GRAPH_POS[i][0], drawY + game.UserData.GRAPH_POS[i][1], apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], i);
+						apdat_.DrawSeb(g, drawX + game.UserData.GRAPH_POS[i][0], drawY + game.UserData.GRAPH_POS[i][1], apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], i);
 					}
 					posX = 141;
 					posY = 122;
-					apdat_.DrawBox(g, posX - 18, posY - TYPE_LEAGUESELECT2, posX - 18 + 94, posY - TYPE_LEAGUESELECT2 + 84);
+					apdat_.DrawBox(g, posX - 18, posY - 34, posX - 18 + 94, posY - 34 + 84);
 					data.FormationData formation = apdat_.formationData_[supervisor.formation_];
 					g.SetColor(SC_WINDOW_BLUE);
 					g.DrawString("ﾌｫｰﾒｰｼｮﾝ", (float)(posX + 2), (float)(posY - 18));
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(formation.name_, (float)(posX + 29), (float)(posY + 4), 2);
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_H1, 224, 255));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(204, 224, 255));
 					g.DrawLine((float)(posX - 16), (float)(posY - 4), (float)(posX + 73), (float)(posY - 4), 1f);
-					int fieldW = TYPE_FADE_OUT2;
-					int fieldH = TYPE_LEAGUESELECT2;
+					int fieldW = 75;
+					int fieldH = 34;
 					drawX = posX - 8;
 					drawY = posY + 20;
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(179, 255, TYPE_FANBONUS_HISTORY));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(179, 255, 77));
 					g.FillRect((float)drawX, (float)drawY, (float)fieldW, (float)fieldH);
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(142, 215, TYPE_FAN_TRAINING_TOP));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(142, 215, 45));
 					g.DrawRect((float)drawX, (float)drawY, (float)(fieldW - 1), (float)(fieldH - 1));
 					int dotX;
 					int dotY;
@@ -718,7 +718,7 @@ namespace form
 						g.FillRect((float)(drawX - policyW / 2 + 3), (float)drawY, (float)(policyW - 2), 16f);
 						surface.GameView.AddTouch(g, 18, drawX - policyW / 2 - 5, drawY + 8, apdat_.resCom2_.seb[24], 0, 16, kairo.unity.surface.TouchOption.Create().Margin(60, 5, 20, 20));
 						surface.GameView.AddTouch(g, 18, drawX + policyW / 2 + 5, drawY + 8, apdat_.resCom2_.seb[24], 1, 18, kairo.unity.surface.TouchOption.Create().Margin(5, 50, 20, 20));
-						surface.GameView.AddTouch(g, 2, drawX - policyW / 2 + 20, drawY - 10, policyW - TYPE_FAN_FANACT2, TYPE_MATCHNEXT, 131072 | select_);
+						surface.GameView.AddTouch(g, 2, drawX - policyW / 2 + 20, drawY - 10, policyW - 40, 36, 131072 | select_);
 						g.SetColor(SC_WINDOW_BLACK);
 						// In this state select_ indexes TRAINING_POLICY_STR, not a list.
 						g.DrawString(data.SupervisorData.TRAINING_POLICY_STR[select_], (float)drawX, (float)(drawY + 2), 2);
@@ -729,7 +729,7 @@ namespace form
 						// icon next to the text.
 						g.ClipRect(25f, 188f, 20f, 19f, true);
 						udat_.SetDispPlayerData(0, supervisor.bodyImg_, supervisor.headImg_, 0, 1);
-						udat_.DrawDispPlayer(g, TYPE_MATCHNEXT, 211);
+						udat_.DrawDispPlayer(g, 36, 211);
 						g.PopClip();
 						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString2(supervisor.explain_, (float)(posX + 25), (float)(posY + 6));
@@ -779,21 +779,21 @@ namespace form
 				else if (type_ == TYPE_SUPERVISOR_YEAREND)
 				{
 					apdat_.DrawWindow(g, 228, 176, 0, "監督");
-					apdat_.DrawBox(g, 12, TYPE_TRADELIST, 227, 134);
+					apdat_.DrawBox(g, 12, 53, 227, 134);
 					apdat_.DrawBox(g, 12, 136, 227, 205);
 					data.SupervisorData supervisor = apdat_.svisorData_[udat_.selectSupervisorId_];
 					posX = 25;
-					posY = TYPE_FANBONUS_HISTORY;
+					posY = 77;
 					g.DrawImage(apdat_.resCom2_.img[125], (float)posX, (float)posY);
 					int animFrame = frame_ % 16 / 4;
 					udat_.SetDispPlayerData(0, supervisor.bodyImg_, supervisor.headImg_, animFrame, 1);
 					udat_.DrawDispPlayer(g, posX + 17, posY + 27);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(MyFormBase.LT("<0> <1>", supervisor.name_ + "\t" + supervisor.name2_), (float)(posX + TYPE_MATCH_VICTORY - 2), (float)(posY + 3));
-					g.DrawImage(apdat_.resCom2_.img[126], (float)(posX + 10 + TYPE_MATCH_VICTORY), (float)(posY + 3 + 18));
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)supervisor.lv_, posX + TYPE_FAN_FANACT2 + TYPE_MATCH_VICTORY, posY + 18, 0, 2);
+					g.DrawString(MyFormBase.LT("<0> <1>", supervisor.name_ + "\t" + supervisor.name2_), (float)(posX + 38 - 2), (float)(posY + 3));
+					g.DrawImage(apdat_.resCom2_.img[126], (float)(posX + 10 + 38), (float)(posY + 3 + 18));
+					apdat_.DrawNumImage(g, 79, (long)supervisor.lv_, posX + 40 + 38, posY + 18, 0, 2);
 					posX = 140;
-					posY = TYPE_TICKET_PRICE;
+					posY = 68;
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(221, 251, 219));
 					g.FillRect((float)posX, (float)posY, 80f, 52f);
 					g.DrawImage(apdat_.resCom2_.img[176], (float)(posX + 12), (float)(posY + 3));
@@ -801,18 +801,18 @@ namespace form
 					posY = 83;
 					for (int i = 0; i < 4; i++)
 					{
-						drawX = posX + TYPE_MATCH_VICTORY * (i % 2);
+						drawX = posX + 38 * (i % 2);
 						drawY = posY + 18 * (i / 2);
 						apdat_.DrawSeb(g, drawX, drawY, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], i);
-						apdat_.DrawNumImage(g, 35, (long)supervisor.paramResearch_[i], drawX + TYPE_MEMBERINFO_EXPLAIN_P, drawY + 3, 0, 4);
+						apdat_.DrawNumImage(g, 35, (long)supervisor.paramResearch_[i], drawX + 32, drawY + 3, 0, 4);
 					}
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_H6, DEF_WSIZE_W6, 148));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(199, 223, 148));
 					g.DrawLine(14f, 123f, 224f, 123f, 1f);
 					posX = 28;
 					posY = 128;
 					g.SetColor(SC_WINDOW_BLUE);
 					g.DrawString("指導", (float)posX, (float)posY);
-					apdat_.DrawSeb(g, posX + TYPE_TRADELIST, posY + 12, apdat_.resCom2_.seb[TYPE_TENANT_INFO], apdat_.resCom2_.img[TYPE_FADE_OUT2], supervisor.rankPhysical_);
+					apdat_.DrawSeb(g, posX + 53, posY + 12, apdat_.resCom2_.seb[65], apdat_.resCom2_.img[75], supervisor.rankPhysical_);
 					posX = 115;
 					posY = 127;
 					data.FormationData formation = apdat_.formationData_[supervisor.formation_];
@@ -828,13 +828,13 @@ namespace form
 					}
 					ResetFontSize(g);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(formation.name_, (float)(posX + TYPE_GAME_CHANGESTATE), (float)posY, 2);
+					g.DrawString(formation.name_, (float)(posX + 80), (float)posY, 2);
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(MyFormBase.LT("<0>さんと契約延長しますか", supervisor.name_), 120f, 157f, 2);
 					g.DrawString2(MyFormBase.LT("<co=4B8FFF>月給</co> <0>", MyFormBase.YEN("万", (long)supervisor.GetSallay())), 120f, 177f, 2);
 					drawY = 195;
 					posY = 193;
-					int offset = TYPE_FAN_FANACT2;
+					int offset = 40;
 					// select_ 0 is Replace and 1 is Extend. Only the chosen button is drawn
 					// highlighted.
 					if (select_ == 0)
@@ -847,13 +847,13 @@ namespace form
 						Draw_btmMsg(g, "入替え", 120 - offset, posY, false, false);
 						Draw_btmMsg(g, "延長する", 120 + offset, posY, true, true);
 					}
-					offset = TYPE_GAME_QUESTMATCH_LIST;
+					offset = 58;
 					int marginW = 100;
 					int marginH = 160;
 					// Both buttons get 100x160 px of margin around their base size for easier
 					// taps. The ids 131072 and 131073 match select_ 0 and 1.
-					surface.GameView.AddTouch(g, 3, TYPE_FADE_OUT2 - offset / 2 - marginW / 2, drawY - 2 - marginH / 2, TYPE_TICKET_PRICE + marginW, 16 + marginH, 131072);
-					surface.GameView.AddTouch(g, 3, TYPE_FADE_OUT2 - offset / 2 + 90 - marginW / 2, drawY - 2 - marginH / 2, TYPE_TICKET_PRICE + marginW, 16 + marginH, 131073);
+					surface.GameView.AddTouch(g, 3, 75 - offset / 2 - marginW / 2, drawY - 2 - marginH / 2, 68 + marginW, 16 + marginH, 131072);
+					surface.GameView.AddTouch(g, 3, 75 - offset / 2 + 90 - marginW / 2, drawY - 2 - marginH / 2, 68 + marginW, 16 + marginH, 131073);
 				}
 				else if (type_ == TYPE_TRADELIST)
 				{
@@ -864,7 +864,7 @@ namespace form
 					}
 					else
 					{
-						posY = TYPE_SUPERVISOR_CHANGE;
+						posY = 51;
 					}
 					SetFontSize(g, 10);
 					g.SetColor(SC_WINDOW_BLACK);
@@ -878,8 +878,8 @@ namespace form
 						g.DrawString("交渉費用", 162f, (float)posY);
 					}
 					ResetFontSize(g);
-					posY = TYPE_FADE_OUT;
-					apdat_.DrawBox(g, 16, posY - 16, DEF_WSIZE_W6, posY - 16 + 95);
+					posY = 69;
+					apdat_.DrawBox(g, 16, posY - 16, 223, posY - 16 + 95);
 					g.SetColor(SC_WINDOW_BLACK);
 					// Shows up to 5 rows starting at scrollValue_. Here select_ and the touch id
 					// are absolute list indexes, unlike the paged training list.
@@ -896,7 +896,7 @@ namespace form
 						drawY = posY + row * 17;
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(196, 236, 169));
 						g.FillRect((float)drawX, (float)drawY, 16f, 16f);
-						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_H1, DEF_WSIZE_H1, DEF_WSIZE_H1));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(204, 204, 204));
 						g.DrawRect((float)drawX, (float)drawY, 15f, 15f);
 						if (i == select_)
 						{
@@ -928,7 +928,7 @@ namespace form
 						}
 						drawY++;
 						int position = data.PlayerData.GetMostEvaPosition(player.paramPhysical_);
-						apdat_.DrawSeb(g, drawX, drawY + 1, apdat_.resCom2_.seb[TYPE_FAN_TRAINING_P], apdat_.resCom2_.img[TYPE_SUPERVISOR_CHANGE], position);
+						apdat_.DrawSeb(g, drawX, drawY + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], position);
 						drawX = 26;
 						drawY = posY + row * 17;
 						if (trade.IsNew())
@@ -940,22 +940,22 @@ namespace form
 							apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 8), (float)(drawY + 9), apdat_.resCom2_.img, -1);
 						}
 					}
-					apdat_.DrawVerticalScroll2(g, 225, TYPE_TENANT_LVUP, 3, 96, scrollValue_, ((java.util.Vector<object>)ary1).Size() - 1, 5);
+					apdat_.DrawVerticalScroll2(g, 225, 64, 3, 96, scrollValue_, ((java.util.Vector<object>)ary1).Size() - 1, 5);
 					posX = 29;
-					posY = ANIME_RIGHT_X;
-					apdat_.DrawBox(g, 16, posY - 16, DEF_WSIZE_W6, posY - 16 + TYPE_TENANT_DESTRUCT);
+					posY = 168;
+					apdat_.DrawBox(g, 16, posY - 16, 223, posY - 16 + 66);
 					// The detail panel assumes select_ is a valid index in a list that is not
 					// empty.
 					data.TradeData selectedTrade = (data.TradeData)((java.util.Vector<object>)ary1).ElementAt(select_);
 					data.PlayerData selectedPlayer = apdat_.pData_[selectedTrade.playerDataId_];
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_W6, 248, 200));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(223, 248, 200));
 					g.FillRect(20f, 170f, 111f, 16f);
 					g.DrawImage(apdat_.resCom2_.img[126], (float)(posX - 2), (float)(posY + 6));
-					apdat_.DrawNumImage(g, TYPE_GAME_TOMATCH, (long)selectedPlayer.lv_, posX + 25, posY + 4, 0, 2);
-					drawX = TYPE_GAME_CHANGESTATE;
+					apdat_.DrawNumImage(g, 79, (long)selectedPlayer.lv_, posX + 25, posY + 4, 0, 2);
+					drawX = 80;
 					if (En())
 					{
-						drawX = TYPE_HUMANR_PLAYER;
+						drawX = 72;
 					}
 					g.SetColor(SC_WINDOW_BLUE);
 					SetFontSize(g, 10);
@@ -971,16 +971,16 @@ namespace form
 					g.SetColor(SC_WINDOW_BLACK);
 					if (En())
 					{
-						g.DrawString(string.Concat((object)selectedPlayer.popularP_, (object)(string.Empty)), (float)(drawX + TYPE_EDITFORMATION_PRINT), (float)(posY + 5), 4);
+						g.DrawString(string.Concat((object)selectedPlayer.popularP_, (object)(string.Empty)), (float)(drawX + 57), (float)(posY + 5), 4);
 					}
 					else
 					{
-						g.DrawString(string.Concat((object)selectedPlayer.popularP_, (object)(string.Empty)), (float)(drawX + TYPE_FAN_TRAINING_TOP), (float)(posY + 5), 4);
+						g.DrawString(string.Concat((object)selectedPlayer.popularP_, (object)(string.Empty)), (float)(drawX + 45), (float)(posY + 5), 4);
 					}
-					drawX = TYPE_FAN_FANACT;
+					drawX = 39;
 					if (En())
 					{
-						drawX = TYPE_LEAGUEINFO;
+						drawX = 33;
 					}
 					g.SetColor(SC_WINDOW_BLUE);
 					g.DrawString("気持", (float)drawX, (float)(posY + 22));
@@ -997,21 +997,21 @@ namespace form
 					}
 					else
 					{
-						apdat_.DrawNumImage(g, TYPE_GAME_BUS, (long)feelPt, drawX, posY + 23, 0, 4);
+						apdat_.DrawNumImage(g, 78, (long)feelPt, drawX, posY + 23, 0, 4);
 					}
 					apdat_.DrawSeb(g, drawX + 2, posY + 23, apdat_.resCom2_.seb[90], apdat_.resCom2_.img[131], 1);
-					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(DEF_WSIZE_W6, 248, 200));
+					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(223, 248, 200));
 					g.FillRect(20f, 206f, 111f, 16f);
 					drawX = posX + 9;
 					if (En())
 					{
 						drawX += -6;
 					}
-					Draw_categoryIcon(g, selectedPlayer.category_, drawX, posY + TYPE_FAN_FANACT);
+					Draw_categoryIcon(g, selectedPlayer.category_, drawX, posY + 39);
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(data.PlayerData.CATEGORY_STR[selectedPlayer.category_], (float)(drawX + 20), (float)(posY + TYPE_FAN_FANACT + 2));
+					g.DrawString(data.PlayerData.CATEGORY_STR[selectedPlayer.category_], (float)(drawX + 20), (float)(posY + 39 + 2));
 					posX = 134;
-					posY = ANIME_RIGHT_X;
+					posY = 168;
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 					g.DrawRect((float)posX, (float)posY, 83f, 56f);
 					int[] labelOffsets = new int[]{8, 11, 13, 9, 11};
@@ -1025,26 +1025,26 @@ namespace form
 						}
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(214, 236, 244));
 						g.DrawRect((float)posX, (float)drawY, 30f, (float)(rowHeight - 1));
-						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, DEF_WSIZE_W6));
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 223));
 						g.FillRect((float)(posX + 1), (float)(drawY + 1), 29f, (float)(rowHeight - 2));
 						int labelOffset = labelOffsets[param];
 						if (main.AppData.IsLanguageJpBase(false))
 						{
 							labelOffset = 12;
 						}
-						apdat_.DrawSeb(g, posX + 15 - labelOffset, drawY - 1, apdat_.resCom2_.seb[TYPE_FADE_OUT2], apdat_.resCom2_.img[122], param);
+						apdat_.DrawSeb(g, posX + 15 - labelOffset, drawY - 1, apdat_.resCom2_.seb[75], apdat_.resCom2_.img[122], param);
 						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(108, 94, 86));
-						g.DrawRect((float)(posX + TYPE_MEMBERINFO_DISMISSAL), (float)(drawY + 1), 51f, 10f);
-						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(TYPE_EDITFORMATION_PRINT, TYPE_EDITFORMATION_PRINT, TYPE_FADE_IN));
-						g.FillRect((float)(posX + TYPE_MEMBERINFO_DISMISSAL + 1), (float)(drawY + 1 + 1), 50f, 9f);
+						g.DrawRect((float)(posX + 31), (float)(drawY + 1), 51f, 10f);
+						g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(57, 57, 70));
+						g.FillRect((float)(posX + 31 + 1), (float)(drawY + 1 + 1), 50f, 9f);
 						int barWidth = data.PlayerData.GetPhyParamBarW(selectedPlayer.paramPhysical_[param], 50);
 						if (param == 0)
 						{
-							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(252, TYPE_TRADELIST_CHECK, 0));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(252, 54, 0));
 						}
 						else if (param == 1)
 						{
-							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(84, DEF_WSIZE_W5, 255));
+							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(84, 188, 255));
 						}
 						else if (param == 2)
 						{
@@ -1058,7 +1058,7 @@ namespace form
 						{
 							g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(255, 251, 0));
 						}
-						g.FillRect((float)(posX + TYPE_MEMBERINFO_EXPLAIN_P), (float)(drawY + 2), (float)barWidth, 9f);
+						g.FillRect((float)(posX + 32), (float)(drawY + 2), (float)barWidth, 9f);
 					}
 					// udArrowCnt counts down once per draw. While it is zero, large invisible
 					// scroll zones (id 1376456) are registered above and below the list. Otherwise
@@ -1068,18 +1068,18 @@ namespace form
 						udArrowCnt--;
 					}
 					posX = 120;
-					posY = TYPE_FADE_IN;
+					posY = 70;
 					if (udArrowCnt == 0)
 					{
-						surface.GameView.AddTouch(g, 2, posX - 25 - 5, posY - 50, TYPE_FADE_IN, 30, 1376456, kairo.unity.surface.TouchOption.Create(2));
-						surface.GameView.AddTouch(g, 2, posX - 25 - 5, posY + 100, TYPE_FADE_IN, 30, 1376456, kairo.unity.surface.TouchOption.Create(2));
+						surface.GameView.AddTouch(g, 2, posX - 25 - 5, posY - 50, 70, 30, 1376456, kairo.unity.surface.TouchOption.Create(2));
+						surface.GameView.AddTouch(g, 2, posX - 25 - 5, posY + 100, 70, 30, 1376456, kairo.unity.surface.TouchOption.Create(2));
 					}
 					else
 					{
 						kairo.unity.surface.TouchOption upOption = kairo.unity.surface.TouchOption.Create(2);
 						kairo.unity.surface.TouchOption downOption = kairo.unity.surface.TouchOption.Create(2);
-						surface.GameView.AddTouch(g, 24, posX, posY - 13, apdat_.resCom2_.seb[24], 0, 17, upOption.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, TYPE_FAN_TRAINING_TOP, 0));
-						surface.GameView.AddTouch(g, 24, posX, posY + TYPE_TENANT_LVUP + 13, apdat_.resCom2_.seb[24], 1, 19, downOption.Margin(TYPE_FAN_FANACT2, TYPE_FAN_FANACT2, -15, 60));
+						surface.GameView.AddTouch(g, 24, posX, posY - 13, apdat_.resCom2_.seb[24], 0, 17, upOption.Margin(40, 40, 45, 0));
+						surface.GameView.AddTouch(g, 24, posX, posY + 64 + 13, apdat_.resCom2_.seb[24], 1, 19, downOption.Margin(40, 40, -15, 60));
 					}
 				}
 				else
