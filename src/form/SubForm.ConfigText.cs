@@ -13,7 +13,7 @@ public partial class SubForm : MyFormBase
     // 設定画面描画処理 英語
     private void DrawConfig_en(Graphics g)
     {
-        int[] box = DrawWindow(g, DEF_WSIZE_W7, DEF_WSIZE_W7, LT("設定"), 4, 4, TYPE_FAN_FANACT, TYPE_GAME_CHANGESTATE, 4);
+        int[] box = DrawWindow(g, 210, 210, LT("設定"), 4, 4, 39, 80, 4);
         int dx = box[7] + 10;
         int dy = box[4] + 10;
         int dt = 24;
@@ -22,17 +22,17 @@ public partial class SubForm : MyFormBase
         for (int i = 0; i < CONFIG_EN_NAMES.Length; i++)
         {
             // This width is used only when Jp() is true; otherwise the highlight is a fixed 56 px.
-            int wx1 = 36;
+            int labelWidth = 36;
 
             if (i == CONFIG_EN_BGM || i == CONFIG_EN_SE)
             {
-                wx1 = 54;
+                labelWidth = 54;
             }
             else
             {
                 if (i == CONFIG_EN_CURRENCY || i == CONFIG_EN_ORIENTATION)
                 {
-                    wx1 = 48;
+                    labelWidth = 48;
                 }
             }
             if (select_ == i)
@@ -40,7 +40,7 @@ public partial class SubForm : MyFormBase
                 g.SetColor(SC_WINDOW_SELECT);
                 if (Jp())
                 {
-                    g.FillRect(dx - 1, dy - 1, wx1 + 2, 14);
+                    g.FillRect(dx - 1, dy - 1, labelWidth + 2, 14);
                 }
                 else
                 {
@@ -53,17 +53,17 @@ public partial class SubForm : MyFormBase
             surface.GameView.AddTouch(g, 6, -120, dy - 6, 120 + wx, dt, 0x20000 | i);
             g.SetColor(30, 30, 30);
             g.DrawString(CONFIG_EN_NAMES[i], dx, dy);
-            int v = GetTouchValue(CONFIG_EN_VALUES[i], 0);
+            int current = GetTouchValue(CONFIG_EN_VALUES[i], 0);
             if (CONFIG_EN_VALUE_REVERSE[i])
             {
                 // Example: a stored 0 becomes 1 and a stored 1 becomes 0. The same mapping is used
                 // for the touch values below, so what is drawn and what is set stay in step.
-                v = (v + 1) % 2;
+                current = (current + 1) % 2;
             }
             if (i == CONFIG_EN_BGM || i == CONFIG_EN_SE)
             {
                 g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-                g.DrawString(v, x - 12, dy, 4);
+                g.DrawString(current, x - 12, dy, 4);
 
                 // - Button
                 surface.GameView.AddTouch(g, 21, wx, dy - 6, (x + 20 - wx), dt, (0x20000 | i), TouchOption.Create().ExtendValues(0x10010));
@@ -81,34 +81,34 @@ public partial class SubForm : MyFormBase
 
                 for (int j = 0; j < CONFIG_EN_VALUE_NAMES[i].Length; j++)
                 {
-                    int[] xx = apdat_.GetEvenlyDivisionArea(x, x1, 2, j, 2);
-                    bool flg = false;
+                    int[] column = apdat_.GetEvenlyDivisionArea(x, x1, 2, j, 2);
+                    bool selected = false;
                     // Auto is stored as -1. Any other value counts as a fixed orientation, so the
                     // second column is lit for every orientation that is not auto.
                     if (i == CONFIG_EN_ORIENTATION)
                     {
-                        if (j == 0 && v == -1)
+                        if (j == 0 && current == -1)
                         {
-                            flg = true;
+                            selected = true;
                         }
-                        if (j == 1 && v != -1)
+                        if (j == 1 && current != -1)
                         {
-                            flg = true;
+                            selected = true;
                         }
                     }
                     else
                     {
-                        if (v == j)
+                        if (current == j)
                         {
-                            flg = true;
+                            selected = true;
                         }
                     }
-                    if (flg)
+                    if (selected)
                     {
                         g.SetColor(SC_WINDOW_SELECT);
                         // The highlight is 54 px wide and centred on the column's midpoint: it
                         // starts 27 px left of the centre.
-                        g.FillRect((xx[0] + (xx[1] - xx[0]) / 2) - 26 - 1, dy - 1, 26 * 2 + 2, 14);
+                        g.FillRect((column[0] + (column[1] - column[0]) / 2) - 26 - 1, dy - 1, 26 * 2 + 2, 14);
                     }
                     g.SetColor(30, 30, 30);
                     if (i == CONFIG_EN_SPEED && j == 0)
@@ -124,7 +124,7 @@ public partial class SubForm : MyFormBase
                     {
                         g.SetColor(128, 128, 128);
                     }
-                    g.DrawString(CONFIG_EN_VALUE_NAMES[i][j], xx[0] + (xx[1] - xx[0]) / 2, dy, 2);
+                    g.DrawString(CONFIG_EN_VALUE_NAMES[i][j], column[0] + (column[1] - column[0]) / 2, dy, 2);
                     if (i == CONFIG_EN_SPEED && j == 0)
                     {
                         if (apdat_.sysSave_.ints[9] == 0)
@@ -132,26 +132,26 @@ public partial class SubForm : MyFormBase
                             continue;
                         }
                     }
-                    int ov;
+                    int optionValue;
                     if (i == CONFIG_EN_ORIENTATION)
                     {
                         if (j == 0)
                         {
-                            ov = -1;
+                            optionValue = -1;
                         }
                         else
                         {
                             // The fixed choice stores whatever orientation the app has right now,
                             // which locks the screen in its current direction.
-                            ov = app_.GetOrientation();
+                            optionValue = app_.GetOrientation();
                         }
                     }
                     else
                     {
-                        ov = j;
+                        optionValue = j;
                         if (CONFIG_EN_VALUE_REVERSE[i])
                         {
-                            ov = (ov + 1) % 2;
+                            optionValue = (optionValue + 1) % 2;
                         }
                     }
 
@@ -159,12 +159,12 @@ public partial class SubForm : MyFormBase
                     {
                         // The first column's touch starts at wx, so it also covers the gap after
                         // the label. Later columns reach 240 px to the right.
-                        surface.GameView.AddTouch(g, 6, wx, dy - 6, xx[1] + 2 - wx, dt, (Tv(CONFIG_EN_VALUES[i], ov)),
+                        surface.GameView.AddTouch(g, 6, wx, dy - 6, column[1] + 2 - wx, dt, (Tv(CONFIG_EN_VALUES[i], optionValue)),
                                 TouchOption.Create().ExtendValues(0x20000 | i));
                     }
                     else
                     {
-                        surface.GameView.AddTouch(g, 6, xx[0] - 2, dy - 6, 240, dt, Tv(CONFIG_EN_VALUES[i], ov),
+                        surface.GameView.AddTouch(g, 6, column[0] - 2, dy - 6, 240, dt, Tv(CONFIG_EN_VALUES[i], optionValue),
                                 TouchOption.Create().ExtendValues(0x20000 | i));
                     }
                 }
@@ -262,7 +262,7 @@ public partial class SubForm : MyFormBase
         // Centred at x=120. Example: text 100 px wide gives a highlight 116 px wide starting at
         // x=62, and the cursor is drawn 4 px to its left.
         int wx = g.GetFont().StringWidth(str);
-        AppData data = AppData.GetInstance();
+        AppData appData = AppData.GetInstance();
         if (flgSelect)
         {
             g.SetColor(SC_WINDOW_SELECT);
@@ -273,7 +273,7 @@ public partial class SubForm : MyFormBase
 
         if (flgCursor)
         {
-            data.resCom2_.seb[60].Draw(g, (120 - (wx + 16) / 2 - 4), (dy + 9), data.resCom2_.img, -1);
+            appData.resCom2_.seb[60].Draw(g, (120 - (wx + 16) / 2 - 4), (dy + 9), appData.resCom2_.img, -1);
         }
     }
 
@@ -286,7 +286,7 @@ public partial class SubForm : MyFormBase
     public static void Draw_btmMsg(Graphics g, string str, int dx, int dy, bool flgSelect, bool flgCursor)
     {
         int wx = g.GetFont().StringWidth(str);
-        AppData data = AppData.GetInstance();
+        AppData appData = AppData.GetInstance();
         if (flgSelect)
         {
             g.SetColor(SC_WINDOW_SELECT);
@@ -297,7 +297,7 @@ public partial class SubForm : MyFormBase
 
         if (flgCursor)
         {
-            data.resCom2_.seb[60].Draw(g, (dx - (wx + 16) / 2 - 4), (dy + 9), data.resCom2_.img, -1);
+            appData.resCom2_.seb[60].Draw(g, (dx - (wx + 16) / 2 - 4), (dy + 9), appData.resCom2_.img, -1);
         }
     }
 

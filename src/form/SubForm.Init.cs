@@ -24,7 +24,7 @@ namespace form
 			string body = kairo.unity.util.StringUtil.Replace(apDat.newsTexts_[id],	arg);
 			
 			SubForm subf = new SubForm();
-			subf.type_	=	17;
+			subf.type_	=	TYPE_NEWS;
 			subf.x_		=	0;
 			subf.y_		=	0;
 			subf.select_	=	0;
@@ -64,90 +64,90 @@ namespace form
 			frame_	=	0;
 			
 			// Each form type names its two soft-key labels by index into the shared label table.
-			int m = softLabels_[type_][0];
-			int n = softLabels_[type_][1];
+			int leftLabel = softLabels_[type_][0];
+			int rightLabel = softLabels_[type_][1];
 			SetSoftLabel(
-				main.AppData.softLabels_[m],
-				main.AppData.softLabels_[n],
+				main.AppData.softLabels_[leftLabel],
+				main.AppData.softLabels_[rightLabel],
 				null, null
 			);
 			
-			if (type_ == 3)
+			if (type_ == TYPE_MAIN_MENU)
 			{
 				menus_ = null;
-				AddMenu(0, 1);
-				AddMenu(1, 1);
-				AddMenu(2, 1);
-				AddMenu(3, 1);
-				AddMenu(4, 1);
-				AddMenu(5, 1);
+				AddMenu(MENU_GAME, 1);
+				AddMenu(MENU_TRAINING, 1);
+				AddMenu(MENU_MANAGE, 1);
+				AddMenu(MENU_TEAM, 1);
+				AddMenu(MENU_INFO, 1);
+				AddMenu(MENU_SYSTEM, 1);
 			}
-			else if (type_ == 4)
+			else if (type_ == TYPE_MAIN_MENU_SOCCER)
 			{
 				menus_ = null;
-				AddMenu(21, 1);
-				AddMenu(22, 1);
+				AddMenu(MENU_CONFIG, 1);
+				AddMenu(MENU_TUTORIAL, 1);
 				// Menu 25 is offered only when the debug command flag is on.
 				if (kairo.common.cfg.Config.DEBUG_CMD)
 				{
-					AddMenu(25, 1);
+					AddMenu(MENU_SOCCEREND, 1);
 				}
 			}
-			else if (type_ == 5)
+			else if (type_ == TYPE_GAME_MENU)
 			{
-				int j = udat_.GetMatchInfoJoin();
+				int join = udat_.GetMatchInfoJoin();
 				
 				if (udat_.ChEventFlg(1))
 				{
-					AddMenu(6, 1);
+					AddMenu(MENU_LEAGUE, 1);
 				}
 				if (udat_.ChEventFlg(8))
 				{
-					AddMenu(8, 1);
+					AddMenu(MENU_QUEST_MATCH, 1);
 				}
-				if (j != 2)
+				if (join != 2)
 				{
-					AddMenu(9, 1);
+					AddMenu(MENU_ABSTAIN, 1);
 				}
 			}
-			else if (type_ == 6)
+			else if (type_ == TYPE_TEAM_MENU)
 			{
 			}
-			else if (type_ == 7)
+			else if (type_ == TYPE_CLUB_MANAGE)
 			{
 				if (udat_.ChEventFlg(16))
 				{
-					AddMenu(12, 1);
+					AddMenu(MENU_TRADE, 1);
 				}
 				if (udat_.ChEventFlg(2))
 				{
-					AddMenu(14, 1);
+					AddMenu(MENU_FAN_ACT, 1);
 				}
 				if (udat_.ChEventFlg(4))
 				{
-					AddMenu(15, 1);
+					AddMenu(MENU_TENANT, 1);
 				}
-				if (udat_.ChEventFlg(TYPE_MEMBERINFO_EXPLAIN_P)) {
-					AddMenu(16, 1);
+				if (udat_.ChEventFlg(32)) {
+					AddMenu(MENU_SPONSOR, 1);
 				}
 			}
-			else if (type_ == 11)
+			else if (type_ == TYPE_INFO_MENU)
 			{
-				AddMenu(17, 1);
-				AddMenu(13, 1);
-				AddMenu(18, 1);
-				AddMenu(19, 1);
+				AddMenu(MENU_TEAMINFO, 1);
+				AddMenu(MENU_SVISOR, 1);
+				AddMenu(MENU_FANBONUS_HISTORY, 1);
+				AddMenu(MENU_INCOME, 1);
 			}
-			else if (type_ == 12)
+			else if (type_ == TYPE_SYSTEM_MENU)
 			{
-				AddMenu(20, 1);
-				AddMenu(21, 1);
-				AddMenu(22, 1);
-				AddMenu(23, 1);
-				AddMenu(24, 1);
-				AddMenu(29, 1);
+				AddMenu(MENU_SAVE, 1);
+				AddMenu(MENU_CONFIG, 1);
+				AddMenu(MENU_TUTORIAL, 1);
+				AddMenu(MENU_RANKING, 1);
+				AddMenu(MENU_EXIT, 1);
+				AddMenu(MENU_TITLE, 1);
 			}
-			else if (type_ == 15)
+			else if (type_ == TYPE_MANUAL)
 			{
 				textLay_	=	new TextLayout(false, true);
 				if (Jp()) {
@@ -162,14 +162,14 @@ namespace form
 				textLay_.SetText(apdat_.manualTexts_[page_]);
 				textLay_.Flush();
 			}
-			else if (type_ == 16)
+			else if (type_ == TYPE_SAVE)
 			{
 				InitDialog("ゲームセーブ中", string.Empty);
 			}
-			else if (type_ == 17)
+			else if (type_ == TYPE_NEWS)
 			{
 			}
-			else if (type_ == 19)
+			else if (type_ == TYPE_CLEARPOINT)
 			{
 				apdat_.PlayBgm(4);
 				// The high score is read before SetClearPoint runs, so it holds the value from
@@ -177,26 +177,26 @@ namespace form
 				clearPoint_highScore	=	apdat_.GetHighScore();
 				udat_.SetClearPoint();
 			}
-			else if (type_ == 13)
+			else if (type_ == TYPE_EVENT)
 			{
 			}
-			else if (type_ == 14)
+			else if (type_ == TYPE_CONFIG)
 			{
 				value1_	=	apdat_.save_.ints[12];
 			}
-			else if (type_ == 22)
+			else if (type_ == TYPE_SAVE_MENU)
 			{
-				AddMenu(26, 1);
-				AddMenu(27, 1);
-				AddMenu(28, 1);
+				AddMenu(MENU_CONTINUE, 1);
+				AddMenu(MENU_NEWGAME, 1);
+				AddMenu(MENU_DELETE, 1);
 			}
-			else if (type_ == 23)
-			{
-			}
-			else if (type_ == 24 || type_ == 25)
+			else if (type_ == TYPE_DIALOG_SYSTEM)
 			{
 			}
-			else if (type_ == 26)
+			else if (type_ == TYPE_FADEIN || type_ == TYPE_FADEOUT)
+			{
+			}
+			else if (type_ == TYPE_TEAMEDIT)
 			{
 				// Rebuilds the list of formations with state 1 from scratch each time.
 				if (udat_.editTest_formation.Size() > 0)
@@ -211,18 +211,18 @@ namespace form
 						udat_.editTest_formation.AddElement(apdat_.formationData_[i]);
 					}
 				}
-				data.FormationData ftmp	=	apdat_.formationData_[udat_.selectFormationId_];
+				data.FormationData selectedFormation	=	apdat_.formationData_[udat_.selectFormationId_];
 				// The cursor moves to the selected formation only if it is in that list; otherwise
 				// it keeps its old value.
-				int	ii	=	udat_.editTest_formation.IndexOf(ftmp);
-				if (ii != -1)
+				int	index	=	udat_.editTest_formation.IndexOf(selectedFormation);
+				if (index != -1)
 				{
-					udat_.et_cur[1]	=	ii;
+					udat_.et_cur[1]	=	index;
 				}
 				udat_.SetEditForPos(false);
 			}
-			else if (type_ == 27 || type_ == 28
-					|| type_ == 29 || type_ == TYPE_MEMBERINFO_DISMISSAL)
+			else if (type_ == TYPE_MEMBERINFO || type_ == TYPE_MEMBERINFO_BENCH
+					|| type_ == TYPE_MEMBERINFO2 || type_ == TYPE_MEMBERINFO_DISMISSAL)
 			{
 				//	確定
 				ary1	=	new Vector();
@@ -232,7 +232,7 @@ namespace form
 					ary1.AddElement(pdat);
 				}
 				
-				if (type_ == 28)
+				if (type_ == TYPE_MEMBERINFO_BENCH)
 				{
 					if (playerData_ == null)
 					{
@@ -259,7 +259,7 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 30)
+			else if (type_ == TYPE_MEMBERINFO_MINI)
 			{
 			}
 			else if (type_ == TYPE_MEMBERINFO_EXPLAIN_P)
@@ -269,14 +269,14 @@ namespace form
 			{
 				// Join state: 1 means a quest match, which raises its event and closes; 2 means
 				// the user picks a league.
-				int j = udat_.GetMatchInfoJoin();
-				if (j == 1)
+				int join = udat_.GetMatchInfoJoin();
+				if (join == 1)
 				{
 					data.QuestMatchData qmdat	=	apdat_.qmData_[udat_.selectQmId_];
 					apdat_.ExecEvent(19, qmdat.name_, null);
 					return Pop();
 				}
-				else if (j == 2)
+				else if (join == 2)
 				{
 					formMan_.Push(new SubForm(TYPE_LEAGUESELECT2));
 					return Pop();
@@ -347,17 +347,17 @@ namespace form
 						}
 					}
 				}
-				data.LeagueData ldat_	=	(data.LeagueData)ary1.ElementAt(0);
+				data.LeagueData firstLeague	=	(data.LeagueData)ary1.ElementAt(0);
 				textLay_	=	new TextLayout(false, true);
-				ldat_.SetLeagueInfoExplain(textLay_);
+				firstLeague.SetLeagueInfoExplain(textLay_);
 			}
-			else if (type_ == 35)
+			else if (type_ == TYPE_LEAGUESELECT3)
 			{
 			}
 			else if (type_ == TYPE_MATCHNEXT)
 			{
-				int j = udat_.GetMatchInfoJoin();
-				if (j == 0)
+				int join = udat_.GetMatchInfoJoin();
+				if (join == 0)
 				{
 					data.LeagueData ldat	=	apdat_.leagueData_[udat_.selectLeagueId_];
 					//	ループ防止
@@ -372,7 +372,7 @@ namespace form
 					}
 					return Pop();
 				}
-				else if (j == 1)
+				else if (join == 1)
 				{
 					apdat_.frmGame_.state_	=	2;
 					apdat_.frmGame_.SetBattleData();
@@ -390,28 +390,28 @@ namespace form
 			else if (type_ == TYPE_MATCH_VICTORY)
 			{
 				int cx	=	(200 - 40) / 3;
-				int cy	=	(DEF_WSIZE_W7 - 170) / 3;
+				int cy	=	(210 - 170) / 3;
 
-				int num_	=	udat_.memberPDataist_.Size();
-				zsort_mhobj	=	JTool.MakeArray<int[][]>(new int[] {num_, 2});
-				w_vic_pos	=	new kairo.unity.m3d4.util3d.Vector3D[num_];
-				w_vic_data	=	JTool.MakeArray<int[][]>(new int[] {num_, 2});
+				int memberCount	=	udat_.memberPDataist_.Size();
+				zsort_mhobj	=	JTool.MakeArray<int[][]>(new int[] {memberCount, 2});
+				w_vic_pos	=	new kairo.unity.m3d4.util3d.Vector3D[memberCount];
+				w_vic_data	=	JTool.MakeArray<int[][]>(new int[] {memberCount, 2});
 				for (int i = 0 ; i < (w_vic_pos.Length) ; i++)
 				{
 					// Each player gets one cell of a 3x3 grid. i % 9 % 3 picks the column and i %
 					// 9 / 3 picks the row, so from the tenth player on, the same cells are reused.
-					int j1	=	i % 9 % 3;
-		 			int i1	=	i % 9 / 3;
-		 			int x_l	=	j1 * cx + 40;
-		 			// Rows count back from DEF_WSIZE_W7, so each later row sits at a smaller z.
-		 			int y_l	=	DEF_WSIZE_W7 - i1 * cy;
+					int col	=	i % 9 % 3;
+		 			int row	=	i % 9 / 3;
+		 			int cellX	=	col * cx + 40;
+		 			// Rows count back from 210, so each later row sits at a smaller z.
+		 			int cellZ	=	210 - row * cy;
 					
 					w_vic_pos[i]	=	new kairo.unity.m3d4.util3d.Vector3D();
 					// Inside its cell the player gets a random offset. Random(100) is mapped from
-					// 0..99 onto the cell width cx, starting at x_l.
-					w_vic_pos[i].x_	=	game.GameUtil.RateConvert(game.GameUtil.Random(100), 0, 99, x_l, x_l + cx, true);
-					// Depth runs from y_l down to y_l - cy, the mirror image of the x range above.
-					w_vic_pos[i].z_	=	game.GameUtil.RateConvert(game.GameUtil.Random(100), 0, 99, y_l, y_l - cy, true);
+					// 0..99 onto the cell width cx, starting at cellX.
+					w_vic_pos[i].x_	=	game.GameUtil.RateConvert(game.GameUtil.Random(100), 0, 99, cellX, cellX + cx, true);
+					// Depth runs from cellZ down to cellZ - cy, the mirror image of the x range above.
+					w_vic_pos[i].z_	=	game.GameUtil.RateConvert(game.GameUtil.Random(100), 0, 99, cellZ, cellZ - cy, true);
 					
 					data.PlayerData pdat	=	(data.PlayerData)(udat_.memberPDataist_.ElementAt(i));
 					w_vic_data[i][0]	=	pdat.id_;
@@ -502,7 +502,7 @@ namespace form
 				data.FanActData.fa_id[3]	=	2;
 				// Maps rank 0..6 linearly onto effLimit_, giving the limit used when gains pass
 				// the cap.
-				int value	=	game.GameUtil.RateConvert(fad.rank_,
+				int limit	=	game.GameUtil.RateConvert(fad.rank_,
 							0, 6,
 							fad.effLimit_[0], fad.effLimit_[1], true);
 				for (int i = 0; i < data.FanActData.fa_id.Length; i++)
@@ -531,7 +531,7 @@ namespace form
 									fad.eff_[id][0], fad.eff_[id][1], true);
 						// Measure 1 skips the over-limit adjustment and keeps its full effect.
 						if (data.FanActData.fa_id[i] != 1) {
-							fa_effect	=	data.FanActData.GetAddEvaLimitOver(data.FanActData.fa_id[i], heart, fa_effect, value);
+							fa_effect	=	data.FanActData.GetAddEvaLimitOver(data.FanActData.fa_id[i], heart, fa_effect, limit);
 						}
 						SetMeterParam(i, FA2_ANIME_TIME[6] - FA2_ANIME_TIME[5], heart, 10000, fa_effect);
 						SetMeterParamDispAdd(i, id, data.FanActData.GetFanDispParam(heart, id));
@@ -604,7 +604,7 @@ namespace form
 				udat_.SetNegotiateResult(sdat.feelPt_, sdat.difficult_);
 				apdat_.PlayBgm(4);
 			}
-			else if (type_ == 60 || type_ == TYPE_TENANT_VAC)
+			else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC)
 			{
 			 	ary1	=	new Vector();
 				for (int i = 0 ; i < apdat_.tenantData_.Length ; i++)
@@ -633,37 +633,37 @@ namespace form
 				
 				// Only the first listed tenant's explanation is laid out, and only when it is a
 				// training area or the stadium.
-				data.TenantData tdat_	=	(data.TenantData)ary1.ElementAt(0);
-				if (tdat_.IsTAreaOrStadiumTenant())
+				data.TenantData firstTenant	=	(data.TenantData)ary1.ElementAt(0);
+				if (firstTenant.IsTAreaOrStadiumTenant())
 				{
 					textLay_	=	new TextLayout(false, true);
 					textLay_.SetSize(192, 33);
 					textLay_.SetColor(SC_WINDOW_BLACK);
 					textLay_.SetLineSpace(5);
-					textLay_.SetText(tdat_.explain_);
+					textLay_.SetText(firstTenant.explain_);
 					textLay_.Flush();
 				}
 			}
 			else if (type_ == TYPE_TENANT_VAC2)
 			{
 			}
-			else if (type_ == 63)
+			else if (type_ == TYPE_TENANT_STRENGTH2)
 			{
 			}
 //			施設レベルアップ準備
 			else if (type_ == TYPE_TENANT_LVUP)
 			{
 				data.TenantData tdat	=	apdat_.tenantData_[tenantDataId_];
-				int[]	tmp	=	tdat.GetLvUpAddParam();
+				int[]	addParams	=	tdat.GetLvUpAddParam();
 				// Meter animation length is the gap between two TLUP_ANIME_TIME steps.
 				// int.MaxValue means these meters have no practical cap.
-				SetMeterParam(0, TLUP_ANIME_TIME[5] - TLUP_ANIME_TIME[4], tdat.paramUsePrice_,	int.MaxValue, tmp[0]);
-				SetMeterParam(1, TLUP_ANIME_TIME[5] - TLUP_ANIME_TIME[4], tdat.paramKeepCost_,	int.MaxValue, tmp[1]);
+				SetMeterParam(0, TLUP_ANIME_TIME[5] - TLUP_ANIME_TIME[4], tdat.paramUsePrice_,	int.MaxValue, addParams[0]);
+				SetMeterParam(1, TLUP_ANIME_TIME[5] - TLUP_ANIME_TIME[4], tdat.paramKeepCost_,	int.MaxValue, addParams[1]);
 				for (int i = 0 ; i < tdat.paramResearch_.Length ; i++)
 				{
-					// Research meters fill slots 2 and up, matching tmp[2 + i] from
+					// Research meters fill slots 2 and up, matching addParams[2 + i] from
 					// GetLvUpAddParam.
-					SetMeterParam(2 + i, TLUP_ANIME_TIME2[3] - TLUP_ANIME_TIME2[2], tdat.paramResearch_[i], int.MaxValue, tmp[2 + i]);
+					SetMeterParam(2 + i, TLUP_ANIME_TIME2[3] - TLUP_ANIME_TIME2[2], tdat.paramResearch_[i], int.MaxValue, addParams[2 + i]);
 				}
 			}
 			else

@@ -20,20 +20,20 @@ namespace form {
 	 * @return 実行結果（true:正常／false:エラー）
 	 */
 		public bool Init2() {
-			if (type_ == 45) {
+			if (type_ == TYPE_FAN_TRAINING_TOP) {
 				//---------------------------------------------
 				for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++) {
 					// A filled slot whose player is no longer a team member is cleared.
 					if (data.TrainingData.TRA_PLAYER[i] != -1) {
-						bool is_find = false;
+						bool isMember = false;
 						for (int j = 0; j < udat_.memberPDataist_.Size(); j++) {
 							data.PlayerData p = (data.PlayerData)udat_.memberPDataist_.ElementAt(j);
 							if (data.TrainingData.TRA_PLAYER[i] == p.id_) {
-								is_find = true;
+								isMember = true;
 								break;
 							}
 						}
-						if (!is_find) {
+						if (!isMember) {
 							data.TrainingData.TRA_PLAYER[i] = -1;
 						}
 					}
@@ -45,7 +45,7 @@ namespace form {
 
 				//スロットに登録
 				{
-					bool is_find2 = false;
+					bool isPlaced = false;
 					// Each empty slot takes the first team member whose id is in no slot yet. The
 					// check scans every slot, so one player never fills two. When all members are
 					// placed, the remaining slots stay -1.
@@ -56,15 +56,15 @@ namespace form {
 
 						for (int j = 0; j < udat_.memberPDataist_.Size(); j++) {
 							data.PlayerData p = (data.PlayerData)udat_.memberPDataist_.ElementAt(j);
-							is_find2 = false;
+							isPlaced = false;
 							for (int k = 0; k < data.TrainingData.TRA_PLAYER.Length; k++) {
 								if (p.id_ == data.TrainingData.TRA_PLAYER[k]) {
-									is_find2 = true;
+									isPlaced = true;
 									break;
 								}
 							}
 
-							if (!is_find2) {
+							if (!isPlaced) {
 								data.TrainingData.TRA_PLAYER[i] = p.id_;
 								break;
 							}
@@ -72,7 +72,7 @@ namespace form {
 					}
 				}
 				//---------------------------------------------
-			} else if (type_ == 46) {
+			} else if (type_ == TYPE_FAN_TRAINING_T) {
 				//-------------------------
 				//トレーニング開始待ちのトレーニングリストから、選択中のトレーニングを決定する
 				ary1 = new java.util.Vector();
@@ -91,7 +91,7 @@ namespace form {
 					page_ = index / 5;
 				}
 				//-------------------------
-			} else if (type_ == 47) {
+			} else if (type_ == TYPE_FAN_TRAINING_P) {
 				//-------------------------
 				ary1 = new java.util.Vector();
 				for (int i = 0; i < udat_.memberPDataist_.Size(); i++) {
@@ -121,16 +121,16 @@ namespace form {
 					// Eight rows are visible. The scroll offset is moved just far enough to show
 					// the cursor: with select_ = 10 and scrollValue_ = 0 it becomes 10 - 8 + 1 =
 					// 3.
-					int c = 8;
+					int visibleRows = 8;
 					if (scrollValue_ > select_) {
 						scrollValue_ = select_;
 					}
-					if (scrollValue_ + c <= select_) {
-						scrollValue_ = select_ - c + 1;
+					if (scrollValue_ + visibleRows <= select_) {
+						scrollValue_ = select_ - visibleRows + 1;
 					}
 				}
 				//-------------------------
-			} else if (type_ == 48 || type_ == 49) {
+			} else if (type_ == TYPE_FAN_TRAINING_EF2 || type_ == TYPE_FAN_TRAINING_EF3) {
 				//-------------------------
 
 				//成果をランダムで決める
@@ -175,13 +175,13 @@ namespace form {
 				}
 
 				//-------------------------
-			} else if (type_ == 50) {
+			} else if (type_ == TYPE_SUPERVISOR_DATA) {
 				//-------------------------
 				data.SupervisorData sd = apdat_.svisorData_[udat_.selectSupervisorId_];
 				udat_.SetPlayerParam(sd.paramPhysical_, sd.paramPhysical_);
 				select_ = udat_.selectTrainingPolicy_;
 				//-------------------------
-			} else if (type_ == 51) {
+			} else if (type_ == TYPE_SUPERVISOR_CHANGE) {
 				//-------------------------
 				ary1 = new java.util.Vector();
 				for (int i = 0; i < apdat_.svisorData_.Length; i++) {
@@ -194,16 +194,16 @@ namespace form {
 				data.SupervisorData sd = (data.SupervisorData)ary1.FirstElement();
 				udat_.SetPlayerParam(sd.paramPhysical_, sd.paramPhysical_);
 				//-------------------------
-			} else if (type_ == 52) {
+			} else if (type_ == TYPE_SUPERVISOR_YEAREND) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 53) {
+			} else if (type_ == TYPE_TRADELIST) {
 				//-------------------------
 				ary1 = new java.util.Vector();
 				for (int i = 0; i < apdat_.tradeData_.Length; i++) {
 					data.TradeData td = apdat_.tradeData_[i];
 					if (td.state_ == 1) {
-						data.PlayerData p = (data.PlayerData)apdat_.pData_[td.playerDataId_];
+						data.PlayerData p = apdat_.pData_[td.playerDataId_];
 
 						// A trade whose player is already on the team is moved to state 2 and left
 						// out of the list. If no trade is left, event 124 is raised and the form
@@ -221,10 +221,10 @@ namespace form {
 					return Pop();
 				}
 				//-------------------------
-			} else if (type_ == 54) {
+			} else if (type_ == TYPE_TRADELIST_CHECK) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 55) {
+			} else if (type_ == TYPE_TRADELIST_EF) {
 				//-------------------------
 				data.TradeData td = tradeData_;
 
@@ -232,27 +232,27 @@ namespace form {
 
 				apdat_.PlayBgm(4);
 				//-------------------------
-			} else if (type_ == 56) {
+			} else if (type_ == TYPE_TRADELIST_SUCCESS) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 57) {
-			} else if (type_ == 58) {
+			} else if (type_ == TYPE_EDITFORMATION_PRINT) {
+			} else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
 				// Result 0 or 1 means the team is already entered in a league or a cup. The
 				// matching event is raised with that entry's name and the form closes.
-				int t = udat_.GetMatchInfoJoin();
-				if (t == 0) {
-					data.LeagueData li = apdat_.leagueData_[udat_.selectLeagueId_];
-					apdat_.ExecEvent(18, li.name_, null);
+				int join = udat_.GetMatchInfoJoin();
+				if (join == 0) {
+					data.LeagueData league = apdat_.leagueData_[udat_.selectLeagueId_];
+					apdat_.ExecEvent(18, league.name_, null);
 					return Pop();
 				}
-				if (t == 1) {
-					data.QuestMatchData qu = apdat_.qmData_[udat_.selectQmId_];
-					apdat_.ExecEvent(19, qu.name_, null);
+				if (join == 1) {
+					data.QuestMatchData cup = apdat_.qmData_[udat_.selectQmId_];
+					apdat_.ExecEvent(19, cup.name_, null);
 					return Pop();
 				}
 
 				java.util.Vector tarList = new java.util.Vector();
-				java.util.Vector tarList2 = new java.util.Vector();
+				java.util.Vector inRangeList = new java.util.Vector();
 				for (int i = 0; i < apdat_.tData_.Length; i++) {
 					if (i == 0) {//自チームは除く
 						continue;
@@ -289,8 +289,8 @@ namespace form {
 							continue;
 						}
 
-						if (tarList2.Size() > 0) {
-							tarList2.RemoveAllElements();
+						if (inRangeList.Size() > 0) {
+							inRangeList.RemoveAllElements();
 						}
 						for (int k = 0; k < apdat_.tData_.Length; k++) {
 							if (k == 0) {//自チームは除く
@@ -298,16 +298,16 @@ namespace form {
 							}
 							data.TeamData td = apdat_.tData_[k];
 							if (td.warPotential_ >= myPot + ranges[i][0] && td.warPotential_ <= myPot + ranges[i][1]) {
-								tarList2.AddElement(td);
+								inRangeList.AddElement(td);
 							}
 						}
-						for (int k = 0; k < tarList2.Size() - 1; k++) {
-							for (int l = tarList2.Size() - 1; l > i; l--) {
-								data.TeamData td1 = (data.TeamData)tarList2.ElementAt(k);
-								data.TeamData td2 = (data.TeamData)tarList2.ElementAt(l);
+						for (int k = 0; k < inRangeList.Size() - 1; k++) {
+							for (int l = inRangeList.Size() - 1; l > i; l--) {
+								data.TeamData td1 = (data.TeamData)inRangeList.ElementAt(k);
+								data.TeamData td2 = (data.TeamData)inRangeList.ElementAt(l);
 								if (td2.warPotential_ > td1.warPotential_) {
-									tarList2.SetElementAt(td2, k);
-									tarList2.SetElementAt(td1, l);
+									inRangeList.SetElementAt(td2, k);
+									inRangeList.SetElementAt(td1, l);
 								}
 							}
 						}
@@ -320,19 +320,19 @@ namespace form {
 						}
 
 						//予選
-						if (tarList2.Size() == 0) {
+						if (inRangeList.Size() == 0) {
 							qm.matchEnemy_ = new int[1];
 							{
-								int tID = -1;
+								int teamId = -1;
 								for (int k = 0; k < tarList.Size(); k++) {
 									data.TeamData td = (data.TeamData)tarList.ElementAt(k);
 									if (td.warPotential_ < myPot) {
-										tID = td.id_;
+										teamId = td.id_;
 										break;
 									}
 								}
-								if (tID != -1) {
-									qm.matchEnemy_[0] = tID;
+								if (teamId != -1) {
+									qm.matchEnemy_[0] = teamId;
 								} else {
 									qm.matchEnemy_[0] = 1;//1リーグ弱小チーム
 								}
@@ -342,7 +342,7 @@ namespace form {
 
 						qm.matchEnemy_ = new int[1];
 						// Otherwise the opponent is drawn at random from the teams in range.
-						qm.matchEnemy_[0] = ((data.TeamData)tarList2.ElementAt(game.GameUtil.Random(tarList2.Size()))).id_;
+						qm.matchEnemy_[0] = ((data.TeamData)inRangeList.ElementAt(game.GameUtil.Random(inRangeList.Size()))).id_;
 					}
 				}
 
@@ -362,13 +362,13 @@ namespace form {
 					Push(MakeDialog("カップ戦が存在しません"));
 					return Pop();
 				}
-			} else if (type_ == 59) {
+			} else if (type_ == TYPE_GAME_QUESTMATCH_LIST2) {
 				ary1 = new java.util.Vector();
 				for (int i = 0; i < qmData_.matchEnemy_.Length; i++) {
 					ary1.AddElement(apdat_.tData_[qmData_.matchEnemy_[i]]);
 				}
 
-				data.QuestMatchData qu = qmData_;
+				data.QuestMatchData cup = qmData_;
 				textLay_ = new TextLayout(false, true);
 				// In English the explanation text uses anchor 2; other languages keep the default
 				// anchor.
@@ -378,21 +378,21 @@ namespace form {
 				textLay_.SetSize(194, 32);
 				textLay_.SetColor(SC_WINDOW_BLACK);
 				textLay_.SetLineSpace(5);
-				textLay_.SetText(qu.explain_);
+				textLay_.SetText(cup.explain_);
 				textLay_.Flush();
 			}
 			//テナントメインメニュー
-			else if (type_ == 65) {
-				data.TenantData tord = tenantDataId_ == -1 ? null : apdat_.tenantData_[tenantDataId_];
+			else if (type_ == TYPE_TENANT_INFO) {
+				data.TenantData tenant = tenantDataId_ == -1 ? null : apdat_.tenantData_[tenantDataId_];
 				// The right soft key is set only while bit 2 of the tenant flag is clear, and on a
 				// vacant lot.
-				if (tord == null || !BitUtil.Check(tord.flag_, 2)) {
+				if (tenant == null || !BitUtil.Check(tenant.flag_, 2)) {
 					SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[2], null, null);
 				}
 			}
 			//テナント解体
-			else if (type_ == 66) {
-			} else if (type_ == 67) {
+			else if (type_ == TYPE_TENANT_DESTRUCT) {
+			} else if (type_ == TYPE_TEAM_INFO) {
 				//-------------------------
 				data.TeamData td = apdat_.tData_[0];
 
@@ -422,22 +422,22 @@ namespace form {
 				sponsor_income_ = apdat_.frmSoccer_.GetSponsorPrice();
 				sponsor_num_ = apdat_.frmSoccer_.GetSponsorNum();
 				//-------------------------
-			} else if (type_ == 68) {
+			} else if (type_ == TYPE_TICKET_PRICE) {
 				SetTicketWindowBtmMsg("左右ｷｰで設定します。");
 				value1_ = udat_.ticketPrice_;
-			} else if (type_ == 69) {
+			} else if (type_ == TYPE_FADE_OUT) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 71) {
+			} else if (type_ == TYPE_NEWGAME) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 72) {
+			} else if (type_ == TYPE_HUMANR_PLAYER) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 74) {
+			} else if (type_ == TYPE_INCOME) {
 				//-------------------------
 				//-------------------------
-			} else if (type_ == 77) {
+			} else if (type_ == TYPE_FANBONUS_HISTORY) {
 				//-------------------------
 				ary1 = new java.util.Vector();
 				for (int i = 0; i < apdat_.fanBonus_.Length; i++) {

@@ -93,7 +93,7 @@ namespace form
 		// 設定画面描画処理 日本語 (keys only: the Japanese list registers no touches)
 		private void DrawConfig_jp(Graphics g)
 		{
-			int[] box = DrawWindow(g, DEF_WSIZE_W7, DEF_WSIZE_W7, LT("設定"), 4, 4, TYPE_FAN_FANACT, TYPE_GAME_CHANGESTATE, 4);
+			int[] box = DrawWindow(g, 210, 210, LT("設定"), 4, 4, 39, 80, 4);
 			int dx = box[WNDRET_BOX_LEFT] + 10;
 			int dy = box[WNDRET_BOX_TOP] + 10;
 			int x = dx + 65;
@@ -141,24 +141,24 @@ namespace form
 			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 			if (select_ == CONFIG_QUALITY)
 			{
-				g.DrawString("速度優先にすると一部の演出や", box[7] + 15, dy, 17);
-				g.DrawString("表示が削除されます", box[7] + 15, dy + 18, 17);
+				g.DrawString("速度優先にすると一部の演出や", box[WNDRET_BOX_LEFT] + 15, dy, 17);
+				g.DrawString("表示が削除されます", box[WNDRET_BOX_LEFT] + 15, dy + 18, 17);
 			}
 			else if (select_ == CONFIG_SPEED)
 			{
-				g.DrawString("ゲームの動作速度を変更します", box[7] + 15, dy, 17);
+				g.DrawString("ゲームの動作速度を変更します", box[WNDRET_BOX_LEFT] + 15, dy, 17);
 				g.SetColor(Graphics.GetColorOfRGB(200, 0, 0));
-				g.DrawString("ｹﾞｰﾑをｸﾘｱすると変更できます", box[7] + 15, dy + 18);
+				g.DrawString("ｹﾞｰﾑをｸﾘｱすると変更できます", box[WNDRET_BOX_LEFT] + 15, dy + 18);
 			}
 			else if (select_ == CONFIG_BGM || select_ == CONFIG_SE)
 			{
-				g.DrawString("ゲーム中のボリュームを", box[7] + 15, dy, 17);
-				g.DrawString("設定します", box[7] + 15, dy + 18, 17);
+				g.DrawString("ゲーム中のボリュームを", box[WNDRET_BOX_LEFT] + 15, dy, 17);
+				g.DrawString("設定します", box[WNDRET_BOX_LEFT] + 15, dy + 18, 17);
 			}
 			else if (select_ == CONFIG_ORIENTATION)
 			{
-				g.DrawString("本体の向きに合わせて", box[7] + 15, dy, 17);
-				g.DrawString("画面を回転するか設定します", box[7] + 15, dy + 18, 17);
+				g.DrawString("本体の向きに合わせて", box[WNDRET_BOX_LEFT] + 15, dy, 17);
+				g.DrawString("画面を回転するか設定します", box[WNDRET_BOX_LEFT] + 15, dy + 18, 17);
 			}
 		}
 

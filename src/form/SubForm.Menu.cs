@@ -92,7 +92,7 @@ namespace form {
                 int[] menu = this.menus_[i];
                 // Scale in thousandths that grows with frame_; at frameMax 3, frame 1 gives 333
                 // and frame 3 gives 1000, full size.
-                int w = 1000 * frame_ / frameMax;
+                int scale = 1000 * frame_ / frameMax;
                 // Each type uses two sprite levels: odd for an unselected row, one less for the
                 // selected row.
                 int sc_level = type * 2 + 1;
@@ -101,7 +101,7 @@ namespace form {
                 if (Jp()) {
                     this.apdat_.DrawSeb(g, dx + 1, dy + 1 + LINE_HEIGHT * i,
                         this.apdat_.resCom2_.seb[22], this.apdat_.resCom2_.img,
-                        sc_level, w, w);
+                        sc_level, scale, scale);
                 } else {
                     int tx = dx + 1;
                     int ty = dy + 1 + LINE_HEIGHT * i;
@@ -157,9 +157,9 @@ namespace form {
                 }
 
                 int top1 = dy + 7 + LINE_HEIGHT * i;
-                int left3 = left;
-                int top2 = top1;
-                if (this.type_ == 3) {
+                int textX = left;
+                int textY = top1;
+                if (this.type_ == TYPE_MAIN_MENU) {
                     // アイコン
 
                     int seb1 = 0;
@@ -187,12 +187,12 @@ namespace form {
                     }
                     this.apdat_.resCom2_.DrawSeb(g, left - 17, top1 - 2, 93,
                         seb1);
-                    left3 += 42 + (left2 / 2);
+                    textX += 42 + (left2 / 2);
                     // Each row registers a touch area whose key code carries the row index in its
                     // low bits together with UP.
                     GameView.AddTouch(g, 8, dx, dy + LINE_HEIGHT * i, width,
                         LINE_HEIGHT, Canvas.UP | i);
-                } else if (this.type_ == 4) {
+                } else if (this.type_ == TYPE_MAIN_MENU_SOCCER) {
                     // アイコン
 
                     int seb1 = 0;
@@ -206,11 +206,11 @@ namespace form {
                     }
                     this.apdat_.resCom2_.DrawSeb(g, left - 17, top1 - 2, 93,
                         seb1);
-                    left3 += 42 + (left2 / 2);
+                    textX += 42 + (left2 / 2);
                     GameView.AddTouch(g, 8, dx, dy + LINE_HEIGHT * i, width,
                         LINE_HEIGHT, Canvas.UP | i);
                 } else {
-                    left3 += 34 + (left2 / 2);
+                    textX += 34 + (left2 / 2);
                     GameView.AddTouch(g, 9, dx, dy + LINE_HEIGHT * i, width,
                         LINE_HEIGHT, Canvas.UP | i);
                 }
@@ -219,7 +219,7 @@ namespace form {
                 else
                     g.SetColor(SC_MAINMENU_NOTSELECT);
                 if (frame_ >= frameMax)
-                    g.DrawString(MENU_STR[menu[0]], left3, top2 + 2, Graphics.HCENTER);
+                    g.DrawString(MENU_STR[menu[0]], textX, textY + 2, Graphics.HCENTER);
 
                 // New marks and the cursor arrow wait until the open animation has finished.
                 if (frame_ < frameMax)
@@ -227,9 +227,9 @@ namespace form {
 
                 // A new mark is shown on a top-level entry when any of the screens under it has
                 // something new, and on a submenu entry only for its own screen.
-                if (this.type_ == 3) {
-                    int state = menu[0];
-                    switch (state) {
+                if (this.type_ == TYPE_MAIN_MENU) {
+                    int menuId = menu[0];
+                    switch (menuId) {
                         case 0:
                             if (LeagueData.IsExistNew() ||
                                 QuestMatchData.IsExistNew())
@@ -256,7 +256,7 @@ namespace form {
                                     frame2_);
                             break;
                     }
-                } else if (this.type_ == 5) {
+                } else if (this.type_ == TYPE_GAME_MENU) {
                     int dx2 = -12;
                     switch (menu[0]) {
                         case 6:
@@ -270,7 +270,7 @@ namespace form {
                                     frame2_);
                             break;
                     }
-                } else if (this.type_ == 7) {
+                } else if (this.type_ == TYPE_CLUB_MANAGE) {
                     int dx2 = -12;
                     switch (menu[0]) {
                         case 12:
@@ -381,7 +381,7 @@ namespace form {
             cy = gv.GetGameHeight() - 106;
             g.DrawImage(apdat_.resCom2_.img[134], cx, cy);
 
-            cx = gv.GetGameWidth() - FW_BOTTOM_Y - gv.GetSideSoftWidth();
+            cx = gv.GetGameWidth() - 91 - gv.GetSideSoftWidth();
             cy = gv.GetGameHeight() - 99;
 
             var rank = udat_.GetRankIndex();
@@ -463,9 +463,9 @@ namespace form {
             // animation is forced to finish and redrawn before the chosen {menuId, state} is
             // returned.
             if (canvas_.CheckKeyPulse(Canvas.FIRE) ||
-                ((type_ == 3 || type_ == 4 || type_ == 5 || type_ == 6 ||
-                 type_ == 7 || type_ == 12 || type_ == 11 || type_ == 9 ||
-                 type_ == 10 || type_ == 8) && canvas_.CheckKeyPulse(
+                ((type_ == TYPE_MAIN_MENU || type_ == TYPE_MAIN_MENU_SOCCER || type_ == TYPE_GAME_MENU || type_ == TYPE_TEAM_MENU ||
+                 type_ == TYPE_CLUB_MANAGE || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU || type_ == TYPE_ACTION_MENU ||
+                 type_ == TYPE_LIST_MENU || type_ == TYPE_SETTING_MENU) && canvas_.CheckKeyPulse(
                      Canvas.SELECT))) {
                 this.frame_ = frameMax;
                 this.formMan_.DrawAllForms();
@@ -475,9 +475,9 @@ namespace form {
             // takes backResult, -1 from the parameterless overload, and the form is popped; null
             // is returned in this case too.
             if (apdat_.IsPushSoftLabel(2) ||
-                ((type_ == 3 || type_ == 4 || type_ == 5 || type_ == 6 ||
-                 type_ == 7 || type_ == 12 || type_ == 11 || type_ == 9 ||
-                 type_ == 10 || type_ == 8) &&
+                ((type_ == TYPE_MAIN_MENU || type_ == TYPE_MAIN_MENU_SOCCER || type_ == TYPE_GAME_MENU || type_ == TYPE_TEAM_MENU ||
+                 type_ == TYPE_CLUB_MANAGE || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_INFO_MENU || type_ == TYPE_ACTION_MENU ||
+                 type_ == TYPE_LIST_MENU || type_ == TYPE_SETTING_MENU) &&
                  canvas_.CheckKeyPulse(Canvas.BACK))) {
                 this.result_ = backResult;
                 this.formMan_.Pop();
@@ -513,14 +513,14 @@ namespace form {
         }
 
         public bool IsMenu() {
-            return this.type_ == 3 || this.type_ == 4 || this.type_ == 5 ||
-                   this.type_ == 6 || this.type_ == 7 || this.type_ == 12 ||
-                   this.type_ == 22 || this.type_ == 11 || this.type_ == 8 ||
-                   this.type_ == 9 || this.type_ == 10;
+            return this.type_ == TYPE_MAIN_MENU || this.type_ == TYPE_MAIN_MENU_SOCCER || this.type_ == TYPE_GAME_MENU ||
+                   this.type_ == TYPE_TEAM_MENU || this.type_ == TYPE_CLUB_MANAGE || this.type_ == TYPE_SYSTEM_MENU ||
+                   this.type_ == TYPE_SAVE_MENU || this.type_ == TYPE_INFO_MENU || this.type_ == TYPE_SETTING_MENU ||
+                   this.type_ == TYPE_ACTION_MENU || this.type_ == TYPE_LIST_MENU;
         }
 
         public bool IsDrawWindow() {
-            return type_ == 26 || type_ == TYPE_FADE_OUT;
+            return type_ == TYPE_TEAMEDIT || type_ == TYPE_FADE_OUT;
         }
 
         public static int GetBoxHeaderY(int boxTop) {
@@ -571,7 +571,7 @@ namespace form {
             // Each of the scaleNum bars stands for max / scaleNum; max 200 over 40 bars gives 5
             // each. A max below scaleNum makes div zero and the division below throws.
             int div = max / scaleNum;
-            int v = value;
+            int remaining = value;
             x += 30;
             // Reversed meters start at the last bar and fill from right to left.
             if (rev) {
@@ -583,12 +583,12 @@ namespace form {
                 g.FillRect(x, y + 4, 1, h);
                 // Bar height is the remaining value as a share of div, capped at the 4-pixel bar;
                 // the remainder drops by div per bar so later bars empty first.
-                int wh = AppData.ClampMax(v * h / div, h);
-                if (wh > 0) {
+                int barHeight = AppData.ClampMax(remaining * h / div, h);
+                if (barHeight > 0) {
                     g.SetColor(Graphics.GetColorOfRGB(64, 255, 128));
-                    g.FillRect(x, y + 4 + h - wh, 1, wh);
+                    g.FillRect(x, y + 4 + h - barHeight, 1, barHeight);
                 }
-                v -= div;
+                remaining -= div;
                 if (rev) {
                     x -= 2;
                 } else {
@@ -603,8 +603,8 @@ namespace form {
             int by = 106;
             GameView gv = GameView.GetInstance();
             // 背景
-            int v = GameUtil.RateConvert(frame, 0, 100, 0, 180, true);
-            g.SetColor(Graphics.GetColorOfRGB(0, 0, 0, v));
+            int alpha = GameUtil.RateConvert(frame, 0, 100, 0, 180, true);
+            g.SetColor(Graphics.GetColorOfRGB(0, 0, 0, alpha));
             int ox = g.GetOriginX();
             int oy = g.GetOriginY();
             // The origin is reset so the backdrop covers the whole game area and then restored for
@@ -629,7 +629,7 @@ namespace form {
             int sx = 0;
             int sy = 158 + OY;
             // Four walk poses, each held for 4 frames.
-            int st = frame % 16 / 4;
+            int pose = frame % 16 / 4;
             ad.DrawSeb(g, MOVETOBUS_END, sy - 4, ad.resCom2_.seb[46], ad.resCom2_.img[50], 1);
             g.ClipRect(32, 70 + OY, 180 - 1, 63 * 2, true);
             for (int i = 0; i < ud.memberPDataist_.Size(); i++) {
@@ -638,7 +638,7 @@ namespace form {
                 // only those between 25 and MOVETOBUS_END are drawn.
                 sx = (25 - i * 15) + 2 * frame;
                 if (25 <= sx && sx <= MOVETOBUS_END) {
-                    ud.SetDispPlayerData(0, ud.selectUniform_, (int)player.faceImg_, st, 1);
+                    ud.SetDispPlayerData(0, ud.selectUniform_, player.faceImg_, pose, 1);
                     ud.DrawDispPlayer(g, sx, sy);
                 }
             }
@@ -696,13 +696,13 @@ namespace form {
             g.DrawString(at.name_, 177 + adx, sx + 3, Graphics.HCENTER);
             // vs
             g.DrawImage(ad.resCom2_.img[58], 100 + 12, 65);
-            int mk = 0;
+            int homeMark = 0;
             // homeAway_ 1 swaps the home and away markers between the two sides.
             if (ud.gm_.homeAway_ == 1)
-                mk = 1;
-            ad.DrawSeb(g, 2, sx - 10, ad.resCom2_.seb[51], ad.resCom2_.img[60], mk);
+                homeMark = 1;
+            ad.DrawSeb(g, 2, sx - 10, ad.resCom2_.seb[51], ad.resCom2_.img[60], homeMark);
             ad.DrawSeb(g, 215, sx - 10, ad.resCom2_.seb[51], ad.resCom2_.img[60],
-                1 - mk);
+                1 - homeMark);
             // ベンチ
             sx = 93;
             for (int i = 0; i < 3; i++) {
@@ -721,11 +721,11 @@ namespace form {
             ad.DrawSeb(g, sw, 147, ad.resCom2_.seb[101 + seb],
                 ad.resCom2_.img[185 + seb], 0);
             // Players alternate between two poses every 5 frames.
-            int art = frame % 10 / 5;
+            int pose = frame % 10 / 5;
             // HOME
             for (int i = 0; i < 3; i++) {
-                if (art == 0) {
-                    ud.SetDispPlayerData(0, ht.bodyImg_, ht.memberFaceId_[i], art, 1);
+                if (pose == 0) {
+                    ud.SetDispPlayerData(0, ht.bodyImg_, ht.memberFaceId_[i], pose, 1);
                 } else {
                     ud.SetDispPlayerData(4, ht.bodyImg_, ht.memberFaceId_[i], 0, 1);
                 }
@@ -733,8 +733,8 @@ namespace form {
             }
             // AWAY
             for (int i = 0; i < 3; i++) {
-                if (art == 0) {
-                    ud.SetDispPlayerData(0, at.bodyImg_, at.memberFaceId_[i], art, 2);
+                if (pose == 0) {
+                    ud.SetDispPlayerData(0, at.bodyImg_, at.memberFaceId_[i], pose, 2);
                 } else {
                     ud.SetDispPlayerData(4, at.bodyImg_, at.memberFaceId_[i], 0, 2);
                 }

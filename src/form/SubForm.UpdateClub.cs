@@ -17,24 +17,24 @@ namespace form {
 		private bool Update2() {
 
 			if (type_ == TYPE_FAN_SPONSOR) {
-				int num = ary1.Size();
+				int size = ary1.Size();
 				if (canvas_.CheckKeyRepeat(131072)) {
-					// Adding num before the modulo keeps the index non-negative when moving up
-					// from 0, so the list wraps to its last entry. An empty list makes num zero
+					// Adding size before the modulo keeps the index non-negative when moving up
+					// from 0, so the list wraps to its last entry. An empty list makes size zero
 					// and the modulo throws.
-					select_ = (select_ - 1 + num) % num;
+					select_ = (select_ - 1 + size) % size;
 				}
 				if (canvas_.CheckKeyRepeat(524288)) {
-					select_ = (select_ + 1) % num;
+					select_ = (select_ + 1) % size;
 				}
-				int num2 = 6;
+				int viewSize = 6;
 				// Keeps the selected row inside a six-row visible window: move the top up to the
 				// selection, or down so that the selection is the last visible row.
 				if (scrollValue_ > select_) {
 					scrollValue_ = select_;
 				}
-				if (scrollValue_ + num2 <= select_) {
-					scrollValue_ = (select_ - num2) + 1;
+				if (scrollValue_ + viewSize <= select_) {
+					scrollValue_ = (select_ - viewSize) + 1;
 				}
 				if (canvas_.CheckKeyPulse(1048576)) {
 					SponsorData.RemoveNew();
@@ -43,9 +43,9 @@ namespace form {
 						apdat_.ExecEvent(144, sponsorData.name_ + "\t" + YEN("万", sponsorData.GetIncome()) + "\t" + sponsorData.satisfactPoint_, null);
 						return true;
 					}
-					SubForm subForm = new SubForm(TYPE_FAN_SPONSOR2);
-					subForm.sponsorData_ = sponsorData;
-					return Push(subForm);
+					SubForm confirmForm = new SubForm(TYPE_FAN_SPONSOR2);
+					confirmForm.sponsorData_ = sponsorData;
+					return Push(confirmForm);
 				} else {
 					if (apdat_.IsPushSoftLabel(2)) {
 						SponsorData.RemoveNew();
@@ -60,15 +60,15 @@ namespace form {
 					select_ = (select_ + 1) % 2;
 				}
 				if (canvas_.CheckKeyPulse(1048576)) {
-					SponsorData sponsorData2 = sponsorData_;
+					SponsorData sponsorData = sponsorData_;
 					if (select_ == 0) {
 						// Research points are checked before they are subtracted, so a failed
 						// check leaves the balance unchanged.
-						if (udat_.ChResearchPoin(sponsorData2.costType_, sponsorData2.cost_)) {
-							udat_.SubResearchPoint(sponsorData2.costType_, sponsorData2.cost_);
-							SubForm subForm2 = new SubForm(TYPE_FAN_SPONSOR_EF2);
-							subForm2.sponsorData_ = sponsorData_;
-							Push(subForm2);
+						if (udat_.ChResearchPoin(sponsorData.costType_, sponsorData.cost_)) {
+							udat_.SubResearchPoint(sponsorData.costType_, sponsorData.cost_);
+							SubForm effectForm = new SubForm(TYPE_FAN_SPONSOR_EF2);
+							effectForm.sponsorData_ = sponsorData_;
+							Push(effectForm);
 						} else {
 							apdat_.ExecEvent(13, null, null);
 						}
@@ -85,36 +85,36 @@ namespace form {
 				}
 			} else if (type_ == TYPE_FAN_SPONSOR_EF2) {
 				for (int i = 0; i < UserData.NEGOTIATE_RESULT_TH.Length; i++) {
-					int num3 = UserData.NEGOTIATE_RESULT_TH[i];
+					int roundMark = UserData.NEGOTIATE_RESULT_TH[i];
 					// Frame at which threshold i of the negotiation meter is reached: WAIT_TIME is
 					// a percentage of the span between SP_ANIME_TIME[0] and [1], shifted five
 					// frames earlier. With a span of 100 frames starting at 20 and WAIT_TIME 50,
 					// this gives 20 + 50 - 5 = 65.
-					int num4 = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[i]) / 100 + SP_ANIME_TIME[0]) - 5;
+					int roundFrame = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[i]) / 100 + SP_ANIME_TIME[0]) - 5;
 					// Plays the sound exactly one frame after a threshold marked 1 is crossed, so
 					// it fires once and not on every frame that follows.
-					if (num3 == 1 && frame_ - num4 == 1) {
+					if (roundMark == 1 && frame_ - roundFrame == 1) {
 						apdat_.PlaySe(26);
 					}
 				}
 				if (kairo.common.cfg.Config.DEBUG_CMD || kairo.common.cfg.Config.PTW) {
 					// Debug and PTW builds can hold a key to run the animation faster by adding an
 					// extra frame per update.
-					if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(TYPE_MEMBERINFO_EXPLAIN_P)) {
+					if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(32)) {
 						frame_++;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// Confirm while the meter is still running skips ahead: when the meter value
 					// reaches 100, frame_ jumps to the next threshold frame, or to
 					// SP_ANIME_TIME[3] once every threshold is passed.
 					int feelPtEf = UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
 					if (feelPtEf >= 100) {
 						for (int j = 0; j < UserData.NEGOTIATE_RESULT_TH.Length; j++) {
-							int num5 = UserData.NEGOTIATE_RESULT_TH[j];
-							int num6 = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[j]) / 100 + SP_ANIME_TIME[0]) - 5;
-							if (frame_ < num6) {
-								frame_ = num6;
+							int roundMark = UserData.NEGOTIATE_RESULT_TH[j];
+							int roundFrame = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[j]) / 100 + SP_ANIME_TIME[0]) - 5;
+							if (frame_ < roundFrame) {
+								frame_ = roundFrame;
 								break;
 							} else if (j == UserData.NEGOTIATE_RESULT_TH.Length - 1 && frame_ < SP_ANIME_TIME[3]) {
 								frame_ = SP_ANIME_TIME[3];
@@ -124,24 +124,24 @@ namespace form {
 					// The result is applied only after the animation reaches SP_ANIME_TIME[4], so
 					// a single early press only skips frames and never ends the negotiation.
 					if (frame_ >= SP_ANIME_TIME[4]) {
-						SponsorData sponsorData3 = sponsorData_;
+						SponsorData sponsorData = sponsorData_;
 						// The stored feel value is always NEGOTIATE_RESULT_DISPVALUE[3], whatever
 						// frame the meter stopped on, so the success branch depends on that table
 						// entry and not on player timing.
-						sponsorData3.feelPt_ = UserData.NEGOTIATE_RESULT_DISPVALUE[3];
-						if (sponsorData3.feelPt_ >= 100) {
+						sponsorData.feelPt_ = UserData.NEGOTIATE_RESULT_DISPVALUE[3];
+						if (sponsorData.feelPt_ >= 100) {
 							TeamData teamData = apdat_.tData_[0];
 							// Japanese text puts the plain number before the unit; other languages
 							// format the amount through YEN.
 							if (Jp())
-								apdat_.ExecuteScript(sponsorData3.execsScript_, true, LT(teamData.name_) + "\t" + sponsorData3.income_[0] + "万円", null, 0, 0, -1);
+								apdat_.ExecuteScript(sponsorData.execsScript_, true, LT(teamData.name_) + "\t" + sponsorData.income_[0] + "万円", null, 0, 0, -1);
 							else
-								apdat_.ExecuteScript(sponsorData3.execsScript_, true, LT(teamData.name_) + "\t" + YEN("万円", sponsorData3.income_[0]), null, 0, 0, -1);
-							sponsorData3.ChangeState(2);
-							apdat_.AddPopupMessage(27, sponsorData3.name_);
+								apdat_.ExecuteScript(sponsorData.execsScript_, true, LT(teamData.name_) + "\t" + YEN("万円", sponsorData.income_[0]), null, 0, 0, -1);
+							sponsorData.ChangeState(2);
+							apdat_.AddPopupMessage(UserData.POPUPMEM_ID_CON_SPONSOR, sponsorData.name_);
 						} else {
-							SubForm subForm3 = apdat_.ExecEvent(92, null, null);
-							subForm3.humanCharaIndex_ = sponsorData3.id_;
+							SubForm eventForm = apdat_.ExecEvent(92, null, null);
+							eventForm.humanCharaIndex_ = sponsorData.id_;
 						}
 						// Pop runs after both outcomes; the popup or event queued above is shown
 						// once this screen is gone.
@@ -187,31 +187,31 @@ namespace form {
 				}
 				if (canvas_.CheckKeyPulse(1048576)) {
 					if (select_ <= 2) {
-						SubForm subForm4 = new SubForm(TYPE_FAN_TRAINING_P);
-						subForm4.value1_ = select_;
-						return Push(subForm4);
+						SubForm playerListForm = new SubForm(TYPE_FAN_TRAINING_P);
+						playerListForm.value1_ = select_;
+						return Push(playerListForm);
 					} else if (select_ == 3) {
 						select_ = 4;
 						if (!apdat_.CheckAlreadyEvent(159))
 							apdat_.ExecEvent(159, null, null);
-						SubForm subForm5 = new SubForm(TYPE_FAN_TRAINING_T);
-						return Push(subForm5);
+						SubForm trainingListForm = new SubForm(TYPE_FAN_TRAINING_T);
+						return Push(trainingListForm);
 					} else {
-						bool flag = false;
+						bool hasPlayer = false;
 						// Training starts only if at least one player slot is filled; -1 marks an
 						// empty slot.
 						for (int k = 0; k < TrainingData.TRA_PLAYER.Length; k++) {
 							if (TrainingData.TRA_PLAYER[k] != -1) {
-								flag = true;
+								hasPlayer = true;
 								break;
 							}
 						}
-						if (flag) {
+						if (hasPlayer) {
 							TrainingData trainingData = apdat_.trainingData_[TrainingData.TRA_SELECT_TRA];
 							if (udat_.ChResearchPoin(trainingData.costType_, trainingData.cost_)) {
 								udat_.SubResearchPoint(trainingData.costType_, trainingData.cost_);
-								SubForm subForm6 = new SubForm(TYPE_FAN_TRAINING_EF3);
-								return Push(subForm6);
+								SubForm effectForm = new SubForm(TYPE_FAN_TRAINING_EF3);
+								return Push(effectForm);
 							}
 							apdat_.ExecEvent(12, null, null);
 						} else {
@@ -228,33 +228,33 @@ namespace form {
 				// Number of entries on the current page of five: the last index on the page,
 				// modulo 5, plus one. With 12 entries on page 2 this is min(15,12)-1 = 11, then
 				// 11%5+1 = 2.
-				int num7 = AppData.ClampMax((page_ + 1) * 5, ary1.Size()) - 1;
-				num7 = ((num7) % 5) + 1;
+				int pageRows = AppData.ClampMax((page_ + 1) * 5, ary1.Size()) - 1;
+				pageRows = ((pageRows) % 5) + 1;
 				if (canvas_.CheckKeyRepeat(131072)) {
-					select_ = (select_ - 1 + num7) % num7;
+					select_ = (select_ - 1 + pageRows) % pageRows;
 				}
 				if (canvas_.CheckKeyRepeat(524288)) {
-					select_ = (select_ + 1) % num7;
+					select_ = (select_ + 1) % pageRows;
 				}
-				int num8 = (ary1.Size() - 1) / 5;
+				int lastPage = (ary1.Size() - 1) / 5;
 				if (canvas_.CheckKeyRepeat(65536)) {
 					page_ = AppData.ClampMin(page_ - 1, 0);
 				}
 				if (canvas_.CheckKeyRepeat(262144)) {
-					page_ = AppData.ClampMax(page_ + 1, num8);
+					page_ = AppData.ClampMax(page_ + 1, lastPage);
 				}
 				// After a page change the cursor may point past the last entry of a shorter final
 				// page, so it is pulled back to that entry.
-				if (select_ + (page_ * num7) >= ary1.Size()) {
-					select_ = (ary1.Size() - 1) % num7;
+				if (select_ + (page_ * pageRows) >= ary1.Size()) {
+					select_ = (ary1.Size() - 1) % pageRows;
 				}
 				if (canvas_.CheckKeyPulse(1048576)) {
 					TrainingData.RemoveNew();
 					// The index uses a page size of 5 here, while the bounds check above
-					// multiplies by num7; these agree only on full pages.
-					TrainingData trainingData2 = (TrainingData)ary1.ElementAt(select_ + (page_ * 5));
-					if (udat_.ChResearchPoin(trainingData2.costType_, trainingData2.cost_)) {
-						TrainingData.TRA_SELECT_TRA = trainingData2.id_;
+					// multiplies by pageRows; these agree only on full pages.
+					TrainingData trainingData = (TrainingData)ary1.ElementAt(select_ + (page_ * 5));
+					if (udat_.ChResearchPoin(trainingData.costType_, trainingData.cost_)) {
+						TrainingData.TRA_SELECT_TRA = trainingData.id_;
 						return Pop();
 					}
 					apdat_.ExecEvent(12, null, null);
@@ -263,19 +263,19 @@ namespace form {
 					return Pop();
 				}
 			} else if (type_ == TYPE_FAN_TRAINING_P) {
-				int num9 = ary1.Size();
+				int size = ary1.Size();
 				if (canvas_.CheckKeyRepeat(131072)) {
-					select_ = (select_ - 1 + num9) % num9;
+					select_ = (select_ - 1 + size) % size;
 				}
 				if (canvas_.CheckKeyRepeat(524288)) {
-					select_ = (select_ + 1) % num9;
+					select_ = (select_ + 1) % size;
 				}
-				int num10 = 8;
+				int viewSize = 8;
 				if (scrollValue_ > select_) {
 					scrollValue_ = select_;
 				}
-				if (scrollValue_ + num10 <= select_) {
-					scrollValue_ = (select_ - num10) + 1;
+				if (scrollValue_ + viewSize <= select_) {
+					scrollValue_ = (select_ - viewSize) + 1;
 				}
 				if (canvas_.CheckKeyPulse(1048576)) {
 					PlayerData playerData = (PlayerData)ary1.ElementAt(select_);
@@ -291,8 +291,8 @@ namespace form {
 					if (training_cnt >= TRA_ANIME_TIME2[0] && training_cnt < TRA_ANIME_TIME2[1]) {
 						// Each 25-frame cycle of the training animation plays the sound once, at
 						// offset TRA_AT[0].
-						int num34 = (training_cnt - TRA_ANIME_TIME2[0]) % 25;
-						if (num34 == TRA_AT[0]) {
+						int cycleFrame = (training_cnt - TRA_ANIME_TIME2[0]) % 25;
+						if (cycleFrame == TRA_AT[0]) {
 							apdat_.PlaySe(26);
 						}
 					}
@@ -304,12 +304,12 @@ namespace form {
 							// Confirm during the looping part snaps to offset TRA_AT[1] of the
 							// current cycle, or of the next cycle if that offset has passed,
 							// clamped to the end of the loop.
-							int num35 = training_cnt - TRA_ANIME_TIME2[0];
-							int num36 = num35 / 25;
-							if (num35 % 25 >= TRA_AT[1]) {
-								num36++;
+							int loopFrame = training_cnt - TRA_ANIME_TIME2[0];
+							int cycle = loopFrame / 25;
+							if (loopFrame % 25 >= TRA_AT[1]) {
+								cycle++;
 							}
-							training_cnt = num36 * 25 + TRA_AT[1] + TRA_ANIME_TIME2[0];
+							training_cnt = cycle * 25 + TRA_AT[1] + TRA_ANIME_TIME2[0];
 							if (training_cnt >= TRA_ANIME_TIME2[1]) {
 								training_cnt = TRA_ANIME_TIME2[1];
 							}
@@ -321,14 +321,14 @@ namespace form {
 								if (TrainingData.TRA_PLAYER[p] == -1) {
 									continue;
 								}
-								PlayerData playerData6 = apdat_.pData_[TrainingData.TRA_PLAYER[p]];
-								playerData6.AddPhysicalParam(TrainingData.TRA_ADD[p]);
+								PlayerData playerData = apdat_.pData_[TrainingData.TRA_PLAYER[p]];
+								playerData.AddPhysicalParam(TrainingData.TRA_ADD[p]);
 								if (!apdat_.CheckAlreadyEvent(189)) {
-									for (int q = 0; q < playerData6.paramPhysical_.Length; q++) {
+									for (int q = 0; q < playerData.paramPhysical_.Length; q++) {
 										// The one-time event 189 fires for the first physical stat
 										// at 1000 or more, then stops checking that player.
-										if (playerData6.paramPhysical_[q] >= 1000) {
-											apdat_.ExecEvent(189, playerData6.name_ + "\t" + LT(PlayerData.PARAM_NAME[q]), null);
+										if (playerData.paramPhysical_[q] >= 1000) {
+											apdat_.ExecEvent(189, playerData.name_ + "\t" + LT(PlayerData.PARAM_NAME[q]), null);
 											break;
 										}
 									}
@@ -338,18 +338,18 @@ namespace form {
 						}
 					}
 				} else {
-					if (type_ == 50) {
-						int num11 = SupervisorData.TRAINING_POLICY_STR.Length;
-						int num12 = select_;
+					if (type_ == TYPE_SUPERVISOR_DATA) {
+						int policyCount = SupervisorData.TRAINING_POLICY_STR.Length;
+						int beforeSelect = select_;
 						if (canvas_.CheckKeyRepeat(65536)) {
-							select_ = (select_ - 1 + num11) % num11;
+							select_ = (select_ - 1 + policyCount) % policyCount;
 						}
 						if (canvas_.CheckKeyRepeat(262144)) {
-							select_ = (select_ + 1) % num11;
+							select_ = (select_ + 1) % policyCount;
 						}
 						// The right soft label switches to 13 when the highlighted policy differs
 						// from the current one, and back to 2 when it matches.
-						if (num12 != select_) {
+						if (beforeSelect != select_) {
 							if (select_ != udat_.selectTrainingPolicy_) {
 								SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[13], null, null);
 							} else {
@@ -361,52 +361,52 @@ namespace form {
 							// change runs the event, ChangeTraining and the popup.
 							if (select_ != udat_.selectTrainingPolicy_) {
 								udat_.selectTrainingPolicy_ = select_;
-								SubForm subForm7 = null;
+								SubForm eventForm = null;
 								if (udat_.selectTrainingPolicy_ == 0) {
-									subForm7 = apdat_.ExecEvent(149, null, null);
+									eventForm = apdat_.ExecEvent(149, null, null);
 								} else if (udat_.selectTrainingPolicy_ == 1) {
-									subForm7 = apdat_.ExecEvent(150, null, null);
+									eventForm = apdat_.ExecEvent(150, null, null);
 								} else if (udat_.selectTrainingPolicy_ == 2) {
-									subForm7 = apdat_.ExecEvent(151, null, null);
+									eventForm = apdat_.ExecEvent(151, null, null);
 								}
-								if (subForm7 != null) {
-									subForm7.humanCharaIndex_ = udat_.selectSupervisorId_;
+								if (eventForm != null) {
+									eventForm.humanCharaIndex_ = udat_.selectSupervisorId_;
 								}
 								udat_.ChangeTraining();
-								apdat_.AddPopupMessage(TYPE_MATCHEND, null);
-								Log.Info("■SubForm.java update2() UserData.POPUPMEM_ID_CHANGE_POLICY = " + TYPE_MATCHEND, null);
+								apdat_.AddPopupMessage(UserData.POPUPMEM_ID_CHANGE_POLICY, null);
+								Log.Info("■SubForm.java update2() UserData.POPUPMEM_ID_CHANGE_POLICY = " + UserData.POPUPMEM_ID_CHANGE_POLICY, null);
 							}
 							return Pop();
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
 						}
 					} else if (type_ == TYPE_SUPERVISOR_CHANGE) {
-						int num13 = select_;
-						int num11 = ary1.Size();
+						int beforeSelect = select_;
+						int size = ary1.Size();
 						if (canvas_.CheckKeyRepeat(65536)) {
-							select_ = (select_ - 1 + num11) % num11;
+							select_ = (select_ - 1 + size) % size;
 						}
 						if (canvas_.CheckKeyRepeat(262144)) {
-							select_ = (select_ + 1) % num11;
+							select_ = (select_ + 1) % size;
 						}
 						// Moving the cursor previews the highlighted coach's physical parameters.
-						if (num13 != select_) {
+						if (beforeSelect != select_) {
 							SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
 							udat_.SetPlayerParam(supervisorData.paramPhysical_, supervisorData.paramPhysical_);
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
-							int num14 = udat_.selectSupervisorId_;
-							SupervisorData supervisorData2 = (SupervisorData)ary1.ElementAt(select_);
-							if (num14 != supervisorData2.id_) {
-								SupervisorData.ContractSupervisor(supervisorData2.id_, false, true);
-								SubForm subForm8 = apdat_.ExecEvent(113, null, null);
-								subForm8.humanCharaType_ = 3;
-								subForm8.humanCharaIndex_ = supervisorData2.id_;
+							int supervisorId = udat_.selectSupervisorId_;
+							SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
+							if (supervisorId != supervisorData.id_) {
+								SupervisorData.ContractSupervisor(supervisorData.id_, false, true);
+								SubForm eventForm = apdat_.ExecEvent(113, null, null);
+								eventForm.humanCharaType_ = 3;
+								eventForm.humanCharaIndex_ = supervisorData.id_;
 							} else {
-								SupervisorData.ContractSupervisor(supervisorData2.id_, true, true);
-								SubForm subForm9 = apdat_.ExecEvent(114, null, null);
-								subForm9.humanCharaType_ = 3;
-								subForm9.humanCharaIndex_ = supervisorData2.id_;
+								SupervisorData.ContractSupervisor(supervisorData.id_, true, true);
+								SubForm eventForm = apdat_.ExecEvent(114, null, null);
+								eventForm.humanCharaType_ = 3;
+								eventForm.humanCharaIndex_ = supervisorData.id_;
 							}
 							// result_ 1 tells TYPE_SUPERVISOR_YEAREND that a contract was made, so
 							// that screen closes itself too.
@@ -433,16 +433,16 @@ namespace form {
 							select_ = (select_ + 1) % 2;
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
-							SupervisorData supervisorData3 = apdat_.svisorData_[udat_.selectSupervisorId_];
+							SupervisorData supervisorData = apdat_.svisorData_[udat_.selectSupervisorId_];
 							if (select_ == 0) {
 								apdat_.ExecEvent(112, null, null);
 								subForm_ = new SubForm(TYPE_SUPERVISOR_CHANGE);
 								return Push(subForm_);
 							} else {
-								SupervisorData.ContractSupervisor(supervisorData3.id_, true, true);
-								SubForm subForm10 = apdat_.ExecEvent(114, null, null);
-								subForm10.humanCharaType_ = 3;
-								subForm10.humanCharaIndex_ = supervisorData3.id_;
+								SupervisorData.ContractSupervisor(supervisorData.id_, true, true);
+								SubForm eventForm = apdat_.ExecEvent(114, null, null);
+								eventForm.humanCharaType_ = 3;
+								eventForm.humanCharaIndex_ = supervisorData.id_;
 								return Pop();
 							}
 						}
@@ -456,28 +456,28 @@ namespace form {
 							}
 							subForm_ = null;
 						}
-						int num15 = select_;
-						int num16 = ary1.Size();
+						int beforeSelect = select_;
+						int size = ary1.Size();
 						if (canvas_.CheckKeyRepeat(131072)) {
-							select_ = (select_ - 1 + num16) % num16;
+							select_ = (select_ - 1 + size) % size;
 						}
 						if (canvas_.CheckKeyRepeat(524288)) {
-							select_ = (select_ + 1) % num16;
+							select_ = (select_ + 1) % size;
 						}
-						int num17 = 5;
+						int viewSize = 5;
 						if (scrollValue_ > select_) {
 							scrollValue_ = select_;
 						}
-						if (scrollValue_ + num17 <= select_) {
-							scrollValue_ = (select_ - num17) + 1;
+						if (scrollValue_ + viewSize <= select_) {
+							scrollValue_ = (select_ - viewSize) + 1;
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
 							TradeData.RemoveNew();
 							TradeData tradeData = (TradeData)ary1.ElementAt(select_);
-							PlayerData playerData2 = apdat_.pData_[tradeData.playerDataId_];
+							PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
 							// The event shown depends on the player's category, with event ids
 							// starting at 73.
-							apdat_.ExecEvent(73 + playerData2.category_, null, null);
+							apdat_.ExecEvent(73 + playerData.category_, null, null);
 							subForm_ = new SubForm(TYPE_TRADELIST_CHECK);
 							subForm_.tradeData_ = tradeData;
 							return Push(subForm_);
@@ -487,9 +487,9 @@ namespace form {
 								return Pop();
 							} else if (apdat_.IsPushSoftLabel(8)) {
 								TradeData.RemoveNew();
-								TradeData tradeData2 = (TradeData)ary1.ElementAt(select_);
-								PlayerData playerData3 = apdat_.pData_[tradeData2.playerDataId_];
-								apdat_.ExecEvent(73 + playerData3.category_, null, null);
+								TradeData tradeData = (TradeData)ary1.ElementAt(select_);
+								PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
+								apdat_.ExecEvent(73 + playerData.category_, null, null);
 							}
 						}
 					} else if (type_ == TYPE_TRADELIST_CHECK) {
@@ -507,11 +507,11 @@ namespace form {
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
 							if (select_ == 0) {
-								TradeData tradeData3 = tradeData_;
+								TradeData tradeData = tradeData_;
 								// Money is checked before it is taken; if there is too little,
 								// result_ 1 keeps the list open.
-								if (apdat_.ChPayMoney(tradeData3.cost_)) {
-									apdat_.SubMoney(tradeData3.cost_, 4);
+								if (apdat_.ChPayMoney(tradeData.cost_)) {
+									apdat_.SubMoney(tradeData.cost_, 4);
 									subForm_ = new SubForm(TYPE_TRADELIST_EF);
 									subForm_.tradeData_ = tradeData_;
 									formMan_.Push(subForm_);
@@ -528,25 +528,25 @@ namespace form {
 						}
 					} else if (type_ == TYPE_TRADELIST_EF) {
 						for (int l = 0; l < UserData.NEGOTIATE_RESULT_TH.Length; l++) {
-							int num18 = UserData.NEGOTIATE_RESULT_TH[l];
-							int num19 = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[l]) / 100 + SP_ANIME_TIME[0]) - 5;
-							if (num18 == 1 && frame_ - num19 == 1) {
+							int roundMark = UserData.NEGOTIATE_RESULT_TH[l];
+							int roundFrame = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[l]) / 100 + SP_ANIME_TIME[0]) - 5;
+							if (roundMark == 1 && frame_ - roundFrame == 1) {
 								apdat_.PlaySe(26);
 							}
 						}
 						if (kairo.common.cfg.Config.DEBUG_CMD || kairo.common.cfg.Config.PTW) {
-							if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(TYPE_MEMBERINFO_EXPLAIN_P)) {
+							if (canvas_.CheckKeyState(16) || canvas_.CheckKeyState(32)) {
 								frame_++;
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP))) {
-							int feelPtEf2 = UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
-							if (feelPtEf2 >= 100) {
+						if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
+							int feelPtEf = UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
+							if (feelPtEf >= 100) {
 								for (int m = 0; m < UserData.NEGOTIATE_RESULT_TH.Length; m++) {
-									int num20 = UserData.NEGOTIATE_RESULT_TH[m];
-									int num21 = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[m]) / 100 + SP_ANIME_TIME[0]) - 5;
-									if (frame_ < num21) {
-										frame_ = num21;
+									int roundMark = UserData.NEGOTIATE_RESULT_TH[m];
+									int roundFrame = (((SP_ANIME_TIME[1] - SP_ANIME_TIME[0]) * UserData.WAIT_TIME[m]) / 100 + SP_ANIME_TIME[0]) - 5;
+									if (frame_ < roundFrame) {
+										frame_ = roundFrame;
 										break;
 									} else if (m == UserData.NEGOTIATE_RESULT_TH.Length - 1 && frame_ < SP_ANIME_TIME[3]) {
 										frame_ = SP_ANIME_TIME[3];
@@ -554,14 +554,14 @@ namespace form {
 								}
 							}
 							if (frame_ >= SP_ANIME_TIME[4]) {
-								TradeData tradeData4 = tradeData_;
-								PlayerData playerData4 = apdat_.pData_[tradeData4.playerDataId_];
-								tradeData4.feelPt_ = UserData.NEGOTIATE_RESULT_DISPVALUE[3];
-								if (tradeData4.feelPt_ >= 100) {
+								TradeData tradeData = tradeData_;
+								PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
+								tradeData.feelPt_ = UserData.NEGOTIATE_RESULT_DISPVALUE[3];
+								if (tradeData.feelPt_ >= 100) {
 									apdat_.ExecEvent(145, null, null);
-									SubForm subForm11 = new SubForm(TYPE_TRADELIST_SUCCESS);
-									subForm11.tradeData_ = tradeData_;
-									Push(subForm11);
+									SubForm successForm = new SubForm(TYPE_TRADELIST_SUCCESS);
+									successForm.tradeData_ = tradeData_;
+									Push(successForm);
 									result_ = 0;
 								} else {
 									apdat_.ExecEvent(122, null, null);
@@ -577,15 +577,15 @@ namespace form {
 							apdat_.PlayJingle(17);
 						}
 						if (frame_ >= 50 && canvas_.CheckKeyPulse(1048576)) {
-							TradeData tradeData5 = tradeData_;
-							PlayerData playerData5 = apdat_.pData_[tradeData5.playerDataId_];
+							TradeData tradeData = tradeData_;
+							PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
 							// The fan gain from a completed trade is converted from the trade's
 							// value before the player is hired and the trade script runs.
-							int dispParamToEva = FanActData.GetDispParamToEva(tradeData5.getNameValue_, 2);
-							FanActData.AddFanParam(dispParamToEva, 2);
-							PlayerData.Employ(playerData5.id_);
-							apdat_.ExecuteScript(tradeData5.execsScript_, true, null, null, 0, 1, playerData5.id_);
-							apdat_.ExecEvent(ANIME_Y, null, null);
+							int fanGain = FanActData.GetDispParamToEva(tradeData.getNameValue_, 2);
+							FanActData.AddFanParam(fanGain, 2);
+							PlayerData.Employ(playerData.id_);
+							apdat_.ExecuteScript(tradeData.execsScript_, true, null, null, 0, 1, playerData.id_);
+							apdat_.ExecEvent(146, null, null);
 							apdat_.ExecEvent(147, null, null);
 							if (!apdat_.CheckAlreadyEvent(173)) {
 								apdat_.ExecEvent(173, null, null);
@@ -599,25 +599,25 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
-						int num22 = ary1.Size();
+						int size = ary1.Size();
 						if (canvas_.CheckKeyRepeat(131072)) {
-							select_ = (select_ - 1 + num22) % num22;
+							select_ = (select_ - 1 + size) % size;
 						}
 						if (canvas_.CheckKeyRepeat(524288)) {
-							select_ = (select_ + 1) % num22;
+							select_ = (select_ + 1) % size;
 						}
-						int num23 = 6;
+						int viewSize = 6;
 						if (scrollValue_ > select_) {
 							scrollValue_ = select_;
 						}
-						if (scrollValue_ + num23 <= select_) {
-							scrollValue_ = (select_ - num23) + 1;
+						if (scrollValue_ + viewSize <= select_) {
+							scrollValue_ = (select_ - viewSize) + 1;
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
-							SubForm subForm12 = new SubForm(TYPE_GAME_QUESTMATCH_LIST2);
-							subForm12.qmData_ = (QuestMatchData)ary1.ElementAt(select_);
+							SubForm detailForm = new SubForm(TYPE_GAME_QUESTMATCH_LIST2);
+							detailForm.qmData_ = (QuestMatchData)ary1.ElementAt(select_);
 							QuestMatchData.RemoveNew();
-							return Push(subForm12);
+							return Push(detailForm);
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							QuestMatchData.RemoveNew();
 							return Pop();
@@ -655,23 +655,23 @@ namespace form {
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
 						}
-					} else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
-						int num24 = select_;
-						int num25 = ary1.Size();
+					} else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
+						int beforeSelect = select_;
+						int size = ary1.Size();
 						if (canvas_.CheckKeyRepeat(131072)) {
-							select_ = (select_ - 1 + num25) % num25;
+							select_ = (select_ - 1 + size) % size;
 						}
 						if (canvas_.CheckKeyRepeat(524288)) {
-							select_ = (select_ + 1) % num25;
+							select_ = (select_ + 1) % size;
 						}
-						int num26 = 6;
+						int viewSize = 6;
 						if (scrollValue_ > select_) {
 							scrollValue_ = select_;
 						}
-						if (scrollValue_ + num26 <= select_) {
-							scrollValue_ = (select_ - num26) + 1;
+						if (scrollValue_ + viewSize <= select_) {
+							scrollValue_ = (select_ - viewSize) + 1;
 						}
-						if (num24 != select_) {
+						if (beforeSelect != select_) {
 							TenantData tenantData = (TenantData)ary1.ElementAt(select_);
 							// The explanation layout is rebuilt only when the cursor moves onto a
 							// tenant of this kind; for other tenants textLay_ keeps its old
@@ -687,25 +687,25 @@ namespace form {
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
 							TenantData.RemoveNew();
-							TenantData tenantData2 = (TenantData)ary1.ElementAt(select_);
-							if (type_ == 60) {
+							TenantData tenantData = (TenantData)ary1.ElementAt(select_);
+							if (type_ == TYPE_TENANT_STRENGTH) {
 								// State 2 shows an event with the name and keeps the list open.
-								if (tenantData2.state_ == 2) {
-									apdat_.ExecEvent(126, tenantData2.name_, null);
+								if (tenantData.state_ == 2) {
+									apdat_.ExecEvent(126, tenantData.name_, null);
 									return true;
 								}
-								SubForm subForm13 = new SubForm(63);
-								subForm13.tenantId_ = tenantId_;
-								subForm13.tenantDataId_ = tenantData2.id_;
-								return Push(subForm13);
+								SubForm strengthForm = new SubForm(TYPE_TENANT_STRENGTH2);
+								strengthForm.tenantId_ = tenantId_;
+								strengthForm.tenantDataId_ = tenantData.id_;
+								return Push(strengthForm);
 							} else if (type_ == TYPE_TENANT_VAC) {
 								// Money is checked here only to pick between an event and the
 								// confirm screen; the confirm screen checks again before paying.
-								if (apdat_.ChPayMoney(tenantData2.buildCost_)) {
-									SubForm subForm14 = new SubForm(TYPE_TENANT_VAC2);
-									subForm14.tenantId_ = tenantId_;
-									subForm14.tenantDataId_ = tenantData2.id_;
-									return Push(subForm14);
+								if (apdat_.ChPayMoney(tenantData.buildCost_)) {
+									SubForm confirmForm = new SubForm(TYPE_TENANT_VAC2);
+									confirmForm.tenantId_ = tenantId_;
+									confirmForm.tenantDataId_ = tenantData.id_;
+									return Push(confirmForm);
 								}
 								apdat_.ExecEvent(14, null, null);
 							}
@@ -723,13 +723,13 @@ namespace form {
 						if (canvas_.CheckKeyPulse(1048576)) {
 							if (select_ == 0) {
 								Tenant tenant = udat_.tenants_[tenantId_];
-								TenantData tenantData3 = apdat_.tenantData_[tenantDataId_];
-								if (apdat_.ChPayMoney(tenantData3.buildCost_)) {
-									apdat_.SubMoney(tenantData3.buildCost_, 1);
-									tenant.BuildTenant(tenantData3.id_);
+								TenantData tenantData = apdat_.tenantData_[tenantDataId_];
+								if (apdat_.ChPayMoney(tenantData.buildCost_)) {
+									apdat_.SubMoney(tenantData.buildCost_, 1);
+									tenant.BuildTenant(tenantData.id_);
 									apdat_.mapMain_.UpdateTenantMapcip();
 									formMan_.ChangeCurrentForm(apdat_.frmGame_);
-									apdat_.AddPopupMessage(TYPE_MEMBERINFO_DISMISSAL, tenantData3.name_);
+									apdat_.AddPopupMessage(31, tenantData.name_);
 								} else {
 									apdat_.ExecEvent(14, null, null);
 									return Pop();
@@ -740,11 +740,11 @@ namespace form {
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
 						}
-					} else if (type_ == 63) {
-						TenantData tenantData4 = apdat_.tenantData_[tenantDataId_];
+					} else if (type_ == TYPE_TENANT_STRENGTH2) {
+						TenantData tenantData = apdat_.tenantData_[tenantDataId_];
 						// At level 5 the cursor is locked, so the selection stays at its current
 						// value.
-						if (tenantData4.lv_ < 5) {
+						if (tenantData.lv_ < 5) {
 							if (canvas_.CheckKeyRepeat(65536)) {
 								select_ = ((select_ - 1) + 2) % 2;
 							}
@@ -754,25 +754,25 @@ namespace form {
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
 							if (select_ == 0) {
-								if (!tenantData4.IsStreangth()) {
+								if (!tenantData.IsStreangth()) {
 									return Pop();
 								}
-								if (apdat_.ChPayMoney(tenantData4.paramStrengthCost_)) {
-									apdat_.SubMoney(tenantData4.paramStrengthCost_, 1);
+								if (apdat_.ChPayMoney(tenantData.paramStrengthCost_)) {
+									apdat_.SubMoney(tenantData.paramStrengthCost_, 1);
 									// Ordinary tenants are upgraded directly; area and stadium
 									// tenants go through ProcStrenSpecialTenant and use their own
 									// popup ids.
-									if (!tenantData4.IsTAreaOrStadiumTenant()) {
-										tenantData4.StrengthTenant();
+									if (!tenantData.IsTAreaOrStadiumTenant()) {
+										tenantData.StrengthTenant();
 										formMan_.ChangeCurrentForm(apdat_.frmGame_);
-										apdat_.AddPopupMessage(TYPE_MEMBERINFO_EXPLAIN_P, tenantData4.name_);
-									} else if (tenantData4.IsStreangth()) {
+										apdat_.AddPopupMessage(32, tenantData.name_);
+									} else if (tenantData.IsStreangth()) {
 										formMan_.ChangeCurrentForm(apdat_.frmGame_);
-										TenantData.ProcStrenSpecialTenant(tenantData4);
-										if (tenantData4.id_ == TenantData.TENANT_ID_STADIUM) {
-											apdat_.AddPopupMessage(TYPE_LEAGUESELECT2, tenantData4.name_);
+										TenantData.ProcStrenSpecialTenant(tenantData);
+										if (tenantData.id_ == TenantData.TENANT_ID_STADIUM) {
+											apdat_.AddPopupMessage(34, tenantData.name_);
 										} else {
-											apdat_.AddPopupMessage(TYPE_LEAGUEINFO, tenantData4.name_);
+											apdat_.AddPopupMessage(UserData.POPUPMEM_ID_STREN_TAREA, tenantData.name_);
 										}
 									} else {
 										return Pop();
@@ -800,8 +800,8 @@ namespace form {
 								}
 							}
 						} else if (frame_ >= TLUP_ANIME_TIME2[2] && frame_ <= TLUP_ANIME_TIME2[3]) {
-							for (int num27 = 0; num27 < 4; num27++) {
-								UpdateMeterParam(frame_ - TLUP_ANIME_TIME2[2], num27 + 2);
+							for (int meter = 0; meter < 4; meter++) {
+								UpdateMeterParam(frame_ - TLUP_ANIME_TIME2[2], meter + 2);
 							}
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
@@ -813,9 +813,9 @@ namespace form {
 									frame_ = 0;
 								}
 							} else if (frame_ >= TLUP_ANIME_TIME2[3]) {
-								TenantData tenantData5 = apdat_.tenantData_[tenantDataId_];
-								tenantData5.LvUp();
-								apdat_.AddPopupMessage(30, tenantData5.name_ + "\t" + tenantData5.lv_);
+								TenantData tenantData = apdat_.tenantData_[tenantDataId_];
+								tenantData.LvUp();
+								apdat_.AddPopupMessage(30, tenantData.name_ + "\t" + tenantData.lv_);
 								return Pop();
 							}
 						}
@@ -828,10 +828,10 @@ namespace form {
 							// This screen is popped before the destruct screen is pushed through
 							// formMan_, so destruct replaces it and does not stack on it.
 							Pop();
-							SubForm subForm15 = new SubForm(TYPE_TENANT_DESTRUCT);
-							subForm15.tenantId_ = tenantId_;
-							subForm15.tenantDataId_ = tenantDataId_;
-							return formMan_.Push(subForm15);
+							SubForm destructForm = new SubForm(TYPE_TENANT_DESTRUCT);
+							destructForm.tenantId_ = tenantId_;
+							destructForm.tenantDataId_ = tenantDataId_;
+							return formMan_.Push(destructForm);
 						}
 					} else if (type_ == TYPE_TENANT_DESTRUCT) {
 						if (canvas_.CheckKeyRepeat(65536)) {
@@ -845,8 +845,8 @@ namespace form {
 							// Option 0 destroys the tenant; tenantId_ -1 means no tenant is
 							// assigned, so nothing is destroyed.
 							if (select_ == 0 && tenantId_ != -1) {
-								Tenant tenant2 = udat_.tenants_[tenantId_];
-								tenant2.DestructTenant();
+								Tenant tenant = udat_.tenants_[tenantId_];
+								tenant.DestructTenant();
 							}
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
@@ -864,8 +864,8 @@ namespace form {
 						if (dialog_ != null) {
 							if (dialog_.result_ == 0) {
 								dialog_ = null;
-								int num28 = GameUtil.RateConvert(fanActData_.rank_, 0, 6, fanActData_.cost_[0], fanActData_.cost_[1], true);
-								udat_.SubResearchPoint(fanActData_.costType_, num28);
+								int cost = GameUtil.RateConvert(fanActData_.rank_, 0, 6, fanActData_.cost_[0], fanActData_.cost_[1], true);
+								udat_.SubResearchPoint(fanActData_.costType_, cost);
 								apdat_.ExecEvent(141, null, null);
 								return Pop();
 							}
@@ -876,30 +876,30 @@ namespace form {
 						// The maximum price rises by 2000 for each team rank from a base of 3000,
 						// is capped at 20000, then is rounded down to a multiple of 1000. Rank 4
 						// gives 11000.
-						int num30 = ((udat_.teamEvaRank_) * 2000) + 3000;
-						num30 = AppData.ClampMax(num30, 20000);
-						num30 -= num30 % 1000;
-						int ticketPrice_ = udat_.ticketPrice_;
+						int maxPrice = ((udat_.teamEvaRank_) * 2000) + 3000;
+						maxPrice = AppData.ClampMax(maxPrice, 20000);
+						maxPrice -= maxPrice % 1000;
+						int beforePrice = udat_.ticketPrice_;
 						if (canvas_.CheckKeyRepeat(65536)) {
 							// Left raises the price and right lowers it, in steps of 1000 between
 							// 1000 and the cap.
-							udat_.ticketPrice_ = AppData.ClampMax(udat_.ticketPrice_ + 1000, num30);
+							udat_.ticketPrice_ = AppData.ClampMax(udat_.ticketPrice_ + 1000, maxPrice);
 						}
 						if (canvas_.CheckKeyRepeat(262144)) {
 							udat_.ticketPrice_ = AppData.ClampMin(udat_.ticketPrice_ - 1000, standartPriceMin);
 						}
-						if (ticketPrice_ != udat_.ticketPrice_) {
+						if (beforePrice != udat_.ticketPrice_) {
 							// The comment is chosen by how far the price is from the standard
 							// price, in bands of 800 and 2400; a positive value means a cheaper
 							// price.
-							int num31 = standartTicketPrice - udat_.ticketPrice_;
-							if (num31 >= 2400) {
+							int priceDiff = standartTicketPrice - udat_.ticketPrice_;
+							if (priceDiff >= 2400) {
 								SetTicketWindowBtmMsg("安すぎでないでしょうか。");
-							} else if (num31 >= 800) {
+							} else if (priceDiff >= 800) {
 								SetTicketWindowBtmMsg("お買い得な値段ですね。");
-							} else if (num31 >= -800) {
+							} else if (priceDiff >= -800) {
 								SetTicketWindowBtmMsg("適正価格だと思います。");
-							} else if (num31 >= -2400) {
+							} else if (priceDiff >= -2400) {
 								SetTicketWindowBtmMsg("少し高い気がします…。");
 							} else {
 								SetTicketWindowBtmMsg("高すぎです！");
@@ -949,9 +949,9 @@ namespace form {
 										if (temp_name != null) {
 											t_data.name_ = java.lang.JString.New(temp_name);
 											apdat_.frmTitle_.newGameName_ = java.lang.JString.New(temp_name);
-											string str = string.Empty;
-											int num37 = 0;
-											int num38 = 0;
+											string shortName = string.Empty;
+											int totalLength = 0;
+											int maxLength = 0;
 											// Builds the short name by taking characters until the
 											// summed GetStringLength passes the limit. In Japanese
 											// the limit is 5 if the first character has length 1,
@@ -962,21 +962,21 @@ namespace form {
 												if (i == 0) {
 													if (Jp()) {
 														if (stringLength == 1) {
-															num38 = 5;
+															maxLength = 5;
 														} else {
-															num38 = 4;
+															maxLength = 4;
 														}
 													} else {
-														num38 = 8;
+														maxLength = 8;
 													}
 												}
-												num37 += stringLength;
-												if (num37 > num38) {
+												totalLength += stringLength;
+												if (totalLength > maxLength) {
 													break;
 												}
-												str += java.lang.JString.ValueOf(c);
+												shortName += java.lang.JString.ValueOf(c);
 											}
-											t_data.name2_ = str;
+											t_data.name2_ = shortName;
 										}
 									});
 								} finally {
@@ -986,8 +986,8 @@ namespace form {
 								}
 							} else if (select_ == 1) {
 								try {
-									kfw.panel.MainPanel mainPanel2 = new kfw.panel.MainPanel("短縮名(全角４文字)", t_data.name2_, 8);
-									mainPanel2.Show(canvas_, delegate(string temp_name) {
+									kfw.panel.MainPanel mainPanel = new kfw.panel.MainPanel("短縮名(全角４文字)", t_data.name2_, 8);
+									mainPanel.Show(canvas_, delegate(string temp_name) {
 										if (temp_name != null) {
 											t_data.name2_ = java.lang.JString.New(temp_name);
 										}
@@ -1037,7 +1037,7 @@ namespace form {
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
 						}
-					} else if (type_ == 73) {
+					} else if (type_ == TYPE_TRAINING_INIT) {
 						udat_.Training_init();
 						udat_.Init_bus();
 						return Pop();
@@ -1058,19 +1058,19 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_FANBONUS_HISTORY) {
-						int num32 = ary1.Size();
+						int size = ary1.Size();
 						if (canvas_.CheckKeyRepeat(131072)) {
-							select_ = (select_ - 1 + num32) % num32;
+							select_ = (select_ - 1 + size) % size;
 						}
 						if (canvas_.CheckKeyRepeat(524288)) {
-							select_ = (select_ + 1) % num32;
+							select_ = (select_ + 1) % size;
 						}
-						int num33 = 9;
+						int viewSize = 9;
 						if (scrollValue_ > select_) {
 							scrollValue_ = select_;
 						}
-						if (scrollValue_ + num33 <= select_) {
-							scrollValue_ = (select_ - num33) + 1;
+						if (scrollValue_ + viewSize <= select_) {
+							scrollValue_ = (select_ - viewSize) + 1;
 						}
 						if (canvas_.CheckKeyPulse(1048576)) {
 							FanBonusData fanBonusData = (FanBonusData)ary1.ElementAt(select_);

@@ -71,11 +71,11 @@ namespace form
 			}
 			jingle_ = -1;
 			
-			apdat_.resCom2_.seb[TYPE_TENANT_VAC].Frame();
+			apdat_.resCom2_.seb[61].Frame();
 			apdat_.resCom2_.seb[60].Frame();
-			apdat_.resCom2_.seb[TYPE_TENANT_VAC2].Frame();
+			apdat_.resCom2_.seb[62].Frame();
 			
-			if (type_ == 1 || type_ == 21 || type_ == 2)
+			if (type_ == TYPE_DIALOG || type_ == TYPE_NO_MYMENU || type_ == TYPE_DIALOG_CHARA)
 			{
 				//メニュー選択
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
@@ -88,12 +88,12 @@ namespace form
 					// to 2.
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)))
+				else if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					//決定
 					result_ = select_;
 					formMan.Pop();
-					if (type_ == 21 && result_ == 0)
+					if (type_ == TYPE_NO_MYMENU && result_ == 0)
 					{
 						Canvas.OpenBrowser(AppData.SITE_URL);
 					}
@@ -103,7 +103,7 @@ namespace form
 					formMan.Pop();
 				}
 			}
-			else if (type_ == 3)
+			else if (type_ == TYPE_MAIN_MENU)
 			{
 				if (Config.TRIAL_VERSION && GetLeftSoftLabel() == AppData.softLabels_[3])
 				{
@@ -148,7 +148,7 @@ namespace form
 						{
 							// Submenus open beside the chosen row, 29 pixels per row. Row 2 opens
 							// at y_+58.
-							return Push(new SubForm(5, x_ + x, y_ + y * select_));
+							return Push(new SubForm(TYPE_GAME_MENU, x_ + x, y_ + y * select_));
 						}
 					}
 					else if (tag == 1)
@@ -161,26 +161,26 @@ namespace form
 					}
 					else if (tag == 2)
 					{
-						if (!udat_.ChEventFlg(2) && !udat_.ChEventFlg(16) && !udat_.ChEventFlg(4) && !udat_.ChEventFlg(TYPE_MEMBERINFO_EXPLAIN_P))
+						if (!udat_.ChEventFlg(2) && !udat_.ChEventFlg(16) && !udat_.ChEventFlg(4) && !udat_.ChEventFlg(32))
 						{
 							apdat_.ExecEvent(175);
 						}
 						else
 						{
-							return Push(new SubForm(7, x_ + x, y_ + y * select_));
+							return Push(new SubForm(TYPE_CLUB_MANAGE, x_ + x, y_ + y * select_));
 						}
 					}
 					else if (tag == 3)
 					{
-						Push(new SubForm(26));
+						Push(new SubForm(TYPE_TEAMEDIT));
 					}
 					else if (tag == 4)
 					{
-						return Push(new SubForm(11, x_ + x, y_ + y * select_));
+						return Push(new SubForm(TYPE_INFO_MENU, x_ + x, y_ + y * select_));
 					}
 					else if (tag == 5)
 					{
-						return Push(new SubForm(12, x_ + x, y_ + y * select_));
+						return Push(new SubForm(TYPE_SYSTEM_MENU, x_ + x, y_ + y * select_));
 					}
 					// Tags that push without returning also reach this point, so menu forms are
 					// removed after the push.
@@ -190,7 +190,7 @@ namespace form
 				{
 					//メニューを終了
 					formMan.Pop();
-					return Push(new SubForm(16));
+					return Push(new SubForm(TYPE_SAVE));
 				}
 				else if (apdat_.IsPushSoftLabel(5))
 				{
@@ -198,7 +198,7 @@ namespace form
 				}
 				
 			}
-			else if (type_ == 4)
+			else if (type_ == TYPE_MAIN_MENU_SOCCER)
 			{
 				frame2_ = (frame2_ + 1) % int.MaxValue;
 				int dialogResult = 0;
@@ -221,11 +221,11 @@ namespace form
 					int y = 24;
 					if (tag == 21)
 					{
-						Push(new SubForm(14));
+						Push(new SubForm(TYPE_CONFIG));
 					}
 					else if (tag == 22)
 					{
-						Push(new SubForm(15));
+						Push(new SubForm(TYPE_MANUAL));
 					}
 					else if (tag == 25)
 					{
@@ -235,7 +235,7 @@ namespace form
 					return apdat_.RemoveAllMenuForms();
 				}
 			}
-			else if (type_ == 8)
+			else if (type_ == TYPE_SETTING_MENU)
 			{
 				int dialogResult = 0;
 				if (dialog_ != null)
@@ -257,7 +257,7 @@ namespace form
 					return apdat_.RemoveAllMenuForms();
 				}
 			}
-			else if (type_ == 5)
+			else if (type_ == TYPE_GAME_MENU)
 			{
 				if (dialog_ != null)
 				{
@@ -310,7 +310,7 @@ namespace form
 					return apdat_.RemoveAllMenuForms();
 				}
 			}
-			else if (type_ == 6)
+			else if (type_ == TYPE_TEAM_MENU)
 			{
 				int[] ret = FrameMenu();
 				if (ret != null)
@@ -320,13 +320,13 @@ namespace form
 					
 					if (tag == 11)
 					{
-						Push(new SubForm(26));
+						Push(new SubForm(TYPE_TEAMEDIT));
 					}
 					
 					return apdat_.RemoveAllMenuForms();
 				}
 			}
-			else if (type_ == 7)
+			else if (type_ == TYPE_CLUB_MANAGE)
 			{
 				int[] ret = FrameMenu();
 				if (ret != null)
@@ -335,9 +335,9 @@ namespace form
 					int itemNum = ret[1];
 					if (tag == 14)
 					{
-						if (!apdat_.CheckAlreadyEvent(MOVETOBUS_END))
+						if (!apdat_.CheckAlreadyEvent(165))
 						{
-							apdat_.ExecEvent(MOVETOBUS_END);
+							apdat_.ExecEvent(165);
 						}
 						Push(new SubForm(TYPE_FAN_FANACT));
 					}
@@ -384,7 +384,7 @@ namespace form
 							//臨時スタッフの紹介
 							apdat_.ExecEvent(164);
 						}
-						Push(new SubForm(60));
+						Push(new SubForm(TYPE_TENANT_STRENGTH));
 					}
 					else if (tag == 16)
 					{
@@ -398,7 +398,7 @@ namespace form
 					return apdat_.RemoveAllMenuForms();
 				}
 			}
-			else if (type_ == 11)
+			else if (type_ == TYPE_INFO_MENU)
 			{
 				int[] ret = FrameMenu();
 				if (ret != null)
@@ -414,7 +414,7 @@ namespace form
 					else if (tag == 13)
 					{
 						//チーム状態
-						Push(new SubForm(50));
+						Push(new SubForm(TYPE_SUPERVISOR_DATA));
 					}
 					else if (tag == 18)
 					{
@@ -429,7 +429,7 @@ namespace form
 					return apdat_.RemoveAllMenuForms();
 				}
 			}
-			else if (type_ == 12)
+			else if (type_ == TYPE_SYSTEM_MENU)
 			{
 				// 設定・ハイスコア選択
 				if (dialog_ != null)
@@ -458,15 +458,15 @@ namespace form
 					int itemNum = ret[1];
 					if (tag == 20)
 					{
-						Push(new SubForm(16));
+						Push(new SubForm(TYPE_SAVE));
 					}
 					else if (tag == 21)
 					{
-						Push(new SubForm(14));
+						Push(new SubForm(TYPE_CONFIG));
 					}
 					else if (tag == 22)
 					{
-						Push(new SubForm(15));
+						Push(new SubForm(TYPE_MANUAL));
 					}
 					else if (tag == 23)
 					{
@@ -496,7 +496,7 @@ namespace form
 					Canvas.OpenBrowser(Config.URL_SITE);
 				}
 			}
-			else if (type_ == 22)
+			else if (type_ == TYPE_SAVE_MENU)
 			{
 				if (dialog_ != null)
 				{
@@ -536,11 +536,11 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 0)
+			else if (type_ == TYPE_TALK)
 			{
 				formMan_.DrawAllForms();
 				textLay_.Frame();
-				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (textLay_.IsEnd())
 					{
@@ -579,7 +579,7 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 13)
+			else if (type_ == TYPE_EVENT)
 			{
 				int id = eventIds_[page_];
 				if (frame_ == 1)
@@ -594,7 +594,7 @@ namespace form
 						apdat_.PlayJingle(21);
 					}
 				}
-				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					//決定
 					if (frame_ < 60)
@@ -619,7 +619,7 @@ namespace form
 					formMan.Pop();
 				}
 			}
-			else if (type_ == 14)
+			else if (type_ == TYPE_CONFIG)
 			{
 				//設定
 				frame_ = (frame_ + 1) % 20;
@@ -783,7 +783,7 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 15)
+			else if (type_ == TYPE_MANUAL)
 			{
 				//マニュアル画面
 				frame_ = (frame_ + 1) % int.MaxValue;
@@ -804,8 +804,8 @@ namespace form
 				if (page_ == apdat_.manualTexts_.Length - 1)
 				{
 					anime_cnt = (anime_cnt + 1) % int.MaxValue;
-					int temp = anime_cnt % TYPE_TRADELIST_SUCCESS;
-					if ((temp) % 28 == 0 && anime_cnt != 0)
+					int animeFrame = anime_cnt % 56;
+					if ((animeFrame) % 28 == 0 && anime_cnt != 0)
 					{
 						anime_mode = GameUtil.Random(2);
 						anime_ballY = -(GameUtil.Random(25) + 5);
@@ -817,7 +817,7 @@ namespace form
 					return formMan.Pop();
 				}
 			}
-			else if (type_ == 16)
+			else if (type_ == TYPE_SAVE)
 			{
 				// State 0 waits one frame before the blocking save, so the form gets drawn before
 				// the game saves.
@@ -860,7 +860,7 @@ namespace form
 					return formMan.Pop();
 				}
 			}
-			else if (type_ == 17)
+			else if (type_ == TYPE_NEWS)
 			{
 				//メッセージ
 				frame_ = (frame_ + 1) % 20;
@@ -872,7 +872,7 @@ namespace form
 				{
 					page_ = (page_ + 1 + pagesNum_) % pagesNum_;
 				}
-				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					//決定
 					page_++;
@@ -887,7 +887,7 @@ namespace form
 					return formMan.Pop();
 				}
 			}
-			else if (type_ == 18)
+			else if (type_ == TYPE_WAIT)
 			{
 				value1_--;
 				if (value1_ <= 0)
@@ -896,12 +896,12 @@ namespace form
 				}
 			
 			}
-			else if (type_ == 19)
+			else if (type_ == TYPE_CLEARPOINT)
 			{
 				//勝利ポイント獲得
 				Update_clearPoint();
 			}
-			else if (type_ == 23)
+			else if (type_ == TYPE_DIALOG_SYSTEM)
 			{
 				frame_++;
 				formMan_.DrawAllForms();
@@ -909,7 +909,7 @@ namespace form
 				// does not close it.
 				if (frame_ > 3)
 				{
-					if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_TENANT_LVUP)))
+					if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 					{
 						formMan.Pop();
 					}
@@ -919,7 +919,7 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == 24 || type_ == 25)
+			else if (type_ == TYPE_FADEIN || type_ == TYPE_FADEOUT)
 			{
 				//フェード
 				frame_++;
@@ -929,7 +929,7 @@ namespace form
 					this.Pop();
 				}
 			}
-			else if (type_ == 26)
+			else if (type_ == TYPE_TEAMEDIT)
 			{
 				//FAスタッフ編集画面
 				if (frame_ == 1)
@@ -945,7 +945,7 @@ namespace form
 					return this.Pop();
 				}
 			}
-			else if (type_ == 27 || type_ == 28 || type_ == TYPE_MEMBERINFO_DISMISSAL)
+			else if (type_ == TYPE_MEMBERINFO || type_ == TYPE_MEMBERINFO_BENCH || type_ == TYPE_MEMBERINFO_DISMISSAL)
 			{
 				//スタッフ一覧
 				if (dialog_ != null)
@@ -956,9 +956,9 @@ namespace form
 						PlayerData pdata = (PlayerData)(ary1.ElementAt(select_));
 						PlayerData.Dismissal(pdata.id_);
 						dialog_ = null;
-						SubForm it = apdat_.ExecEvent(118 + GameUtil.Random(3));
-						it.humanCharaType_ = 1;
-						it.humanCharaIndex_ = pdata.id_;
+						SubForm eventForm = apdat_.ExecEvent(118 + GameUtil.Random(3));
+						eventForm.humanCharaType_ = 1;
+						eventForm.humanCharaIndex_ = pdata.id_;
 						return this.Pop();
 					}
 					else
@@ -993,11 +993,11 @@ namespace form
 				{
 					PlayerData pdata = (PlayerData)(ary1.ElementAt(select_));
 					PlayerData.RemoveNew();
-					if (type_ == 27)
+					if (type_ == TYPE_MEMBERINFO)
 					{
-						SubForm ifm = new SubForm(30);
-						ifm.playerData_ = pdata;
-						return Push(ifm);
+						SubForm infoForm = new SubForm(TYPE_MEMBERINFO_MINI);
+						infoForm.playerData_ = pdata;
+						return Push(infoForm);
 					}
 					else if (type_ == TYPE_MEMBERINFO_DISMISSAL)
 					{
@@ -1012,21 +1012,21 @@ namespace form
 						}
 						return Push(dialog_);
 					}
-					else if (type_ == 28)
+					else if (type_ == TYPE_MEMBERINFO_BENCH)
 					{
 						int pid = pdata.id_;
 						// et_cur[5] packs a team row and a slot: the tens give the row and the
 						// units give the slot. 23 means row 2, slot 3. tp[2] is the member index
 						// at that slot.
-						int[] tp = (int[])udat_.editTest_team[udat_.et_cur[5] / 10].ElementAt(udat_.et_cur[5] % 10);
-						int from = tp[2];
-						PlayerData pda = (PlayerData)(udat_.memberPDataist_.ElementAt(from));
+						int[] slot = (int[])udat_.editTest_team[udat_.et_cur[5] / 10].ElementAt(udat_.et_cur[5] % 10);
+						int from = slot[2];
+						PlayerData slotPlayer = (PlayerData)(udat_.memberPDataist_.ElementAt(from));
 						int to = udat_.memberPDataist_.IndexOf(pdata);
 						
 						// Swaps the chosen player with the one at the slot, so no member is lost
 						// or duplicated.
 						udat_.memberPDataist_.SetElementAt(pdata, from);
-						udat_.memberPDataist_.SetElementAt(pda, to);
+						udat_.memberPDataist_.SetElementAt(slotPlayer, to);
 						
 						base.Pop();
 						
@@ -1046,7 +1046,7 @@ namespace form
 					return Push(new SubForm(TYPE_MEMBERINFO_EXPLAIN_P));
 				}
 			}
-			else if (type_ == 29)
+			else if (type_ == TYPE_MEMBERINFO2)
 			{
 				//スタッフ一覧(FA)
 				int size = ary1.Size();
@@ -1085,7 +1085,7 @@ namespace form
 					return Pop();
 				}
 			}
-			else if (type_ == 30)
+			else if (type_ == TYPE_MEMBERINFO_MINI)
 			{
 				//選手詳細
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
@@ -1157,12 +1157,12 @@ namespace form
 				}
 				if (page_ == 0 || page_ == 1)
 				{
-					int to = udat_.league_dispOlder_.Length;
+					int entryCount = udat_.league_dispOlder_.Length;
 					int viewSize = 6;
 					// Number of scroll positions. With 10 entries and 6 rows there are 5
 					// positions, 0 to 4, and scrolling wraps. With 6 or fewer entries it does not
 					// scroll.
-					int slideMax = to - viewSize + 1;
+					int slideMax = entryCount - viewSize + 1;
 					if (slideMax > 0)
 					{
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
@@ -1177,9 +1177,9 @@ namespace form
 				}
 				else if (page_ == 2)
 				{
-					int to = ary1.Size();
+					int entryCount = ary1.Size();
 					int viewSize = 6;
-					int slideMax = to - viewSize + 1;
+					int slideMax = entryCount - viewSize + 1;
 					if (slideMax > 0)
 					{
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
@@ -1266,11 +1266,11 @@ namespace form
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					//決定
-					SubForm ifm = new SubForm(35);
+					SubForm confirmForm = new SubForm(TYPE_LEAGUESELECT3);
 					LeagueData ldata = (LeagueData)(ary1.ElementAt(page_));
-					ifm.leagueData_ = ldata;
+					confirmForm.leagueData_ = ldata;
 					LeagueData.RemoveNew();
-					return Push(ifm);
+					return Push(confirmForm);
 				}
 				else if (apdat_.IsPushSoftLabel(2))
 				{
@@ -1279,7 +1279,7 @@ namespace form
 					return Pop();
 				}
 			}
-			else if (type_ == 35)
+			else if (type_ == TYPE_LEAGUESELECT3)
 			{
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
@@ -1469,9 +1469,9 @@ namespace form
 					}
 					else
 					{
-						SubForm ifm = new SubForm(TYPE_FAN_FANACT2);
-						ifm.fanActData_ = fadata;
-						return Push(ifm);
+						SubForm confirmForm = new SubForm(TYPE_FAN_FANACT2);
+						confirmForm.fanActData_ = fadata;
+						return Push(confirmForm);
 					}
 				}
 				else if (apdat_.IsPushSoftLabel(2))
@@ -1506,16 +1506,16 @@ namespace form
 							if (fadata.type_ == 0)
 							{
 								//チケット
-								var sb = new SubForm(TYPE_TICKET_PRICE);
-								sb.fanActData_ = fadata;
-								Push(sb);
+								var priceForm = new SubForm(TYPE_TICKET_PRICE);
+								priceForm.fanActData_ = fadata;
+								Push(priceForm);
 							}
 							else
 							{
 								udat_.SubResearchPoint(fadata.costType_, cost);
 								fadata.ChangeState(2);
 								formMan_.ChangeCurrentForm(apdat_.frmGame_);
-								apdat_.AddPopupMessage(35, fadata.name_);
+								apdat_.AddPopupMessage(UserData.POPUPMEM_ID_FANACT_START, fadata.name_);
 
 								if (fadata.type_ == 1)
 								{
@@ -1603,15 +1603,15 @@ namespace form
 						int rank = fadata.rank_;
 						for (int i=0;i<4;i++)
 						{
-							int[] mp = GetMeterParam(i);
+							int[] meterParam = GetMeterParam(i);
 							int id = FanActData.fa_id[i];
 							if (id == 3)
 							{
-								FanActData.AddRankUpParam(mp[6], fadata);
+								FanActData.AddRankUpParam(meterParam[6], fadata);
 							}
 							else
 							{
-								FanActData.AddFanParam(mp[6], id);
+								FanActData.AddFanParam(meterParam[6], id);
 							}
 						}
 						// A rank that changed while the parameters were added runs that rank's

@@ -925,13 +925,13 @@ namespace form
         	// A talk row is tab-separated. Field 0 is the character type, field 1 the character
         	// index and field 2 the next message index; every field from 3 on is one page of text.
         	string[] texts = StringUtil.Split(str, "\t");
-        	int t = JInteger.ParseInt(texts[0]);
-        	int r = JInteger.ParseInt(texts[1]);
+        	int charaType = JInteger.ParseInt(texts[0]);
+        	int charaIndex = JInteger.ParseInt(texts[1]);
         	
-        	// An index of -1 with type 3 (the same number as TALK_CHARATYPE_SVISOR) is replaced by
+        	// An index of -1 with type 3 (TALK_CHARATYPE_SVISOR) is replaced by
         	// the user's currently selected supervisor, read from UserData when the form is built.
-        	if (r == -1 && t == TYPE_MAIN_MENU) {
-        	    r = ud.selectSupervisorId_;
+        	if (charaIndex == -1 && charaType == TALK_CHARATYPE_SVISOR) {
+        	    charaIndex = ud.selectSupervisorId_;
         	}
         	
         	SubForm form = new SubForm();
@@ -940,8 +940,8 @@ namespace form
         	form.x_ = 0;
         	form.y_ = 0;
         	form.select_ = 0;
-        	form.humanCharaType_ = t;
-        	form.humanCharaIndex_ = r;
+        	form.humanCharaType_ = charaType;
+        	form.humanCharaIndex_ = charaIndex;
         	form.nextIndex_ = JInteger.ParseInt(texts[2]);
         	// A row needs at least four fields. With exactly three, textAry_ is empty and reading
         	// textAry_[0] below throws; with fewer, reading texts[2] already fails.
@@ -989,12 +989,12 @@ namespace form
         }
 
         public static SubForm MakeEvent(string var_event, string arg, int eventMsgId) {
-        	if (eventMsgId == TYPE_FAN_TRAINING_EF3 || eventMsgId == TYPE_SUPERVISOR_DATA || eventMsgId == TYPE_SUPERVISOR_CHANGE || eventMsgId == TYPE_SUPERVISOR_YEAREND) {
-        		// Ids 49 to 52 (TYPE_FAN_TRAINING_EF3 through TYPE_SUPERVISOR_YEAREND) map to
+        	if (eventMsgId == 49 || eventMsgId == 50 || eventMsgId == 51 || eventMsgId == 52) {
+        		// Ids 49 to 52 map to
         		// SP_MONEY[0..3], which has exactly four entries. For example,
-        		// TYPE_SUPERVISOR_DATA (50) picks SP_MONEY[1] = 1000. For these ids the formatted
+        		// event 50 picks SP_MONEY[1] = 1000. For these ids the formatted
         		// amount is substituted instead of arg, so arg goes unused.
-        		var_event = StringUtil.Replace(var_event, YEN("万円", (long)(SP_MONEY[(eventMsgId - TYPE_FAN_TRAINING_EF3)])));
+        		var_event = StringUtil.Replace(var_event, YEN("万円", (long)(SP_MONEY[(eventMsgId - 49)])));
         	} else {
         		var_event = StringUtil.Replace(var_event, arg);
         	}
