@@ -512,11 +512,11 @@ namespace form
                                     if (canvas_.CheckKeyRepeat(65536))
                                     {
                                         // The player index wraps over the 11 slots, from 0 to 10.
-                                        COATEVA_PLAYER_ID = (COATEVA_PLAYER_ID - 1 + PARAM_TEAMPLAYER) % PARAM_TEAMPLAYER;
+                                        COATEVA_PLAYER_ID = (COATEVA_PLAYER_ID - 1 + 11) % 11;
                                     }
                                     if (canvas_.CheckKeyRepeat(262144))
                                     {
-                                        COATEVA_PLAYER_ID = (COATEVA_PLAYER_ID + 1 + PARAM_TEAMPLAYER) % PARAM_TEAMPLAYER;
+                                        COATEVA_PLAYER_ID = (COATEVA_PLAYER_ID + 1 + 11) % 11;
                                     }
                                 }
                                 if (apdat_.IsPushSoftLabel(2))
@@ -919,7 +919,7 @@ namespace form
                                                 {
                                                     if (state_ == 10)
                                                     {
-                                                        int maxSelect3 = PARAM_TEAMPLAYER;
+                                                        int maxSelect3 = 11;
                                                         if (canvas_.CheckKeyRepeat(131072))
                                                         {
                                                             select_ = (select_ - 1 + maxSelect3) % maxSelect3;
@@ -1498,8 +1498,7 @@ namespace form
                         }
                     }
                 }
-                // TPP_DISPMAX equals 13 and is used here only as that row number.
-                if (select_ == TPP_DISPMAX)
+                if (select_ == 13)
                 {
                     int oldflg = flg_loadCheck;
                     if (canvas_.CheckKeyRepeat(65536) || canvas_.CheckKeyRepeat(262144) || canvas_.CheckKeyRepeat(1048576))
@@ -1795,7 +1794,7 @@ namespace form
                             }
                         }
                     }
-                    if (select_ == TPP_DISPMAX)
+                    if (select_ == 13)
                     {
                         int old = flg_LVMAX_fanAct;
                         if (canvas_.CheckKeyRepeat(65536) || canvas_.CheckKeyRepeat(262144) || canvas_.CheckKeyRepeat(1048576))
@@ -1856,7 +1855,7 @@ namespace form
                 {
                     if (state_ == PARAM_2)
                     {
-                        int maxSelect = PARAM_TEAMPLAYER;
+                        int maxSelect = 11;
                         if (canvas_.CheckKeyRepeat(131072))
                         {
                             select_ = (select_ - 1 + maxSelect) % maxSelect;
@@ -2052,7 +2051,7 @@ namespace form
                     {
                         if (state_ == PARAM_3)
                         {
-                            int maxSelect2 = TPP_DISPMAX;
+                            int maxSelect2 = 13;
                             if (canvas_.CheckKeyRepeat(131072))
                             {
                                 select_ = (select_ - 1 + maxSelect2) % maxSelect2;
@@ -2220,7 +2219,7 @@ namespace form
                                     ch_kickSound[4] = (ch_kickSound[4] + 1 + Ball.SOUND_KICK.Length) % Ball.SOUND_KICK.Length;
                                 }
                             }
-                            if (select_ == PARAM_TEAMPLAYER)
+                            if (select_ == 11)
                             {
                                 if (canvas_.CheckKeyRepeat(65536))
                                 {
@@ -2268,7 +2267,7 @@ namespace form
                         {
                             if (state_ == 4)
                             {
-                                int maxSelect2 = TPP_DISPMAX;
+                                int maxSelect2 = 13;
                                 if (canvas_.CheckKeyRepeat(131072))
                                 {
                                     select_ = (select_ - 1 + maxSelect2) % maxSelect2;
@@ -2423,7 +2422,7 @@ namespace form
                                         TEST_STATE = (TEST_STATE + 1 + SoccerForm.TEST_STATE.Length) % SoccerForm.TEST_STATE.Length;
                                     }
                                 }
-                                if (select_ == PARAM_TEAMPLAYER && canvas_.CheckKeyPulse(1048576))
+                                if (select_ == 11 && canvas_.CheckKeyPulse(1048576))
                                 {
                                     TEST_P1_POTENTIAL = 500;
                                     TEST_P2_POTENTIAL = 500;
@@ -2679,7 +2678,7 @@ namespace form
                                             xy[1] = AppData.ClampMax(xy[1] + 1, 100);
                                         }
                                     }
-                                    if (select_ == PARAM_TEAMPLAYER)
+                                    if (select_ == 11)
                                     {
                                     }
                                     if (select_ == 12)
@@ -2693,7 +2692,7 @@ namespace form
                                             PLAYER_TEAM = 1 - PLAYER_TEAM;
                                         }
                                     }
-                                    if (select_ == TPP_DISPMAX)
+                                    if (select_ == 13)
                                     {
                                         if (canvas_.CheckKeyRepeat(65536))
                                         {
@@ -2948,7 +2947,7 @@ namespace form
                             if (canvas_.CheckKeyPulse(1048576))
                             {
                                 // Push returns at once, so no further rows are handled this frame.
-                                return base.Push(new SubForm(26));
+                                return base.Push(new SubForm(SubForm.TYPE_TEAMEDIT));
                             }
                         }
                         if (select_ == 3)
@@ -2982,38 +2981,38 @@ namespace form
                             {
                                 // This menu closes before the new sub form is pushed.
                                 formMan_.Pop();
-                                return base.Push(new SubForm(37));
+                                return base.Push(new SubForm(SubForm.TYPE_MATCHEND));
                             }
                         }
                         if (select_ == 7)
                         {
                             if (canvas_.CheckKeyPulse(1048576))
                             {
-                                return base.Push(new SubForm(39));
+                                return base.Push(new SubForm(SubForm.TYPE_FAN_FANACT));
                             }
                         }
                         if (select_ == 8)
                         {
                             if (canvas_.CheckKeyPulse(1048576))
                             {
-                                return base.Push(new SubForm(50));
+                                return base.Push(new SubForm(SubForm.TYPE_SUPERVISOR_DATA));
                             }
                         }
                         if (select_ == 9)
                         {
                             if (canvas_.CheckKeyPulse(1048576))
                             {
-                                return base.Push(new SubForm(53));
+                                return base.Push(new SubForm(SubForm.TYPE_TRADELIST));
                             }
                         }
                         if (select_ == 10)
                         {
                             if (canvas_.CheckKeyPulse(1048576))
                             {
-                                return base.Push(new SubForm(29));
+                                return base.Push(new SubForm(SubForm.TYPE_MEMBERINFO2));
                             }
                         }
-                        if (select_ == PARAM_TEAMPLAYER)
+                        if (select_ == 11)
                         {
                             if (canvas_.CheckKeyPulse(1048576))
                             {
@@ -3032,7 +3031,7 @@ namespace form
                                 }
                             }
                         }
-                        if (select_ == TPP_DISPMAX)
+                        if (select_ == 13)
                         {
                             if (canvas_.CheckKeyPulse(1048576))
                             {
@@ -3065,7 +3064,7 @@ namespace form
                     {
                         if (state_ == PARAM_3)
                         {
-                            int maxSelect = PARAM_TEAMPLAYER;
+                            int maxSelect = 11;
                             if (canvas_.CheckKeyRepeat(131072))
                             {
                                 select_ = (select_ - 1 + maxSelect) % maxSelect;
@@ -3093,7 +3092,7 @@ namespace form
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    return base.Push(new SubForm(38));
+                                    return base.Push(new SubForm(SubForm.TYPE_MATCH_VICTORY));
                                 }
                             }
                             if (select_ == 2)
@@ -3110,7 +3109,7 @@ namespace form
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
                                     formMan_.Pop();
-                                    SubForm subForm = new SubForm(69);
+                                    SubForm subForm = new SubForm(SubForm.TYPE_FADE_OUT);
                                     subForm.value1_ = ch_sChangeId;
                                     return base.Push(subForm);
                                 }
@@ -3135,29 +3134,29 @@ namespace form
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    return base.Push(new SubForm(71));
+                                    return base.Push(new SubForm(SubForm.TYPE_NEWGAME));
                                 }
                             }
                             if (select_ == 6)
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    return base.Push(new SubForm(52));
+                                    return base.Push(new SubForm(SubForm.TYPE_SUPERVISOR_YEAREND));
                                 }
                             }
                             if (select_ == 7)
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    return base.Push(new SubForm(72));
+                                    return base.Push(new SubForm(SubForm.TYPE_HUMANR_PLAYER));
                                 }
                             }
                             if (select_ == 8)
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    TeamData teddyData = apdat_.tData_[0];
-                                    apdat_.ExecEvent(110, teddyData.name_ + "\t" + udat_.memberPDataist_.Size(), null);
+                                    TeamData ownTeamData = apdat_.tData_[0];
+                                    apdat_.ExecEvent(110, ownTeamData.name_ + "\t" + udat_.memberPDataist_.Size(), null);
                                     Pop();
                                 }
                             }
@@ -3165,7 +3164,7 @@ namespace form
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    SubForm subForm = new SubForm(64);
+                                    SubForm subForm = new SubForm(SubForm.TYPE_TENANT_LVUP);
                                     subForm.tenantDataId_ = 5;
                                     return base.Push(subForm);
                                 }
@@ -3174,7 +3173,7 @@ namespace form
                             {
                                 if (canvas_.CheckKeyPulse(1048576))
                                 {
-                                    return base.Push(new SubForm(74));
+                                    return base.Push(new SubForm(SubForm.TYPE_INCOME));
                                 }
                             }
                             if (apdat_.IsPushSoftLabel(2))
@@ -3302,10 +3301,8 @@ namespace form
                                             PlayerData p = (PlayerData)udat_.memberPDataist_.ElementAt(7);
                                             p.game_goalTotal_ = fanData.termModeValue_;
                                         }
-                                        if (fanData.termMode_ == PARAM_TEAMPLAYER)
+                                        if (fanData.termMode_ == 11)
                                         {
-                                            // termMode 11 uses the PARAM_TEAMPLAYER constant,
-                                            // which equals 11.
                                             SupervisorData p = apdat_.svisorData_[udat_.selectSupervisorId_];
                                             p.winTotal_ = fanData.termModeValue_;
                                         }
@@ -3596,30 +3593,30 @@ namespace form
                                                     if (state_ == 10)
                                                     {
                                                         // This talk line is split here but not shown.
-                                                        string menu = AppData.talks_[ch_talks];
-                                                        string[] str = StringUtil.Split(menu, "\t");
+                                                        string talk = AppData.talks_[ch_talks];
+                                                        string[] str = StringUtil.Split(talk, "\t");
                                                         string debugStrTalk = str[0];
-                                                        string[][] menu2 = new string[][]{new string[]{"<< 次のページへ" + state_ + " >> ", "\u3000\u3000\u3000\u3000"}, new string[]{"負荷チェック", "\u3000\u3000\u3000" + on_off[flg_loadCheck]}, new string[]{"ＦＰＳ表示", "\u3000\u3000\u3000" + on_off[UserData.DEBUG_DISPFPS]}, new string[]{"新聞チェック", string.Concat(new object[]{string.Empty, ch_news, "/", apdat_.newsTitles_.Length - 1, ":", apdat_.newsTitles_[ch_news]})}, new string[]{"会話文チェック", string.Concat(new object[]{string.Empty, ch_talks, "/", AppData.talks_.Length - 1})}, new string[]{"ｲﾍﾞﾝﾄﾒｯｾｰｼﾞﾁｪｯｸ", string.Concat(new object[]{string.Empty, ch_eventMsgs, "/", apdat_.eventMsgs_.Length - 1})}, new string[]{"ﾎﾟｯﾌﾟｱｯﾌﾟﾁｪｯｸ", string.Concat(new object[]{"\u3000\u3000", ch_popUp + 1, ":", UserData.POPUP_MEM[ch_popUp]})}, new string[]{"ゲーム要素open", "\u3000\u3000" + on_off[ch_elements]}, new string[]{"給料MAX", "\u3000\u3000" + on_off[UserData.DEBUG_SALLARY_MAX]}, new string[]{string.Concat(new object[]{"フキダシ(", fukidashiIndex_, "/", UserData.EF_FEELPT_COMMENT_[0].Length - 1, ")"}), string.Empty}, new string[]{"気持ち" + fukidashiFeel_ + "%", string.Empty}};
+                                                        string[][] menu = new string[][]{new string[]{"<< 次のページへ" + state_ + " >> ", "\u3000\u3000\u3000\u3000"}, new string[]{"負荷チェック", "\u3000\u3000\u3000" + on_off[flg_loadCheck]}, new string[]{"ＦＰＳ表示", "\u3000\u3000\u3000" + on_off[UserData.DEBUG_DISPFPS]}, new string[]{"新聞チェック", string.Concat(new object[]{string.Empty, ch_news, "/", apdat_.newsTitles_.Length - 1, ":", apdat_.newsTitles_[ch_news]})}, new string[]{"会話文チェック", string.Concat(new object[]{string.Empty, ch_talks, "/", AppData.talks_.Length - 1})}, new string[]{"ｲﾍﾞﾝﾄﾒｯｾｰｼﾞﾁｪｯｸ", string.Concat(new object[]{string.Empty, ch_eventMsgs, "/", apdat_.eventMsgs_.Length - 1})}, new string[]{"ﾎﾟｯﾌﾟｱｯﾌﾟﾁｪｯｸ", string.Concat(new object[]{"\u3000\u3000", ch_popUp + 1, ":", UserData.POPUP_MEM[ch_popUp]})}, new string[]{"ゲーム要素open", "\u3000\u3000" + on_off[ch_elements]}, new string[]{"給料MAX", "\u3000\u3000" + on_off[UserData.DEBUG_SALLARY_MAX]}, new string[]{string.Concat(new object[]{"フキダシ(", fukidashiIndex_, "/", UserData.EF_FEELPT_COMMENT_[0].Length - 1, ")"}), string.Empty}, new string[]{"気持ち" + fukidashiFeel_ + "%", string.Empty}};
                                                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                                                        for (int i = 0; i < menu2.Length; i++)
+                                                        for (int i = 0; i < menu.Length; i++)
                                                         {
-                                                            int n = 10 + i * 14;
-                                                            g.DrawString(menu2[i][0], 20, n);
-                                                            g.DrawString(menu2[i][1], 120, n);
+                                                            int rowY = 10 + i * 14;
+                                                            g.DrawString(menu[i][0], 20, rowY);
+                                                            g.DrawString(menu[i][1], 120, rowY);
                                                             if (select_ == i)
                                                             {
-                                                                g.DrawString("○", 5, n);
+                                                                g.DrawString("○", 5, rowY);
                                                             }
                                                             // The balloon and feeling gauge are drawn 20 pixels
                                                             // below rows 8 and 9, to the right of the labels.
                                                             if (i == 8)
                                                             {
                                                                 string comment = UserData.EF_FEELPT_COMMENT_[0][fukidashiIndex_];
-                                                                apdat_.DrawFukidashiBalloon(g, comment, 160, n + 20, SubForm.SC_WINDOW_BLUE);
+                                                                apdat_.DrawFukidashiBalloon(g, comment, 160, rowY + 20, SubForm.SC_WINDOW_BLUE);
                                                             }
                                                             if (i == 9)
                                                             {
-                                                                apdat_.DrawFukidashiKimochi(g, 160, n + 20 + 8, fukidashiFeel_, 78);
+                                                                apdat_.DrawFukidashiKimochi(g, 160, rowY + 20 + 8, fukidashiFeel_, 78);
                                                             }
                                                         }
                                                     }
@@ -3668,7 +3665,7 @@ namespace form
                     }
                 }
                 // Year, month and week are stored starting at 0 and shown plus 1.
-                string[][] menu = new string[][]{new string[]{"<< 次のページへ" + state_ + " >> ", "    0:window"}, new string[]{"年", "\u3000\u3000" + (apdat_.save_.ints[1] + 1)}, new string[]{"月", "\u3000\u3000" + (apdat_.save_.ints[2] + 1)}, new string[]{"週", "\u3000\u3000" + (apdat_.save_.ints[3] + 1)}, new string[]{"お金(決定+)", "\u3000\u3000" + AppData.CommaSeparate((long)apdat_.save_.lngs[0]) + "万"}, new string[]{"試合時間_STOP", "\u3000\u3000" + on_off[SoccerForm.DEBUG_GAMETIMESTOP]}, new string[]{"試合速度_5KEY", "\u3000\u3000" + on_off[SoccerForm.DEBUG_GAMEMODE_5KEY]}, new string[]{"f_選手全員出現", "\u3000\u3000\u3000\u3000" + on_off[flg_playerAll]}, new string[]{"f_選手全員LVMAX", "\u3000\u3000\u3000\u3000" + on_off[flg_playerLvMax]}, new string[]{"f_選手全員ﾄﾚｰﾆﾝｸﾞP_MAX", "\u3000\u3000\u3000\u3000" + on_off[flg_playerTPMax]}, new string[]{"f_ﾌｫｰﾒｰｼｮﾝMAX", "\u3000\u3000\u3000\u3000" + on_off[flg_formationMax]}, new string[]{"f_総合力MAX", "\u3000\u3000\u3000\u3000" + on_off[flg_warPMax]}, new string[]{"研究ﾎﾟｲﾝﾄMAX", "\u3000\u3000\u3000\u3000" + on_off[flg_researchPointMax]}, new string[]{"負荷ﾁｪｯｸﾓｰﾄﾞ", "\u3000\u3000\u3000\u3000" + on_off[flg_loadCheck]}, new string[]{"ﾒﾆｭｰ全部open", "\u3000\u3000\u3000\u3000" + on_off[flg_menuOpen]}, new string[]{"ﾌｫｰﾒｰｼｮﾝ数", "\u3000\u3000\u3000\u3000" + fixedCount}};
+                string[][] menu = new string[][]{new string[]{"<< 次のページへ" + state_ + " >> ", "    0:window"}, new string[]{"年", "\u3000\u3000" + (apdat_.save_.ints[1] + 1)}, new string[]{"月", "\u3000\u3000" + (apdat_.save_.ints[2] + 1)}, new string[]{"週", "\u3000\u3000" + (apdat_.save_.ints[3] + 1)}, new string[]{"お金(決定+)", "\u3000\u3000" + AppData.CommaSeparate(apdat_.save_.lngs[0]) + "万"}, new string[]{"試合時間_STOP", "\u3000\u3000" + on_off[SoccerForm.DEBUG_GAMETIMESTOP]}, new string[]{"試合速度_5KEY", "\u3000\u3000" + on_off[SoccerForm.DEBUG_GAMEMODE_5KEY]}, new string[]{"f_選手全員出現", "\u3000\u3000\u3000\u3000" + on_off[flg_playerAll]}, new string[]{"f_選手全員LVMAX", "\u3000\u3000\u3000\u3000" + on_off[flg_playerLvMax]}, new string[]{"f_選手全員ﾄﾚｰﾆﾝｸﾞP_MAX", "\u3000\u3000\u3000\u3000" + on_off[flg_playerTPMax]}, new string[]{"f_ﾌｫｰﾒｰｼｮﾝMAX", "\u3000\u3000\u3000\u3000" + on_off[flg_formationMax]}, new string[]{"f_総合力MAX", "\u3000\u3000\u3000\u3000" + on_off[flg_warPMax]}, new string[]{"研究ﾎﾟｲﾝﾄMAX", "\u3000\u3000\u3000\u3000" + on_off[flg_researchPointMax]}, new string[]{"負荷ﾁｪｯｸﾓｰﾄﾞ", "\u3000\u3000\u3000\u3000" + on_off[flg_loadCheck]}, new string[]{"ﾒﾆｭｰ全部open", "\u3000\u3000\u3000\u3000" + on_off[flg_menuOpen]}, new string[]{"ﾌｫｰﾒｰｼｮﾝ数", "\u3000\u3000\u3000\u3000" + fixedCount}};
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 for (int i = 0; i < menu.Length; i++)
                 {
@@ -3847,37 +3844,37 @@ namespace form
                         // A battle record packs opponent id × 10000 + own score × 100 + opponent
                         // score. For example, 50302 decodes to opponent 5 with a score of 3 to 2,
                         // and each score must stay below 100.
-                        int op = win_info[1] / 10000;
-                        int my = win_info[1] / 100 % 100;
-                        int op2 = win_info[1] % 100;
+                        int opponentId = win_info[1] / 10000;
+                        int ownScore = win_info[1] / 100 % 100;
+                        int opponentScore = win_info[1] % 100;
                         itemY = offY + j * 14;
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                         g.DrawString(win_info[0] + string.Empty, 47, itemY, 4);
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                        TeamData pData = apdat_.tData_[op];
+                        TeamData pData = apdat_.tData_[opponentId];
                         g.DrawString(pData.name_, 66, itemY);
                         g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                        g.DrawString(my + "-" + op2, 166, itemY, 2);
-                        string w = string.Empty;
-                        if (my > op2)
+                        g.DrawString(ownScore + "-" + opponentScore, 166, itemY, 2);
+                        string result = string.Empty;
+                        if (ownScore > opponentScore)
                         {
                             g.SetColor(SubForm.SC_WINDOW_BLUE);
-                            w = "○";
+                            result = "○";
                         }
                         else
                         {
-                            if (my == op2)
+                            if (ownScore == opponentScore)
                             {
                                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-                                w = "△";
+                                result = "△";
                             }
                             else
                             {
                                 g.SetColor(SubForm.SC_WINDOW_RED);
-                                w = "×";
+                                result = "×";
                             }
                         }
-                        g.DrawString(w, 206, itemY);
+                        g.DrawString(result, 206, itemY);
                     }
                     // The scroll bar total is the record count minus 1, with 13 rows visible.
                     apdat_.DrawVerticalScroll2(g, 226, 38, 3, 181, tpp_scrollValue_, udat_.tpplay_battleRecode.Size() - 1, TPP_DISPMAX);
@@ -3946,7 +3943,7 @@ namespace form
                                         }
                                     }
                                     // Save string slot 11 is shown as lines split on newlines.
-                                    string debugStr = apdat_.sysSave_.strs[PARAM_TEAMPLAYER];
+                                    string debugStr = apdat_.sysSave_.strs[11];
                                     string[] str = StringUtil.Split(debugStr, "\n");
                                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                                     for (int i = 0; i < str.Length; i++)
@@ -3970,7 +3967,7 @@ namespace form
         {
             int[][] coatEva = null;
             Team targetTeam = udat_.teams_[COATEVA_TEAM_ID];
-            Team team_id = udat_.teams_[1 - COATEVA_TEAM_ID];
+            Team otherTeam = udat_.teams_[1 - COATEVA_TEAM_ID];
             // The indices from 0 to 8 must match the order of the teamType labels in Draw_param.
             if(COATEVA_ROOT_INDEX == 0) {
                 coatEva = targetTeam.coatEva_new_offence;
@@ -4065,7 +4062,7 @@ namespace form
             Player passer = targetTeam.GetPasser();
             if (passer == null)
             {
-                passer = team_id.GetPasser();
+                passer = otherTeam.GetPasser();
             }
             g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
             if (passer != null)
@@ -4096,27 +4093,27 @@ namespace form
             }
             Team myTeam = udat_.teams_[0];
             Team opTeam = udat_.teams_[1];
-            int oex = ox;
-            int my = ox + Map.MAPCHIP_COAT_WNUM * mt;
+            int bandLeft = ox;
+            int bandRight = ox + Map.MAPCHIP_COAT_WNUM * mt;
             // Pitch z runs from 900 at the top of the grid to −900 at the bottom, so a larger z is
             // drawn higher. The band covers fPos_[1] ± fPos_[3] / 2.
-            int otx = (int)GameUtil.RateConvert(opTeam.fPos_[1] + opTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
-            int oty = (int)GameUtil.RateConvert(opTeam.fPos_[1] - opTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
-            oex -= 2;
-            my += 2;
+            int bandTop = (int)GameUtil.RateConvert(opTeam.fPos_[1] + opTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
+            int bandBottom = (int)GameUtil.RateConvert(opTeam.fPos_[1] - opTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
+            bandLeft -= 2;
+            bandRight += 2;
             g.SetColor(Graphics.GetColorOfRGB(255, 168, 255));
-            g.DrawRect(oex, otx, my - oex, oty - otx);
-            g.DrawRect(oex + 1, otx + 1, my - oex - 2, oty - otx - 2);
-            oex = ox;
-            my = ox + Map.MAPCHIP_COAT_WNUM * mt;
-            otx = (int)GameUtil.RateConvert(myTeam.fPos_[1] + myTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
-            oty = (int)GameUtil.RateConvert(myTeam.fPos_[1] - myTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
+            g.DrawRect(bandLeft, bandTop, bandRight - bandLeft, bandBottom - bandTop);
+            g.DrawRect(bandLeft + 1, bandTop + 1, bandRight - bandLeft - 2, bandBottom - bandTop - 2);
+            bandLeft = ox;
+            bandRight = ox + Map.MAPCHIP_COAT_WNUM * mt;
+            bandTop = (int)GameUtil.RateConvert(myTeam.fPos_[1] + myTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
+            bandBottom = (int)GameUtil.RateConvert(myTeam.fPos_[1] - myTeam.fPos_[3] / 2, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
             g.SetColor(Graphics.GetColorOfRGB(255, 206, 16));
-            g.DrawRect(oex, otx, my - oex, oty - otx);
-            g.DrawRect(oex + 1, otx + 1, my - oex - 2, oty - otx - 2);
-            int ox2 = ox;
-            int ex = ox + Map.MAPCHIP_COAT_WNUM * mt;
-            int ty = (int)GameUtil.RateConvert(targetTeam.amefto_goalPos_[0].z_, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
+            g.DrawRect(bandLeft, bandTop, bandRight - bandLeft, bandBottom - bandTop);
+            g.DrawRect(bandLeft + 1, bandTop + 1, bandRight - bandLeft - 2, bandBottom - bandTop - 2);
+            int lineLeft = ox;
+            int lineRight = ox + Map.MAPCHIP_COAT_WNUM * mt;
+            int goalLineY = (int)GameUtil.RateConvert(targetTeam.amefto_goalPos_[0].z_, 900, -900, oy, oy + Map.MAPCHIP_COAT_HNUM * mt, true);
             // The goal line alternates between two shades every 2 frames so that it blinks.
             if (frame_ % 4 < 2)
             {
@@ -4142,10 +4139,10 @@ namespace form
             }
             if (own_teamId != -1)
             {
-                g.DrawLine(ox2, ty, ex, ty, 1);
-                g.DrawLine(ox2, ty + 1, ex, ty + 1, 1);
+                g.DrawLine(lineLeft, goalLineY, lineRight, goalLineY, 1);
+                g.DrawLine(lineLeft, goalLineY + 1, lineRight, goalLineY + 1, 1);
             }
-            int offY = 6;
+            int dotSize = 6;
             for (int index_1 = udat_.teams_.Length - 1; index_1 >= 0; index_1--)
             {
                 for (int index_2 = 0; index_2 < udat_.teams_[index_1].players_.Length; index_2++)
@@ -4163,13 +4160,13 @@ namespace form
                     {
                         g.SetColor(Graphics.GetColorOfRGB(255, 122, 0));
                     }
-                    g.FillArc(x, y, offY, offY, 0, 359);
+                    g.FillArc(x, y, dotSize, dotSize, 0, 359);
                     g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-                    g.DrawArc(x, y, offY - 1, offY - 1, 0, 359, 1);
+                    g.DrawArc(x, y, dotSize - 1, dotSize - 1, 0, 359, 1);
                     if (BitUtil.Check(player.flag_, 4))
                     {
                         g.SetColor(Graphics.GetColorOfRGB(255, 0, 255));
-                        g.FillArc(x - 2, y - 2, offY + 4, offY + 4, 0, 359);
+                        g.FillArc(x - 2, y - 2, dotSize + 4, dotSize + 4, 0, 359);
                     }
                 }
             }
@@ -4223,19 +4220,19 @@ namespace form
                     // Only the selected player's area is filled. It covers rows from the top
                     // corner down to the bottom corner and columns from the left corner to the
                     // right corner.
-                    for (int j3 = player.formation_address_[0][1]; j3 >= player.formation_address_[3][1]; j3--)
+                    for (int row = player.formation_address_[0][1]; row >= player.formation_address_[3][1]; row--)
                     {
-                        for (int j4 = player.formation_address_[0][0]; j4 <= player.formation_address_[1][0]; j4++)
+                        for (int column = player.formation_address_[0][0]; column <= player.formation_address_[1][0]; column++)
                         {
-                            int x = ox + j4 * mt;
-                            int y = oy + (Map.MAPCHIP_COAT_HNUM - j3 - 1) * mt;
+                            int x = ox + column * mt;
+                            int y = oy + (Map.MAPCHIP_COAT_HNUM - row - 1) * mt;
                             g.FillRect(x, y, mt, mt);
                         }
                         j2++;
                     }
                 }
             }
-            int offY = 6;
+            int dotSize = 6;
             for (i = 0; i < targetTeam.players_.Length; i++)
             {
                 Player player = targetTeam.players_[i];
@@ -4244,10 +4241,10 @@ namespace form
                 if (BitUtil.Check(player.flag_, 4))
                 {
                     g.SetColor(Graphics.GetColorOfRGB(255, 0, 255));
-                    g.FillArc(x - 2, y - 2, offY + 4, offY + 4, 0, 359);
+                    g.FillArc(x - 2, y - 2, dotSize + 4, dotSize + 4, 0, 359);
                 }
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-                g.FillArc(x, y, offY, offY, 0, 359);
+                g.FillArc(x, y, dotSize, dotSize, 0, 359);
             }
         }
 

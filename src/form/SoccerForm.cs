@@ -368,7 +368,7 @@ namespace form
 		{
 			base.Init();
 			udat_ = UserData.GetInstance();
-			menu_ = new SubForm(4, 1, 24);
+			menu_ = new SubForm(SubForm.TYPE_MAIN_MENU_SOCCER, 1, 24);
 			script_ = new Vector();
 			if (DEBUG_START_P1_TEAMID != - 1 || DEBUG_START_P2_TEAMID != - 1)
 			{
@@ -522,23 +522,23 @@ namespace form
 		{
 			int topbar_space = GetTopBarOffN();
 			int offx = AppData.ClampMin((view_.GetGameWidth() - (240 + topbar_space * 2)) / 2, 0);
-			if (type == 1)
+			if (type == TBARTYPE_T1)
 			{
 				return offx;
 			}
 			offx += TBAR_W[1];
-			if (type == 2)
+			if (type == TBARTYPE_T1_NAME)
 			{
 				return offx + topbar_space / 2 + 43;
 			}
 			offx += TBAR_W[2] + topbar_space;
 			offx += TBAR_W[3];
-			if (type == 4)
+			if (type == TBARTYPE_T2_NAME)
 			{
 				return offx + topbar_space / 2 + 43;
 			}
 			offx += TBAR_W[4] + topbar_space;
-			if (type == 5)
+			if (type == TBARTYPE_T2)
 			{
 				return offx;
 			}
@@ -1134,8 +1134,8 @@ namespace form
 				{
 					if (LeagueData.IsVictoryLeague())
 					{
-						Push(new SubForm(75));
-						Push(new SubForm(38));
+						Push(new SubForm(SubForm.TYPE_FADE_OUT2));
+						Push(new SubForm(SubForm.TYPE_MATCH_VICTORY));
 					}
 				}
 				else if (mode == 1)
@@ -1145,12 +1145,12 @@ namespace form
 					{
 						if (QuestMatchData.IsVictoryQuestMatch())
 						{
-							Push(new SubForm(75));
-							Push(new SubForm(38));
+							Push(new SubForm(SubForm.TYPE_FADE_OUT2));
+							Push(new SubForm(SubForm.TYPE_MATCH_VICTORY));
 						}
 					}
 				}
-				Push(new SubForm(37));
+				Push(new SubForm(SubForm.TYPE_MATCHEND));
 			}
 			else if (state_ == STATE_MATCHEND2)
 			{
@@ -1381,7 +1381,7 @@ namespace form
 					if (select_ == 0)
 					{
 						ChangeState(STATE_MATCHFINISH);
-						Push(new SubForm(33, 1));
+						Push(new SubForm(SubForm.TYPE_LEAGUEINFO, 1));
 					}
 				}
 			}
@@ -1761,7 +1761,7 @@ namespace form
 			{
 				if (view.CheckFirstTouch(17))
 				{
-					GameView.AddTouch(g, 17, - 1000, - 1000, 2000, 2000, 0, TouchOption.Drag(1, 1).Flag(PINCH_SACLE_PADDING));
+					GameView.AddTouch(g, 17, - 1000, - 1000, 2000, 2000, 0, TouchOption.Drag(1, 1).Flag(40));
 				}
 				else
 				{
@@ -1970,7 +1970,7 @@ namespace form
 			{
 				if (UserData.DEBUG_DISPFPS == 1)
 				{
-					apdat_.DrawNumImage(g, 23, string.Empty, FormManager.GetInstance().GetFps(), string.Empty, 5, STADIUM_CAMERA_FADETIME, 0);
+					apdat_.DrawNumImage(g, 23, string.Empty, FormManager.GetInstance().GetFps(), string.Empty, 5, 25, 0);
 				}
 			}
 			if (Config.DEBUG_CMD)
@@ -1979,7 +1979,7 @@ namespace form
 				{
 					if (SHOW_FPS == 1)
 					{
-						apdat_.DrawNumImage(g, 23, string.Empty, FormManager.GetInstance().GetFps(), string.Empty, 5, STADIUM_CAMERA_FADETIME, 0);
+						apdat_.DrawNumImage(g, 23, string.Empty, FormManager.GetInstance().GetFps(), string.Empty, 5, 25, 0);
 					}
 					if (SHOW_PDTIME == 1)
 					{
@@ -2144,12 +2144,12 @@ namespace form
 			}
 			else if (stadiumMoveCnt_ < STADIUM_BTMINFO_TIME[1])
 			{
-				int num = GameUtil.Random(1000000);
+				int randomCount = GameUtil.Random(1000000);
 				rx = view.GetGameWidth() / 2 - 8;
-				apdat_.DrawNumImageComma(g, 78, num, rx - 12, cy, 0, 0, 4);
-				num = GameUtil.Random(1000000);
+				apdat_.DrawNumImageComma(g, 78, randomCount, rx - 12, cy, 0, 0, 4);
+				randomCount = GameUtil.Random(1000000);
 				rx = view.GetGameWidth() / 2 + 74;
-				apdat_.DrawNumImageComma(g, 78, num, rx - 12, cy, 0, 0, 4);
+				apdat_.DrawNumImageComma(g, 78, randomCount, rx - 12, cy, 0, 0, 4);
 			}
 			else
 			{
@@ -2494,9 +2494,9 @@ namespace form
 		{
 			apdat_.DrawWindow(g, 228, 204, 0, "収支情報");
 			apdat_.DrawBox(g, 15, 55, 225, 201);
-			int x1 = 0;
+			int x = 0;
 			int x2 = 0;
-			int x3 = 0;
+			int y = 0;
 			Font fnt = g.GetFont(null);
 			string str = "観客数";
 			int sizex = fnt.StringWidth(str) + 10 + AppData.GetFig(customerNum[0]) * 8 + 10 + 8;
@@ -2504,52 +2504,52 @@ namespace form
 			{
 				sizex -= 18;
 			}
-			x3 = 51;
+			y = 51;
 			g.SetColor(SubForm.SC_WINDOW_BLUE);
-			g.DrawString(str, 120 - sizex / 2, x3);
-			x2 = x3;
+			g.DrawString(str, 120 - sizex / 2, y);
+			x2 = y;
 			apdat_.DrawNumImageComma(g, 78, customerNum[0], 120 - sizex / 2 + (fnt.StringWidth(str) + 10), x2 + 1, 0, 0, 1);
 			apdat_.DrawSeb(g, 120 - sizex / 2 + 46 + (AppData.GetFig(customerNum[0]) * 8 + 10), x2 + 2, apdat_.resCom2_.seb[78], apdat_.resCom2_.img[105], 18);
-			x1 = 20;
-			x3 = 72;
+			x = 20;
+			y = 72;
 			g.SetColor(SubForm.SC_WINDOW_BLUE);
-			g.DrawString("項目一覧", 42, x3);
-			g.DrawString("収支", 191, x3, 2);
+			g.DrawString("項目一覧", 42, y);
+			g.DrawString("収支", 191, y, 2);
 			g.SetColor(Graphics.GetColorOfRGB(146, 184, 247));
-			g.DrawLine(x1, x3 + 12 + 2, x1 + 210 - 12, x3 + 12 + 2, 1);
-			x1 = 20;
-			x3 = 95;
+			g.DrawLine(x, y + 12 + 2, x + 210 - 12, y + 12 + 2, 1);
+			x = 20;
+			y = 95;
 			string[] declare = new string[]{"チケット", "賞金", "ｸﾞｯｽﾞ販売", "ｽﾎﾟﾝｻｰ", "選手給料"};
 			x2 = 210 + 6;
 			string tstr = string.Empty;
 			for (int i = 0; i < 5; i++)
 			{
-				int rowY = x3 + 18 * i;
+				int rowY = y + 18 * i;
 				tstr = LT(declare[i]);
 				if (i == 3)
 				{
 					tstr += LT("", (long)bonus_sponsorNum);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				g.DrawString(tstr, x1, rowY);
+				g.DrawString(tstr, x, rowY);
 				if (i == 0)
 				{
 					if (!En())
 					{
-						SubForm.Draw_multiParam(g, 35, x1 + 51, rowY + 1, udat_.ticketPrice_, 1);
+						SubForm.Draw_multiParam(g, 35, x + 51, rowY + 1, udat_.ticketPrice_, 1);
 						int keepX = AppData.GetFig(udat_.ticketPrice_) * 8 + 8 + 5;
-						apdat_.DrawSeb(g, x1 + 51 + keepX, rowY + 1, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 12);
+						apdat_.DrawSeb(g, x + 51 + keepX, rowY + 1, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 12);
 					}
 					else
 					{
-						apdat_.DrawSeb(g, x1 + 51, rowY + 1, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 16);
-						apdat_.DrawMoney(g, 35, udat_.ticketPrice_ / 100, x1 + 51 + 10 + 4, rowY + 1, 0, 0, 1, false);
+						apdat_.DrawSeb(g, x + 51, rowY + 1, apdat_.resCom2_.seb[35], apdat_.resCom2_.img[103], 16);
+						apdat_.DrawMoney(g, 35, udat_.ticketPrice_ / 100, x + 51 + 10 + 4, rowY + 1, 0, 0, 1, false);
 					}
 				}
 				if (i != 4)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
-					g.DrawLine(x1, rowY + 12 + 2, x1 + 210 - 12, rowY + 12 + 2, 1);
+					g.DrawLine(x, rowY + 12 + 2, x + 210 - 12, rowY + 12 + 2, 1);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				if (i == 0)
@@ -2611,12 +2611,12 @@ namespace form
 					}
 				}
 			}
-			x1 = 20;
-			x3 = 189;
+			x = 20;
+			y = 189;
 			g.SetColor(Graphics.GetColorOfRGB(146, 184, 247));
-			g.DrawLine(x1, x3 - 4, x1 + 210 - 12, x3 - 4, 1);
+			g.DrawLine(x, y - 4, x + 210 - 12, y - 4, 1);
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString("合計", x1, x3);
+			g.DrawString("合計", x, y);
 			int ax = 0;
 			for (int i = 0; i < BONUS_IN_CYCLE.Length; i++)
 			{
@@ -2644,21 +2644,21 @@ namespace form
 			{
 				g.SetColor(SubForm.SC_WINDOW_RED);
 			}
-			g.DrawString(YEN("万", addv), x2, x3, 4);
+			g.DrawString(YEN("万", addv), x2, y, 4);
 			if (state_ == STATE_BONUS_INCOME2)
 			{
-				x1 = 120;
-				x3 = 214;
+				x = 120;
+				y = 214;
 				if (select_ == 0)
 				{
 					g.SetColor(SubForm.SC_WINDOW_SELECT);
-					g.FillRect(x1 - 20, x3, 40, 16);
+					g.FillRect(x - 20, y, 40, 16);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				g.DrawString("次へ", x1, x3 + 2, 2);
+				g.DrawString("次へ", x, y + 2, 2);
 				if ((select_ == 0) && (state_ == STATE_BONUS_INCOME2))
 				{
-					apdat_.resCom2_.seb[60].Draw(g, x1 - 20 - 4, x3 + 10 - 1, apdat_.resCom2_.img, - 1);
+					apdat_.resCom2_.seb[60].Draw(g, x - 20 - 4, y + 10 - 1, apdat_.resCom2_.img, - 1);
 				}
 			}
 			GameView.AddTouch(2);
@@ -2700,20 +2700,20 @@ namespace form
 			apdat_.DrawWindow(g, 228, 204, 0, "試合結果");
 			apdat_.DrawBox(g, 15, 55, 225, 201);
 			int y = 0;
-			int x1 = 0;
-			int x3 = 0;
+			int x = 0;
+			int baseY = 0;
 			int[] mode = udat_.GetNextBattleLeagueIndex(udat_.league_setu_);
 			if (mode == null)
 			{
-				x3 = 50;
+				baseY = 50;
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				g.DrawString("終節", 51, x3, 2);
+				g.DrawString("終節", 51, baseY, 2);
 				return ;
 			}
-			x3 = 51;
+			baseY = 51;
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString(LT("第<0>節", (long)(udat_.league_setu_ + 1)), 120, x3, 2);
-			x3 = 72;
+			g.DrawString(LT("第<0>節", (long)(udat_.league_setu_ + 1)), 120, baseY, 2);
+			baseY = 72;
 			bool fightFlgWin = false;
 			bool fightFlgLose = false;
 			for (int i = 0; i < udat_.league_fightCombi_.Length; i++)
@@ -2728,7 +2728,7 @@ namespace form
 				{
 					fightFlgLose = true;
 				}
-				y = x3 + 20 * i;
+				y = baseY + 20 * i;
 				LeagueData ld = apdat_.leagueData_[udat_.selectLeagueId_];
 				int mida = udat_.league_fightCombi_[i][0];
 				int midb = udat_.league_fightCombi_[i][1];
@@ -2786,19 +2786,19 @@ namespace form
 				}
 				apdat_.DrawSeb(g, 120 - 4, y + 2, apdat_.resCom2_.seb[78], apdat_.resCom2_.img[103], 15);
 			}
-			x1 = 120;
-			x3 = 214;
+			x = 120;
+			baseY = 214;
 			if (select_ == 0)
 			{
 				g.SetColor(SubForm.SC_WINDOW_SELECT);
-				g.FillRect(x1 - 20, x3, 40, 16);
+				g.FillRect(x - 20, baseY, 40, 16);
 			}
 			GameView.AddTouch(2);
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString("次へ", x1, x3 + 2, 2);
+			g.DrawString("次へ", x, baseY + 2, 2);
 			if (select_ == 0)
 			{
-				apdat_.resCom2_.seb[60].Draw(g, x1 - 20 - 4, x3 + 10 - 1, apdat_.resCom2_.img, - 1);
+				apdat_.resCom2_.seb[60].Draw(g, x - 20 - 4, baseY + 10 - 1, apdat_.resCom2_.img, - 1);
 			}
 		}
 
@@ -2807,35 +2807,35 @@ namespace form
 			apdat_.DrawWindow(g, 228, 204, 0, "ボーナス");
 			apdat_.DrawBox(g, 15, 55, 225, 201);
 			int y = 0;
-			int x1 = 0;
-			int x2 = 0;
-			int x3 = 0;
+			int x = 0;
+			int cellX = 0;
+			int cellY = 0;
 			y = 51;
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
 			apdat_.DrawExp(g, 81, y + 2);
 			g.DrawString("獲得", 120 + 20, y);
 			int ap = GameUtil.RateConvert(stateCnt_, PBONUS_NP_LV_TIME[0], PBONUS_NP_LV_TIME[1], 0, PBONUS_NP_LV_ADDEXP, true);
 			apdat_.DrawNumImage(g, 35, string.Empty, ap, string.Empty, 120, y + 1, 0, 2);
-			x1 = 22 - 1 - 2;
+			x = 22 - 1 - 2;
 			y = 70;
 			for (int i = 0; i < 11; i++)
 			{
-				x2 = x1 + i / 6 * 100;
-				x3 = y + (i % 6) * 23;
+				cellX = x + i / 6 * 100;
+				cellY = y + (i % 6) * 23;
 				PlayerData epd = (PlayerData)udat_.memberPDataist_.ElementAt(i);
 				g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
-				g.DrawRect(x2, x3, 100, 23);
+				g.DrawRect(cellX, cellY, 100, 23);
 				if (bonus_softKey == 0)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(192, 212, 153));
-					g.FillRect(x2 + 5, x3 + 4, 16, 16);
+					g.FillRect(cellX + 5, cellY + 4, 16, 16);
 					g.SetColor(Graphics.GetColorOfRGB(233, 240, 219));
-					g.DrawRect(x2 + 5, x3 + 4, 15, 15);
-					g.ClipRect(x2 + 5, x3 + 4, 13, 15, true);
+					g.DrawRect(cellX + 5, cellY + 4, 15, 15);
+					g.ClipRect(cellX + 5, cellY + 4, 13, 15, true);
 					udat_.SetDispPlayerData(0, udat_.selectUniform_, epd.faceImg_, 0, 1);
-					udat_.DrawDispPlayer(g, x2 + 13, x3 + 25);
+					udat_.DrawDispPlayer(g, cellX + 13, cellY + 25);
 					g.PopClip();
-					apdat_.DrawSeb(g, x2 + 16 + 5, x3 + 5 + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], epd.role_);
+					apdat_.DrawSeb(g, cellX + 16 + 5, cellY + 5 + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], epd.role_);
 				}
 				else
 				{
@@ -2843,110 +2843,110 @@ namespace form
 					SubForm.SetFontSize(g, 10);
 					if (!En())
 					{
-						g.DrawString(epd.name_, x2 + 5 + 1, x3 + 5 + 1);
+						g.DrawString(epd.name_, cellX + 5 + 1, cellY + 5 + 1);
 					}
 					else
 					{
-						g.DrawString(epd.name_, x2 + 5 + 1 - 2, x3 + 5 + 1 + 1);
+						g.DrawString(epd.name_, cellX + 5 + 1 - 2, cellY + 5 + 1 + 1);
 					}
 					SubForm.ResetFontSize(g);
 				}
 				if (select_ == 0)
 				{
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString("Lv:", x2 + 45 + 5, x3 + 4);
+					g.DrawString("Lv:", cellX + 45 + 5, cellY + 4);
 					if (epd.temp_anime > 0)
 					{
 						int tresy = GameUtil.RateConvert(epd.temp_anime, PBONUS_NP_LV_SANIME, 0, - PBONUS_NP_LV_SANIME, 0, true);
 						if (epd.temp_lv % 10 == 0)
 						{
-							g.ClipRect(x2 + 89 - 20, x3 + 4, 20, 12, true);
-							apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv, string.Empty, x2 + 89, x3 + 4 + tresy, 0, 4);
+							g.ClipRect(cellX + 89 - 20, cellY + 4, 20, 12, true);
+							apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv, string.Empty, cellX + 89, cellY + 4 + tresy, 0, 4);
 							g.PopClip();
 						}
 						else
 						{
 							if (epd.temp_lv / 10 > 0)
 							{
-								apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv / 10, string.Empty, x2 + 89 - 10, x3 + 4, 0, 4);
+								apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv / 10, string.Empty, cellX + 89 - 10, cellY + 4, 0, 4);
 							}
-							g.ClipRect(x2 + 89 - 10, x3 + 4, 10, 12, true);
-							apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv, string.Empty, x2 + 89, x3 + 4 + tresy, 0, 4);
+							g.ClipRect(cellX + 89 - 10, cellY + 4, 10, 12, true);
+							apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv, string.Empty, cellX + 89, cellY + 4 + tresy, 0, 4);
 							g.PopClip();
 						}
 					}
 					else
 					{
-						apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv, string.Empty, x2 + 89, x3 + 4, 0, 4);
+						apdat_.DrawNumImage(g, 79, string.Empty, epd.temp_lv, string.Empty, cellX + 89, cellY + 4, 0, 4);
 					}
 					int ep = 0;
 					int epe = PlayerData.GetNextLvUpExp(epd.temp_lv);
 					int rx = 0;
 					rx = GameUtil.RateConvert(epd.temp_exp, ep, epe, 0, 42, true);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-					g.FillRect(x2 + 45 + 5, x3 + 15 + 2, 44, 4);
+					g.FillRect(cellX + 45 + 5, cellY + 15 + 2, 44, 4);
 					g.SetColor(Graphics.GetColorOfRGB(10, 149, 46));
-					g.DrawRect(x2 + 45 + 5, x3 + 15 + 2, 43, 3);
+					g.DrawRect(cellX + 45 + 5, cellY + 15 + 2, 43, 3);
 					g.SetColor(Graphics.GetColorOfRGB(92, 255, 7));
-					g.FillRect(x2 + 45 + 5 + 1, x3 + 15 + 1 + 2, rx, 2);
+					g.FillRect(cellX + 45 + 5 + 1, cellY + 15 + 1 + 2, rx, 2);
 				}
 				else
 				{
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
 					if (!En())
 					{
-						apdat_.DrawNumImage(g, 79, string.Empty, epd.actscoreScore_, string.Empty, x2 + 62 + 2 + 16, x3 + 5 + 1, 0, 4);
-						g.DrawString("点", x2 + 62 + 2 + 16 + 2, x3 + 5 + 1);
+						apdat_.DrawNumImage(g, 79, string.Empty, epd.actscoreScore_, string.Empty, cellX + 62 + 2 + 16, cellY + 5 + 1, 0, 4);
+						g.DrawString("点", cellX + 62 + 2 + 16 + 2, cellY + 5 + 1);
 					}
 					else
 					{
-						apdat_.DrawNumImage(g, 79, string.Empty, epd.actscoreScore_, string.Empty, x2 + 62 + 2 + 16 - 2, x3 + 5 + 1, 0, 4);
-						g.DrawString("点", x2 + 62 + 2 + 16 + 2 - 2, x3 + 5 + 1);
+						apdat_.DrawNumImage(g, 79, string.Empty, epd.actscoreScore_, string.Empty, cellX + 62 + 2 + 16 - 2, cellY + 5 + 1, 0, 4);
+						g.DrawString("点", cellX + 62 + 2 + 16 + 2 - 2, cellY + 5 + 1);
 					}
 				}
 				if (epd.temp_lvUp && (stateCnt_ % 20 / 10) == 0)
 				{
-					apdat_.resCom2_.DrawSeb(g, x2 + 23, x3 + STADIUM_CAMERA_FADETIME - 1, 94, 0);
+					apdat_.resCom2_.DrawSeb(g, cellX + 23, cellY + 25 - 1, 94, 0);
 				}
 			}
-			x1 = 80;
-			x3 = 214;
+			x = 80;
+			cellY = 214;
 			if (select_ == 0)
 			{
 				g.SetColor(SubForm.SC_WINDOW_SELECT);
-				g.FillRect(x1 - 20, x3, 40, 16);
+				g.FillRect(x - 20, cellY, 40, 16);
 			}
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString("次へ", x1, x3 + 2, 2);
+			g.DrawString("次へ", x, cellY + 2, 2);
 			if ((select_ == 0) && (stateCnt_ >= PBONUS_NP_LV_TIME[3]))
 			{
-				apdat_.resCom2_.seb[60].Draw(g, x1 - 20 - 4, x3 + 10 - 1, apdat_.resCom2_.img, - 1);
+				apdat_.resCom2_.seb[60].Draw(g, x - 20 - 4, cellY + 10 - 1, apdat_.resCom2_.img, - 1);
 			}
 			if (!En())
 			{
-				x1 = 160;
+				x = 160;
 				if (select_ == 1)
 				{
 					g.SetColor(SubForm.SC_WINDOW_SELECT);
-					g.FillRect(x1 - 20, x3, 40, 16);
+					g.FillRect(x - 20, cellY, 40, 16);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				g.DrawString("採点", x1, x3 + 2, 2);
+				g.DrawString("採点", x, cellY + 2, 2);
 			}
 			else
 			{
-				x1 = 170;
+				x = 170;
 				if (select_ == 1)
 				{
 					g.SetColor(SubForm.SC_WINDOW_SELECT);
-					g.FillRect(x1 - STADIUM_CAMERA_FADETIME, x3, 50, 16);
+					g.FillRect(x - 25, cellY, 50, 16);
 				}
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
-				g.DrawString("採点", x1, x3 + 2, 2);
+				g.DrawString("採点", x, cellY + 2, 2);
 			}
 			if ((select_ == 1) && (stateCnt_ >= PBONUS_NP_LV_TIME[3]))
 			{
-				apdat_.resCom2_.seb[60].Draw(g, x1 - 20 - 4, x3 + 10 - 1, apdat_.resCom2_.img, - 1);
+				apdat_.resCom2_.seb[60].Draw(g, x - 20 - 4, cellY + 10 - 1, apdat_.resCom2_.img, - 1);
 			}
 			if (stateCnt_ < PBONUS_NP_LV_TIME[3])
 			{
@@ -2957,8 +2957,8 @@ namespace form
 				int bw = 50;
 				for (int i = 0; i < 2; i++)
 				{
-					x2 = 80 - bw / 2 + 80 * i;
-					GameView.AddTouch(g, 3, x2 + SubForm.DLGSEL_TRECT[i][0], x3 + SubForm.DLGSEL_TRECT[i][1], bw + SubForm.DLGSEL_TRECT[i][2], 16 + SubForm.DLGSEL_TRECT[i][3], 131072 | i);
+					cellX = 80 - bw / 2 + 80 * i;
+					GameView.AddTouch(g, 3, cellX + SubForm.DLGSEL_TRECT[i][0], cellY + SubForm.DLGSEL_TRECT[i][1], bw + SubForm.DLGSEL_TRECT[i][2], 16 + SubForm.DLGSEL_TRECT[i][3], 131072 | i);
 				}
 				GameView.AddTouch(2, TouchOption.Create(2));
 			}
@@ -2969,37 +2969,37 @@ namespace form
 			apdat_.DrawWindow(g, 228, 204, 0, "ボーナス");
 			apdat_.DrawBox(g, 15, 55, 225, 201);
 			int y = 0;
-			int x1 = 0;
-			int x2 = 0;
-			int x3 = 0;
+			int x = 0;
+			int cellX = 0;
+			int cellY = 0;
 			y = 51;
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
 			g.DrawString("人気UP", 120, y, 2);
-			x1 = 22 - 3;
+			x = 22 - 3;
 			y = 70;
 			for (int i = 0; i < 11; i++)
 			{
-				x2 = x1 + i / 6 * 100;
-				x3 = y + (i % 6) * 23;
+				cellX = x + i / 6 * 100;
+				cellY = y + (i % 6) * 23;
 				PlayerData epd = (PlayerData)udat_.memberPDataist_.ElementAt(i);
 				g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
-				g.DrawRect(x2, x3, 100, 23);
+				g.DrawRect(cellX, cellY, 100, 23);
 				if (bonus_softKey == 0)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(192, 212, 153));
-					g.FillRect(x2 + 5, x3 + 4, 16, 16);
+					g.FillRect(cellX + 5, cellY + 4, 16, 16);
 					g.SetColor(Graphics.GetColorOfRGB(233, 240, 219));
-					g.DrawRect(x2 + 5, x3 + 4, 15, 15);
-					g.ClipRect(x2 + 5, x3 + 4, 13, 15, true);
+					g.DrawRect(cellX + 5, cellY + 4, 15, 15);
+					g.ClipRect(cellX + 5, cellY + 4, 13, 15, true);
 					udat_.SetDispPlayerData(0, udat_.selectUniform_, epd.faceImg_, 0, 1);
-					udat_.DrawDispPlayer(g, x2 + 13, x3 + 25);
+					udat_.DrawDispPlayer(g, cellX + 13, cellY + 25);
 					g.PopClip();
-					apdat_.DrawSeb(g, x2 + 16 + 5, x3 + 5 + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], epd.role_);
+					apdat_.DrawSeb(g, cellX + 16 + 5, cellY + 5 + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], epd.role_);
 				}
 				else
 				{
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString(epd.name_, x2 + 5 + 1, x3 + 5 + 1);
+					g.DrawString(epd.name_, cellX + 5 + 1, cellY + 5 + 1);
 				}
 				if (select_ == 0)
 				{
@@ -3009,35 +3009,35 @@ namespace form
 					else if ((stateCnt_ >= PBONUS_NP_LV_POPULAR[0]) && (stateCnt_ < PBONUS_NP_LV_POPULAR[2]))
 					{
 						int sc = GameUtil.RateConvert(stateCnt_, PBONUS_NP_LV_POPULAR[0], PBONUS_NP_LV_POPULAR[1], - 12, 0, true);
-						g.ClipRect(x2 + 45 + 7, x3 + 5, 40, 16, true);
-						SubForm.Draw_upParam(g, 35, x2 + 89, x3 + 7 + sc, PBONUS_NP_LV_GETPOPULAR);
+						g.ClipRect(cellX + 45 + 7, cellY + 5, 40, 16, true);
+						SubForm.Draw_upParam(g, 35, cellX + 89, cellY + 7 + sc, PBONUS_NP_LV_GETPOPULAR);
 						g.PopClip();
 					}
 					else
 					{
 						int pop = GameUtil.RateConvert(stateCnt_, PBONUS_NP_LV_POPULAR[2], PBONUS_NP_LV_POPULAR[3], epd.popularP_, epd.popularP_ + PBONUS_NP_LV_GETPOPULAR, true);
-						apdat_.DrawNumImage(g, 35, string.Empty, pop, string.Empty, x2 + 89, x3 + 7, 0, 4);
+						apdat_.DrawNumImage(g, 35, string.Empty, pop, string.Empty, cellX + 89, cellY + 7, 0, 4);
 					}
 				}
 				else
 				{
-					apdat_.DrawNumImage(g, 30, string.Empty, epd.actscoreScore_, string.Empty, x2 + 62 + 2 + 16, x3 + 5 + 1, 0, 4);
+					apdat_.DrawNumImage(g, 30, string.Empty, epd.actscoreScore_, string.Empty, cellX + 62 + 2 + 16, cellY + 5 + 1, 0, 4);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString("点", x2 + 62 + 2 + 16 + 2, x3 + 5 + 1);
+					g.DrawString("点", cellX + 62 + 2 + 16 + 2, cellY + 5 + 1);
 				}
 			}
-			x1 = 120;
-			x3 = 214;
+			x = 120;
+			cellY = 214;
 			if (select_ == 0)
 			{
 				g.SetColor(SubForm.SC_WINDOW_SELECT);
-				g.FillRect(x1 - 20, x3, 40, 16);
+				g.FillRect(x - 20, cellY, 40, 16);
 			}
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString("次へ", x1, x3 + 2, 2);
+			g.DrawString("次へ", x, cellY + 2, 2);
 			if (select_ == 0)
 			{
-				apdat_.resCom2_.seb[60].Draw(g, x1 - 20 - 4, x3 + 10 - 1, apdat_.resCom2_.img, - 1);
+				apdat_.resCom2_.seb[60].Draw(g, x - 20 - 4, cellY + 10 - 1, apdat_.resCom2_.img, - 1);
 			}
 		}
 
@@ -3046,32 +3046,32 @@ namespace form
 			apdat_.DrawWindow(g, 228, 204, 0, "ボーナス");
 			apdat_.DrawBox(g, 15, 55, 225, 201);
 			int y = 0;
-			int x1 = 0;
-			int x2 = 0;
-			int x3 = 0;
+			int x = 0;
+			int cellX = 0;
+			int cellY = 0;
 			y = 51;
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
 			g.DrawString("研究ﾎﾟｲﾝﾄの獲得", 120, y, 2);
-			x1 = 22 - 3;
+			x = 22 - 3;
 			y = 70;
 			for (int i = 0; i < 11; i++)
 			{
-				x2 = x1 + i / 6 * 100;
-				x3 = y + (i % 6) * 23;
+				cellX = x + i / 6 * 100;
+				cellY = y + (i % 6) * 23;
 				PlayerData epd = (PlayerData)udat_.memberPDataist_.ElementAt(i);
 				g.SetColor(Graphics.GetColorOfRGB(199, 223, 148));
-				g.DrawRect(x2, x3, 100, 23);
+				g.DrawRect(cellX, cellY, 100, 23);
 				if (bonus_softKey == 0)
 				{
 					g.SetColor(Graphics.GetColorOfRGB(192, 212, 153));
-					g.FillRect(x2 + 5, x3 + 4, 16, 16);
+					g.FillRect(cellX + 5, cellY + 4, 16, 16);
 					g.SetColor(Graphics.GetColorOfRGB(233, 240, 219));
-					g.DrawRect(x2 + 5, x3 + 4, 15, 15);
-					g.ClipRect(x2 + 5, x3 + 4, 13, 15, true);
+					g.DrawRect(cellX + 5, cellY + 4, 15, 15);
+					g.ClipRect(cellX + 5, cellY + 4, 13, 15, true);
 					udat_.SetDispPlayerData(0, udat_.selectUniform_, epd.faceImg_, 0, 1);
-					udat_.DrawDispPlayer(g, x2 + 13, x3 + 25);
+					udat_.DrawDispPlayer(g, cellX + 13, cellY + 25);
 					g.PopClip();
-					apdat_.DrawSeb(g, x2 + 16 + 5, x3 + 5 + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], epd.role_);
+					apdat_.DrawSeb(g, cellX + 16 + 5, cellY + 5 + 1, apdat_.resCom2_.seb[47], apdat_.resCom2_.img[51], epd.role_);
 				}
 				else
 				{
@@ -3079,17 +3079,17 @@ namespace form
 					SubForm.SetFontSize(g, 9);
 					if (!En())
 					{
-						g.DrawString(epd.name_, x2 + 5 + 1, x3 + 5 + 1);
+						g.DrawString(epd.name_, cellX + 5 + 1, cellY + 5 + 1);
 					}
 					else
 					{
-						g.DrawString(epd.name_, x2 + 5 + 1 - 4, x3 + 5 + 1 + 1);
+						g.DrawString(epd.name_, cellX + 5 + 1 - 4, cellY + 5 + 1 + 1);
 					}
 					SubForm.ResetFontSize(g);
 				}
 				if (select_ == 0)
 				{
-					g.DrawImage(apdat_.resCom2_.img[165], x2 + 42 + 1, x3 + 2);
+					g.DrawImage(apdat_.resCom2_.img[165], cellX + 42 + 1, cellY + 2);
 					int timec = stateCnt_ - PBONUS_NP_LV_TRAINING1[0] - i * 16;
 					if (timec < 0)
 					{
@@ -3101,42 +3101,42 @@ namespace form
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
 						for (int j = 0; j < amax; j++)
 						{
-							g.DrawString("・", x2 + 56 + j * 12, x3 + 7);
+							g.DrawString("・", cellX + 56 + j * 12, cellY + 7);
 						}
 					}
 					else if ((epd.bonus_research[0] != - 1))
 					{
 						int yy = GameUtil.RateConvert(timec, PBONUS_NP_LV_T_GET[0], PBONUS_NP_LV_T_GET[1], - 20, 0, true);
-						g.ClipRect(x2 + 42 + 1, x3 + 2, 56, 20, true);
-						apdat_.DrawSeb(g, x2 + 51 + 1, x3 + 4 + yy, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], epd.bonus_research[0]);
-						apdat_.DrawNumImage(g, 78, epd.bonus_research[1], x2 + 81 + 1, x3 + 7 + yy, 0, 2);
+						g.ClipRect(cellX + 42 + 1, cellY + 2, 56, 20, true);
+						apdat_.DrawSeb(g, cellX + 51 + 1, cellY + 4 + yy, apdat_.resCom2_.seb[83], apdat_.resCom2_.img[94], epd.bonus_research[0]);
+						apdat_.DrawNumImage(g, 78, epd.bonus_research[1], cellX + 81 + 1, cellY + 7 + yy, 0, 2);
 						g.PopClip();
-						g.DrawImage(apdat_.resCom2_.img[163], x2 + 51 + 10 + 1, x3 + 16);
+						g.DrawImage(apdat_.resCom2_.img[163], cellX + 51 + 10 + 1, cellY + 16);
 					}
 					else
 					{
-						g.DrawImage(apdat_.resCom2_.img[164], x2 + 46 + 1, x3 + 6);
+						g.DrawImage(apdat_.resCom2_.img[164], cellX + 46 + 1, cellY + 6);
 					}
 				}
 				else
 				{
-					apdat_.DrawNumImage(g, 79, string.Empty, epd.actscoreScore_, string.Empty, x2 + 62 + 2 + 16, x3 + 5 + 1, 0, 4);
+					apdat_.DrawNumImage(g, 79, string.Empty, epd.actscoreScore_, string.Empty, cellX + 62 + 2 + 16, cellY + 5 + 1, 0, 4);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString("点", x2 + 62 + 2 + 16 + 2, x3 + 5 + 1);
+					g.DrawString("点", cellX + 62 + 2 + 16 + 2, cellY + 5 + 1);
 				}
 			}
-			x1 = 120;
-			x3 = 214;
+			x = 120;
+			cellY = 214;
 			if (select_ == 0)
 			{
 				g.SetColor(SubForm.SC_WINDOW_SELECT);
-				g.FillRect(x1 - 20, x3, 40, 16);
+				g.FillRect(x - 20, cellY, 40, 16);
 			}
 			g.SetColor(SubForm.SC_WINDOW_BLACK);
-			g.DrawString("次へ", x1, x3 + 2, 2);
+			g.DrawString("次へ", x, cellY + 2, 2);
 			if (select_ == 0)
 			{
-				apdat_.resCom2_.seb[60].Draw(g, x1 - 20 - 4, x3 + 10 - 1, apdat_.resCom2_.img, - 1);
+				apdat_.resCom2_.seb[60].Draw(g, x - 20 - 4, cellY + 10 - 1, apdat_.resCom2_.img, - 1);
 			}
 			GameView.AddTouch(2);
 		}
@@ -3288,16 +3288,16 @@ namespace form
 
 		public int GetSponsorNum()
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < apdat_.sponsorData_.Length; i++)
 			{
 				SponsorData sd = apdat_.sponsorData_[i];
 				if (sd.state_ == 2)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 		public int GetPlayersSalary()
