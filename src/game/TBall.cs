@@ -159,19 +159,19 @@ namespace game
 				// touched the 80 by 24 pole box, gg[3] for area 2 and gg[0] otherwise.
 				if (tGroupArea_.tArea_.tMode_ == TArea.TMODE_TRAIN_PASS) {
 					//골문 안쪽 통과시 골대 기둥을 통과하도록 하는 구현.
-					//이동전 우측하단 좌표 pos_ + (temp_pos.x,z);
+					//이동전 우측하단 좌표 pos_ + (ballBox.x,z);
 					bool double_check = false;
 					float ua;
-					int[] temp_pos = udat_.GetCollisionData (0, 1);//phys 666,64
+					int[] ballBox = udat_.GetCollisionData (0, 1);//phys 666,64
 					Vector3D[] gg = tGroupArea_.goal_gpos;
 					if (tGroupArea_.tArea_.pId_ == 2) {
-						if (GameUtil.ChRectHitRect (old_pos.x_ + temp_pos [0], old_pos.z_ + temp_pos [1], temp_pos [2], temp_pos [3], gg [3].x_, gg [3].z_, 80, 24, true)) {//pole
+						if (GameUtil.ChRectHitRect (old_pos.x_ + ballBox [0], old_pos.z_ + ballBox [1], ballBox [2], ballBox [3], gg [3].x_, gg [3].z_, 80, 24, true)) {//pole
 							if (old_pos.y_ < 15) {//height
 								double_check = true;
 							}
 						}
 					} else {
-						if (GameUtil.ChRectHitRect (old_pos.x_ + temp_pos [0], old_pos.z_ + temp_pos [1], temp_pos [2], temp_pos [3], gg [0].x_, gg [0].z_, 80, 24, true)) {//pole
+						if (GameUtil.ChRectHitRect (old_pos.x_ + ballBox [0], old_pos.z_ + ballBox [1], ballBox [2], ballBox [3], gg [0].x_, gg [0].z_, 80, 24, true)) {//pole
 							if (old_pos.y_ < 15) {//height
 								double_check = true;
 							}
@@ -405,10 +405,10 @@ namespace game
 			v_.Set (0, 0, 0);
 			a_.Set (0, 0, 0);
 			
-			int rd = GameUtil.Random (100);
+			int roll = GameUtil.Random (100);
 			// The aim is picked uniformly across 40 units either side of the goal center on the
 			// goal line.
-			g1.x_ = GameUtil.RateConvert (rd, 0, 99, goal_center.x_ - 40, goal_center.x_ + 40, true);
+			g1.x_ = GameUtil.RateConvert (roll, 0, 99, goal_center.x_ - 40, goal_center.x_ + 40, true);
 			g1.z_ = goal_center.z_;
 
 			int shoot_skill = PlayerData.GetPlayerBodyPoseEva (player, TrainingInfoForm.EVA_INDEX_SHOOT);

@@ -410,13 +410,13 @@ namespace game
                         // Clearing first stops old movement commands from running before the new
                         // walk-to-start commands.
                         c.ClearScript();
-                        // The state constants are reused here as plain numbers. Player i goes to
+                        // Player i goes to
                         // rate 10+80i on a 0..99 scale across the court width, so i=0 sits near
                         // 10% and i=1 near 91%. That fits the limit of 2 from GetAreaMaxNum.
-                        c.goalPos_.x_ = GameUtil.RateConvert(STATE_NEW_STANDBY + 80 * i, 0, 99, centerPos_.x_ - coatW_/2, centerPos_.x_ + coatW_/2, true);
+                        c.goalPos_.x_ = GameUtil.RateConvert(10 + 80 * i, 0, 99, centerPos_.x_ - coatW_/2, centerPos_.x_ + coatW_/2, true);
                         c.goalPos_.z_ = centerPos_.z_;
                         // A random start delay keeps the players from moving in exact step.
-                        c.AddCommandWait(GameUtil.Random(STATE_NEW_TRAINING_CHANGE));
+                        c.AddCommandWait(GameUtil.Random(14));
                         c.AddCommandTrainigMoveGoalPos();
                         c.AddCommandChangeDirect(1 + i*2);
                     }
@@ -432,7 +432,7 @@ namespace game
                         // width.
                         c.goalPos_.x_ = GameUtil.RateConvert(30 + 40 * i, 0, 99, centerPos_.x_ - coatW_ / 2, centerPos_.x_ + coatW_ / 2, true);
                         c.goalPos_.z_ = centerPos_.z_;
-                        c.AddCommandWait(GameUtil.Random(STATE_NEW_TRAINING_CHANGE));
+                        c.AddCommandWait(GameUtil.Random(14));
                         c.AddCommandTrainigMoveGoalPos();
                         c.AddCommandChangeDirect(2);
                         c.AddCommandFlagOn(TPlayer.FLAG_DRIBBLE_SLOW);
@@ -500,7 +500,7 @@ namespace game
                             // kicks first while the others wait to receive.
                             TBall b = (TBall)tBallList_.ElementAt(0);
                             b.ReceiveBall(c);
-                            c.AddCommandWait(STATE_NEW_STANDBY);
+                            c.AddCommandWait(10);
                             c.AddCommandTrainingBallKick();
                         }
                         else
@@ -529,7 +529,7 @@ namespace game
                 {
                     TPlayer c = (TPlayer)tPlayerList_.ElementAt(i);
                     c.StopTraining();
-                    c.AddCommandWait(STATE_NEW_STANDBY);
+                    c.AddCommandWait(10);
                 }
             }
             else if (state_ == STATE_NEW_TRAINING_CHANGE)
@@ -615,45 +615,45 @@ namespace game
             // centred at area z+100, id 1 at z, id 2 at z-100.
             if (tArea_.tMode_ == TArea.MODE_TEKI)
             {
-                int num = 3;
+                int courtCount = 3;
 
                 coatW_ = tArea_.coatW_;
-                coatH_ = tArea_.coatH_ / num;
+                coatH_ = tArea_.coatH_ / courtCount;
                 centerPos_.x_ = tArea_.centerPos_.x_;
                 centerPos_.z_ = tArea_.centerPos_.z_ + tArea_.coatH_ / 2 + -coatH_ / 2 - coatH_ * id_;
             }
             else if (tArea_.tMode_ == TArea.MODE_UP)
             {
-                int num = 3;
+                int courtCount = 3;
 
                 coatW_ = tArea_.coatW_;
-                coatH_ = tArea_.coatH_ / num;
+                coatH_ = tArea_.coatH_ / courtCount;
                 centerPos_.x_ = tArea_.centerPos_.x_;
                 centerPos_.z_ = tArea_.centerPos_.z_ + tArea_.coatH_ / 2 + -coatH_ / 2 - coatH_ * id_;
             }
             else if (tArea_.tMode_ == TArea.MODE_KOMUSYO)
             {
-                int num = 2;
+                int courtCount = 2;
 
                 coatW_ = tArea_.coatW_;
-                coatH_ = tArea_.coatH_ / num;
+                coatH_ = tArea_.coatH_ / courtCount;
                 centerPos_.x_ = tArea_.centerPos_.x_;
                 centerPos_.z_ = tArea_.centerPos_.z_ + tArea_.coatH_ / 2 + -coatH_ / 2 - coatH_ * id_;
             }
             else if (tArea_.tMode_ == TArea.MODE_JUMP)
             {
-                int num = 1;
+                int courtCount = 1;
 
                 coatW_ = tArea_.coatW_;
-                coatH_ = tArea_.coatH_ / num;
+                coatH_ = tArea_.coatH_ / courtCount;
                 centerPos_.x_ = tArea_.centerPos_.x_;
                 centerPos_.z_ = tArea_.centerPos_.z_ + tArea_.coatH_ / 2 + -coatH_ / 2 - coatH_ * id_;
             }
             else if (tArea_.tMode_ == TArea.MODE_GOAL)
             {
-                int num = 1;
+                int courtCount = 1;
 
-                coatW_ = tArea_.coatW_ / num;
+                coatW_ = tArea_.coatW_ / courtCount;
                 coatH_ = tArea_.coatH_;
                 centerPos_.x_ = tArea_.centerPos_.x_ + tArea_.coatW_ / 2 + -coatW_ / 2 - coatW_ * id_;
                 centerPos_.z_ = tArea_.centerPos_.z_;
@@ -845,9 +845,9 @@ namespace game
                 for (int i = 0; i < tPlayerList_.Size(); i++)
                 {
                     TPlayer c = (TPlayer)tPlayerList_.ElementAt(i);
-                    c.goalPos_.x_ = GameUtil.RateConvert(STATE_NEW_STANDBY + 80 * i, 0, 99, centerPos_.x_ - coatW_ / 2, centerPos_.x_ + coatW_ / 2, true);
+                    c.goalPos_.x_ = GameUtil.RateConvert(10 + 80 * i, 0, 99, centerPos_.x_ - coatW_ / 2, centerPos_.x_ + coatW_ / 2, true);
                     c.goalPos_.z_ = centerPos_.z_;
-                    c.AddCommandWait(GameUtil.Random(STATE_NEW_TRAINING_CHANGE));
+                    c.AddCommandWait(GameUtil.Random(14));
                     c.AddCommandTrainigMoveGoalPos();
                     c.AddCommandChangeDirect(1 + i * 2);
                 }
@@ -860,7 +860,7 @@ namespace game
                     TPlayer c = (TPlayer)tPlayerList_.ElementAt(i);
                     c.goalPos_.x_ = GameUtil.RateConvert(30 + 40 * i, 0, 99, centerPos_.x_ - coatW_ / 2, centerPos_.x_ + coatW_ / 2, true);
                     c.goalPos_.z_ = centerPos_.z_;
-                    c.AddCommandWait(GameUtil.Random(STATE_NEW_TRAINING_CHANGE));
+                    c.AddCommandWait(GameUtil.Random(14));
                     c.AddCommandTrainigMoveGoalPos();
                     c.AddCommandChangeDirect(2);
                     c.AddCommandFlagOn(TPlayer.FLAG_DRIBBLE_SLOW);

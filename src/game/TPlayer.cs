@@ -213,8 +213,8 @@ namespace game
             direct_ = 0;
             seb_ = 0;
             faceImg_ = 0;
-            // The body image starts at TRAININT_PRIORITY_SUB, which is 100.
-            bodyImg_ = TRAININT_PRIORITY_SUB;
+            // The body image starts at 100.
+            bodyImg_ = 100;
             // An empty script queue means Script does nothing until a command is added.
             script_ = new Vector();
             pos_ = new Vector3D();
@@ -373,15 +373,15 @@ namespace game
             script_ = new Vector();
             // The command count is read once at the start of the loop; each command then brings
             // its own length, so commands may have different sizes.
-            for (int s_num = StreamUtil.ReadShort(stream), i = 0; i < s_num; i++)
+            for (int commandCount = StreamUtil.ReadShort(stream), i = 0; i < commandCount; i++)
             {
-                int n = StreamUtil.ReadShort(stream);
-                int[] array = new int[n];
-                for (int j = 0; j < n; j++)
+                int length = StreamUtil.ReadShort(stream);
+                int[] command = new int[length];
+                for (int j = 0; j < length; j++)
                 {
-                    array[j] = StreamUtil.ReadInt(stream);
+                    command[j] = StreamUtil.ReadInt(stream);
                 }
-                script_.AddElement(array);
+                script_.AddElement(command);
             }
 
             pos_ = StreamUtil.ReadVector3D(stream);	// 座標
@@ -732,7 +732,7 @@ namespace game
                                 // always walks.
                                 int moveS = 50;
                                 bool run = false;
-                                if (tGroupArea_ != null && tGroupArea_.state_ != 12)
+                                if (tGroupArea_ != null && tGroupArea_.state_ != TGroupArea.STATE_NEW_MAIN)
                                 {
                                     moveS = 60;
                                     run = true;
@@ -757,7 +757,7 @@ namespace game
                             {   // 到達目標にまだ移動していない
                                 int moveS = 50;
                                 bool run = false;
-                                if (tGroupArea_ != null && tGroupArea_.state_ != 12)
+                                if (tGroupArea_ != null && tGroupArea_.state_ != TGroupArea.STATE_NEW_MAIN)
                                 {
                                     moveS = 60;
                                     run = true;
@@ -779,7 +779,7 @@ namespace game
                             // the kick, stand, then wait for the return ball.
                             AddCommandChangeSeb(/*SCR_SETA_KICK*/1);    // 蹴りに
                             // きまぐれで
-                            if (GameUtil.Random(TRAININT_PRIORITY_SUB) < 8)
+                            if (GameUtil.Random(100) < 8)
                             {
                                 AddCommandGetTPoint();
                             }
@@ -803,7 +803,7 @@ namespace game
                                 {   // キックされたボールに触れている
                                     ballWaiter.ReceiveBall(this);
                                     // ランダムで受け流し
-                                    if (GameUtil.Random(TRAININT_PRIORITY_SUB) < 10)
+                                    if (GameUtil.Random(100) < 10)
                                     {
                                         ballWaiter.ReleaseBall(this);
                                         // The ball's receive_wait is doubled here; the failed lift
@@ -876,11 +876,11 @@ namespace game
                             // separate draw below 10 turns it into a drop instead.
                             int lift_id = GameUtil.Random(3);
                             // ランダムで失敗
-                            if (GameUtil.Random(TRAININT_PRIORITY_SUB) < 10)
+                            if (GameUtil.Random(100) < 10)
                             {
                                 lift_id = LIFT_FAIL;
                             }
-                            else if (GameUtil.Random(TRAININT_PRIORITY_SUB) < 8)
+                            else if (GameUtil.Random(100) < 8)
                             {
                                 AddCommandGetTPoint();
                             }
@@ -1077,9 +1077,9 @@ namespace game
                                     // The head leaves the queue here, so the next player's IndexOf
                                     // becomes 0 and that player moves up a slot next frame.
                                     tGroupArea_.older_vec.RemoveElementAt(old_num);
-                                    // Holds the next start for TRAININT_PRIORITY_STAMEM (40) on
-                                    // the group's trainingWait_.
-                                    tGroupArea_.trainingWait_ = TRAININT_PRIORITY_STAMEM;
+                                    // The group's next start waits 40 frames
+                                    // on trainingWait_.
+                                    tGroupArea_.trainingWait_ = 40;
                                     dcorn = dpoint = 0;
                                     AddCommandDribble();
                                     script_.RemoveElementAt(0);
@@ -1101,7 +1101,7 @@ namespace game
                         // シュート
                         case SCR_TRA_SHOOT:
                             data.PlayerData tsPdata = apdat_.pData_[pData_id_];
-                            int tsPhysical = TRAININT_PRIORITY_SUB;
+                            int tsPhysical = 100;
                             TBall tsball = tGroupArea_.GetBall(this, 7);
                             // The shot is aimed at traPos_[2]; SCR_TRA_SHOOT_GK and
                             // EndTrainingScript use the same slot for the goal.
@@ -1498,11 +1498,11 @@ namespace game
                             {   // 経験値のエフェクト
                                 // The effect is shown only when some experience was actually
                                 // gained.
-                                apdat_.AddEffectExpUp((int)trainingId_[TID_ID], exp);
+                                apdat_.AddEffectExpUp(trainingId_[TID_ID], exp);
                             }
                             if (tpLv != tgPlayerData.lv_)
                             {   // レベルアップ
-                                apdat_.AddEffectLvUp(main.AppData.EFF_EXPUP_TIME[1], (int)trainingId_[TID_ID]);
+                                apdat_.AddEffectLvUp(main.AppData.EFF_EXPUP_TIME[1], trainingId_[TID_ID]);
                             }
                             script_.RemoveElementAt(0);
                             continue;
@@ -1520,15 +1520,14 @@ namespace game
                         case SCR_TRA_SVISOR_ACT:
                             // One draw is used for both axes, so the target lies on the line
                             // between MOVE_POINT 8 and 9, not anywhere in the box they span.
-                            int rnd_act = GameUtil.Random(TRAININT_PRIORITY_SUB);   // ある程度、目的位置を決める
+                            int rnd_act = GameUtil.Random(100);   // ある程度、目的位置を決める
                             float rnd_act_x = GameUtil.RateConvert(rnd_act, 0, 99, MapMain.MOVE_POINT[8].x_, MapMain.MOVE_POINT[9].x_, true);
                             float rnd_act_z = GameUtil.RateConvert(rnd_act, 0, 99, MapMain.MOVE_POINT[8].z_, MapMain.MOVE_POINT[9].z_, true);
                             AddCommandTrainigMoveGoalPosSet((int)rnd_act_x, (int)rnd_act_z);
-                            // These use the values of SCR_TRA_DRIBBLE_OLDER (25) and
-                            // SCR_TRA_SHOOT_GK (30): a wait of 25 plus a draw below 30, and a
+                            // A wait of 25 plus a draw below 30, and a
                             // look-around when the draw out of 100 is below 30.
-                            AddCommandWait(SCR_TRA_DRIBBLE_OLDER + GameUtil.Random(SCR_TRA_SHOOT_GK));
-                            if (GameUtil.Random(TRAININT_PRIORITY_SUB) < SCR_TRA_SHOOT_GK)
+                            AddCommandWait(25 + GameUtil.Random(30));
+                            if (GameUtil.Random(100) < 30)
                             {
                                 AddCommandChangeDirect(GameUtil.Random(4));
                                 AddCommandWait(20 + GameUtil.Random(10));
@@ -1592,13 +1591,13 @@ namespace game
             // Depth comes from the shadow's screen y plus 1, so jumps do not change draw order and
             // the player sorts just after its own shadow.
             int pos_z = camera_pos_shadow[1] + 1;
-            bool yukari = false;
+            bool dark = false;
             int spc_flag = flag_;
             // 影
             int offY = 1;
             // For action 11 the shadow is drawn without the 1-pixel offset.
             if (seb_ == 11) { offY = 0; }
-            apdat_.InsertGameObject(8, 0, pos_z, 2, 0, 4, camera_pos_shadow[0], camera_pos_shadow[1] + offY, yukari, 0);
+            apdat_.InsertGameObject(8, 0, pos_z, 2, 0, 4, camera_pos_shadow[0], camera_pos_shadow[1] + offY, dark, 0);
             // スライディング砂
             if (seb_ == 5)
             {
@@ -1608,12 +1607,12 @@ namespace game
                 if (anime <= 2)
                 {
                     Camera.ConvertGlobalToCamera(seb_startPos, camera_pos_sliding);
-                    apdat_.InsertGameObject(8, 0, pos_z, 10, 7, anime, camera_pos_sliding[0], camera_pos_sliding[1] + offY, yukari, 0);
+                    apdat_.InsertGameObject(8, 0, pos_z, 10, 7, anime, camera_pos_sliding[0], camera_pos_sliding[1] + offY, dark, 0);
                 }
             }
             //
             int imgPos = SetDrawParam(seb_, -1);
-            apdat_.InsertGameObject(2, trainingId_[TID_ID], pos_z, 0, 0, 0, camera_pos[0], camera_pos[1], yukari, imgPos);
+            apdat_.InsertGameObject(2, trainingId_[TID_ID], pos_z, 0, 0, 0, camera_pos[0], camera_pos[1], dark, imgPos);
         }
 
         /** 監督の描画 */
@@ -1633,12 +1632,12 @@ namespace game
                 return;
             }
             int pos_z = camera_pos_shadow[1] + 1;
-            bool yukari = false;
+            bool dark = false;
             int offY = 1;
-            apdat_.InsertGameObject(8, 0, pos_z, 2, 0, 4, camera_pos_shadow[0], camera_pos_shadow[1] + offY, yukari, 0);
+            apdat_.InsertGameObject(8, 0, pos_z, 2, 0, 4, camera_pos_shadow[0], camera_pos_shadow[1] + offY, dark, 0);
             // Unlike players, the coach is drawn from its own face and body image numbers.
             int imgPos = SetDrawParam(faceImg_, bodyImg_, seb_, -1);
-            apdat_.InsertGameObject(3, trainingId_[TID_ID], pos_z, 0, 0, 0, camera_pos[0], camera_pos[1], yukari, imgPos);
+            apdat_.InsertGameObject(3, trainingId_[TID_ID], pos_z, 0, 0, 0, camera_pos[0], camera_pos[1], dark, imgPos);
         }
 
         //***********************************************************************
@@ -1663,8 +1662,8 @@ namespace game
                     // The parry bearing covers a 180-degree half turn chosen by team_id_, which is
                     // meant to be 0 or 1.
                     int rtr = GameUtil.Random(180) + team_id_ * 180;
-                    float maxJump = GameUtil.RateConvert(GameUtil.Random(TRAININT_PRIORITY_SUB), 0, 99, 5, 10, true);
-                    int pRnd = GameUtil.Random(TRAININT_PRIORITY_SUB);
+                    float maxJump = GameUtil.RateConvert(GameUtil.Random(100), 0, 99, 5, 10, true);
+                    int pRnd = GameUtil.Random(100);
                     // One draw sets both the height and the time to reach it, so higher parries
                     // also take longer: height 5 to 20 over 5 to 10 frames.
                     float jump = GameUtil.RateConvert(pRnd, 0, 99, 5, 20, true);
@@ -1682,8 +1681,8 @@ namespace game
                     // The volley covers a 90-degree cone on the other side from the parry's half
                     // turn, weaker and lower: speed 2.5 to 5, height 2 to 10.
                     int rtr = GameUtil.Random(90) + 45 + (1 - team_id_) * 180;
-                    float maxJump = GameUtil.RateConvert(GameUtil.Random(TRAININT_PRIORITY_SUB), 0, 99, 2.5f, 5, true);
-                    int pRnd = GameUtil.Random(TRAININT_PRIORITY_SUB);
+                    float maxJump = GameUtil.RateConvert(GameUtil.Random(100), 0, 99, 2.5f, 5, true);
+                    int pRnd = GameUtil.Random(100);
                     float jump = GameUtil.RateConvert(pRnd, 0, 99, 2, 10, true);
                     int rtn = GameUtil.RateConvert(pRnd, 0, 99, 5, 10, true);
                     tball.ReceiveBall(this);
@@ -1698,11 +1697,11 @@ namespace game
         /** スクリプトの最終場所設定 */
         public void EndTrainingScript()
         {
-            int rpri_x = GameUtil.Random(TRAININT_PRIORITY_SUB);
-            int rpri_z = GameUtil.Random(TRAININT_PRIORITY_SUB);
+            int rpri_x = GameUtil.Random(100);
+            int rpri_z = GameUtil.Random(100);
             // In area mode 4 the player stays where it is; otherwise it gets a random spot within
             // 10% of the court width and 5% of its height around the centre.
-            if (tGroupArea_.tArea_.tMode_ == 4) { goalPos_.x_ = pos_.x_; goalPos_.z_ = pos_.z_; }
+            if (tGroupArea_.tArea_.tMode_ == TArea.MODE_GOAL) { goalPos_.x_ = pos_.x_; goalPos_.z_ = pos_.z_; }
             else { goalPos_.x_ = GameUtil.RateConvert(rpri_x, 0, 99, tGroupArea_.centerPos_.x_ - tGroupArea_.coatW_ * 10 / 100, tGroupArea_.centerPos_.x_ + tGroupArea_.coatW_ * 10 / 100, true); goalPos_.z_ = GameUtil.RateConvert(rpri_z, 0, 99, tGroupArea_.centerPos_.z_ + tGroupArea_.coatH_ * 5 / 100, tGroupArea_.centerPos_.z_ - tGroupArea_.coatH_ * 5 / 100, true); }
             // The goal is chosen before the queue is cleared, and the new commands are added
             // after, so only the return to the spot remains queued.

@@ -245,7 +245,7 @@ namespace game
 			{
 				Player p = players_[i];
 				p.Update();
-				if (gm.state_ == 0)
+				if (gm.state_ == GameManager.STATE_PLAY)
 				{
 					SetHome(p, i, ball);
 				}
@@ -253,7 +253,7 @@ namespace game
 				{
 					continue;
 				}
-				if (gm.state_ != 0)
+				if (gm.state_ != GameManager.STATE_PLAY)
 				{
 					p.actId_ = 0;
 					RunTo(p, p.formationGo_, 40, false);

@@ -14,12 +14,12 @@
  		data.TeamData ct_ = apdat_.tData_[gm_.teamId_[ 0 ]];
  		int tx_ = 0, ty_ = 0, tw_ = 0, tn_ = 0;
  			
- 		int temp = 0;
+ 		int viewTop = 0;
  		// The window height comes from the view top of the active form. The rest of this method is
  		// clipped to the area below VIEW_Y, and the PopClip at the end balances that clip.
- 		if( isSoccerForm ){ temp = form.SoccerForm.VIEW_Y; apdat_.DrawWindow2( g, 240, 240 - form.SoccerForm.VIEW_Y + 2 + 2, 9, temp ); }
- 		else{ temp = form.GameForm.VIEW_Y; apdat_.DrawWindow2( g, 240, 240 - form.GameForm.VIEW_Y, 11, temp ); }
- 		g.ClipRect( 4, temp, 232, 236 - temp, true );
+ 		if( isSoccerForm ){ viewTop = form.SoccerForm.VIEW_Y; apdat_.DrawWindow2( g, 240, 240 - form.SoccerForm.VIEW_Y + 2 + 2, 9, viewTop ); }
+ 		else{ viewTop = form.GameForm.VIEW_Y; apdat_.DrawWindow2( g, 240, 240 - form.GameForm.VIEW_Y, 11, viewTop ); }
+ 		g.ClipRect( 4, viewTop, 232, 236 - viewTop, true );
  			
  		if( phase_ == 0 || phase_ == 9  || phase_ == 10 || phase_ == 11 || phase_ == 12 || phase_ == 13
  										|| phase_ == 14 || phase_ == 15 || phase_ == 16

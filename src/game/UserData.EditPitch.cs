@@ -147,11 +147,11 @@ namespace game
 				//タイプ選択中：ウィンドウ枠を表示
 				for (int sdi = 0; sdi < 6; sdi++)
 				{
-					apdat_.DrawSeb(g, (ox + 107 - 107 + POPUPMEM_ID_STREN_TAREA * sdi), oy, apdat_.resCom2_.seb[FPT_UP_CIR_MAX], apdat_.resCom2_.img[49], 0);
+					apdat_.DrawSeb(g, (ox + 107 - 107 + 33 * sdi), oy, apdat_.resCom2_.seb[45], apdat_.resCom2_.img[49], 0);
 				}
-				// Six header tiles step by POPUPMEM_ID_STREN_TAREA, then a closing tile with frame
+				// Six header tiles step by 33, then a closing tile with frame
 				// 1 is placed at x+198; the "+107-107" cancels out.
-				apdat_.DrawSeb(g, (ox + 107 - 107 + 198), oy, apdat_.resCom2_.seb[FPT_UP_CIR_MAX], apdat_.resCom2_.img[49], 1);
+				apdat_.DrawSeb(g, (ox + 107 - 107 + 198), oy, apdat_.resCom2_.seb[45], apdat_.resCom2_.img[49], 1);
 
 				// 枠線
 
@@ -163,7 +163,7 @@ namespace game
 				g.DrawArc(ox + 107 - 1 - i / 2 - 1, oy + 47 - i / 2 - 1, i + 2, i + 2, 0, 360, 1);
 				g.DrawLine(ox + 107 - 1, oy, ox + 107 - 1, oy + EDIT_FOR_H - 1, 1);
 
-				i = POPUPMEM_ID_FANACT_START;
+				i = 35;
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				// Penalty and goal boxes on each side: 65 high and centred on y+47, with the inner
 				// box half as wide and 32 high.
@@ -179,23 +179,23 @@ namespace game
 				if (phase_ == 2 || phase_ == 3 || phase_ == 4)//色のついてるあれ
 				{
 					g.SetColor(Graphics.GetColorOfRGB(219, 255, 109));
-					g.FillRect(ox + POPUPMEM_ID_FANACT_START, oy + 2, 48, 90);
+					g.FillRect(ox + 35, oy + 2, 48, 90);
 					g.SetColor(Graphics.GetColorOfRGB(255, 156, 40));
-					g.FillRect(ox + POPUPMEM_ID_FANACT_START + 48, oy + 2, 48, 90);
+					g.FillRect(ox + 35 + 48, oy + 2, 48, 90);
 					g.SetColor(Graphics.GetColorOfRGB(255, 56, 49));
-					g.FillRect(ox + POPUPMEM_ID_FANACT_START + 96, oy + 2, 48, 90);
+					g.FillRect(ox + 35 + 96, oy + 2, 48, 90);
 
 					g.SetColor(Graphics.GetColorOfRGB(85, 85, 85));
 					for (int h = 0; h <= 9; h++)
 					{
 						d = GameUtil.RateConvert(h, 0, 9, oy + 2, oy + EDIT_FOR_H - 1 - 2, true);
-						g.DrawLine(ox + POPUPMEM_ID_FANACT_START, d, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, d, 1);
+						g.DrawLine(ox + 35, d, ox + EDIT_FOR_W - 1 - 35, d, 1);
 					}
 					for (int h = 0; h <= 9; h++)
 					{
 						// Columns run from right to left: h=0 maps to the right edge and h=9 to
 						// the left edge.
-						c = GameUtil.RateConvert(h, 0, 9, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, ox + POPUPMEM_ID_FANACT_START, true);
+						c = GameUtil.RateConvert(h, 0, 9, ox + EDIT_FOR_W - 1 - 35, ox + 35, true);
 						if (h % 3 == 0 && h != 0 && h != 9)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(59, 228, 255));
@@ -237,7 +237,7 @@ namespace game
 				{
 					// The grid cell in et_cur[2] is decoded as row=value/10 and column=value%10
 					// and mapped onto the 10-step grid, e.g. 34 is row 3, column 4.
-					c = GameUtil.RateConvert(et_cur[2] % 10, 0, 9, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, ox + POPUPMEM_ID_FANACT_START, true);
+					c = GameUtil.RateConvert(et_cur[2] % 10, 0, 9, ox + EDIT_FOR_W - 1 - 35, ox + 35, true);
 					d = GameUtil.RateConvert(et_cur[2] / 10, 0, 9, oy + 2, oy + EDIT_FOR_H - 1 - 2, true);
 					c = c + ox - 13;
 
@@ -262,7 +262,7 @@ namespace game
 					// same cell as the source.
 					if (phase_ == 3 && et_cur[2] != et_cur[3])//変更比較
 					{
-						c = GameUtil.RateConvert(et_cur[3] % 10, 0, 9, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, ox + POPUPMEM_ID_FANACT_START, true);
+						c = GameUtil.RateConvert(et_cur[3] % 10, 0, 9, ox + EDIT_FOR_W - 1 - 35, ox + 35, true);
 						d = GameUtil.RateConvert(et_cur[3] / 10, 0, 9, oy + 2, oy + EDIT_FOR_H - 1 - 2, true);
 						//変更元
 						g.SetColor(Graphics.GetColorOfRGB(154, 234, 255));
@@ -276,7 +276,7 @@ namespace game
 					{
 						for (int u = 0; u < 9; u++)
 						{
-							c = GameUtil.RateConvert(k, 0, 9, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, ox + POPUPMEM_ID_FANACT_START, true);
+							c = GameUtil.RateConvert(k, 0, 9, ox + EDIT_FOR_W - 1 - 35, ox + 35, true);
 							d = GameUtil.RateConvert(u, 0, 9, oy + 2, oy + EDIT_FOR_H - 1 - 2, true);
 							c = c + ox - 13;
 							ct_startx = c - i;
@@ -287,11 +287,11 @@ namespace game
 							// 実際よりマージンをつける!!
 							if (phase_ == 2)
 							{
-								GameView.AddTouch(g, POPUPMEM_ID_E_TRAINING, ct_startx, ct_starty, ct_w, ct_h, 0x0E0000 + u * 10 + k, TouchOption.Create().Margin(5, 5, 5, 5));
+								GameView.AddTouch(g, 23, ct_startx, ct_starty, ct_w, ct_h, 0x0E0000 + u * 10 + k, TouchOption.Create().Margin(5, 5, 5, 5));
 							}
 							else
 							{
-								GameView.AddTouch(g, POPUPMEM_ID_E_TRAINING, ct_startx, ct_starty, ct_w, ct_h, 0x0F0000 + u * 10 + k, TouchOption.Create().Margin(5, 5, 5, 5));
+								GameView.AddTouch(g, 23, ct_startx, ct_starty, ct_w, ct_h, 0x0F0000 + u * 10 + k, TouchOption.Create().Margin(5, 5, 5, 5));
 							}
 						}
 					}
@@ -310,7 +310,7 @@ namespace game
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
 					SubForm.SetFontSize(g, 10);
 					// selectFormationType_ indexes a three-entry table, so it must be 0 to 2.
-					g.DrawString(MyFormBase.LT("ﾀｲﾌﾟ") + MyFormBase.LT(FORMATION_TYPETEXT[selectFormationType_]), c + 5 + POPUPMEM_ID_E_TENANT, d + 2, 2);
+					g.DrawString(MyFormBase.LT("ﾀｲﾌﾟ") + MyFormBase.LT(FORMATION_TYPETEXT[selectFormationType_]), c + 5 + 24, d + 2, 2);
 					SubForm.ResetFontSize(g);
 				}
 
@@ -334,7 +334,7 @@ namespace game
 					if (et_cur_p != null && et_cur_p[2] == editForPos[k][2])
 					{
 						//選択中は下向きの▽を表示する
-						apdat_.DrawSeb(g, c, d - POPUPMEM_ID_E_TENANT, apdat_.resCom2_.seb[62], apdat_.resCom2_.img[71], 0);
+						apdat_.DrawSeb(g, c, d - 24, apdat_.resCom2_.seb[62], apdat_.resCom2_.img[71], 0);
 					}
 					if (et_cur_p2 != null && et_cur_p2[2] == editForPos[k][2])
 					{
@@ -348,12 +348,12 @@ namespace game
 				{
 					apdat_.DrawWindow(g, 140, 100, 0, "ﾀｲﾌﾟ選択");
 
-					apdat_.DrawBox(g, FPT_UPRATE_CENTER, EDIT_FOR_H, 180, 165);
+					apdat_.DrawBox(g, 60, 95, 180, 165);
 
 					oy = 115;
 					for (int k = 0; k < FORMATIONTYPE_STR.Length; k++)
 					{
-						d = oy + k * POPUPMEM_ID_E_NVALUE;
+						d = oy + k * 18;
 
 						//ハイライト
 						if (k == et_cur[4])
@@ -361,13 +361,13 @@ namespace game
 							g.SetColor(SubForm.SC_WINDOW_SELECT);
 							g.FillRect(70, d - 2, 100, (17));
 
-							apdat_.resCom2_.seb[FPT_UPRATE_CENTER].Draw(g, 70, d + 8, apdat_.resCom2_.img);//▲△　２本表示
+							apdat_.resCom2_.seb[60].Draw(g, 70, d + 8, apdat_.resCom2_.img);//▲△　２本表示
 						}
 
 
 						// Each row's touch id is 0x100000 | k, so the row index must stay below
 						// 0x10000.
-						GameView.AddTouch(g, 11, FPT_UPRATE_CENTER, d - 2, 120, 17, 0x100000 | k);
+						GameView.AddTouch(g, 11, 60, d - 2, 120, 17, 0x100000 | k);
 
 
 						g.SetColor(SubForm.SC_WINDOW_BLACK);
@@ -397,7 +397,7 @@ namespace game
 						ox = GameUtil.RateConvert(phaseCnt_, 0, 4, EDIT_POS_ENE_MENU[1][0], EDIT_POS_ENE_MENU[0][0], true);
 					}
 
-					apdat_.DrawBox(g, ox - 2, oy - 13, ox - 2 + 213, oy - 13 + POPUPMEM_ID_STREN_TAREA * 2 + 8);
+					apdat_.DrawBox(g, ox - 2, oy - 13, ox - 2 + 213, oy - 13 + 33 * 2 + 8);
 
 					apdat_.DrawBox(g, ox + 2, oy - 9, ox + 2 + 213 - 9, oy - 9 + 66);
 
@@ -424,33 +424,33 @@ namespace game
 					{
 						g.DrawString("ﾁｰﾑ評価", texx - 1, texy + 7);
 					}
-					g.DrawString("観客数", texx - 1, texy + 3 + POPUPMEM_ID_E_SVISOR);
+					g.DrawString("観客数", texx - 1, texy + 3 + 26);
 
 					if (matchInfoJoin_ == 0)
 					{
 						if (Language.Japanese())
 						{
-							apdat_.DrawNumImageComma(g, POPUPMEM_ID_FANACT_START, list[7], texx + 75, texy + 1 + 7, 0, 0, 4);
+							apdat_.DrawNumImageComma(g, 35, list[7], texx + 75, texy + 1 + 7, 0, 0, 4);
 							g.SetColor(SubForm.SC_WINDOW_BLACK);
 							g.DrawString("位", texx + 75 + 2, texy + 7);
 						}
 						else
 						{
-							int texoffset = POPUPMEM_ID_STREN_TAREA * 2 + 12;
+							int texoffset = 33 * 2 + 12;
 							g.SetColor(SubForm.SC_WINDOW_BLACK);
 							g.DrawString("位", texx + texoffset - 30, texy + 7);
-							apdat_.DrawNumImageComma(g, POPUPMEM_ID_FANACT_START, list[7], texx + texoffset + 9, texy + 7 + 1, 0, 0, 2);
+							apdat_.DrawNumImageComma(g, 35, list[7], texx + texoffset + 9, texy + 7 + 1, 0, 0, 2);
 						}
 					}
 					else
 					{
 						if (!SubForm.En())
 						{
-							apdat_.DrawNumImageComma(g, POPUPMEM_ID_FANACT_START, ebtn_tData.warPotential_, texx + 75, texy + 3 + 5, 0, 0, 4);
+							apdat_.DrawNumImageComma(g, 35, ebtn_tData.warPotential_, texx + 75, texy + 3 + 5, 0, 0, 4);
 						}
 						else
 						{
-							apdat_.DrawNumImageComma(g, POPUPMEM_ID_FANACT_START, ebtn_tData.warPotential_, texx + 75 + 14, texy + 3 + 5, 0, 0, 4);
+							apdat_.DrawNumImageComma(g, 35, ebtn_tData.warPotential_, texx + 75 + 14, texy + 3 + 5, 0, 0, 4);
 						}
 					}
 
@@ -464,14 +464,14 @@ namespace game
 						//編成表示：相手チームマッチ中　2人
 						g.DrawString(
 							MyFormBase.LT("<0>人", AppData.CommaSeparate(apdat_.frmSoccer_.customerNum[1]))
-							, texx + 76 + 14, texy + 3 + POPUPMEM_ID_E_SVISOR, 4);
+							, texx + 76 + 14, texy + 3 + 26, 4);
 					}
 					else
 					{
 						//編成表示：相手チームマッチ中　2人
 						g.DrawString(
 							MyFormBase.LT("<0>", AppData.CommaSeparate(apdat_.frmSoccer_.customerNum[1]))
-						, texx + 76 + 14 - 2, texy + 3 + POPUPMEM_ID_E_SVISOR, 4);
+						, texx + 76 + 14 - 2, texy + 3 + 26, 4);
 					}
 				}
 
@@ -493,9 +493,9 @@ namespace game
 					//タイプ選択中：ウィンドウ枠を表示
 					for (int sdi2 = 0; sdi2 < 6; sdi2++)
 					{
-						apdat_.DrawSeb(g, (ox + 107 - 107 + POPUPMEM_ID_STREN_TAREA * sdi2), oy, apdat_.resCom2_.seb[FPT_UP_CIR_MAX], apdat_.resCom2_.img[49], 0);
+						apdat_.DrawSeb(g, (ox + 107 - 107 + 33 * sdi2), oy, apdat_.resCom2_.seb[45], apdat_.resCom2_.img[49], 0);
 					}
-					apdat_.DrawSeb(g, (ox + 107 - 107 + 198), oy, apdat_.resCom2_.seb[FPT_UP_CIR_MAX], apdat_.resCom2_.img[49], 1);
+					apdat_.DrawSeb(g, (ox + 107 - 107 + 198), oy, apdat_.resCom2_.seb[45], apdat_.resCom2_.img[49], 1);
 
 					// 枠線
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
@@ -503,7 +503,7 @@ namespace game
 					g.DrawArc(ox + 107 - 1 - i / 2 - 1, oy + 47 - i / 2 - 1, i + 2, i + 2, 0, 360, 1);
 					g.DrawLine(ox + 107 - 1, oy, ox + 107 - 1, oy + EDIT_FOR_H - 1, 1);
 
-					i = POPUPMEM_ID_FANACT_START;
+					i = 35;
 					g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 					g.DrawRect(ox, oy + 47 - 32, i, 65);
 					g.DrawRect(ox, oy + 47 - 16, i / 2, 32);
@@ -513,21 +513,21 @@ namespace game
 					if (phase_ == 2 || phase_ == 3 || phase_ == 4)//色のついてるあれ
 					{
 						g.SetColor(Graphics.GetColorOfRGB(219, 255, 109));
-						g.FillRect(ox + POPUPMEM_ID_FANACT_START, oy + 2, 48, 90);
+						g.FillRect(ox + 35, oy + 2, 48, 90);
 						g.SetColor(Graphics.GetColorOfRGB(255, 156, 40));
-						g.FillRect(ox + POPUPMEM_ID_FANACT_START + 48, oy + 2, 48, 90);
+						g.FillRect(ox + 35 + 48, oy + 2, 48, 90);
 						g.SetColor(Graphics.GetColorOfRGB(255, 56, 49));
-						g.FillRect(ox + POPUPMEM_ID_FANACT_START + 96, oy + 2, 48, 90);
+						g.FillRect(ox + 35 + 96, oy + 2, 48, 90);
 
 						g.SetColor(Graphics.GetColorOfRGB(85, 85, 85));
 						for (int h = 0; h <= 9; h++)
 						{
 							d = GameUtil.RateConvert(h, 0, 9, oy + 2, oy + EDIT_FOR_H - 1 - 2, true);
-							g.DrawLine(ox + POPUPMEM_ID_FANACT_START, d, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, d, 1);
+							g.DrawLine(ox + 35, d, ox + EDIT_FOR_W - 1 - 35, d, 1);
 						}
 						for (int h = 0; h <= 9; h++)
 						{
-							c = GameUtil.RateConvert(h, 0, 9, ox + EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, ox + POPUPMEM_ID_FANACT_START, true);
+							c = GameUtil.RateConvert(h, 0, 9, ox + EDIT_FOR_W - 1 - 35, ox + 35, true);
 							if (h % 3 == 0 && h != 0 && h != 9)
 							{
 								g.SetColor(Graphics.GetColorOfRGB(59, 228, 255));
@@ -550,7 +550,7 @@ namespace game
 					g.DrawImage(apdat_.resCom2_.img[128], c, d - 2);
 					string[] FORMATION_TYPETEXT = { "通常", "攻め", "守り" };
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString(MyFormBase.LT("ﾀｲﾌﾟ") + MyFormBase.LT(FORMATION_TYPETEXT[ebtn_tData.formationType_]), c + 5 + POPUPMEM_ID_E_TENANT, d + 2, 2);
+					g.DrawString(MyFormBase.LT("ﾀｲﾌﾟ") + MyFormBase.LT(FORMATION_TYPETEXT[ebtn_tData.formationType_]), c + 5 + 24, d + 2, 2);
 
 					c = ox + 1;
 					d = oy + 84;
@@ -559,7 +559,7 @@ namespace game
 					data.FormationData fData = apdat_.formationData_[ebtn_tData.formation_];
 					g.DrawImage(apdat_.resCom2_.img[128], c, d - 2);
 					g.SetColor(SubForm.SC_WINDOW_BLACK);
-					g.DrawString(fData.name_, c + POPUPMEM_ID_REGARDS_YEAR, d + 2, 2);
+					g.DrawString(fData.name_, c + 29, d + 2, 2);
 
 					int type_de2 = 0, sno_de2 = 0;
 					for (int k = 0; k < editForPosEnemy.Length; k++)
@@ -590,9 +590,9 @@ namespace game
 
 			if (phase_ == 7)//メニュー
 			{
-				// Drop-in offset for the character strip: eases from POPUPMEM_ID_E_NVALUE_DECRE to
+				// Drop-in offset for the character strip: eases from 19 to
 				// 0 as phaseCnt_ goes 0 to 3, so the illustration slides up into place.
-				int ja = GameUtil.RateConvert(phaseCnt_, 0, 3, POPUPMEM_ID_E_NVALUE_DECRE, 0, true);
+				int ja = GameUtil.RateConvert(phaseCnt_, 0, 3, 19, 0, true);
 				// Restricts drawing to the lower-left strip so the sliding character and
 				// illustration are cut off above y=220 while they move in.
 				g.SetClip(2, 220, 126, 16 + 3);//左の下
@@ -614,7 +614,7 @@ namespace game
 				ox = GameUtil.RateConvert(emdm_cnt, 0, EMDM_ANIME_TIME[0], -60, 0, true);
 
 				g.SetColor(Graphics.GetColorOfRGB(11, 192, 245));
-				g.DrawRect(-1 + ox, 121, 56, MENU_LEN); //枠
+				g.DrawRect(-1 + ox, 121, 56, 16); //枠
 
 				g.SetColor(Graphics.GetColorOfRGB(15, 154, 255));
 				g.FillRect(-1 + ox + 1, 122, 55, 15);
@@ -645,10 +645,10 @@ namespace game
 			g.DrawRect(dx + 1, dy + 1, W - 2 - 1, H - 2 - 1);
 
 			// The button image holds two states stacked vertically; the selected state is read
-			// POPUPMEM_ID_E_NVALUE_DECRE pixels lower, and the source is centred so an inner
+			// 19 pixels lower, and the source is centred so an inner
 			// height of H-4 is cut from the middle of each state.
-			if (select) g.DrawImage(apdat_.resCom2_.img[61], dx + 2, dy + 2, 0, (POPUPMEM_ID_E_NVALUE_DECRE - (H - 4)) / 2 + POPUPMEM_ID_E_NVALUE_DECRE, W - 4, H - 4); //16表示
-			else g.DrawImage(apdat_.resCom2_.img[61], dx + 2, dy + 2, 0, (POPUPMEM_ID_E_NVALUE_DECRE - (H - 4)) / 2, W - 4, H - 4);
+			if (select) g.DrawImage(apdat_.resCom2_.img[61], dx + 2, dy + 2, 0, (19 - (H - 4)) / 2 + 19, W - 4, H - 4); //16表示
+			else g.DrawImage(apdat_.resCom2_.img[61], dx + 2, dy + 2, 0, (19 - (H - 4)) / 2, W - 4, H - 4);
 
 			if (isTouch)
 			{
@@ -676,11 +676,11 @@ namespace game
 				{
 					// The marker variant passes 16 to TouchOption.Create; both variants widen the
 					// hit area by 5 pixels on every side.
-					GameView.AddTouch(g, POPUPMEM_ID_E_TRAINING, ej_x, ej_y, ej_w, ej_h, type_num | index, TouchOption.Create(16).Margin(5, 5, 5, 5));
+					GameView.AddTouch(g, 23, ej_x, ej_y, ej_w, ej_h, type_num | index, TouchOption.Create(16).Margin(5, 5, 5, 5));
 				}
 				else
 				{
-					GameView.AddTouch(g, POPUPMEM_ID_E_TRAINING, ej_x, ej_y, ej_w, ej_h, type_num | index, TouchOption.Create().Margin(5, 5, 5, 5));
+					GameView.AddTouch(g, 23, ej_x, ej_y, ej_w, ej_h, type_num | index, TouchOption.Create().Margin(5, 5, 5, 5));
 				}
 
 			}

@@ -56,7 +56,7 @@ namespace game
 						if (et_cur[0] == 4)
 						{
 							FormBase top = formMan_.GetTopForm();
-							top.Push(new SubForm(53));
+							top.Push(new SubForm(SubForm.TYPE_TRADELIST));
 							return false;
 						}
 						else if (et_cur[0] == 2)
@@ -66,7 +66,7 @@ namespace game
 							{
 								apdat_.ExecEvent(163, null, null);
 							}
-							apdat_.Push(new SubForm(POPUPMEM_ID_CON_SPONSOR));
+							apdat_.Push(new SubForm(SubForm.TYPE_MEMBERINFO));
 							return false;
 						}
 						else if (et_cur[0] == 0)
@@ -88,7 +88,7 @@ namespace game
 						else if (et_cur[0] == 3)
 						{
 							FormBase top = formMan_.GetTopForm();
-							top.Push(new SubForm(50));
+							top.Push(new SubForm(SubForm.TYPE_SUPERVISOR_DATA));
 							return false;
 						}
 					}
@@ -164,7 +164,7 @@ namespace game
 						else if (et_cur[0] == 4)
 						{
 							FormBase top = formMan_.GetTopForm();
-							top.Push(new SubForm(POPUPMEM_ID_CON_SPONSOR));
+							top.Push(new SubForm(SubForm.TYPE_MEMBERINFO));
 							return false;
 						}
 					}
@@ -586,8 +586,8 @@ namespace game
 				else if (apdat_.IsPushSoftLabel(11))
 				{
 					FormBase form = formMan_.GetTopForm();
-					SubForm sub = new SubForm(POPUPMEM_ID_LVUP_PLAYER);
-					// The level-up popup shows the player from the first selection (et_cur[5]),
+					SubForm sub = new SubForm(SubForm.TYPE_MEMBERINFO_BENCH);
+					// The bench member info shows the player from the first selection (et_cur[5]),
 					// not the cursor now moving in phase 7; an empty slot opens the popup without
 					// player data.
 					int a = et_cur[5] / 10;

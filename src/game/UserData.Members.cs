@@ -18,7 +18,7 @@ namespace game
 		//============================================================================
 		//	constants
 		//============================================================================
-		// Popup message ids (index of POPUP_MEM). Several are also read as layout numbers.
+		// Popup message ids (index of POPUP_MEM).
 		public const int POPUPMEM_ID_E_TRAINING = 23;
 		public const int POPUPMEM_ID_E_TENANT = 24;
 		public const int POPUPMEM_ID_E_SVISOR = 26;
@@ -26,8 +26,6 @@ namespace game
 		public const int POPUPMEM_ID_E_NVALUE = 18;
 		public const int POPUPMEM_ID_E_NVALUE_DECRE = 19;
 		public const int POPUPMEM_ID_REGARDS_YEAR = 29;
-		// Also the SubForm type that the edit screen's ベンチ key opens (UserData.EditUpdate.cs:589): the
-		// bench T28, which takes the chosen starter as playerData_.
 		public const int POPUPMEM_ID_LVUP_PLAYER = 28;
 		public const int POPUPMEM_ID_STREN_TAREA = 33;
 		public const int POPUPMEM_ID_FANACT_START = 35;
@@ -618,7 +616,7 @@ namespace game
 		// A formation cell {row, col} as the player's foot point {x before the pitch offset, y}.
 		private static void SetEditCellPos(int[] pos, int row, int col, int oy)
 		{
-			pos[0] = GameUtil.RateConvert(col, 0, 9, EDIT_FOR_W - 1 - POPUPMEM_ID_FANACT_START, POPUPMEM_ID_FANACT_START, true) + 5;
+			pos[0] = GameUtil.RateConvert(col, 0, 9, EDIT_FOR_W - 1 - 35, 35, true) + 5;
 			pos[1] = oy + GameUtil.RateConvert(row, 0, 9, 2, EDIT_FOR_H - 3, true) + 9;
 		}
 
@@ -949,10 +947,10 @@ namespace game
 						t.tGroupArea_ = ga;
 						ga.tPlayerList_.AddElement(t);
 					}
-					int num = ga.tPlayerList_.Size();
+					int playerCount = ga.tPlayerList_.Size();
 					int mode = areas[i].tMode_;
-					int bn = (mode == TArea.MODE_TEKI) ? System.Math.Min(num, 1) : (mode == TArea.MODE_JUMP) ? 0 : (mode == TArea.MODE_GOAL) ? System.Math.Max(num - 1, 0) : num;
-					for (int b = 0; b < bn; b++) {
+					int ballCount = (mode == TArea.MODE_TEKI) ? System.Math.Min(playerCount, 1) : (mode == TArea.MODE_JUMP) ? 0 : (mode == TArea.MODE_GOAL) ? System.Math.Max(playerCount - 1, 0) : playerCount;
+					for (int b = 0; b < ballCount; b++) {
 						TBall ball = new TBall(balls.Size());
 						ball.Init_training(ga);
 						ball.pos_ = new Vector3D(ga.centerPos_.x_, 0, ga.centerPos_.z_);

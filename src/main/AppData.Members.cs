@@ -457,13 +457,13 @@ namespace main
 
 		public int GetExistPopupNum(int id)
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < popupMessages_.Size(); ++i) {
 				if (((JInteger)((object[])popupMessages_.ElementAt(i))[0]).IntValue() == id) {
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 		public bool ChExistPopup(int id)
@@ -561,7 +561,7 @@ namespace main
 		private static int EffectDy(int[] dy, int[] time, int t, int a, int b)
 		{
 			t = ClampMax(t, time[0]);
-			return dy[0] + (a * t + b * t * (t + 1) / 2) / EVA_MAX;
+			return dy[0] + (a * t + b * t * (t + 1) / 2) / 1000;
 		}
 
 		// Where a training player's effect stands in the main screen's view (he may walk meanwhile).
@@ -585,11 +585,11 @@ namespace main
 					case 0:
 					case 1:
 						// Shoot and charge flashes: frames 0 to 3 of the sprite set over the life.
-						DrawSeb(g, e[2], e[3], resCom2_.seb[86 + e[0]], resCom2_.img, t * 4 / EFF_LIFE[e[0]], EVA_MAX, EVA_MAX);
+						DrawSeb(g, e[2], e[3], resCom2_.seb[86 + e[0]], resCom2_.img, t * 4 / EFF_LIFE[e[0]], 1000, 1000);
 						break;
 					case 2:
 						pos = EffectPos(e[2]);
-						DrawSeb(g, pos[0], pos[1] + EffectDy(EFF_TUP_DY, EFF_TUP_TIME, t, e[4], e[5]), resCom2_.seb[88], resCom2_.img, e[3], EVA_MAX, EVA_MAX);
+						DrawSeb(g, pos[0], pos[1] + EffectDy(EFF_TUP_DY, EFF_TUP_TIME, t, e[4], e[5]), resCom2_.seb[88], resCom2_.img, e[3], 1000, 1000);
 						break;
 					case 3:
 						pos = EffectPos(e[2]);
@@ -739,8 +739,8 @@ namespace main
 			save_ = new SaveData();
 			save_.Deserialize(stream);
 			eventNum_ = new int[eventData_.Length];
-			int num = StreamUtil.ReadInt(stream);
-			for (int i = 0; i < num; ++i) {
+			int eventCount = StreamUtil.ReadInt(stream);
+			for (int i = 0; i < eventCount; ++i) {
 				eventNum_[i] = StreamUtil.ReadInt(stream);
 			}
 			LoadData();

@@ -74,7 +74,7 @@ namespace main
 				g.DrawString2(str, (float)dx, (float)dy, 34);
 				g.DrawImage(this.resCom2_.img[130], (float)(dx - 1), (float)(dy + 7), 72, 0, 5, 5);
 			}
-			g.SetColor((int)prevColor);
+			g.SetColor(prevColor);
 		}
 		
 		public int[] GetEvenlyDivisionArea(int left, int right, int padding, int index, int max)
@@ -264,9 +264,9 @@ namespace main
 			}
 			SubForm tmp = null;
 			int head = scr[0];
-			int tmp_num = 0;
-			TeamData tmp_tdata = null;
-			TenantData tmp_tt7 = null;
+			int fanEva = 0;
+			TeamData team = null;
+			TenantData tenant = null;
 
 			// Substitution works on a copy so the caller's script row, which may be shared event
 			// data, keeps its placeholder operands for later runs.
@@ -320,8 +320,8 @@ namespace main
 							if (i != 2) {
 								str += "\t";
 							}
-							string bu = EventData.stringTable_[scr[i]];
-							str += kairo.unity.util.StringUtil.Replace(bu, args);
+							string entry = EventData.stringTable_[scr[i]];
+							str += kairo.unity.util.StringUtil.Replace(entry, args);
 						}
 						args = str;
 					}
@@ -342,8 +342,8 @@ namespace main
 							if (i != 2) {
 								str += "\t";
 							}
-							string bu = EventData.stringTable_[scr[i]];
-							str += kairo.unity.util.StringUtil.Replace(bu, args);
+							string entry = EventData.stringTable_[scr[i]];
+							str += kairo.unity.util.StringUtil.Replace(entry, args);
 						}
 						args = str;
 					}
@@ -378,10 +378,10 @@ namespace main
 				
 				case 10: {
 					if (scr[1] != -1) {
-						SupervisorData tmpsv = svisorData_[scr[1]];
-						tmpsv.ChangeState(1);
-						if (!ChExistPopup(26)) {
-							AddPopupMessage(26, null);
+						SupervisorData supervisor = svisorData_[scr[1]];
+						supervisor.ChangeState(1);
+						if (!ChExistPopup(UserData.POPUPMEM_ID_E_SVISOR)) {
+							AddPopupMessage(UserData.POPUPMEM_ID_E_SVISOR, null);
 						}
 					}
 				}
@@ -389,17 +389,17 @@ namespace main
 				
 				case 11: {
 					if (scr[1] != -1) {
-						FormationData tmpfo = formationData_[scr[1]];
-						tmpfo.ChangeState(1);
+						FormationData formation = formationData_[scr[1]];
+						formation.ChangeState(1);
 					}
 				}
 				break;
 				
 				case 12: {
 					if (scr[1] != -1) {
-						tmp_tt7 = tenantData_[scr[1]];
-						tmp_tt7.ChangeState(1);
-						AddPopupMessage(24, tmp_tt7.name_);
+						tenant = tenantData_[scr[1]];
+						tenant.ChangeState(1);
+						AddPopupMessage(UserData.POPUPMEM_ID_E_TENANT, tenant.name_);
 						if (!this.udat_.ChEventFlg(4)) {
 							this.udat_.OnEventFlg(4);
 						}
@@ -409,9 +409,9 @@ namespace main
 				
 				case 13: {
 					if (scr[1] != -1) {
-						FanActData tmpfa = fanActData_[scr[1]];
-						tmpfa.ChangeState(1);
-						AddPopupMessage(25, tmpfa.name_);
+						FanActData fanAct = fanActData_[scr[1]];
+						fanAct.ChangeState(1);
+						AddPopupMessage(25, fanAct.name_);
 						if (!this.udat_.ChEventFlg(2)) {
 							this.udat_.OnEventFlg(2);
 						}
@@ -421,19 +421,19 @@ namespace main
 				
 				case 14: {
 					if (scr[1] != -1) {
-						TrainingData tmpt7 = trainingData_[scr[1]];
-						tmpt7.ChangeState(1);
-						AddPopupMessage(23, string.Empty + tmpt7.name_);
+						TrainingData training = trainingData_[scr[1]];
+						training.ChangeState(1);
+						AddPopupMessage(UserData.POPUPMEM_ID_E_TRAINING, string.Empty + training.name_);
 					}
 				}
 				break;
 				
 				case 15: {
 					if (scr[1] != -1) {
-						SponsorData tmpsp = sponsorData_[scr[1]];
+						SponsorData sponsor = sponsorData_[scr[1]];
 						// Only state 0 is moved to 1, so a further advanced state is not reset.
-						if (tmpsp.state_ == 0) {
-							tmpsp.ChangeState(1);
+						if (sponsor.state_ == 0) {
+							sponsor.ChangeState(1);
 						}
 						if (!ChExistPopup(22)) {
 							AddPopupMessage(22, null);
@@ -447,9 +447,9 @@ namespace main
 				
 				case 16: {
 					if (scr[1] != -1) {
-						QuestMatchData tmpqm = qmData_[scr[1]];
-						if (tmpqm.state_ == 0) {
-							tmpqm.ChangeState(1);
+						QuestMatchData questMatch = qmData_[scr[1]];
+						if (questMatch.state_ == 0) {
+							questMatch.ChangeState(1);
 						}
 						if (!ChExistPopup(6)) {
 							AddPopupMessage(6, null);
@@ -463,10 +463,10 @@ namespace main
 				
 				case 17: {
 					if (scr[1] != -1) {
-						TradeData tmptd = tradeData_[scr[1]];
+						TradeData trade = tradeData_[scr[1]];
 						// Trades in state 2 are not reopened.
-						if (tmptd.state_ != 2) {
-							tmptd.ChangeState(1);
+						if (trade.state_ != 2) {
+							trade.ChangeState(1);
 							if (!ChExistPopup(3)) {
 								AddPopupMessage(3, null);
 							}
@@ -480,9 +480,9 @@ namespace main
 				
 				case 18:{
 					for (int i = 0; i < tradeData_.Length; i++) {
-						TradeData tmptd = tradeData_[i];
-						if (tmptd.tradeGroup_ == scr[1]) {
-							tmptd.ChangeState(1);
+						TradeData trade = tradeData_[i];
+						if (trade.tradeGroup_ == scr[1]) {
+							trade.ChangeState(1);
 							if (!ChExistPopup(2)) {
 								AddPopupMessage(2, null);
 							}
@@ -493,9 +493,9 @@ namespace main
 				
 				case 19: {
 					if (scr[1] != -1) {
-						LeagueData tmpld = leagueData_[scr[1]];
-						tmpld.ChangeState(1);
-						AddPopupMessage(5, tmpld.name_);
+						LeagueData league = leagueData_[scr[1]];
+						league.ChangeState(1);
+						AddPopupMessage(5, league.name_);
 						if (!this.udat_.ChEventFlg(1)) {
 							this.udat_.OnEventFlg(1);
 						}
@@ -504,9 +504,9 @@ namespace main
 				break;
 				
 				case 20: {
-					tmp_tt7 = tenantData_[TenantData.TENANT_ID_STADIUM];
-					tmp_tt7.ChangeState(1);
-					AddPopupMessage(38, tmp_tt7.name_);
+					tenant = tenantData_[TenantData.TENANT_ID_STADIUM];
+					tenant.ChangeState(1);
+					AddPopupMessage(38, tenant.name_);
 					if (!this.udat_.ChEventFlg(4)) {
 						this.udat_.OnEventFlg(4);
 					}
@@ -514,9 +514,9 @@ namespace main
 				break;
 				
 				case 21: {
-					tmp_tt7 = tenantData_[TenantData.TENANT_ID_TRAININGAREA_SPRED];
-					tmp_tt7.ChangeState(1);
-					AddPopupMessage(38, tmp_tt7.name_);
+					tenant = tenantData_[TenantData.TENANT_ID_TRAININGAREA_SPRED];
+					tenant.ChangeState(1);
+					AddPopupMessage(38, tenant.name_);
 					if (!this.udat_.ChEventFlg(4)) {
 						this.udat_.OnEventFlg(4);
 					}
@@ -524,9 +524,9 @@ namespace main
 				break;
 				
 				case 22: {
-					tmp_tt7 = tenantData_[TenantData.TENANT_ID_TRAININGAREA];
-					tmp_tt7.ChangeState(1);
-					AddPopupMessage(38, tmp_tt7.name_);
+					tenant = tenantData_[TenantData.TENANT_ID_TRAININGAREA];
+					tenant.ChangeState(1);
+					AddPopupMessage(38, tenant.name_);
 					if (!this.udat_.ChEventFlg(4)) {
 						this.udat_.OnEventFlg(4);
 					}
@@ -551,64 +551,64 @@ namespace main
 				
 				case 27:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddExp(scr[1], true);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddExp(scr[1], true);
 					}
 					AddPopupMessage(7, string.Empty + scr[1]);
 					break;
 				
 				case 28:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddPhysicalParam(scr[1], 0);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddPhysicalParam(scr[1], 0);
 					}
 					AddPopupMessage(8, string.Empty + scr[1]);
 					break;
 				
 				case 29:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddPhysicalParam(scr[1], 1);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddPhysicalParam(scr[1], 1);
 					}
 					AddPopupMessage(9, string.Empty + scr[1]);
 					break;
 				
 				case 30:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddPhysicalParam(scr[1], 2);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddPhysicalParam(scr[1], 2);
 					}
 					AddPopupMessage(10, string.Empty + scr[1]);
 					break;
 				
 				case 31:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddPhysicalParam(scr[1], 3);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddPhysicalParam(scr[1], 3);
 					}
 					AddPopupMessage(11, string.Empty + scr[1]);
 					break;
 				
 				case 32:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddPhysicalParam(scr[1], 4);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddPhysicalParam(scr[1], 4);
 					}
 					AddPopupMessage(12, string.Empty + scr[1]);
 					break;
 				
 				case 33:
 					for (int i = 0; i < udat_.memberPDataist_.Size(); ++i) {
-						PlayerData tmpsz4 = (PlayerData)udat_.memberPDataist_.ElementAt(i);
-						tmpsz4.AddAuraPoint(scr[1], false);
+						PlayerData member = (PlayerData)udat_.memberPDataist_.ElementAt(i);
+						member.AddAuraPoint(scr[1], false);
 					}
 					AddPopupMessage(13, string.Empty + scr[1]);
 					break;
 				
 				case 34:
-					tmp_num = FanActData.GetDispParamToEva(scr[1], 0);
-					FanActData.AddFanParam(tmp_num, 0);
-					if (tmp_num >= 0) {
+					fanEva = FanActData.GetDispParamToEva(scr[1], 0);
+					FanActData.AddFanParam(fanEva, 0);
+					if (fanEva >= 0) {
 						AddPopupMessage(14, string.Empty + scr[1]);
 					}else{
 						AddPopupMessage(15, string.Empty + scr[1]);
@@ -616,9 +616,9 @@ namespace main
 					break;
 				
 				case 35:
-					tmp_num = FanActData.GetDispParamToEva(scr[1], 1);
-					FanActData.AddFanParam(tmp_num, 1);
-					if (tmp_num >= 0) {
+					fanEva = FanActData.GetDispParamToEva(scr[1], 1);
+					FanActData.AddFanParam(fanEva, 1);
+					if (fanEva >= 0) {
 						AddPopupMessage(16, string.Empty + scr[1]);
 					}else{
 						AddPopupMessage(17, string.Empty + scr[1]);
@@ -626,39 +626,39 @@ namespace main
 					break;
 				
 				case 36:
-					tmp_num = FanActData.GetDispParamToEva(scr[1], 2);
-					FanActData.AddFanParam(tmp_num, 2);
-					if (tmp_num >= 0) {
-						AddPopupMessage(18, string.Empty + scr[1]);
+					fanEva = FanActData.GetDispParamToEva(scr[1], 2);
+					FanActData.AddFanParam(fanEva, 2);
+					if (fanEva >= 0) {
+						AddPopupMessage(UserData.POPUPMEM_ID_E_NVALUE, string.Empty + scr[1]);
 					}else{
-						AddPopupMessage(19, string.Empty + scr[1]);
+						AddPopupMessage(UserData.POPUPMEM_ID_E_NVALUE_DECRE, string.Empty + scr[1]);
 					}
 					break;
 				
 				case 37:
-					tmp = new SubForm(72);
+					tmp = new SubForm(SubForm.TYPE_HUMANR_PLAYER);
 					Push(tmp);
 					break;
 				
 				case 38:
-					tmp = new SubForm(52);
+					tmp = new SubForm(SubForm.TYPE_SUPERVISOR_YEAREND);
 					Push(tmp);
 					break;
 				
 				case 39:
-					tmp = new SubForm(70);
+					tmp = new SubForm(SubForm.TYPE_FADE_IN);
 					Push(tmp);
 					break;
 				
 				case 40:
-					tmp = new SubForm(69);
+					tmp = new SubForm(SubForm.TYPE_FADE_OUT);
 					tmp.value1_ = scr[1];
 					Push(tmp);
 					break;
 				
 				case 41:
-					tmp_tdata = tData_[0];
-					tmp_tdata.AddTeamEva(scr[1]);
+					team = tData_[0];
+					team.AddTeamEva(scr[1]);
 					if (scr[1] >= 0) {
 						AddPopupMessage(20, string.Empty + scr[1]);
 					}else{
@@ -667,7 +667,7 @@ namespace main
 					break;
 				
 				case 42:
-					tmp = new SubForm(73);
+					tmp = new SubForm(SubForm.TYPE_TRAINING_INIT);
 					Push(tmp);
 					break;
 			}
@@ -692,8 +692,8 @@ namespace main
 		
 		public bool CheckTermScript(int[] terms)
 		{
-			long obj = 0;
-			obj = 0L;
+			long value = 0;
+			value = 0L;
 			int[] term = terms;
 			int token = term[1];
 			int index = 2;
@@ -703,7 +703,7 @@ namespace main
 					result = false;
 					break;
 				case 1:
-					obj = this.save_.lngs[0];
+					value = this.save_.lngs[0];
 					break;
 				case 2:
 					result = this.CheckAlreadyEvent(term[index++]);
@@ -711,13 +711,13 @@ namespace main
 				case 3:
 					// Stored counters are zero-based, so one is added before comparing against the
 					// script's one-based values.
-					obj = (long)(this.save_.ints[1] + 1);
+					value = (long)(this.save_.ints[1] + 1);
 					break;
 				case 4:
-					obj = (long)(this.save_.ints[2] + 1);
+					value = (long)(this.save_.ints[2] + 1);
 					break;
 				case 5:
-					obj = (long)(this.save_.ints[3] + 1);
+					value = (long)(this.save_.ints[3] + 1);
 					break;
 				case 6: {
 					// Compares game_sec in blocks of six seconds, so 0 to 5 match 0 and 6 to 11
@@ -772,10 +772,10 @@ namespace main
 				}
 			}
 			// Range check applies only when operands remain: term[index] is the inclusive lower
-			// bound and term[index + 1], if present, the inclusive upper bound. With obj = 5 and
-			// operands 3, 8 the term holds; with only 3 it means obj >= 3.
+			// bound and term[index + 1], if present, the inclusive upper bound. With value = 5 and
+			// operands 3, 8 the term holds; with only 3 it means value >= 3.
 			if (result && index < term.Length) {
-				result = (term[index] <= obj && (term.Length <= index + 1 || !(obj > (long)term[index + 1])));
+				result = (term[index] <= value && (term.Length <= index + 1 || !(value > (long)term[index + 1])));
 			}
 			// term[0] == 1 negates the result, but the early returns of tokens 6 to 12 skip this
 			// negation.
@@ -805,9 +805,9 @@ namespace main
 		
 		public int[][] GetDelayScript(int delayId)
 		{
-			// Ids at or above EVA_MAX give null; below it the modulo leaves the id unchanged.
-			int id = delayId % AppData.EVA_MAX;
-			if (delayId < EVA_MAX) {
+			// Ids at or above 1000 give null; below it the modulo leaves the id unchanged.
+			int id = delayId % 1000;
+			if (delayId < 1000) {
 				return eventData_[id].execsScript_;
 			}
 			return null;

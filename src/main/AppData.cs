@@ -150,7 +150,7 @@ namespace main {
         }
 
         /// <summary>
-        /// Draws the frame scaled to w1000/EVA_MAX horizontally and h1000/EVA_MAX vertically, and
+        /// Draws the frame scaled to w1000/1000 horizontally and h1000/1000 vertically, and
         /// returns the rightmost x that any sprite reached. If either scale is zero or below after
         /// clamping, nothing is drawn and x is returned.
         /// </summary>
@@ -159,8 +159,8 @@ namespace main {
         }
         public int DrawSeb(kairo.unity.ui.Graphics g, int x, int y, kairo.unity.ui.Seb seb, kairo.unity.ui.Image[] imgs, int frame, int w1000, int h1000, int maxWidth, int maxHeight) {
             var rightX = x;
-            w1000 = Clamp(w1000, 0, EVA_MAX);
-            h1000 = Clamp(h1000, 0, EVA_MAX);
+            w1000 = Clamp(w1000, 0, 1000);
+            h1000 = Clamp(h1000, 0, 1000);
             if (w1000 <= 0 || h1000 <= 0) {
                 return rightX;
             }
@@ -176,10 +176,10 @@ namespace main {
                     h = sprite[5];
                 }
                 var img = imgs[sprite[1]];
-                // Example: with EVA_MAX 1000, a 40-pixel sprite at w1000 = 500 is drawn 20 pixels
+                // Example: a 40-pixel sprite at w1000 = 500 is drawn 20 pixels
                 // wide.
-                g.DrawImage(img, x + sprite[6], y + sprite[7], sprite[2], sprite[3], w * w1000 / EVA_MAX, h * h1000 / EVA_MAX);
-                var curX = x + sprite[6] + w * w1000 / EVA_MAX;
+                g.DrawImage(img, x + sprite[6], y + sprite[7], sprite[2], sprite[3], w * w1000 / 1000, h * h1000 / 1000);
+                var curX = x + sprite[6] + w * w1000 / 1000;
                 if (rightX < curX) {
                     rightX = curX;
                 }
@@ -356,11 +356,11 @@ namespace main {
         /// is not used, and the rectangle is for the whole seb.
         /// </summary>
         public int[] GetBRectSeb(kairo.unity.ui.Seb seb, int x, int y, int frame) {
-            int[] ab = seb.GetBoundingRect();
-            tmpInt4_[0] = x + ab[0];
-            tmpInt4_[1] = y + ab[1];
-            tmpInt4_[2] = ab[2];
-            tmpInt4_[3] = ab[3];
+            int[] bounds = seb.GetBoundingRect();
+            tmpInt4_[0] = x + bounds[0];
+            tmpInt4_[1] = y + bounds[1];
+            tmpInt4_[2] = bounds[2];
+            tmpInt4_[3] = bounds[3];
             return tmpInt4_;
         }
 
@@ -402,25 +402,25 @@ namespace main {
         public void DrawNumImage(kairo.unity.ui.Graphics g, int seb, string header, long value, string footer, int x, int y, int padding, int anchor) {
             kairo.unity.ui.ResourceManager resCom2 = resCom2_;
             var w = resCom2.seb[seb].GetSprite(0, 0)[4];
-            long l1 = 1;
-            long l2 = 1;
-            var value1 = value;
-            // Counts the decimal digits into l1 and sets l2 to 10^(l1 - 1). For example, 4075
-            // gives l1 = 4 and l2 = 1000. For zero or a negative value the count stays at 1 and l2
+            long digitCount = 1;
+            long place = 1;
+            var rest = value;
+            // Counts the decimal digits into digitCount and sets place to 10^(digitCount - 1). For example, 4075
+            // gives digitCount = 4 and place = 1000. For zero or a negative value the count stays at 1 and place
             // at 1.
-            while (value1 / 10 > 0) {
-                value1 /= 10;
-                l2 *= 10;
-                l1++;
+            while (rest / 10 > 0) {
+                rest /= 10;
+                place *= 10;
+                digitCount++;
             }
-            long l3 = l1 + header.Length + footer.Length;
+            long totalWidth = digitCount + header.Length + footer.Length;
             // Total width leaves out the padding after the last cell. For example, 4 cells with w
             // = 8 and padding = 1 give 4 * 9 - 1 = 35.
-            l3 = l3 * (w + padding) - padding;
+            totalWidth = totalWidth * (w + padding) - padding;
             if (2 == (2 & anchor)) {
-                x -= (int)(l3 / 2);
+                x -= (int)(totalWidth / 2);
             } else if (4 == (4 & anchor)) {
-                x -= (int)l3;
+                x -= (int)totalWidth;
             }
             for (var k = 0; k < header.Length; k++) {
                 var c = header.CharAt(k);
@@ -432,13 +432,13 @@ namespace main {
                 }
                 x += w + padding;
             }
-            value1 = value;
-            for (var k = 0L; k < l1; k++) {
+            rest = value;
+            for (var k = 0L; k < digitCount; k++) {
                 // Takes the leading digit, then drops it, so digits come out from most to least
                 // significant. A negative value would give negative frame indices here.
-                resCom2.seb[seb].DrawFrame(g, (float)(x), (float)(y), resCom2.img, (int)(value1 / l2));
-                value1 %= l2;
-                l2 /= 10;
+                resCom2.seb[seb].DrawFrame(g, (float)(x), (float)(y), resCom2.img, (int)(rest / place));
+                rest %= place;
+                place /= 10;
                 x += w + padding;
             }
             for (var k = 0; k < footer.Length; k++) {
@@ -756,9 +756,9 @@ namespace main {
 
         public void AddEffectTUp(int TAreaCoatNo, int pId, int t_index) {
             // Works out velocity a and acceleration b so the rise from DY[0] to DY[1], scaled by
-            // EVA_MAX, stops after TIME[0]. They are stored as truncated ints.
-            float a = (float)game.GameUtil.SetVStop((EFF_TUP_DY[1] - EFF_TUP_DY[0]) * EVA_MAX, EFF_TUP_TIME[0]);
-            float b = (float)game.GameUtil.SetAStop((EFF_TUP_DY[1] - EFF_TUP_DY[0]) * EVA_MAX, EFF_TUP_TIME[0]);
+            // 1000, stops after TIME[0]. They are stored as truncated ints.
+            float a = (float)game.GameUtil.SetVStop((EFF_TUP_DY[1] - EFF_TUP_DY[0]) * 1000, EFF_TUP_TIME[0]);
+            float b = (float)game.GameUtil.SetAStop((EFF_TUP_DY[1] - EFF_TUP_DY[0]) * 1000, EFF_TUP_TIME[0]);
             var vector = effect_;
             int[] objs = { 2, 0, pId, t_index, (int)a, (int)b };
             vector.AddElement(objs);
@@ -772,24 +772,24 @@ namespace main {
         }
 
         public void AddEffectExpUp(int pId, int value) {
-            float a = (float)game.GameUtil.SetVStop((EFF_EXPUP_DY[1] - EFF_EXPUP_DY[0]) * EVA_MAX, EFF_EXPUP_TIME[0]);
-            float b = (float)game.GameUtil.SetAStop((EFF_EXPUP_DY[1] - EFF_EXPUP_DY[0]) * EVA_MAX, EFF_EXPUP_TIME[0]);
+            float a = (float)game.GameUtil.SetVStop((EFF_EXPUP_DY[1] - EFF_EXPUP_DY[0]) * 1000, EFF_EXPUP_TIME[0]);
+            float b = (float)game.GameUtil.SetAStop((EFF_EXPUP_DY[1] - EFF_EXPUP_DY[0]) * 1000, EFF_EXPUP_TIME[0]);
             var vector = effect_;
             int[] objs = { 4, 0, pId, value, (int)a, (int)b };
             vector.AddElement(objs);
         }
 
         public void AddEffectRpUp(int sx, int sy, int rId, int value) {
-            float a = (float)game.GameUtil.SetVStop((EFF_RPUP_DY[1] - EFF_RPUP_DY[0]) * EVA_MAX, EFF_RPUP_TIME[0]);
-            float b = (float)game.GameUtil.SetAStop((EFF_RPUP_DY[1] - EFF_RPUP_DY[0]) * EVA_MAX, EFF_RPUP_TIME[0]);
+            float a = (float)game.GameUtil.SetVStop((EFF_RPUP_DY[1] - EFF_RPUP_DY[0]) * 1000, EFF_RPUP_TIME[0]);
+            float b = (float)game.GameUtil.SetAStop((EFF_RPUP_DY[1] - EFF_RPUP_DY[0]) * 1000, EFF_RPUP_TIME[0]);
             var vector = effect_;
             int[] objs = { 5, 0, sx, sy, rId, value, (int)a, (int)b };
             vector.AddElement(objs);
         }
 
         public void AddEffectMoneyUp(int sx, int sy, int value) {
-            float a = (float)game.GameUtil.SetVStop((EFF_MONEYUP_DY[1] - EFF_MONEYUP_DY[0]) * EVA_MAX, EFF_MONEYUP_TIME[0]);
-            float b = (float)game.GameUtil.SetAStop((EFF_MONEYUP_DY[1] - EFF_MONEYUP_DY[0]) * EVA_MAX, EFF_MONEYUP_TIME[0]);
+            float a = (float)game.GameUtil.SetVStop((EFF_MONEYUP_DY[1] - EFF_MONEYUP_DY[0]) * 1000, EFF_MONEYUP_TIME[0]);
+            float b = (float)game.GameUtil.SetAStop((EFF_MONEYUP_DY[1] - EFF_MONEYUP_DY[0]) * 1000, EFF_MONEYUP_TIME[0]);
             var vector = effect_;
             int[] objs = { 6, 0, sx, sy, value, (int)a, (int)b };
             vector.AddElement(objs);
