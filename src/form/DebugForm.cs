@@ -3024,10 +3024,10 @@ namespace form
                             if (canvas_.CheckKeyPulse(1048576))
                             {
                                 formMan_.ChangeCurrentForm(apdat_.frmSoccer_);
-                                SoccerForm.DEBUG_START_STATE = 9;
+                                SoccerForm.DEBUG_START_STATE = SoccerForm.STATE_BONUS_FAN;
                                 if (apdat_.frmSoccer_.apdat_ != null)
                                 {
-                                    apdat_.frmSoccer_.ChangeState(9);
+                                    apdat_.frmSoccer_.ChangeState(SoccerForm.STATE_BONUS_FAN);
                                 }
                             }
                         }
@@ -3036,10 +3036,10 @@ namespace form
                             if (canvas_.CheckKeyPulse(1048576))
                             {
                                 formMan_.ChangeCurrentForm(apdat_.frmSoccer_);
-                                SoccerForm.DEBUG_START_STATE = 10;
+                                SoccerForm.DEBUG_START_STATE = SoccerForm.STATE_BONUS_INCOME;
                                 if (apdat_.frmSoccer_.apdat_ != null)
                                 {
-                                    apdat_.frmSoccer_.ChangeState(10);
+                                    apdat_.frmSoccer_.ChangeState(SoccerForm.STATE_BONUS_INCOME);
                                 }
                             }
                         }
@@ -3048,10 +3048,10 @@ namespace form
                             if (canvas_.CheckKeyPulse(1048576))
                             {
                                 formMan_.ChangeCurrentForm(apdat_.frmSoccer_);
-                                SoccerForm.DEBUG_START_STATE = 14;
+                                SoccerForm.DEBUG_START_STATE = SoccerForm.STATE_BONUS_NP_LV;
                                 if (apdat_.frmSoccer_.apdat_ != null)
                                 {
-                                    apdat_.frmSoccer_.ChangeState(14);
+                                    apdat_.frmSoccer_.ChangeState(SoccerForm.STATE_BONUS_NP_LV);
                                 }
                             }
                         }
@@ -3313,10 +3313,10 @@ namespace form
                                         formMan_.ChangeCurrentForm(apdat_.frmSoccer_);
                                         udat_.gm_.score_[0] = debug_testscore[0];
                                         udat_.gm_.score_[1] = debug_testscore[1];
-                                        SoccerForm.DEBUG_START_STATE = 9;
+                                        SoccerForm.DEBUG_START_STATE = SoccerForm.STATE_BONUS_FAN;
                                         if (apdat_.frmSoccer_.apdat_ != null)
                                         {
-                                            apdat_.frmSoccer_.ChangeState(9);
+                                            apdat_.frmSoccer_.ChangeState(SoccerForm.STATE_BONUS_FAN);
                                         }
                                         // The score is written again after ChangeState, so the
                                         // test score is what remains once the state change has

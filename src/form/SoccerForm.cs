@@ -553,7 +553,7 @@ namespace form
 		public void Draw_topBarParts(Graphics g, int type, int dx, int w)
 		{
 			int ddy = VIEW_Y - 1;
-			if (type == 0)
+			if (type == TBARTYPE_BLACK)
 			{
 				if (w <= TBAR_W[type])
 				{
@@ -572,19 +572,19 @@ namespace form
 					}
 				}
 			}
-			else if (type == 1 || type == 5 || type == 3)
+			else if (type == TBARTYPE_T1 || type == TBARTYPE_T2 || type == TBARTYPE_CENTER)
 			{
 				g.DrawImage(apdat_.resCom2_.img[32], dx, 0, TBAR_SX[type], 0, w, ddy);
-				if (type == 1)
+				if (type == TBARTYPE_T1)
 				{
 					g.DrawImage(apdat_.resCom2_.img[32], dx - 1, 0, TBAR_SX[type] + 1, 0, 3, ddy);
 				}
-				else if (type == 5)
+				else if (type == TBARTYPE_T2)
 				{
 					g.DrawImage(apdat_.resCom2_.img[32], dx - 1 + w, 0, TBAR_SX[type] + 1, 0, 3, ddy);
 				}
 			}
-			else if (type == 2 || type == 4)
+			else if (type == TBARTYPE_T1_NAME || type == TBARTYPE_T2_NAME)
 			{
 				if (w <= TBAR_W[type])
 				{
@@ -603,7 +603,7 @@ namespace form
 					}
 				}
 			}
-			else if (type == 6)
+			else if (type == TBARTYPE_SIDE)
 			{
 				if (w <= TBAR_W[type])
 				{
@@ -1026,7 +1026,7 @@ namespace form
 			{
 				Update_main();
 				SetStatusPlayer();
-				if (statusPlayer_ != null && (canvas_.CheckKeyRepeat(1048576)))
+				if (statusPlayer_ != null && (canvas_.CheckKeyRepeat(Canvas.KEY_FIRE)))
 				{
 					PlayerData pdat = apdat_.pData_[statusPlayer_.pData_id_];
 					if (pdat.auraPoint_ == 10000 && !BitUtil.Check(statusPlayer_.flag_, 262144) && udat_.gm_.state_ == 0)
@@ -1050,18 +1050,18 @@ namespace form
 				int lastM = statusAmeftoMode_;
 				if (statusAmeftoCnt_ == 0)
 				{
-					if ((canvas_.CheckKeyRepeat(65536)) || (canvas_.CheckKeyRepeat(262144)))
+					if ((canvas_.CheckKeyRepeat(Canvas.KEY_4)) || (canvas_.CheckKeyRepeat(Canvas.KEY_6)))
 					{
 						statusAmeftoCnt_ = STATUS_AMEFTO_ANIME[1];
 					}
 				}
 				else
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 					{
 						statusAmeftoMode_ = (statusAmeftoMode_ - 1 + STATUS_AMEFTO_NAME.Length) % STATUS_AMEFTO_NAME.Length;
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 					{
 						statusAmeftoMode_ = (statusAmeftoMode_ + 1 + STATUS_AMEFTO_NAME.Length) % STATUS_AMEFTO_NAME.Length;
 					}
@@ -1213,7 +1213,7 @@ namespace form
 				{
 					game.Camera.pos.Set(STADIUM_CAERA_BASE_POS[stadiumId_][1]);
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (stateCnt_ >= STADIUM_BTMINFO_TIME[1])
 					{
@@ -1239,7 +1239,7 @@ namespace form
 			}
 			else if (state_ == STATE_BONUS_FAN)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (bonus_f_cnt < BONUS_F_CYCLE[1] + BONUS_F_CYCLE_MAIN[0])
 					{
@@ -1305,7 +1305,7 @@ namespace form
 			}
 			else if (state_ == STATE_BONUS_INCOME)
 			{
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					bonus_in_cnt = BONUS_IN_CYCLE[BONUS_IN_CYCLE.Length - 1];
 				}
@@ -1356,7 +1356,7 @@ namespace form
 			else if (state_ == STATE_BONUS_INCOME2)
 			{
 				apdat_.resCom2_.seb[60].Frame();
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (select_ == 0)
 					{
@@ -1376,7 +1376,7 @@ namespace form
 			else if (state_ == STATE_BONUS_MATCH_ELSE)
 			{
 				apdat_.resCom2_.seb[60].Frame();
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (select_ == 0)
 					{
@@ -1417,11 +1417,11 @@ namespace form
 				}
 				if (stateCnt_ >= PBONUS_NP_LV_TIME[3])
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 					{
 						select_ = (select_ - 1 + 2) % 2;
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 					{
 						select_ = (select_ + 1) % 2;
 					}
@@ -1440,7 +1440,7 @@ namespace form
 						epd.temp_lv = epd.lv_;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (stateCnt_ < PBONUS_NP_LV_TIME[3])
 					{
@@ -1459,7 +1459,7 @@ namespace form
 			else if (state_ == STATE_BONUS_NP_POPULAR)
 			{
 				apdat_.resCom2_.seb[60].Frame();
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (stateCnt_ < PBONUS_NP_LV_POPULAR[3])
 					{
@@ -1486,7 +1486,7 @@ namespace form
 			else if (state_ == STATE_BONUS_NP_TRAINING)
 			{
 				apdat_.resCom2_.seb[60].Frame();
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					if (stateCnt_ < PBONUS_NP_LV_TRAINING1[1])
 					{

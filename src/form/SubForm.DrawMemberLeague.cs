@@ -21,7 +21,7 @@ public partial class SubForm : MyFormBase {
 		Font font = g.GetFont();
 
 		// Player profile window for playerData_.
-		if(type_==30) {
+		if(type_==TYPE_MEMBERINFO_MINI) {
 			apdat_.DrawWindow(g,228,176,0,"選手情報");
 			apdat_.DrawBox(g,12,69,227,236-46);
 			x=20;
@@ -786,7 +786,7 @@ public partial class SubForm : MyFormBase {
 			apdat_.DrawVerticalScroll2(g,228,66,3,193-46,select_,1,1);
 
 			surface.GameView.AddTouch(AppData.Ok,TouchOption.Create(AppData.Ok));
-		} else if(type_==35) {
+		} else if(type_==TYPE_LEAGUESELECT3) {
 			apdat_.DrawWindow(g,228,176,0,"リーグ戦");
 			apdat_.DrawBox(g,12,136,227,205);
 

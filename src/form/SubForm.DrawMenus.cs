@@ -71,7 +71,7 @@ namespace form
 					}
 				}
 			}
-			if(type_ == 1 || type_ == 16 || type_ == 21)
+			if(type_ == TYPE_DIALOG || type_ == TYPE_SAVE || type_ == TYPE_NO_MYMENU)
 			{
 				err_line = 205;
 				apdat_.DrawWindow(g, DEF_WSIZE_W7, 110, 0, "メッセージ");
@@ -84,7 +84,7 @@ namespace form
 				// Type 16 shows its buttons only when saveState_ is 2 and both the button labels
 				// and the font exist. The other message types read selectButtons_ and defFont
 				// without a null check, so they must be set before drawing.
-				if(type_ != 16 || (saveState_ == 2 && selectButtons_ != null && defFont != null))
+				if(type_ != TYPE_SAVE || (saveState_ == 2 && selectButtons_ != null && defFont != null))
 				{
 					float maxw = 0;
 					err_line = 2061;
@@ -131,7 +131,7 @@ namespace form
 				}
 				err_line = 207;
 			}
-			else if(type_ == 3)
+			else if(type_ == TYPE_MAIN_MENU)
 			{ //menu
 				// The menu types differ only in the DrawMenu mode (0 or 1); type 3 also draws the
 				// bottom info bar first.
@@ -139,57 +139,57 @@ namespace form
 				DrawMenu(g, 0);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 4)
+			else if(type_ == TYPE_MAIN_MENU_SOCCER)
 			{
 				DrawMenu(g, 0);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 8)
+			else if(type_ == TYPE_SETTING_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 5)
+			else if(type_ == TYPE_GAME_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 7)
+			else if(type_ == TYPE_CLUB_MANAGE)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 6)
+			else if(type_ == TYPE_TEAM_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 9)
+			else if(type_ == TYPE_ACTION_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 10)
+			else if(type_ == TYPE_LIST_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 11)
+			else if(type_ == TYPE_INFO_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 12)
+			else if(type_ == TYPE_SYSTEM_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 22)
+			else if(type_ == TYPE_SAVE_MENU)
 			{
 				DrawMenu(g, 1);
 				surface.GameView.AddTouch(4, 22, TouchOption.Create(2));
 			}
-			else if(type_ == 0)
+			else if(type_ == TYPE_TALK)
 			{ //会話
 				apdat_.DrawWindow(g, 202, 122, 0, "会話ウィンドウ");
 				apdat_.DrawBox(g, 27, 82, 214, 159);
@@ -266,7 +266,7 @@ namespace form
 				}
 				surface.GameView.AddTouch(2);
 			}
-			else if(type_ == 13)
+			else if(type_ == TYPE_EVENT)
 			{
 				// eventIds_ and eventTexts_ are indexed by page_, so both arrays must hold at
 				// least page_ + 1 entries.
@@ -370,7 +370,7 @@ namespace form
 				g.PopClip();
 				surface.GameView.AddTouch(2);
 			}
-			else if(type_ == 14)
+			else if(type_ == TYPE_CONFIG)
 			{
 				bool IsNotTouch = Jp();
 				// Any language other than Japanese or US English, and not starting with "*", falls
@@ -388,7 +388,7 @@ namespace form
 					DrawConfig_en(g);
 				}
 			}
-			else if(type_ == 15)
+			else if(type_ == TYPE_MANUAL)
 			{
 				x = 0;
 				if(!Jp())
@@ -496,7 +496,7 @@ namespace form
 				}
 				surface.GameView.AddTouch(2, TouchOption.Create(2));
 			}
-			else if(type_ == 17)
+			else if(type_ == TYPE_NEWS)
 			{
 				if(Jp())
 				{
@@ -519,12 +519,12 @@ namespace form
 				textLay_.Draw(g, 41, 106, page_ * 18 * 6);
 				surface.GameView.AddTouch(2, TouchOption.Create(2));
 			}
-			else if(type_ == 19)
+			else if(type_ == TYPE_CLEARPOINT)
 			{
 				Draw_clearPoint(g);
 				surface.GameView.AddTouch(2, TouchOption.Create(2));
 			}
-			else if(type_ == 23)
+			else if(type_ == TYPE_DIALOG_SYSTEM)
 			{
 				// The notice opens sideways over frames 1 to 3, and its text appears only once it
 				// is fully open.
@@ -557,11 +557,11 @@ namespace form
 					}
 				}
 			}
-			else if(type_ == 24 || type_ == 25)
+			else if(type_ == TYPE_FADEIN || type_ == TYPE_FADEOUT)
 			{
 				// Type 24 fades from clear to white and type 25 from white to clear, over
 				// FADE_TIME_V frames. The render mode is restored to normal after the fill.
-				if(type_ == 24)
+				if(type_ == TYPE_FADEIN)
 				{
 					int alpha = GameUtil.RateConvert(frame_, 0, FADE_TIME_V, 0, 255, true);
 					if(alpha > 0)
@@ -572,7 +572,7 @@ namespace form
 						g.SetRenderMode(0, 255, 0);
 					}
 				}
-				else if(type_ == 25)
+				else if(type_ == TYPE_FADEOUT)
 				{
 					int alpha = GameUtil.RateConvert(frame_, 0, FADE_TIME_V, 255, 0, true);
 					if(alpha > 0)
@@ -584,7 +584,7 @@ namespace form
 					}
 				}
 			}
-			else if(type_ == 26)
+			else if(type_ == TYPE_TEAMEDIT)
 			{
 				if(apdat_.IsTopForm(this))
 				{
@@ -592,7 +592,7 @@ namespace form
 					udat_.Draw_edit2(g, false);
 				}
 			}
-			else if(type_ == 27 || type_ == 28 || type_ == TYPE_FAN_TRAINING_P || type_ == TYPE_MEMBERINFO_DISMISSAL)
+			else if(type_ == TYPE_MEMBERINFO || type_ == TYPE_MEMBERINFO_BENCH || type_ == TYPE_FAN_TRAINING_P || type_ == TYPE_MEMBERINFO_DISMISSAL)
 			{
 				if(type_ == TYPE_FAN_TRAINING_P)
 				{
@@ -819,7 +819,7 @@ namespace form
 					}
 				}
 			}
-			else if(type_ != 2 && type_ != 18 && type_ != 20 && type_ != 29)
+			else if(type_ != TYPE_DIALOG_CHARA && type_ != TYPE_WAIT && type_ != TYPE_ENDING && type_ != TYPE_MEMBERINFO2)
 			{
 				_draw2(g);
 			}

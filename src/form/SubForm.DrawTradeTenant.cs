@@ -782,9 +782,9 @@ for (int hi = 0; hi < 2; hi++)
 apdat_.DrawVerticalScroll2(g, 228, 66, 3, 147, 
                       scrollValue_, 1, 1);
 }
-else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
+else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
     // 背景
-    if (type_ == 60)
+    if (type_ == TYPE_TENANT_STRENGTH)
     {
         apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, ("施設の強化") ) ;
     }
@@ -806,7 +806,7 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
     g.SetColor(SC_WINDOW_BLUE) ;
     g.DrawString(("建設できる建物") , 21, y - 0 );
 
-    if (type_ == 60)
+    if (type_ == TYPE_TENANT_STRENGTH)
     {
         g.DrawString(("強化費用") , 220, y - 0, 4);
     }
@@ -863,7 +863,7 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
         g.SetColor(SC_WINDOW_BLACK);
         g.DrawString((td.name_),x + 18, r + 2);
 
-        if (type_ == 60)
+        if (type_ == TYPE_TENANT_STRENGTH)
         {
             if (td.state_ == 2)
             {
@@ -1086,7 +1086,7 @@ else if (type_ == 60 || type_ == TYPE_TENANT_VAC) {
                           lOpt.Margin(40, 40, -15, 60));
     }
 }
-else if (type_ == TYPE_TENANT_VAC2 || type_ == 63) {
+else if (type_ == TYPE_TENANT_VAC2 || type_ == TYPE_TENANT_STRENGTH2) {
     // 背景
     apdat_.DrawWindow(g, 228, 176, 0, ("確認") ) ;
     apdat_.DrawBox(g, 12, 69 , 230, 188 ) ;

@@ -166,22 +166,22 @@ namespace form {
                     // Maps menu ids to icon frames; ids 2 and 3 are swapped, and unlisted ids fall
                     // back to frame 0.
                     switch (menu[0]) {
-                        case 0:
+                        case MENU_GAME:
                             seb1 = 0;
                             break;
-                        case 1:
+                        case MENU_TRAINING:
                             seb1 = 1;
                             break;
-                        case 3:
+                        case MENU_TEAM:
                             seb1 = 2;
                             break;
-                        case 2:
+                        case MENU_MANAGE:
                             seb1 = 3;
                             break;
-                        case 4:
+                        case MENU_INFO:
                             seb1 = 4;
                             break;
-                        case 5:
+                        case MENU_SYSTEM:
                             seb1 = 5;
                             break;
                     }
@@ -197,10 +197,10 @@ namespace form {
 
                     int seb1 = 0;
                     switch (menu[0]) {
-                        case 21:
+                        case MENU_CONFIG:
                             seb1 = 4;
                             break;
-                        case 22:
+                        case MENU_TUTORIAL:
                             seb1 = 5;
                             break;
                     }
@@ -230,18 +230,18 @@ namespace form {
                 if (this.type_ == TYPE_MAIN_MENU) {
                     int menuId = menu[0];
                     switch (menuId) {
-                        case 0:
+                        case MENU_GAME:
                             if (LeagueData.IsExistNew() ||
                                 QuestMatchData.IsExistNew())
                                 Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
-                        case 1:
+                        case MENU_TRAINING:
                             if (TrainingData.IsExistNew())
                                 Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
-                        case 2:
+                        case MENU_MANAGE:
                             if (TradeData.IsExistNew() ||
                                 FanActData.IsExistNew() ||
                                 TenantData.IsExistNew() ||
@@ -249,7 +249,7 @@ namespace form {
                                 Draw_newMark(g, left - 18, top1 - 5,
                                     frame2_);
                             break;
-                        case 3:
+                        case MENU_TEAM:
                             if (FormationData.IsExistNew() ||
                                 PlayerData.IsExistNew())
                                 Draw_newMark(g, left - 18, top1 - 5,
@@ -259,12 +259,12 @@ namespace form {
                 } else if (this.type_ == TYPE_GAME_MENU) {
                     int dx2 = -12;
                     switch (menu[0]) {
-                        case 6:
+                        case MENU_LEAGUE:
                             if (LeagueData.IsExistNew())
                                 Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
-                        case 8:
+                        case MENU_QUEST_MATCH:
                             if (QuestMatchData.IsExistNew())
                                 Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
@@ -273,22 +273,22 @@ namespace form {
                 } else if (this.type_ == TYPE_CLUB_MANAGE) {
                     int dx2 = -12;
                     switch (menu[0]) {
-                        case 12:
+                        case MENU_TRADE:
                             if (TradeData.IsExistNew())
                                 Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
-                        case 14:
+                        case MENU_FAN_ACT:
                             if (FanActData.IsExistNew())
                                 Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
-                        case 15:
+                        case MENU_TENANT:
                             if (TenantData.IsExistNew())
                                 Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);
                             break;
-                        case 16:
+                        case MENU_SPONSOR:
                             if (SponsorData.IsExistNew())
                                 Draw_newMark(g, left - 7 + dx2, top1 - 5,
                                     frame2_);

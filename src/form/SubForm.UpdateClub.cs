@@ -18,13 +18,13 @@ namespace form {
 
 			if (type_ == TYPE_FAN_SPONSOR) {
 				int size = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					// Adding size before the modulo keeps the index non-negative when moving up
 					// from 0, so the list wraps to its last entry. An empty list makes size zero
 					// and the modulo throws.
 					select_ = (select_ - 1 + size) % size;
 				}
-				if (canvas_.CheckKeyRepeat(524288)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 					select_ = (select_ + 1) % size;
 				}
 				int viewSize = 6;
@@ -36,7 +36,7 @@ namespace form {
 				if (scrollValue_ + viewSize <= select_) {
 					scrollValue_ = (select_ - viewSize) + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576)) {
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					SponsorData.RemoveNew();
 					SponsorData sponsorData = (SponsorData)ary1.ElementAt(select_);
 					if (sponsorData.state_ == 2) {
@@ -53,13 +53,13 @@ namespace form {
 					}
 				}
 			} else if (type_ == TYPE_FAN_SPONSOR2) {
-				if (canvas_.CheckKeyRepeat(65536)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 					select_ = ((select_ - 1) + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(262144)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 					select_ = (select_ + 1) % 2;
 				}
-				if (canvas_.CheckKeyPulse(1048576)) {
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					SponsorData sponsorData = sponsorData_;
 					if (select_ == 0) {
 						// Research points are checked before they are subtracted, so a failed
@@ -104,7 +104,7 @@ namespace form {
 						frame_++;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// Confirm while the meter is still running skips ahead: when the meter value
 					// reaches 100, frame_ jumps to the next threshold frame, or to
 					// SP_ANIME_TIME[3] once every threshold is passed.
@@ -153,7 +153,7 @@ namespace form {
 				// Rows 0 to 2 are the player slots in one row; 3 and 4 sit below them. page_
 				// remembers the last slot column so that moving vertically back from rows 3 and 4
 				// returns to it.
-				if (canvas_.CheckKeyRepeat(131072)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					if (select_ <= 2) {
 						select_ = 4;
 					} else if (select_ == 3) {
@@ -161,7 +161,7 @@ namespace form {
 					} else if (select_ == 4) {
 						select_ = 3;
 					}
-				} else if (canvas_.CheckKeyRepeat(524288)) {
+				} else if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 					if (select_ <= 2) {
 						select_ = 3;
 					} else if (select_ == 3) {
@@ -169,13 +169,13 @@ namespace form {
 					} else if (select_ == 4) {
 						select_ = page_;
 					}
-				} else if (canvas_.CheckKeyRepeat(65536)) {
+				} else if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 					if (select_ == 0) {
 						select_ = 2;
 					} else if (select_ == 1 || select_ == 2) {
 						select_--;
 					}
-				} else if (canvas_.CheckKeyRepeat(262144)) {
+				} else if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 					if (select_ == 2) {
 						select_ = 0;
 					} else if (select_ == 0 || select_ == 1) {
@@ -185,7 +185,7 @@ namespace form {
 				if (select_ < 3) {
 					page_ = select_;
 				}
-				if (canvas_.CheckKeyPulse(1048576)) {
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					if (select_ <= 2) {
 						SubForm playerListForm = new SubForm(TYPE_FAN_TRAINING_P);
 						playerListForm.value1_ = select_;
@@ -230,17 +230,17 @@ namespace form {
 				// 11%5+1 = 2.
 				int pageRows = AppData.ClampMax((page_ + 1) * 5, ary1.Size()) - 1;
 				pageRows = ((pageRows) % 5) + 1;
-				if (canvas_.CheckKeyRepeat(131072)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					select_ = (select_ - 1 + pageRows) % pageRows;
 				}
-				if (canvas_.CheckKeyRepeat(524288)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 					select_ = (select_ + 1) % pageRows;
 				}
 				int lastPage = (ary1.Size() - 1) / 5;
-				if (canvas_.CheckKeyRepeat(65536)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 					page_ = AppData.ClampMin(page_ - 1, 0);
 				}
-				if (canvas_.CheckKeyRepeat(262144)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 					page_ = AppData.ClampMax(page_ + 1, lastPage);
 				}
 				// After a page change the cursor may point past the last entry of a shorter final
@@ -248,7 +248,7 @@ namespace form {
 				if (select_ + (page_ * pageRows) >= ary1.Size()) {
 					select_ = (ary1.Size() - 1) % pageRows;
 				}
-				if (canvas_.CheckKeyPulse(1048576)) {
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					TrainingData.RemoveNew();
 					// The index uses a page size of 5 here, while the bounds check above
 					// multiplies by pageRows; these agree only on full pages.
@@ -264,10 +264,10 @@ namespace form {
 				}
 			} else if (type_ == TYPE_FAN_TRAINING_P) {
 				int size = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					select_ = (select_ - 1 + size) % size;
 				}
-				if (canvas_.CheckKeyRepeat(524288)) {
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 					select_ = (select_ + 1) % size;
 				}
 				int viewSize = 8;
@@ -277,7 +277,7 @@ namespace form {
 				if (scrollValue_ + viewSize <= select_) {
 					scrollValue_ = (select_ - viewSize) + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576)) {
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					PlayerData playerData = (PlayerData)ary1.ElementAt(select_);
 					TrainingData.TRA_PLAYER[value1_] = playerData.id_;
 					return Pop();
@@ -299,7 +299,7 @@ namespace form {
 					if (training_cnt == TRA_ANIME_TIME2[3] + 1) {
 						apdat_.PlaySe(22);
 					}
-					if (canvas_.CheckKeyPulse(1048576)) {
+					if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 						if (training_cnt >= TRA_ANIME_TIME2[0] && training_cnt < TRA_ANIME_TIME2[1]) {
 							// Confirm during the looping part snaps to offset TRA_AT[1] of the
 							// current cycle, or of the next cycle if that offset has passed,
@@ -341,10 +341,10 @@ namespace form {
 					if (type_ == TYPE_SUPERVISOR_DATA) {
 						int policyCount = SupervisorData.TRAINING_POLICY_STR.Length;
 						int beforeSelect = select_;
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = (select_ - 1 + policyCount) % policyCount;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % policyCount;
 						}
 						// The right soft label switches to 13 when the highlighted policy differs
@@ -356,7 +356,7 @@ namespace form {
 								SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[2], null, null);
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576) || apdat_.IsPushSoftLabel(13)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || apdat_.IsPushSoftLabel(13)) {
 							// Selecting the current policy just closes the screen; only a real
 							// change runs the event, ChangeTraining and the popup.
 							if (select_ != udat_.selectTrainingPolicy_) {
@@ -383,10 +383,10 @@ namespace form {
 					} else if (type_ == TYPE_SUPERVISOR_CHANGE) {
 						int beforeSelect = select_;
 						int size = ary1.Size();
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = (select_ - 1 + size) % size;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % size;
 						}
 						// Moving the cursor previews the highlighted coach's physical parameters.
@@ -394,7 +394,7 @@ namespace form {
 							SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
 							udat_.SetPlayerParam(supervisorData.paramPhysical_, supervisorData.paramPhysical_);
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							int supervisorId = udat_.selectSupervisorId_;
 							SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
 							if (supervisorId != supervisorData.id_) {
@@ -426,13 +426,13 @@ namespace form {
 							}
 							subForm_ = null;
 						}
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = ((select_ - 1) + 2) % 2;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							SupervisorData supervisorData = apdat_.svisorData_[udat_.selectSupervisorId_];
 							if (select_ == 0) {
 								apdat_.ExecEvent(112, null, null);
@@ -458,10 +458,10 @@ namespace form {
 						}
 						int beforeSelect = select_;
 						int size = ary1.Size();
-						if (canvas_.CheckKeyRepeat(131072)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
-						if (canvas_.CheckKeyRepeat(524288)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 							select_ = (select_ + 1) % size;
 						}
 						int viewSize = 5;
@@ -471,7 +471,7 @@ namespace form {
 						if (scrollValue_ + viewSize <= select_) {
 							scrollValue_ = (select_ - viewSize) + 1;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							TradeData.RemoveNew();
 							TradeData tradeData = (TradeData)ary1.ElementAt(select_);
 							PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
@@ -499,13 +499,13 @@ namespace form {
 							subForm_ = null;
 							return Pop();
 						}
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = ((select_ - 1) + 2) % 2;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							if (select_ == 0) {
 								TradeData tradeData = tradeData_;
 								// Money is checked before it is taken; if there is too little,
@@ -539,7 +539,7 @@ namespace form {
 								frame_++;
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || (kairo.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 							int feelPtEf = UserData.GetFeelPtEf(frame_ - SP_ANIME_TIME[0], SP_ANIME_TIME[1] - SP_ANIME_TIME[0]);
 							if (feelPtEf >= 100) {
 								for (int m = 0; m < UserData.NEGOTIATE_RESULT_TH.Length; m++) {
@@ -576,7 +576,7 @@ namespace form {
 						if (frame_ == 1) {
 							apdat_.PlayJingle(17);
 						}
-						if (frame_ >= 50 && canvas_.CheckKeyPulse(1048576)) {
+						if (frame_ >= 50 && canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							TradeData tradeData = tradeData_;
 							PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
 							// The fan gain from a completed trade is converted from the trade's
@@ -593,17 +593,17 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_EDITFORMATION_PRINT) {
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							return Pop();
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
 						}
 					} else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
 						int size = ary1.Size();
-						if (canvas_.CheckKeyRepeat(131072)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
-						if (canvas_.CheckKeyRepeat(524288)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 							select_ = (select_ + 1) % size;
 						}
 						int viewSize = 6;
@@ -613,7 +613,7 @@ namespace form {
 						if (scrollValue_ + viewSize <= select_) {
 							scrollValue_ = (select_ - viewSize) + 1;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							SubForm detailForm = new SubForm(TYPE_GAME_QUESTMATCH_LIST2);
 							detailForm.qmData_ = (QuestMatchData)ary1.ElementAt(select_);
 							QuestMatchData.RemoveNew();
@@ -623,20 +623,20 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_GAME_QUESTMATCH_LIST2) {
-						if (canvas_.CheckKeyRepeat(131072)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							scrollValue_ = AppData.ClampMin(scrollValue_ - 1, 0);
 						}
-						if (canvas_.CheckKeyRepeat(524288)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 							// The detail view has only two scroll positions, 0 and 1.
 							scrollValue_ = AppData.ClampMax(scrollValue_ + 1, 1);
 						}
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							page_ = ((page_ - 1 + 2) % 2);
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							page_ = (page_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							if (page_ == 0) {
 								QuestMatchData questMatchData = qmData_;
 								// A zero cost is let through explicitly, so a free match can be
@@ -658,10 +658,10 @@ namespace form {
 					} else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
 						int beforeSelect = select_;
 						int size = ary1.Size();
-						if (canvas_.CheckKeyRepeat(131072)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
-						if (canvas_.CheckKeyRepeat(524288)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 							select_ = (select_ + 1) % size;
 						}
 						int viewSize = 6;
@@ -685,7 +685,7 @@ namespace form {
 								textLay_.Flush();
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							TenantData.RemoveNew();
 							TenantData tenantData = (TenantData)ary1.ElementAt(select_);
 							if (type_ == TYPE_TENANT_STRENGTH) {
@@ -714,13 +714,13 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_TENANT_VAC2) {
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = ((select_ - 1) + 2) % 2;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							if (select_ == 0) {
 								Tenant tenant = udat_.tenants_[tenantId_];
 								TenantData tenantData = apdat_.tenantData_[tenantDataId_];
@@ -745,14 +745,14 @@ namespace form {
 						// At level 5 the cursor is locked, so the selection stays at its current
 						// value.
 						if (tenantData.lv_ < 5) {
-							if (canvas_.CheckKeyRepeat(65536)) {
+							if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 								select_ = ((select_ - 1) + 2) % 2;
 							}
-							if (canvas_.CheckKeyRepeat(262144)) {
+							if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 								select_ = (select_ + 1) % 2;
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							if (select_ == 0) {
 								if (!tenantData.IsStreangth()) {
 									return Pop();
@@ -804,7 +804,7 @@ namespace form {
 								UpdateMeterParam(frame_ - TLUP_ANIME_TIME2[2], meter + 2);
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							if (page_ == 0) {
 								// Confirm is ignored until the running meter animation has
 								// finished; the level goes up only when page 1 is confirmed.
@@ -820,7 +820,7 @@ namespace form {
 							}
 						}
 					} else if (type_ == TYPE_TENANT_INFO) {
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							return Pop();
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
@@ -834,13 +834,13 @@ namespace form {
 							return formMan_.Push(destructForm);
 						}
 					} else if (type_ == TYPE_TENANT_DESTRUCT) {
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = ((select_ - 1) + 2) % 2;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							Pop();
 							// Option 0 destroys the tenant; tenantId_ -1 means no tenant is
 							// assigned, so nothing is destroyed.
@@ -852,7 +852,7 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_TEAM_INFO) {
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							return Pop();
 						} else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
@@ -880,12 +880,12 @@ namespace form {
 						maxPrice = AppData.ClampMax(maxPrice, 20000);
 						maxPrice -= maxPrice % 1000;
 						int beforePrice = udat_.ticketPrice_;
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							// Left raises the price and right lowers it, in steps of 1000 between
 							// 1000 and the cap.
 							udat_.ticketPrice_ = AppData.ClampMax(udat_.ticketPrice_ + 1000, maxPrice);
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							udat_.ticketPrice_ = AppData.ClampMin(udat_.ticketPrice_ - 1000, standartPriceMin);
 						}
 						if (beforePrice != udat_.ticketPrice_) {
@@ -905,7 +905,7 @@ namespace form {
 								SetTicketWindowBtmMsg("高すぎです！");
 							}
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							dialog_ = MakeDialog(LT("チケットの価格は\n<0>でよろしいですか", YEN("円", udat_.ticketPrice_)), BUTTONSTR_HAI_IIE);
 							return Push(dialog_);
 						} else if (apdat_.IsPushSoftLabel(2)) {
@@ -924,23 +924,23 @@ namespace form {
 						apdat_.frmGame_.SetAllDraw();
 						return Pop();
 					} else if (type_ == TYPE_NEWGAME) {
-						if (canvas_.CheckKeyRepeat(131072)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + 4) % 4;
 						}
-						if (canvas_.CheckKeyRepeat(524288)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 							select_ = (select_ + 1) % 4;
 						}
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							// Left and right cycle through the 8 uniforms and move the cursor to
 							// the uniform row, row 2.
 							udat_.selectUniform_ = ((udat_.selectUniform_ - 1) + 8) % 8;
 							select_ = 2;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							udat_.selectUniform_ = (udat_.selectUniform_ + 1) % 8;
 							select_ = 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							TeamData t_data = apdat_.tData_[0];
 							if (select_ == 0) {
 								try {
@@ -1015,13 +1015,13 @@ namespace form {
 						}
 					} else if (type_ == TYPE_HUMANR_PLAYER) {
 						formMan_.DrawAllForms();
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = ((select_ - 1) + 2) % 2;
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							select_ = (select_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							if (select_ == 0) {
 								// More than 11 squad members forces the dismissal screen before
 								// the new player can be added.
@@ -1042,13 +1042,13 @@ namespace form {
 						udat_.Init_bus();
 						return Pop();
 					} else if (type_ == TYPE_INCOME) {
-						if (canvas_.CheckKeyRepeat(65536)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							page_ = ((page_ - 1 + 2) % 2);
 						}
-						if (canvas_.CheckKeyRepeat(262144)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_6)) {
 							page_ = (page_ + 1) % 2;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							return Pop();
 						}else if (apdat_.IsPushSoftLabel(2)) {
 							return Pop();
@@ -1059,10 +1059,10 @@ namespace form {
 						}
 					} else if (type_ == TYPE_FANBONUS_HISTORY) {
 						int size = ary1.Size();
-						if (canvas_.CheckKeyRepeat(131072)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
-						if (canvas_.CheckKeyRepeat(524288)) {
+						if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 							select_ = (select_ + 1) % size;
 						}
 						int viewSize = 9;
@@ -1072,7 +1072,7 @@ namespace form {
 						if (scrollValue_ + viewSize <= select_) {
 							scrollValue_ = (select_ - viewSize) + 1;
 						}
-						if (canvas_.CheckKeyPulse(1048576)) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							FanBonusData fanBonusData = (FanBonusData)ary1.ElementAt(select_);
 							if (fanBonusData.state_ == 0) {
 								apdat_.ExecEvent(190, null, null);
@@ -1087,7 +1087,7 @@ namespace form {
 						apdat_.resCom2_.seb[60].Frame();
 						// The bus scene lasts 12 frames per squad member plus 20, or ends earlier
 						// on confirm; it then swaps itself for the to-match screen.
-						if (frame_ >= (udat_.memberPDataist_.Size() * 12) + 20 || canvas_.CheckKeyPulse(1048576)) {
+						if (frame_ >= (udat_.memberPDataist_.Size() * 12) + 20 || canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							apdat_.frmGame_.SetBattleData();
 							int matchInfoJoin = udat_.GetMatchInfoJoin();
 							if (matchInfoJoin == 0 && !apdat_.CheckAlreadyEvent(176)) {
@@ -1100,7 +1100,7 @@ namespace form {
 						formMan_.DrawAllForms();
 						// Confirm is ignored for the first 5 frames, so that one press does not
 						// skip both the bus screen and this screen.
-						if (canvas_.CheckKeyPulse(1048576) && frame_ >= 5) {
+						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) && frame_ >= 5) {
 							apdat_.camera.SaveMapMainBasePos();
 							formMan_.ChangeCurrentForm(apdat_.frmSoccer_);
 						}

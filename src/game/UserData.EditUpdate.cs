@@ -26,7 +26,7 @@ namespace game
 			{
 				if (!isSoccerForm)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 					{
 						// The non-soccer menu is laid out three per row; at a row's left edge it
 						// wraps to the right end of the same row, otherwise it steps back through
@@ -40,7 +40,7 @@ namespace game
 							et_cur[0] = (et_cur[0] - 1 + MENU_STR.Length) % MENU_STR.Length;
 						}
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 					{
 						if (et_cur[0] % 3 == 2)
 						{
@@ -51,7 +51,7 @@ namespace game
 							et_cur[0] = (et_cur[0] + 1 + MENU_STR.Length) % MENU_STR.Length;
 						}
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 					{
 						if (et_cur[0] == 4)
 						{
@@ -106,14 +106,14 @@ namespace game
 					{
 						et_cur[0] = 1;
 					}
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 					{
 						if (et_cur[0] >= 2)
 						{
 							et_cur[0] = 1;
 						}
 					}
-					if (canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 					{
 						if (et_cur[0] == 0)
 						{
@@ -124,14 +124,14 @@ namespace game
 							et_cur[0] = 2;
 						}
 					}
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 					{
 						if (et_cur[0] >= 3)
 						{
 							et_cur[0]--;
 						}
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 					{
 						if (et_cur[0] == 1)
 						{
@@ -142,7 +142,7 @@ namespace game
 							et_cur[0]++;
 						}
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 					{
 						if (et_cur[0] == 0)
 						{
@@ -176,14 +176,14 @@ namespace game
 				// within a window of n = 3 visible rows.
 				int sz = editTest_formation.Size();
 				int pre_ = et_cur[1];
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					if (et_cur[1] / 3 > 0)
 					{
 						et_cur[1] -= 3;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 				{
 					// Moving down clamps to the last item; if the clamp leaves the cursor on the
 					// same row (a short final row), the move is cancelled and the cursor is
@@ -200,14 +200,14 @@ namespace game
 						et_cur[1] = j;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					if (et_cur[1] % 3 != 0)
 					{
 						et_cur[1]--;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 				{
 					if (et_cur[1] % 3 != 2)
 					{
@@ -244,7 +244,7 @@ namespace game
 						form.SetSoftLabel(AppData.softLabels_[13], AppData.softLabels_[2], null, null);
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || apdat_.IsPushSoftLabel(13))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || apdat_.IsPushSoftLabel(13))
 				{
 					ChangeEditPhase(5, isSoccerForm);
 				}
@@ -263,14 +263,14 @@ namespace game
 			{
 				// Field cells are encoded as row*10 + column, with rows 0..8 and columns 0..8; for
 				// example 47 is row 4, column 7, and it matches fm_[i][0]==4, fm_[i][1]==7.
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					if (et_cur[2] / 10 > 0)
 					{
 						et_cur[2] -= 10;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 				{
 					if (et_cur[2] + 10 < 90)
 					{
@@ -279,21 +279,21 @@ namespace game
 				}
 				// Key 65536 raises the column and 262144 lowers it on the field grid, the reverse
 				// of the list screens.
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					if (et_cur[2] % 10 != 8)
 					{
 						et_cur[2]++;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 				{
 					if (et_cur[2] % 10 != 0)
 					{
 						et_cur[2]--;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					et_cur[3] = et_cur[2];
 					ChangeEditPhase(3, isSoccerForm);
@@ -305,35 +305,35 @@ namespace game
 			}
 			else if (phase_ == 3)
 			{
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					if (et_cur[3] / 10 > 0)
 					{
 						et_cur[3] -= 10;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 				{
 					if (et_cur[3] + 10 < 90)
 					{
 						et_cur[3] += 10;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					if (et_cur[3] % 10 != 8)
 					{
 						et_cur[3]++;
 					}
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 				{
 					if (et_cur[3] % 10 != 0)
 					{
 						et_cur[3]--;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					FormationData fdat = (FormationData)editTest_formation.ElementAt(et_cur[1]);
 					int[][] fm_ = fdat.formation_;
@@ -420,15 +420,15 @@ namespace game
 			{
 				// The type cursor wraps within three choices, which index FORMATIONTYPE_STR.
 				int sz = 3;
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					et_cur[4] = (et_cur[4] - 1 + sz) % sz;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 				{
 					et_cur[4] = (et_cur[4] + 1 + sz) % sz;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || apdat_.IsPushSoftLabel(13))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE) || apdat_.IsPushSoftLabel(13))
 				{
 					// 全体保存
 					FormationData fdat = (FormationData)editTest_formation.ElementAt(et_cur[1]);
@@ -468,7 +468,7 @@ namespace game
 					j = editTest_team[et_cur[5] / 10].Size() - 1;
 					et_cur[5] = et_cur[5] / 10 * 10 + j;
 				}
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					int a = et_cur[5] / 10;
 					et_cur[5] = et_cur[5] % 10;
@@ -477,14 +477,14 @@ namespace game
 					et_cur[5] = (et_cur[5] - 1 + editTest_team[a].Size()) % editTest_team[a].Size();
 					et_cur[5] = et_cur[5] + a * 10;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 				{
 					int a = et_cur[5] / 10;
 					et_cur[5] = et_cur[5] % 10;
 					et_cur[5] = (et_cur[5] + 1 + editTest_team[a].Size()) % editTest_team[a].Size();
 					et_cur[5] = et_cur[5] + a * 10;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					int newteam = et_cur[5] % 10;
 					et_cur[5] = et_cur[5] / 10;
@@ -496,7 +496,7 @@ namespace game
 					}
 					et_cur[5] += newteam;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 				{
 					int newteam = et_cur[5] % 10;
 					et_cur[5] = et_cur[5] / 10;
@@ -508,7 +508,7 @@ namespace game
 					}
 					et_cur[5] += newteam;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					int[] i = (int[])editTest_team[et_cur[5] / 10].ElementAt(et_cur[5] % 10);
 					// Slot entry [2] is an index into memberPDataist_, and -1 marks an empty slot,
@@ -533,21 +533,21 @@ namespace game
 			}
 			else if (phase_ == 7)
 			{
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					int a = et_cur[6] / 10;
 					et_cur[6] = et_cur[6] % 10;
 					et_cur[6] = (et_cur[6] - 1 + editTest_team[a].Size()) % editTest_team[a].Size();
 					et_cur[6] = et_cur[6] + a * 10;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_8))
 				{
 					int a = et_cur[6] / 10;
 					et_cur[6] = et_cur[6] % 10;
 					et_cur[6] = (et_cur[6] + 1 + editTest_team[a].Size()) % editTest_team[a].Size();
 					et_cur[6] = et_cur[6] + a * 10;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					int newteam = et_cur[6] % 10;
 					et_cur[6] = et_cur[6] / 10;
@@ -559,7 +559,7 @@ namespace game
 					}
 					et_cur[6] += newteam;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_6))
 				{
 					int newteam = et_cur[6] % 10;
 					et_cur[6] = et_cur[6] / 10;
@@ -571,7 +571,7 @@ namespace game
 					}
 					et_cur[6] = et_cur[6] + newteam;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					int[] i = (int[])editTest_team[et_cur[6] / 10].ElementAt(et_cur[6] % 10);
 					if (i[2] != -1)
@@ -630,11 +630,11 @@ namespace game
 			}
 			else if (phase_ == 14)
 			{
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					ChangeEditPhase(16, isSoccerForm);
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					ChangeEditPhase(16, isSoccerForm);
 				}
