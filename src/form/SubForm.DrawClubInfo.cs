@@ -955,7 +955,7 @@ namespace form {
 
 				lx = 14;
 				ly = 67;
-				for (int i = scrollValue_; i < ary1.Size(); i++) {
+				for (int i = scrollValue_; i < listItems_.Size(); i++) {
 					int j = i - scrollValue_;
 					if (j >= 9) {
 						break;
@@ -964,7 +964,7 @@ namespace form {
 					LIx_1 = lx;
 					LIy_1 = ly + 16 * j;
 
-					FanBonusData data = (FanBonusData)ary1.ElementAt(i);
+					FanBonusData data = (FanBonusData)listItems_.ElementAt(i);
 
 					g.SetColor(Graphics.GetColorOfRGB(222, 234, 225));
 					g.DrawLine(LIx_1, LIy_1, LIx_1 + 211 - 1, LIy_1, 1.0F);
@@ -1022,7 +1022,7 @@ namespace form {
 				g.SetColor(Graphics.GetColorOfRGB(222, 234, 225));
 				g.DrawLine(90, 68, 90, 210, 1.0F);
 
-				apdat_.DrawVerticalScroll2(g, lx + 214, ly - 5, 3, 154, scrollValue_, ary1.Size() - 1, 9);
+				apdat_.DrawVerticalScroll2(g, lx + 214, ly - 5, 3, 154, scrollValue_, listItems_.Size() - 1, 9);
 
 			} else if (type_ == TYPE_GAME_BUS) {
 				//移動中

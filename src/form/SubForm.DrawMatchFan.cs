@@ -467,14 +467,14 @@ namespace form
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 92);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				drawX = 24;
-				for (int i = this.scrollValue_; i < this.ary1.Size(); i++)
+				for (int i = this.scrollValue_; i < this.listItems_.Size(); i++)
 				{
 					int row = i - this.scrollValue_;
 					if (row >= 5)
 					{
 						break;
 					}
-					FanActData fanAct = (FanActData)this.ary1.ElementAt(i);
+					FanActData fanAct = (FanActData)this.listItems_.ElementAt(i);
 					drawY = baseY + 15 + row * 17;
 					if (i == this.select_)
 					{
@@ -536,8 +536,8 @@ namespace form
 						this.apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 6), (float)(drawY + 9), this.apdat_.resCom2_.img, -1);
 					}
 				}
-				this.apdat_.DrawVerticalScroll2(g, 226, 64, 3, 93, this.scrollValue_, this.ary1.Size() - 1, 5);
-				FanActData selectedAct = (FanActData)this.ary1.ElementAt(this.select_);
+				this.apdat_.DrawVerticalScroll2(g, 226, 64, 3, 93, this.scrollValue_, this.listItems_.Size() - 1, 5);
+				FanActData selectedAct = (FanActData)this.listItems_.ElementAt(this.select_);
 				baseY = 151;
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 63);
 				this.Draw_fanActBack(g, selectedAct.icon_, 18, 166);
@@ -699,7 +699,7 @@ namespace form
 				this.Draw_fanActBack(g, fanAct.icon_, baseX, baseY);
 				for (int i = 0; i < 6; i++)
 				{
-					PlayerData playerData = (PlayerData)this.ary1.ElementAt(i);
+					PlayerData playerData = (PlayerData)this.listItems_.ElementAt(i);
 					drawX = 41 + 17 * i;
 					if (i / 3 == 1)
 					{
@@ -818,14 +818,14 @@ namespace form
 				this.apdat_.DrawBox(g, 15, baseY, 224, baseY + 109);
 				g.SetColor(SubForm.SC_WINDOW_BLACK);
 				drawX = 24;
-				for (int i = this.scrollValue_; i < this.ary1.Size(); i++)
+				for (int i = this.scrollValue_; i < this.listItems_.Size(); i++)
 				{
 					int row = i - this.scrollValue_;
 					if (row >= 6)
 					{
 						break;
 					}
-					SponsorData sponsorData = (SponsorData)this.ary1.ElementAt(i);
+					SponsorData sponsorData = (SponsorData)this.listItems_.ElementAt(i);
 					drawY = baseY + 15 + row * 17;
 					if (i == this.select_)
 					{
@@ -895,7 +895,7 @@ namespace form
 						this.apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 6), (float)(drawY + 9), this.apdat_.resCom2_.img, -1);
 					}
 				}
-				this.apdat_.DrawVerticalScroll2(g, 226, 70, 3, 109, this.scrollValue_, this.ary1.Size() - 1, 6);
+				this.apdat_.DrawVerticalScroll2(g, 226, 70, 3, 109, this.scrollValue_, this.listItems_.Size() - 1, 6);
 				baseX = 33;
 				if (MyFormBase.En())
 				{
@@ -903,7 +903,7 @@ namespace form
 				}
 				baseY = 171;
 				this.apdat_.DrawBox(g, 15, baseY + 3, 224, baseY + 3 + 40 - 3);
-				SponsorData selectedSponsor = (SponsorData)this.ary1.ElementAt(this.select_);
+				SponsorData selectedSponsor = (SponsorData)this.listItems_.ElementAt(this.select_);
 				g.SetColor(SubForm.SC_WINDOW_BLUE);
 				if (MyFormBase.En())
 				{

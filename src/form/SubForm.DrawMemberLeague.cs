@@ -482,15 +482,15 @@ public partial class SubForm : MyFormBase {
 					}
 				}
 			} else if(page_==2) {
-				// ary1 holds scorer names and ary2 holds records of {goals, team index}. Both are
+				// listItems_ holds scorer names and scorerRecords_ holds records of {goals, team index}. Both are
 				// read at the same index, so they must stay in step.
-				for(int i=scrollValue_; i<ary1.Size(); i++) {
+				for(int i=scrollValue_; i<listItems_.Size(); i++) {
 					int idx=i-scrollValue_;
 					if(idx>6) {
 						break;
 					}
-					string text=(string)ary1.ElementAt(i);
-					int[] rec=(int[])ary2.ElementAt(i);
+					string text=(string)listItems_.ElementAt(i);
+					int[] rec=(int[])scorerRecords_.ElementAt(i);
 					data.TeamData team=apdat_.tData_[rec[1]];
 					px=x;
 					py=69+idx*rowH;
@@ -593,17 +593,17 @@ public partial class SubForm : MyFormBase {
 				// Passes the highest scroll index (count - 1) and a visible span of 6.
 				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,146,scrollValue_,udat_.league_dispOlder_.Length-1,6);
 			} else {
-				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,146,scrollValue_,ary1.Size()-1,6);
+				apdat_.DrawVerticalScroll2(g,x+207,y+3,3,146,scrollValue_,listItems_.Size()-1,6);
 			}
 			surface.GameView.AddTouch(AppData.Ok,TouchOption.Create(AppData.Ok));
 		} else if(type_==TYPE_LEAGUESELECT2) {
-			if(ary1.Size()>1) {
-				apdat_.DrawWindow(g,228,DEF_WSIZE_H1,0,LT("リーグ戦 <0>/<1>",(page_+1)+"\t"+ary1.Size()));
+			if(listItems_.Size()>1) {
+				apdat_.DrawWindow(g,228,DEF_WSIZE_H1,0,LT("リーグ戦 <0>/<1>",(page_+1)+"\t"+listItems_.Size()));
 			} else {
 				apdat_.DrawWindow(g,228,DEF_WSIZE_H1,0,"リーグ戦");
 			}
 			apdat_.DrawBox(g,15,55,240-15,253-52);
-			if(ary1.Size()>1) {
+			if(listItems_.Size()>1) {
 				surface.GameView.AddTouch(g,AppData.Left,44-frame_%20/5,37,apdat_.resCom2_.seb[24],0,16);
 				surface.GameView.AddTouch(g,AppData.Left,193+frame_%20/5,37,apdat_.resCom2_.seb[24],1,18);
 			}
@@ -611,7 +611,7 @@ public partial class SubForm : MyFormBase {
 			x=20;
 			y=63;
 
-			data.LeagueData ld=(data.LeagueData)ary1.ElementAt(page_);
+			data.LeagueData ld=(data.LeagueData)listItems_.ElementAt(page_);
 			// scrollValue_ switches between the overview (0) and the list of participating teams
 			// (any other value).
 			if(scrollValue_==0) {

@@ -613,7 +613,7 @@ namespace form
 				int sph = 18;
 				int spspc = 0;
 				// Up to 8 rows are shown, starting at scrollValue_.
-				for(int i = scrollValue_; i < ary1.Size(); i++)
+				for(int i = scrollValue_; i < listItems_.Size(); i++)
 				{
 					int dispi = i - scrollValue_;
 					if(dispi >= 8)
@@ -621,7 +621,7 @@ namespace form
 						break;
 					}
 					IsAri = false;
-					PlayerData listP = (PlayerData) ary1.ElementAt(i);
+					PlayerData listP = (PlayerData) listItems_.ElementAt(i);
 					int listIdx = udat_.memberPDataist_.IndexOf(listP);
 					// A player in the first 11 places of the member list counts as a starter.
 					// IndexOf returns -1 for a player not in the list, and -1 is also below 11, so
@@ -682,9 +682,9 @@ namespace form
 				}
 				surface.GameView.AddTouch(g, 24, spx + spw / 2, spy - 13, apdat_.resCom2_.seb[24], 0, 17, TouchOption.Create(2).Margin(30, 30, 60, 5));
 				surface.GameView.AddTouch(g, 24, spx + spw / 2, spy + sph * 7 + 13, apdat_.resCom2_.seb[24], 1, 19, TouchOption.Create(2).Margin(30, 30, 5, 60));
-				apdat_.DrawVerticalScroll2(g, spx + 56 + 7 + 1 + 2, spy, 3, 145, scrollValue_, ary1.Size() - 1, 8);
-				// select_ must be a valid index into ary1, so this branch needs a non-empty list.
-				PlayerData p = (PlayerData) ary1.ElementAt(select_);
+				apdat_.DrawVerticalScroll2(g, spx + 56 + 7 + 1 + 2, spy, 3, 145, scrollValue_, listItems_.Size() - 1, 8);
+				// select_ must be a valid index into listItems_, so this branch needs a non-empty list.
+				PlayerData p = (PlayerData) listItems_.ElementAt(select_);
 				IsAri = false;
 				int listid = udat_.memberPDataist_.IndexOf(p);
 				if(listid < 11)

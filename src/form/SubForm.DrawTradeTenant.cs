@@ -438,7 +438,7 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
 
     int aryh = 23;
 
-    for (int hi = scrollValue_; hi < ary1.Size(); hi++)
+    for (int hi = scrollValue_; hi < listItems_.Size(); hi++)
     {
         int hip = hi - scrollValue_;
         if (hip >= 6)
@@ -448,7 +448,7 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
         c = x;
         r = 69 + hip * aryh;
 
-        QuestMatchData qmd = (QuestMatchData)ary1.ElementAt(hi);
+        QuestMatchData qmd = (QuestMatchData)listItems_.ElementAt(hi);
 
 
 
@@ -518,7 +518,7 @@ else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
 
 
     apdat_.DrawVerticalScroll2(g, x + 207, y + 3, 3, 146, scrollValue_,
-                               ary1.Size() - 1, 6);
+                               listItems_.Size() - 1, 6);
 }
 else if (type_ == TYPE_GAME_QUESTMATCH_LIST2) {
     apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, ("カップ戦") ) ;
@@ -828,7 +828,7 @@ else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
 
 
     x = 24 ;
-    for (int hi = scrollValue_; hi < ary1.Size(); hi++)
+    for (int hi = scrollValue_; hi < listItems_.Size(); hi++)
     {
         int hip =  hi - scrollValue_;
 
@@ -839,7 +839,7 @@ else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
 
         r = y + 15 + hip * 17;
 
-        TenantData td = (TenantData)ary1.ElementAt(hi);
+        TenantData td = (TenantData)listItems_.ElementAt(hi);
         Draw_tenantBuildIcon(g, td.icon_, x, r);
 
 
@@ -976,7 +976,7 @@ else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
 
     apdat_.DrawVerticalScroll2(g, 226, 64, 3, 110, 
                            scrollValue_, 
-                           ary1.Size() - 1  , 6
+                           listItems_.Size() - 1  , 6
         );
 
     x = 33 ;
@@ -986,7 +986,7 @@ else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
     apdat_.DrawBox(g, 15, y, 224, y + 46);
 
 
-    TenantData selectedTd = (TenantData)ary1.ElementAt(select_);
+    TenantData selectedTd = (TenantData)listItems_.ElementAt(select_);
 
     if (!selectedTd.IsTAreaOrStadiumTenant())
     {

@@ -309,14 +309,14 @@ namespace form
 			{
 				// The page count is (size-1)/5+1, five rows to a page. For 11 items that gives 3
 				// pages. An empty list still gives 1.
-				apdat_.DrawWindow(g, DEF_WSIZE_W6, 182, 0, string.Concat(new object[]{MyFormBase.LT("練習リスト"), " ", page_ + 1, "/", (ary1.Size() - 1) / 5 + 1}));
+				apdat_.DrawWindow(g, DEF_WSIZE_W6, 182, 0, string.Concat(new object[]{MyFormBase.LT("練習リスト"), " ", page_ + 1, "/", (listItems_.Size() - 1) / 5 + 1}));
 				if (page_ > 0)
 				{
 					surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 47, apdat_.resCom2_.seb[24], 0, 16);
 				}
 				// Only the arrows that lead somewhere are registered: left when past the first
 				// page, right before the last. The x offset of frame_%20/5 nudges them to animate.
-				if (page_ < (ary1.Size() - 1) / 5)
+				if (page_ < (listItems_.Size() - 1) / 5)
 				{
 					surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 47, apdat_.resCom2_.seb[24], 1, 18);
 				}
@@ -330,14 +330,14 @@ namespace form
 				drawX = 23;
 				// Rows run from the page's first item and stop at 5 rows or the end of the list.
 				// The touch id carries the row, not the absolute index.
-				for (int i = 5 * page_; i < ary1.Size(); i++)
+				for (int i = 5 * page_; i < listItems_.Size(); i++)
 				{
 					int row = i - 5 * page_;
 					if (row >= 5)
 					{
 						break;
 					}
-					data.TrainingData training = (data.TrainingData)ary1.ElementAt(i);
+					data.TrainingData training = (data.TrainingData)listItems_.ElementAt(i);
 					drawY = posY + 15 + row * 17;
 					Draw_trainingIcon(g, training.icon_, drawX, drawY);
 					// select_ is relative to the page. The absolute index is select_ + page_*5.
@@ -372,7 +372,7 @@ namespace form
 				apdat_.DrawBox(g, 14, posY, 222, posY + 45);
 				// This assumes select_ + page_*5 is a valid index. An empty list or a selection
 				// past the last item on the final page would throw here.
-				data.TrainingData selected = (data.TrainingData)ary1.ElementAt(select_ + page_ * 5);
+				data.TrainingData selected = (data.TrainingData)listItems_.ElementAt(select_ + page_ * 5);
 				for (int i = 0; i < 5; i++)
 				{
 					// Five effect cells in a grid two rows tall, filled column by column. i/2
@@ -584,7 +584,7 @@ namespace form
 				else if (type_ == TYPE_SUPERVISOR_DATA || type_ == TYPE_SUPERVISOR_CHANGE)
 				{
 					// Type 50 shows the current coach, with a policy selector.
-					// TYPE_SUPERVISOR_CHANGE pages through candidates in ary1, with select_ as the
+					// TYPE_SUPERVISOR_CHANGE pages through candidates in listItems_, with select_ as the
 					// candidate index.
 					if (type_ == TYPE_SUPERVISOR_DATA)
 					{
@@ -594,7 +594,7 @@ namespace form
 					{
 						// The tab in the string splits it into the <0> and <1> arguments for LT,
 						// so the title reads index/total.
-						apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, MyFormBase.LT("監督 <0>/<1>", string.Concat((object)(select_ + 1), (object)"\t", (object)ary1.Size())));
+						apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, MyFormBase.LT("監督 <0>/<1>", string.Concat((object)(select_ + 1), (object)"\t", (object)listItems_.Size())));
 						surface.GameView.AddTouch(g, 1, 44 - frame_ % 20 / 5, 37, apdat_.resCom2_.seb[24], 0, 16);
 						surface.GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 37, apdat_.resCom2_.seb[24], 1, 18);
 					}
@@ -606,7 +606,7 @@ namespace form
 					}
 					else if (type_ == TYPE_SUPERVISOR_CHANGE)
 					{
-						supervisor = (data.SupervisorData)ary1.ElementAt(select_);
+						supervisor = (data.SupervisorData)listItems_.ElementAt(select_);
 					}
 					posX = 23;
 					posY = 62;
@@ -883,14 +883,14 @@ namespace form
 					g.SetColor(SC_WINDOW_BLACK);
 					// Shows up to 5 rows starting at scrollValue_. Here select_ and the touch id
 					// are absolute list indexes, unlike the paged training list.
-					for (int i = scrollValue_; i < ary1.Size(); i++)
+					for (int i = scrollValue_; i < listItems_.Size(); i++)
 					{
 						int row = i - scrollValue_;
 						if (row >= 5)
 						{
 							break;
 						}
-						data.TradeData trade = (data.TradeData)ary1.ElementAt(i);
+						data.TradeData trade = (data.TradeData)listItems_.ElementAt(i);
 						data.PlayerData player = apdat_.pData_[trade.playerDataId_];
 						drawX = 26;
 						drawY = posY + row * 17;
@@ -940,13 +940,13 @@ namespace form
 							apdat_.resCom2_.seb[60].Draw(g, (float)(drawX - 8), (float)(drawY + 9), apdat_.resCom2_.img, -1);
 						}
 					}
-					apdat_.DrawVerticalScroll2(g, 225, 64, 3, 96, scrollValue_, ary1.Size() - 1, 5);
+					apdat_.DrawVerticalScroll2(g, 225, 64, 3, 96, scrollValue_, listItems_.Size() - 1, 5);
 					posX = 29;
 					posY = 168;
 					apdat_.DrawBox(g, 16, posY - 16, 223, posY - 16 + 66);
 					// The detail panel assumes select_ is a valid index in a list that is not
 					// empty.
-					data.TradeData selectedTrade = (data.TradeData)ary1.ElementAt(select_);
+					data.TradeData selectedTrade = (data.TradeData)listItems_.ElementAt(select_);
 					data.PlayerData selectedPlayer = apdat_.pData_[selectedTrade.playerDataId_];
 					g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(223, 248, 200));
 					g.FillRect(20f, 170f, 111f, 16f);

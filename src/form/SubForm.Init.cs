@@ -225,11 +225,11 @@ namespace form
 					|| type_ == TYPE_MEMBERINFO2 || type_ == TYPE_MEMBERINFO_DISMISSAL)
 			{
 				//	確定
-				ary1	=	new Vector();
+				listItems_	=	new Vector();
 				for (int i = 0 ; i < udat_.memberPDataist_.Size() ; i++)
 				{
 					data.PlayerData pdat	=	(data.PlayerData)(udat_.memberPDataist_.ElementAt(i));
-					ary1.AddElement(pdat);
+					listItems_.AddElement(pdat);
 				}
 				
 				if (type_ == TYPE_MEMBERINFO_BENCH)
@@ -241,18 +241,18 @@ namespace form
 					int pid	=	playerData_.id_;
 					// Only the first 11 members are checked. Every one of them whose id differs
 					// from the chosen player is dropped, while members past the eleventh stay in
-					// ary1.
+					// listItems_.
 					for (int i = 0 ; i < 11 ; i++)
 					{
 						data.PlayerData pdat	=	(data.PlayerData)(udat_.memberPDataist_.ElementAt(i));
 						if (pdat.id_ != pid)
 						{
-							ary1.RemoveElement(pdat);
+							listItems_.RemoveElement(pdat);
 						}
 					}
 					// Reached only when nothing is left, which raises event 11 and closes the
 					// form.
-					if (ary1.Size() == 0)
+					if (listItems_.Size() == 0)
 					{
 						apdat_.ExecEvent(11, null, null);
 						return Pop();
@@ -290,32 +290,32 @@ namespace form
 					return Pop();
 				}
 				
-				ary1	=	new Vector();
-				ary2	=	new Vector();
-				data.TeamData.SetScoreRanking(ldat, ary1, ary2);
+				listItems_	=	new Vector();
+				scorerRecords_	=	new Vector();
+				data.TeamData.SetScoreRanking(ldat, listItems_, scorerRecords_);
 			}
 			else if (type_ == TYPE_LEAGUESELECT2)
 			{
-				ary1	=	new Vector();
-				// Leagues are added from the highest index down, so ary1[0] is the last available
+				listItems_	=	new Vector();
+				// Leagues are added from the highest index down, so listItems_[0] is the last available
 				// league, and its explanation is laid out below.
 				for (int i = apdat_.leagueData_.Length - 1; i >= 0; i--)
 				{
 					data.LeagueData ldat	=	apdat_.leagueData_[i];
 					if (ldat.state_ == 1)
 					{
-						ary1.AddElement(ldat);
+						listItems_.AddElement(ldat);
 					}
 				}
 				// With no available league, a message dialog is pushed and this form pops itself.
-				if (ary1.Size() == 0)
+				if (listItems_.Size() == 0)
 				{
 					Push(MakeDialog("リーグが存在しません"));
 					return	Pop();
 				}
-				for (int i = 0 ; i < ary1.Size() ; i++)
+				for (int i = 0 ; i < listItems_.Size() ; i++)
 				{
-					data.LeagueData ldat	=	(data.LeagueData)ary1.ElementAt(i);
+					data.LeagueData ldat	=	(data.LeagueData)listItems_.ElementAt(i);
 					if (ldat.id_ == 1)
 					{
 						// Each league id from 1 to 4 triggers its own intro event once, the first
@@ -347,7 +347,7 @@ namespace form
 						}
 					}
 				}
-				data.LeagueData firstLeague	=	(data.LeagueData)ary1.ElementAt(0);
+				data.LeagueData firstLeague	=	(data.LeagueData)listItems_.ElementAt(0);
 				textLay_	=	new TextLayout(false, true);
 				firstLeague.SetLeagueInfoExplain(textLay_);
 			}
@@ -452,7 +452,7 @@ namespace form
 			}
 			else if (type_ == TYPE_FAN_FANACT)
 			{
-				ary1	=	new Vector();
+				listItems_	=	new Vector();
 				for (int i = 0 ; i < apdat_.fanActData_.Length ; i++)
 				{
 					data.FanActData fad	=	apdat_.fanActData_[i];
@@ -460,9 +460,9 @@ namespace form
 					{
 						continue;
 					}
-					ary1.AddElement(fad);
+					listItems_.AddElement(fad);
 				}
-				if (ary1.Size() == 0)
+				if (listItems_.Size() == 0)
 				{
 					Push(MakeDialog("項目がありません。"));
 					return	Pop();
@@ -538,30 +538,30 @@ namespace form
 					}
 				}
 				
-				ary1	=	new Vector();
+				listItems_	=	new Vector();
 				// Only the first 11 members are copied, so memberPDataist_ must hold at least 11
 				// players.
 				for (int i = 0 ; i < 11 ; i++)
 				{
-					ary1.AddElement(udat_.memberPDataist_.ElementAt(i));
+					listItems_.AddElement(udat_.memberPDataist_.ElementAt(i));
 				}
 				// Swaps each slot with a random one to shuffle the eleven players. The j == i case
 				// is skipped because swapping a slot with itself does nothing.
-				for (int i = 0 ; i < ary1.Size() ; i++)
+				for (int i = 0 ; i < listItems_.Size() ; i++)
 				{
-					data.PlayerData pdat	=	(data.PlayerData)ary1.ElementAt(i);
-					int j	=	game.GameUtil.Random(ary1.Size());
+					data.PlayerData pdat	=	(data.PlayerData)listItems_.ElementAt(i);
+					int j	=	game.GameUtil.Random(listItems_.Size());
 					if (j == i)
 					{
 						continue;
 					}
-					ary1.SetElementAt(ary1.ElementAt(j), i);
-					ary1.SetElementAt(pdat, j);
+					listItems_.SetElementAt(listItems_.ElementAt(j), i);
+					listItems_.SetElementAt(pdat, j);
 				}
 			}
 			else if (type_ == TYPE_FAN_SPONSOR)
 			{
-				ary1	=	new Vector();
+				listItems_	=	new Vector();
 				for (int i = 0 ; i < apdat_.sponsorData_.Length ; i++)
 				{
 					data.SponsorData sdat	=	apdat_.sponsorData_[i];
@@ -571,7 +571,7 @@ namespace form
 					}
 					if (sdat.state_ == 1)
 					{
-						ary1.AddElement(apdat_.sponsorData_[i]);
+						listItems_.AddElement(apdat_.sponsorData_[i]);
 					}
 				}
 				// Two passes: all state-1 sponsors are listed first, then the state-2 ones.
@@ -584,7 +584,7 @@ namespace form
 					}
 					if (sdat.state_ == 2)
 					{
-						ary1.AddElement(apdat_.sponsorData_[i]);
+						listItems_.AddElement(apdat_.sponsorData_[i]);
 					}
 				}
 			}
@@ -606,7 +606,7 @@ namespace form
 			}
 			else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC)
 			{
-			 	ary1	=	new Vector();
+			 	listItems_	=	new Vector();
 				for (int i = 0 ; i < apdat_.tenantData_.Length ; i++)
 				{
 					data.TenantData tdat	=	apdat_.tenantData_[i];
@@ -623,9 +623,9 @@ namespace form
 					{
 						continue;
 					}
-					ary1.AddElement(tdat);
+					listItems_.AddElement(tdat);
 				}
-				if (ary1.Size() == 0)
+				if (listItems_.Size() == 0)
 				{
 					Push(MakeDialog("施設がありません。"));
 					return	Pop();
@@ -633,7 +633,7 @@ namespace form
 				
 				// Only the first listed tenant's explanation is laid out, and only when it is a
 				// training area or the stadium.
-				data.TenantData firstTenant	=	(data.TenantData)ary1.ElementAt(0);
+				data.TenantData firstTenant	=	(data.TenantData)listItems_.ElementAt(0);
 				if (firstTenant.IsTAreaOrStadiumTenant())
 				{
 					textLay_	=	new TextLayout(false, true);

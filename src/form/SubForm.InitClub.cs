@@ -75,15 +75,15 @@ namespace form {
 			} else if (type_ == TYPE_FAN_TRAINING_T) {
 				//-------------------------
 				//トレーニング開始待ちのトレーニングリストから、選択中のトレーニングを決定する
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 				for (int i = 0; i < apdat_.trainingData_.Length; i++) {
 					data.TrainingData td = apdat_.trainingData_[i];
 					if (td.state_ == 1) {
-						ary1.AddElement(td);
+						listItems_.AddElement(td);
 					}
 				}
 				if (data.TrainingData.TRA_SELECT_TRA != -1) {
-					int index = ary1.IndexOf(apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA]);
+					int index = listItems_.IndexOf(apdat_.trainingData_[data.TrainingData.TRA_SELECT_TRA]);
 					// Five rows per page: a list index of 7 gives page 1, row 2. If the stored
 					// training is no longer waiting, IndexOf returns -1 and both values come out
 					// negative.
@@ -93,9 +93,9 @@ namespace form {
 				//-------------------------
 			} else if (type_ == TYPE_FAN_TRAINING_P) {
 				//-------------------------
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 				for (int i = 0; i < udat_.memberPDataist_.Size(); i++) {
-					ary1.AddElement(udat_.memberPDataist_.ElementAt(i));
+					listItems_.AddElement(udat_.memberPDataist_.ElementAt(i));
 				}
 				for (int i = 0; i < data.TrainingData.TRA_PLAYER.Length; i++) {
 					if (data.TrainingData.TRA_PLAYER[i] == -1) {
@@ -107,14 +107,14 @@ namespace form {
 						continue;
 					}
 					data.PlayerData p = apdat_.pData_[data.TrainingData.TRA_PLAYER[i]];
-					ary1.RemoveElement(p);
+					listItems_.RemoveElement(p);
 				}
 				//初期値はすでに選択中の選手にあわせる
 				if (data.TrainingData.TRA_PLAYER[value1_] != -1) {
 					data.PlayerData p = apdat_.pData_[data.TrainingData.TRA_PLAYER[value1_]];
 					// If the current player is missing from the filtered list, the cursor falls
 					// back to the first entry.
-					select_ = ary1.IndexOf(p);
+					select_ = listItems_.IndexOf(p);
 					if (select_ == -1) {
 						select_ = 0;
 					}
@@ -183,15 +183,15 @@ namespace form {
 				//-------------------------
 			} else if (type_ == TYPE_SUPERVISOR_CHANGE) {
 				//-------------------------
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 				for (int i = 0; i < apdat_.svisorData_.Length; i++) {
 					if (apdat_.svisorData_[i].state_ == 1) {
-						ary1.AddElement(apdat_.svisorData_[i]);
+						listItems_.AddElement(apdat_.svisorData_[i]);
 					}
 				}
 				// FirstElement on an empty vector fails, so at least one coach with state 1 is
 				// expected here.
-				data.SupervisorData sd = (data.SupervisorData)ary1.FirstElement();
+				data.SupervisorData sd = (data.SupervisorData)listItems_.FirstElement();
 				udat_.SetPlayerParam(sd.paramPhysical_, sd.paramPhysical_);
 				//-------------------------
 			} else if (type_ == TYPE_SUPERVISOR_YEAREND) {
@@ -199,7 +199,7 @@ namespace form {
 				//-------------------------
 			} else if (type_ == TYPE_TRADELIST) {
 				//-------------------------
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 				for (int i = 0; i < apdat_.tradeData_.Length; i++) {
 					data.TradeData td = apdat_.tradeData_[i];
 					if (td.state_ == 1) {
@@ -212,11 +212,11 @@ namespace form {
 						if (index != -1) {
 							td.ChangeState(2);
 						} else {
-							ary1.AddElement(td);
+							listItems_.AddElement(td);
 						}
 					}
 				}
-				if (ary1.Size() == 0) {
+				if (listItems_.Size() == 0) {
 					apdat_.ExecEvent(124, null, null);
 					return Pop();
 				}
@@ -347,25 +347,25 @@ namespace form {
 				}
 
 				//リストに、開催中のカップのみセットする
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 
 				for (int i = 0; i < apdat_.qmData_.Length; i++) {
 					data.QuestMatchData qm = apdat_.qmData_[i];
 					if (qm.state_ == 0) {
 						continue;
 					}
-					ary1.AddElement(qm);
+					listItems_.AddElement(qm);
 				}
-				if (ary1.Size() == 0) {
+				if (listItems_.Size() == 0) {
 					// The dialog is pushed before this form is popped, so it appears once the form
 					// closes.
 					Push(MakeDialog("カップ戦が存在しません"));
 					return Pop();
 				}
 			} else if (type_ == TYPE_GAME_QUESTMATCH_LIST2) {
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 				for (int i = 0; i < qmData_.matchEnemy_.Length; i++) {
-					ary1.AddElement(apdat_.tData_[qmData_.matchEnemy_[i]]);
+					listItems_.AddElement(apdat_.tData_[qmData_.matchEnemy_[i]]);
 				}
 
 				data.QuestMatchData cup = qmData_;
@@ -439,12 +439,12 @@ namespace form {
 				//-------------------------
 			} else if (type_ == TYPE_FANBONUS_HISTORY) {
 				//-------------------------
-				ary1 = new java.util.Vector();
+				listItems_ = new java.util.Vector();
 				for (int i = 0; i < apdat_.fanBonus_.Length; i++) {
 					if (!BitUtil.Check(apdat_.fanBonus_[i].flag_, 4)) {
 						continue;
 					}
-					ary1.AddElement(apdat_.fanBonus_[i]);
+					listItems_.AddElement(apdat_.fanBonus_[i]);
 				}
 				//-------------------------
 			}

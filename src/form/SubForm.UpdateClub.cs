@@ -17,7 +17,7 @@ namespace form {
 		private bool Update2() {
 
 			if (type_ == TYPE_FAN_SPONSOR) {
-				int size = ary1.Size();
+				int size = listItems_.Size();
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					// Adding size before the modulo keeps the index non-negative when moving up
 					// from 0, so the list wraps to its last entry. An empty list makes size zero
@@ -38,7 +38,7 @@ namespace form {
 				}
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					SponsorData.RemoveNew();
-					SponsorData sponsorData = (SponsorData)ary1.ElementAt(select_);
+					SponsorData sponsorData = (SponsorData)listItems_.ElementAt(select_);
 					if (sponsorData.state_ == 2) {
 						apdat_.ExecEvent(144, sponsorData.name_ + "\t" + YEN("万", sponsorData.GetIncome()) + "\t" + sponsorData.satisfactPoint_, null);
 						return true;
@@ -228,7 +228,7 @@ namespace form {
 				// Number of entries on the current page of five: the last index on the page,
 				// modulo 5, plus one. With 12 entries on page 2 this is min(15,12)-1 = 11, then
 				// 11%5+1 = 2.
-				int pageRows = AppData.ClampMax((page_ + 1) * 5, ary1.Size()) - 1;
+				int pageRows = AppData.ClampMax((page_ + 1) * 5, listItems_.Size()) - 1;
 				pageRows = ((pageRows) % 5) + 1;
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					select_ = (select_ - 1 + pageRows) % pageRows;
@@ -236,7 +236,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_8)) {
 					select_ = (select_ + 1) % pageRows;
 				}
-				int lastPage = (ary1.Size() - 1) / 5;
+				int lastPage = (listItems_.Size() - 1) / 5;
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 					page_ = AppData.ClampMin(page_ - 1, 0);
 				}
@@ -245,14 +245,14 @@ namespace form {
 				}
 				// After a page change the cursor may point past the last entry of a shorter final
 				// page, so it is pulled back to that entry.
-				if (select_ + (page_ * pageRows) >= ary1.Size()) {
-					select_ = (ary1.Size() - 1) % pageRows;
+				if (select_ + (page_ * pageRows) >= listItems_.Size()) {
+					select_ = (listItems_.Size() - 1) % pageRows;
 				}
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 					TrainingData.RemoveNew();
 					// The index uses a page size of 5 here, while the bounds check above
 					// multiplies by pageRows; these agree only on full pages.
-					TrainingData trainingData = (TrainingData)ary1.ElementAt(select_ + (page_ * 5));
+					TrainingData trainingData = (TrainingData)listItems_.ElementAt(select_ + (page_ * 5));
 					if (udat_.ChResearchPoin(trainingData.costType_, trainingData.cost_)) {
 						TrainingData.TRA_SELECT_TRA = trainingData.id_;
 						return Pop();
@@ -263,7 +263,7 @@ namespace form {
 					return Pop();
 				}
 			} else if (type_ == TYPE_FAN_TRAINING_P) {
-				int size = ary1.Size();
+				int size = listItems_.Size();
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 					select_ = (select_ - 1 + size) % size;
 				}
@@ -278,7 +278,7 @@ namespace form {
 					scrollValue_ = (select_ - viewSize) + 1;
 				}
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
-					PlayerData playerData = (PlayerData)ary1.ElementAt(select_);
+					PlayerData playerData = (PlayerData)listItems_.ElementAt(select_);
 					TrainingData.TRA_PLAYER[value1_] = playerData.id_;
 					return Pop();
 				} else if (apdat_.IsPushSoftLabel(2)) {
@@ -382,7 +382,7 @@ namespace form {
 						}
 					} else if (type_ == TYPE_SUPERVISOR_CHANGE) {
 						int beforeSelect = select_;
-						int size = ary1.Size();
+						int size = listItems_.Size();
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_4)) {
 							select_ = (select_ - 1 + size) % size;
 						}
@@ -391,12 +391,12 @@ namespace form {
 						}
 						// Moving the cursor previews the highlighted coach's physical parameters.
 						if (beforeSelect != select_) {
-							SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
+							SupervisorData supervisorData = (SupervisorData)listItems_.ElementAt(select_);
 							udat_.SetPlayerParam(supervisorData.paramPhysical_, supervisorData.paramPhysical_);
 						}
 						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							int supervisorId = udat_.selectSupervisorId_;
-							SupervisorData supervisorData = (SupervisorData)ary1.ElementAt(select_);
+							SupervisorData supervisorData = (SupervisorData)listItems_.ElementAt(select_);
 							if (supervisorId != supervisorData.id_) {
 								SupervisorData.ContractSupervisor(supervisorData.id_, false, true);
 								SubForm eventForm = apdat_.ExecEvent(113, null, null);
@@ -457,7 +457,7 @@ namespace form {
 							subForm_ = null;
 						}
 						int beforeSelect = select_;
-						int size = ary1.Size();
+						int size = listItems_.Size();
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
@@ -473,7 +473,7 @@ namespace form {
 						}
 						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							TradeData.RemoveNew();
-							TradeData tradeData = (TradeData)ary1.ElementAt(select_);
+							TradeData tradeData = (TradeData)listItems_.ElementAt(select_);
 							PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
 							// The event shown depends on the player's category, with event ids
 							// starting at 73.
@@ -487,7 +487,7 @@ namespace form {
 								return Pop();
 							} else if (apdat_.IsPushSoftLabel(8)) {
 								TradeData.RemoveNew();
-								TradeData tradeData = (TradeData)ary1.ElementAt(select_);
+								TradeData tradeData = (TradeData)listItems_.ElementAt(select_);
 								PlayerData playerData = apdat_.pData_[tradeData.playerDataId_];
 								apdat_.ExecEvent(73 + playerData.category_, null, null);
 							}
@@ -599,7 +599,7 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_GAME_QUESTMATCH_LIST) {
-						int size = ary1.Size();
+						int size = listItems_.Size();
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
@@ -615,7 +615,7 @@ namespace form {
 						}
 						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							SubForm detailForm = new SubForm(TYPE_GAME_QUESTMATCH_LIST2);
-							detailForm.qmData_ = (QuestMatchData)ary1.ElementAt(select_);
+							detailForm.qmData_ = (QuestMatchData)listItems_.ElementAt(select_);
 							QuestMatchData.RemoveNew();
 							return Push(detailForm);
 						} else if (apdat_.IsPushSoftLabel(2)) {
@@ -657,7 +657,7 @@ namespace form {
 						}
 					} else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
 						int beforeSelect = select_;
-						int size = ary1.Size();
+						int size = listItems_.Size();
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
@@ -672,7 +672,7 @@ namespace form {
 							scrollValue_ = (select_ - viewSize) + 1;
 						}
 						if (beforeSelect != select_) {
-							TenantData tenantData = (TenantData)ary1.ElementAt(select_);
+							TenantData tenantData = (TenantData)listItems_.ElementAt(select_);
 							// The explanation layout is rebuilt only when the cursor moves onto a
 							// tenant of this kind; for other tenants textLay_ keeps its old
 							// content.
@@ -687,7 +687,7 @@ namespace form {
 						}
 						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
 							TenantData.RemoveNew();
-							TenantData tenantData = (TenantData)ary1.ElementAt(select_);
+							TenantData tenantData = (TenantData)listItems_.ElementAt(select_);
 							if (type_ == TYPE_TENANT_STRENGTH) {
 								// State 2 shows an event with the name and keeps the list open.
 								if (tenantData.state_ == 2) {
@@ -1058,7 +1058,7 @@ namespace form {
 							return Pop();
 						}
 					} else if (type_ == TYPE_FANBONUS_HISTORY) {
-						int size = ary1.Size();
+						int size = listItems_.Size();
 						if (canvas_.CheckKeyRepeat(Canvas.KEY_2)) {
 							select_ = (select_ - 1 + size) % size;
 						}
@@ -1073,7 +1073,7 @@ namespace form {
 							scrollValue_ = (select_ - viewSize) + 1;
 						}
 						if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE)) {
-							FanBonusData fanBonusData = (FanBonusData)ary1.ElementAt(select_);
+							FanBonusData fanBonusData = (FanBonusData)listItems_.ElementAt(select_);
 							if (fanBonusData.state_ == 0) {
 								apdat_.ExecEvent(190, null, null);
 							} else {

@@ -953,7 +953,7 @@ namespace form
 					if (dialog_.result_ == 0)
 					{
 						//解雇
-						PlayerData pdata = (PlayerData)(ary1.ElementAt(select_));
+						PlayerData pdata = (PlayerData)(listItems_.ElementAt(select_));
 						PlayerData.Dismissal(pdata.id_);
 						dialog_ = null;
 						SubForm eventForm = apdat_.ExecEvent(118 + GameUtil.Random(3));
@@ -968,7 +968,7 @@ namespace form
 					}
 				}
 				// The list must not be empty, since a size of 0 makes the modulo throw.
-				int size = ary1.Size();
+				int size = listItems_.Size();
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					select_ = (select_ - 1 + size) % size;
@@ -991,7 +991,7 @@ namespace form
 
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
-					PlayerData pdata = (PlayerData)(ary1.ElementAt(select_));
+					PlayerData pdata = (PlayerData)(listItems_.ElementAt(select_));
 					PlayerData.RemoveNew();
 					if (type_ == TYPE_MEMBERINFO)
 					{
@@ -1049,7 +1049,7 @@ namespace form
 			else if (type_ == TYPE_MEMBERINFO2)
 			{
 				//スタッフ一覧(FA)
-				int size = ary1.Size();
+				int size = listItems_.Size();
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					select_ = (select_ - 1 + size) % size;
@@ -1177,7 +1177,7 @@ namespace form
 				}
 				else if (page_ == 2)
 				{
-					int entryCount = ary1.Size();
+					int entryCount = listItems_.Size();
 					int viewSize = 6;
 					int slideMax = entryCount - viewSize + 1;
 					if (slideMax > 0)
@@ -1249,7 +1249,7 @@ namespace form
 					scrollValue_ = AppData.ClampMax(scrollValue_ + 1, 1);
 				}
 				int beforePage = page_;
-				int size = ary1.Size();
+				int size = listItems_.Size();
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_4))
 				{
 					page_ = (page_ - 1 + size) % size;
@@ -1260,14 +1260,14 @@ namespace form
 				}
 				if (beforePage != page_)
 				{
-					LeagueData ldata = (LeagueData)ary1.ElementAt(page_);
+					LeagueData ldata = (LeagueData)listItems_.ElementAt(page_);
 					ldata.SetLeagueInfoExplain(textLay_);
 				}
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					//決定
 					SubForm confirmForm = new SubForm(TYPE_LEAGUESELECT3);
-					LeagueData ldata = (LeagueData)(ary1.ElementAt(page_));
+					LeagueData ldata = (LeagueData)(listItems_.ElementAt(page_));
 					confirmForm.leagueData_ = ldata;
 					LeagueData.RemoveNew();
 					return Push(confirmForm);
@@ -1439,7 +1439,7 @@ namespace form
 			}
 			else if (type_ == TYPE_FAN_FANACT)
 			{
-				int size = ary1.Size();
+				int size = listItems_.Size();
 				if (canvas_.CheckKeyRepeat(Canvas.KEY_2))
 				{
 					select_ = (select_ - 1 + size) % size;
@@ -1460,7 +1460,7 @@ namespace form
 				if (canvas_.CheckKeyPulse(Canvas.KEY_FIRE))
 				{
 					FanActData.RemoveNew();
-					FanActData fadata = (FanActData)(ary1.ElementAt(select_));
+					FanActData fadata = (FanActData)(listItems_.ElementAt(select_));
 					// Activities in state 2 only show a message and open no form.
 					if (fadata.state_ == 2)
 					{

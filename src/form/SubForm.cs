@@ -757,8 +757,8 @@ namespace form
         public int wait_;
         private int inputFig_;
         public int[] temp_paramArray;
-        private Vector ary1;
-        private Vector ary2;
+        private Vector listItems_;
+        private Vector scorerRecords_;
         
         public FanActData fanActData_;
         private SponsorData sponsorData_;
