@@ -25,8 +25,6 @@ namespace game
 		public const int POPUPMEM_ID_CON_SPONSOR = 27;
 		public const int POPUPMEM_ID_E_NVALUE = 18;
 		public const int POPUPMEM_ID_E_NVALUE_DECRE = 19;
-		public const int POPUPMEM_ID_REGARDS_YEAR = 29;
-		public const int POPUPMEM_ID_LVUP_PLAYER = 28;
 		public const int POPUPMEM_ID_STREN_TAREA = 33;
 		public const int POPUPMEM_ID_FANACT_START = 35;
 		public const int POPUPMEM_ID_CHANGE_POLICY = 37;
@@ -57,9 +55,6 @@ namespace game
 		public const int EDIT_FOR_W = 213;
 		public const int EDIT_FOR_H = 95;
 		public const int EDIT_MEM_W = 212;
-		public const int FPT_UP_CIR_MAX = 45;
-		public const int FPT_UPRATE_CENTER = 60;
-		public const int MENU_LEN = 16;
 		public static readonly int[] EMDM_ANIME_TIME = { 6, 60 };
 		public static readonly int[][] EDIT_POS_MENU = { new int[] { 16, 52 }, new int[] { 16, 250 } };
 		public static readonly int[][] EDIT_POS_MENU_SOC = { new int[] { 16, 50 }, new int[] { 16, 250 } };

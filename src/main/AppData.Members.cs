@@ -21,7 +21,6 @@ namespace main
 
 		//	------------------------------------------------
 		//	Constants
-		public const int EVA_MAX = 1000;
 		/// <summary>Depths run from -ZSORT_PADDING; bucket index is depth + ZSORT_PADDING.</summary>
 		public const int ZSORT_PADDING = 100;
 		public const int ZSORT_BUCKETS = 600;

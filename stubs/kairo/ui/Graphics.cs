@@ -8,11 +8,9 @@ namespace kairo.unity.ui
 {
 	public class Graphics
 	{
-		// Anchors. VCENTER is what the code passes where other screens pass the touch value 131072
-		// (SubForm.DrawMemberLeague.cs:310 and :829 against SoccerForm.cs:1801 and :2961).
+		// Anchors.
 		public const int HCENTER = 2;
 		public const int RIGHT = 4;
-		public const int VCENTER = 131072;
 
 		// The strings drawn since the last Clear, as "x,y text", shared by the screen and offscreens.
 		public static List<string> drawn_ = new List<string>();
