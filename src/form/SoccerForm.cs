@@ -2669,28 +2669,28 @@ namespace form
 			TeamData tdat = apdat_.tData_[udat_.gm_.teamId_[0]];
 			TeamData etdat = apdat_.tData_[udat_.gm_.teamId_[1]];
 			int offy = 4;
-			int xx = GetDrawTBAROff(TBARTYPE_T1_NAME);
-			int yy = GetDrawTBAROff(TBARTYPE_T2_NAME);
+			int team1NameX = GetDrawTBAROff(TBARTYPE_T1_NAME);
+			int team2NameX = GetDrawTBAROff(TBARTYPE_T2_NAME);
 			Graphics gx = g;
 			if (state_ == STATE_MAIN || state_ == STATE_PRI_MAIN || state_ == STATE_STADIUM || state_ == STATE_STADIUM_FADEOUT)
 			{
 				gx.SetColor(Graphics.GetColorOfRGB(214, 241, 255));
-				gx.DrawString(tdat.name_, xx, offy, 2);
-				gx.DrawString(etdat.name_, yy, offy, 2);
+				gx.DrawString(tdat.name_, team1NameX, offy, 2);
+				gx.DrawString(etdat.name_, team2NameX, offy, 2);
 			}
 			else if (udat_.phase_ == 14 || udat_.phase_ == 15)
 			{
 				gx.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
-				gx.DrawString(tdat.name_, xx, offy, 2);
+				gx.DrawString(tdat.name_, team1NameX, offy, 2);
 				gx.SetColor(Graphics.GetColorOfRGB(214, 241, 255));
-				gx.DrawString(etdat.name_, yy, offy, 2);
+				gx.DrawString(etdat.name_, team2NameX, offy, 2);
 			}
 			else
 			{
 				gx.SetColor(Graphics.GetColorOfRGB(214, 241, 255));
-				gx.DrawString(tdat.name_, xx, offy, 2);
+				gx.DrawString(tdat.name_, team1NameX, offy, 2);
 				gx.SetColor(Graphics.GetColorOfRGB(128, 128, 128));
-				gx.DrawString(etdat.name_, yy, offy, 2);
+				gx.DrawString(etdat.name_, team2NameX, offy, 2);
 			}
 			UpdateOffscreenTopBar(g, false);
 		}

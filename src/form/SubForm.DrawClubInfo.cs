@@ -54,10 +54,10 @@ namespace form {
 					g.PopClip();
 
 					int px = 0;
-					int add_py = 0;
+					int add_px = 0;
 					if (En()) {
 						px = -10;
-						add_py = 10;
+						add_px = 10;
 					}
 					lx = 53;
 					ly = 178;
@@ -90,7 +90,7 @@ namespace form {
 						} else {
 							cole = costParam[6];
 						}
-						Draw_upParam(g, 35, LIx_1 + add_py, LIy_1 + WIN_CHA[1], cole);
+						Draw_upParam(g, 35, LIx_1 + add_px, LIy_1 + WIN_CHA[1], cole);
 					}
 
 					if (frame_ >= TLUP_ANIME_TIME[5]) {

@@ -394,13 +394,13 @@ public partial class SubForm : MyFormBase {
 					// Row layout from GetLeagueData: [0] points, [1..3] the record pieces, [4..6]
 					// goals for, goals against and difference, [8] the team index into tData_.
 					int[] leagueRow=udat_.GetLeagueData(udat_.league_dispOlder_[i][0]);
-					data.TeamData enemyTData=apdat_.tData_[leagueRow[8]];
+					data.TeamData rowTeam=apdat_.tData_[leagueRow[8]];
 					px=x;
 					py=69+idx*rowH;
 					g.SetColor(Graphics.GetColorOfRGB(199,223,0x94));
 					g.DrawRect(px,py,rowW,rowH);
 					// A team with id_ 0 gets the highlight fill.
-					if(enemyTData.id_==0) {
+					if(rowTeam.id_==0) {
 						g.SetColor(Graphics.GetColorOfRGB(210,0xff,0x9e));
 						g.FillRect(px+2,py+3,197,18);
 					}
@@ -424,15 +424,15 @@ public partial class SubForm : MyFormBase {
 						}
 						ResetFontSize(g);
 						dh+=20;
-						if(enemyTData.id_==0) {
+						if(rowTeam.id_==0) {
 							g.SetColor(Graphics.GetColorOfRGB(67,72,0xff));
 						} else {
 							g.SetColor(SC_WINDOW_BLACK);
 						}
 						if(En()) {
-							g.DrawString(LT(enemyTData.name2_),px+dh+3,py+6);
+							g.DrawString(LT(rowTeam.name2_),px+dh+3,py+6);
 						} else {
-							g.DrawString(LT(enemyTData.name2_),px+dh,py+6);
+							g.DrawString(LT(rowTeam.name2_),px+dh,py+6);
 						}
 						dh+=80;
 					} else {
@@ -454,22 +454,22 @@ public partial class SubForm : MyFormBase {
 							apdat_.DrawNumImage(g,78,i+1,px+19+21,py+7,0,4);
 						}
 						dh+=20;
-						if(enemyTData.id_==0) {
+						if(rowTeam.id_==0) {
 							g.SetColor(Graphics.GetColorOfRGB(67,72,0xff));
 						} else {
 							g.SetColor(SC_WINDOW_BLACK);
 						}
 						if(En()) {
-							g.DrawString(LT(enemyTData.name2_),px+39+8,py+6);
+							g.DrawString(LT(rowTeam.name2_),px+39+8,py+6);
 						} else {
-							g.DrawString(LT(enemyTData.name2_),px+39,py+6);
+							g.DrawString(LT(rowTeam.name2_),px+39,py+6);
 						}
 						dh+=80;
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					if(page_==0) {
 						apdat_.DrawNumImage(g,35,leagueRow[0],px+126+7,py+7,0,2);
-						if(enemyTData.id_==0) {
+						if(rowTeam.id_==0) {
 							g.SetColor(Graphics.GetColorOfRGB(67,72,0xff));
 						} else {
 							g.SetColor(SC_WINDOW_BLACK);

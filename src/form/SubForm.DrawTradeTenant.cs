@@ -121,7 +121,7 @@ namespace form
             g.SetColor(Graphics.GetColorOfRGB(214 , 236 , 244 ));
             g.DrawRect(x , y , 83 , 56 ) ;
 
-            int[] addY = new int[]{8 , 11 , 13 , 9 , 11 };
+            int[] labelOffsetX = new int[]{8 , 11 , 13 , 9 , 11 };
 
             for (int pi2 = 0; pi2 < data.PlayerData.PARAM_NAME.Length; pi2++)
             {
@@ -141,7 +141,7 @@ namespace form
 
 
 
-                int ipi = addY[pi2];
+                int ipi = labelOffsetX[pi2];
                 
                 if (AppData.IsLanguageJpBase())
                 {
@@ -391,14 +391,14 @@ else if (type_ == TYPE_TRADELIST_SUCCESS) {
 }
 else if (type_ == TYPE_EDITFORMATION_PRINT) {
 
-    int pf_w = 192;
+    int pf_h = 192;
 
-    y = 120 - pf_w /2 ;
-    int pf_h = 60;
-    x = 120 - pf_h / 2  ;
+    y = 120 - pf_h /2 ;
+    int pf_w = 60;
+    x = 120 - pf_w / 2  ;
 
     g.SetColor(Graphics.GetColorOfRGB(0 , 0 , 0 ));
-    g.FillRect(x , y , pf_h , pf_w ) ;
+    g.FillRect(x , y , pf_w , pf_h ) ;
     g.SetColor(Graphics.GetColorOfRGB(255 , 255 , 255 ));
 
     int[][] pdata = null;
@@ -1076,14 +1076,14 @@ else if (type_ == TYPE_TENANT_STRENGTH || type_ == TYPE_TENANT_VAC) {
     }
     else
     {
-        var rOpt = TouchOption.Create(2);
-        var lOpt = TouchOption.Create(2);
+        var upOpt = TouchOption.Create(2);
+        var downOpt = TouchOption.Create(2);
 
         GameView.AddTouch(g, 24, x , y-13 , apdat_.resCom2_.seb[24], 0, 17 , 
-                          rOpt.Margin(40, 40, 45, 0));
+                          upOpt.Margin(40, 40, 45, 0));
 
         GameView.AddTouch(g, 24, x , y+78+13, apdat_.resCom2_.seb[24], 1, 19,
-                          lOpt.Margin(40, 40, -15, 60));
+                          downOpt.Margin(40, 40, -15, 60));
     }
 }
 else if (type_ == TYPE_TENANT_VAC2 || type_ == TYPE_TENANT_STRENGTH2) {

@@ -209,10 +209,10 @@ namespace game
 			SetFightCombi(league_setu_);
 
 			for (int i = 0; i < league_fightCombi_.Length; i++) {
-				int goal1 = league_fightCombi_[i][0];
-				int goal2 = league_fightCombi_[i][1];
-				int matchEnemyId1 = league_data.matchEnemy_[goal1];
-				int matchEnemyId2 = league_data.matchEnemy_[goal2];
+				int slot1 = league_fightCombi_[i][0];
+				int slot2 = league_fightCombi_[i][1];
+				int matchEnemyId1 = league_data.matchEnemy_[slot1];
+				int matchEnemyId2 = league_data.matchEnemy_[slot2];
 				TeamData team = apdat_.tData_[matchEnemyId1];
 				TeamData team2 = apdat_.tData_[matchEnemyId2];
 
@@ -220,8 +220,8 @@ namespace game
 				int calGoal2 = GetTeamScore(team2.war_offence_, team.war_deffence_);
 
 				//チームID = 0(ユーザー)の時は実際の試合結果を使う
-				if (league_data.matchEnemy_[goal1] == 0 || league_data.matchEnemy_[goal2] == 0) {
-					if (league_data.matchEnemy_[goal1] == 0) {
+				if (league_data.matchEnemy_[slot1] == 0 || league_data.matchEnemy_[slot2] == 0) {
+					if (league_data.matchEnemy_[slot1] == 0) {
 						calGoal  = gm_.score_[0];
 						calGoal2 = gm_.score_[1];
 					} else {
@@ -235,24 +235,24 @@ namespace game
 				league_fightResult_[i][1] = calGoal2;
 				
 				//連盟のチーム達の得点・失点
-				league_data_[goal1][4] += calGoal;
-				league_data_[goal1][5] += calGoal2;
-				league_data_[goal1][6] = league_data_[goal1][4] - league_data_[goal1][5];
+				league_data_[slot1][4] += calGoal;
+				league_data_[slot1][5] += calGoal2;
+				league_data_[slot1][6] = league_data_[slot1][4] - league_data_[slot1][5];
 				
-				league_data_[goal2][4] += calGoal2;
-				league_data_[goal2][5] += calGoal;
-				league_data_[goal2][6] = league_data_[goal2][4] - league_data_[goal2][5];
+				league_data_[slot2][4] += calGoal2;
+				league_data_[slot2][5] += calGoal;
+				league_data_[slot2][6] = league_data_[slot2][4] - league_data_[slot2][5];
 				
 				//連盟のチーム達の勝ち負けを決定する
 				if (calGoal > calGoal2) {
-					League_setFightResult(0, goal1);
-					League_setFightResult(2, goal2);
+					League_setFightResult(0, slot1);
+					League_setFightResult(2, slot2);
 				} else if (calGoal == calGoal2){
-					League_setFightResult(1, goal1);
-					League_setFightResult(1, goal2);
+					League_setFightResult(1, slot1);
+					League_setFightResult(1, slot2);
 				} else {
-					League_setFightResult(0, goal2);
-					League_setFightResult(2, goal1);
+					League_setFightResult(0, slot2);
+					League_setFightResult(2, slot1);
 				}
 
 				if (matchEnemyId1 == 0) {
